@@ -1,0 +1,79 @@
+using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Infrastructure.ViewModels;
+using NorroBex.Infrastructure.Views;
+using System;
+using System.Collections.Generic;
+using System.Windows;
+
+namespace NorroBex.Infrastructure.Interfaces
+{
+    //==========================================================================================
+    //! 安全メッセージウィンドウ表示設定
+    public class ISafetyMessageBoxViewModel
+    {
+        //==========================================================================================
+        //!< ViewModelの型に対応したView（窓）の型を登録する連想配列
+        private Dictionary<Type, Type> ViewModels { get; set; }
+        //!< コンストラクタ
+        public ISafetyMessageBoxViewModel()
+        {
+            // Only SafetyMessageBoxViewModel is registered, so any other view model type gets no
+            // window.
+            this.ViewModels = new Dictionary<Type, Type>();
+            this.ViewModels.Add(typeof(SafetyMessageBoxViewModel), typeof(SafetyMessageBoxView));
+        }
+
+        //==========================================================================================
+        /// <summary>
+        /// ViewModelと、そのViewModelが住んでいるWindowとを同時に作成する
+        /// </summary>
+        /// <typeparam name="T">ViewModel</typeparam>
+        /// <param name="viewModel">ViewModelのデータを保持しているインスタンス</param>
+        /// <returns></returns>
+        public Window CreateView<T>(T viewModel)
+        {
+            if (this.ViewModels.ContainsKey(viewModel.GetType()))
+            {
+                // The view type must have a public constructor with no parameters. If it is not a
+                // Window, the as cast gives null.
+                Window view = Activator.CreateInstance(this.ViewModels[viewModel.GetType()]) as Window;
+                if (view != null)
+                {
+                    // Owner is set to the main window, and the view is kept out of the taskbar, so
+                    // the dialog stays on top of the application. This needs Application.Current
+                    // to exist.
+                    view.Owner = Application.Current.MainWindow;
+                    view.ShowInTaskbar = false;
+                    view.DataContext = viewModel;
+                }
+                return view;
+            }
+            else
+            {
+                return null;
+            }
+        }
+        //==========================================================================================
+        //!<　表示切替
+        public bool ShowModalView<T>(T viewModel)
+        {
+            Window view = CreateView<T>(viewModel);
+            if (view != null)
+            {
+                view.ShowDialog();
+            }
+            return true;
+        }
+        //==========================================================================================
+        //!<　表示切替
+        public void ShowView<T>(T viewModel)
+        {
+            Window view = CreateView<T>(viewModel);
+            if (view != null)
+            {
+                view.Show();
+            }
+        }
+        //==========================================================================================
+    }
+}

@@ -1,0 +1,10 @@
+namespace NorroBex.Infrastructure
+{
+    public enum SAFETY_NOTES : uint//安全関連操作通知制御の区分
+    {
+        Safety1     = 1,
+        Safety2     = 2,
+        Safety3     = 3,
+        Safety4     = 4
+    }
+}

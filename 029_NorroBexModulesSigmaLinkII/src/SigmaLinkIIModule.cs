@@ -1,0 +1,41 @@
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+
+namespace NorroBex.Modules.SigmaLinkII
+{
+  /// <summary>
+  /// SWPlusのEntry(SigmaLinkII)
+  /// </summary>
+  internal class SigmaLinkIIModule : IModule
+  {
+    /// <summary>
+    /// Unity UnityContainer
+    /// </summary>
+    private readonly IUnityContainer _container;
+    /// <summary>
+    /// Prism IRegionManager
+    /// </summary>
+    private readonly IRegionManager _regionManager;
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    /// <param name="container">Unity UnityContainer</param>
+    /// <param name="regionManager">Prism IRegionManager</param>
+    public SigmaLinkIIModule(IUnityContainer container, IRegionManager regionManager)
+    {
+      // Both injected services are stored, but Initialize registers nothing with them.
+      _container = container;
+      _regionManager = regionManager;
+    }
+
+    /// <summary>
+    /// ｲﾆｼｬﾗｲｽﾞ処理
+    /// </summary>
+    public void Initialize()
+    {
+
+    }
+  }
+}

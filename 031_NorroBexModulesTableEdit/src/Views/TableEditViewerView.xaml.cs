@@ -1,0 +1,132 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Regions;
+using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Modules.TableEdit.ViewModels;
+using NorroBex.Modules.TableEdit.Interface;
+
+namespace NorroBex.Modules.TableEdit.Views
+{
+    /// <summary>
+    /// TableEditViewerView.xaml の相互作用ロジック
+    /// </summary>
+    public partial class TableEditViewerView : UserControl, ISwView, IHelpParameter, IDisposable
+    {
+        private readonly IResourceService _resourceService;
+        private readonly IUnityContainer _container;
+        private readonly IRegionManager _regionManager;
+        private ITableEditViewModel _tableEditViewModel;
+
+        private String  _Title;
+        private bool    _disposed;
+
+        private bool    _nextFind;
+
+        #region ヘルプ情報
+        private string _helpFileName = "0217";  // ←ヘルプのファイルの英語名（拡張子は.htmlね）
+        private string _helpIdName = "ID10079"; // ←FindName
+        #endregion
+
+        public TableEditViewerView(IResourceService resourceService, IUnityContainer container, IRegionManager regionManager)
+        {
+            // Unlike the edit view, this view is not hidden at construction and keeps its default
+            // focus setting.
+            InitializeComponent();
+
+            _resourceService = resourceService;
+            _container = container;
+            _regionManager = regionManager;
+
+            // The title is read once here. Later resource changes show only if Title is set again.
+            _Title = _resourceService.GetResourceString(NorroBex.Modules.TableEdit.TableEditCommon.RESOURCE_NAME, "TABLEEDIT_TITLE");
+            // This is stored in the ITableEditViewModel field, so TableEditViewerViewModel has to
+            // implement that interface. It is built directly and not resolved from Unity.
+            _tableEditViewModel = new TableEditViewerViewModel(_container, _regionManager, this);
+            DataContext = _tableEditViewModel;
+
+            _disposed       = (false);
+        }
+		
+        public string Title
+        {
+            get
+            {
+                return _Title;
+            }
+			
+            set
+            {
+                _Title = value;
+            }
+        }
+
+        public string DockPosition
+        {
+            get
+            {
+                return "";
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            // This guard makes repeated Dispose calls harmless. The finalizer path only marks the
+            // view disposed and touches no managed objects.
+            if (_disposed)  return;
+
+            _disposed = true;
+            if (disposing)
+            {
+                _tableEditViewModel.Dispose();
+                _tableEditViewModel = null;
+                DataContext = null;
+            }
+        }
+
+        ~TableEditViewerView()
+        {
+            Dispose(false);
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            // Once managed cleanup is done, the finalizer is skipped so it cannot run
+            // Dispose(false) afterwards.
+            GC.SuppressFinalize(this);
+        }
+
+        #region ヘルプ情報
+        public string HelpFileName
+        {
+            get
+            {
+                return _helpFileName;
+            }
+            set
+            {
+                _helpFileName = value;
+            }
+        }
+        public string HelpIdName
+        {
+            get
+            {
+                return _helpIdName;
+            }
+            set
+            {
+                _helpIdName = value;
+            }
+        }
+        public bool NextFind
+        {
+            get { return this._nextFind; }
+            set { this._nextFind = value; }
+        }
+        #endregion
+
+    }
+}

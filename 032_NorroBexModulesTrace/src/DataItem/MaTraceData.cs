@@ -1,0 +1,13 @@
+namespace NorroBex.Modules.Trace.DataItem
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class MaTraceData
+    {
+        public MaTraceData()
+        {
+
+        }
+    }
+}
