@@ -8,7 +8,6 @@ using Microsoft.Practices.ServiceLocation;
 using NorroBex.Interfaces;
 using NorroBex.ViewModels;
 using NorroBex.Infrastructure.Interfaces;
-using Xceed.Wpf.AvalonDock.Layout.Serialization;
 using Xceed.Wpf.AvalonDock.Layout;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Events.ApplicationEvents;
