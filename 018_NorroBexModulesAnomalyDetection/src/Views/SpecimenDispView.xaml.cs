@@ -1,4 +1,3 @@
-using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using NorroBex.Modules.AnomalyDetection.Interface;
 using NorroBex.Modules.AnomalyDetection.ViewModels;

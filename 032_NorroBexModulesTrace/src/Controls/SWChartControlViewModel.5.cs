@@ -15,7 +15,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Windows.Controls.Primitives;
 using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Prism.Events;
 using NorroBex.Modules.Trace.DataView;
 
 namespace NorroBex.Modules.Trace.Controls
