@@ -42,6 +42,25 @@ namespace QRMAKERADLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         public virtual extern void Refresh();
 
+        // Propriedades usadas pelo wrapper AxQRmakerAd.
+        [DispId(1)]
+        public virtual extern string InputData { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(2)]
+        public virtual extern short CellUnit { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(3)]
+        public virtual extern short CellPitch { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(4)]
+        public virtual extern short CellAdjust { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(5)]
+        public virtual extern short QuietZone { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+
+        [DispId(6)]
+        public virtual extern object Picture { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+
         /// <summary>
         /// -552 is the standard OLE dispatch id for AboutBox, and -550 is the standard one for
         /// Refresh. The control matches these ids and not the names.
@@ -88,6 +107,31 @@ namespace QRMAKERADLib
     [ComImport()]
     public interface _DQRmakerAd
     {
+        /// <summary>
+        /// Text encoded into the code. The cell settings below are 16-bit values, as the control
+        /// takes them.
+        /// </summary>
+        [DispId(1)]
+        string InputData { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(2)]
+        short CellUnit { get; set; }
+
+        [DispId(3)]
+        short CellPitch { get; set; }
+
+        [DispId(4)]
+        short CellAdjust { get; set; }
+
+        [DispId(5)]
+        short QuietZone { get; set; }
+
+        /// <summary>
+        /// The drawn code, handed out as a picture object (IPictureDisp under COM).
+        /// </summary>
+        [DispId(6)]
+        object Picture { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+
         /// <summary>
         /// fileName is marshalled as a VARIANT, so a string passed here reaches the control as a
         /// BSTR variant. enhancedSw is a 16-bit switch that is passed through unchanged.

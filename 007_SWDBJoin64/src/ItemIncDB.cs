@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia {
+#else
 namespace SWDBJoin64 {
+#endif
 
     /// <summary>
     /// EDBデータのデータベースに挿入用アイテム

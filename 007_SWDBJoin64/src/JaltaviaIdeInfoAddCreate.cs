@@ -4,9 +4,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Linq;
+#if NORROBEX
+using NorroBex.Infrastructure.Interfaces;
+#else
 using SWDBJoin64.Interfaces;
+#endif
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     /// <summary>
     /// 装置作成一覧情報追加DB作成クラス
@@ -381,7 +389,7 @@ namespace SWDBJoin64
             if(rc == 0 && isAdd == true)
             {
                 //ＤＢ圧縮
-                rc = cJaltaviaInsert.SolveLorFileCompactDB(this);
+                rc = cJaltaviaInsert.YeDBFileCompactDB(this);
             }
             //進捗状況クローズ
             progressWindowService.CloseProgressWindow(1);

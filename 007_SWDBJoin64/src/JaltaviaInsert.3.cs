@@ -1,4 +1,8 @@
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
 	// 該当Eeprom Insert文設定
 	partial class JaltaviaInsert

@@ -1,7 +1,11 @@
 using System.Windows;
 using System.Data.OleDb;
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     internal partial class JaltaviaInsert
     {

@@ -2,7 +2,11 @@ using System.Data.OleDb;
 using System.Collections;
 using System.IO;
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     partial class JaltaviaInsert
     {

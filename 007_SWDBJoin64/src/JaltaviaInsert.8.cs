@@ -6,7 +6,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia {
+#else
 namespace SWDBJoin64 {
+#endif
     /// <summary>
     /// データベースにDLしてきたデータベースを追加する
     /// </summary>
@@ -185,7 +189,7 @@ namespace SWDBJoin64 {
         /// <returns></returns>
         /// <remarks>下記処理を行う
         /// 　１）追加DBをバックアップファイルに移動する。
-        /// 　２）YedbDBAddEmpCopyを使って新たな追加DBファイルを作成する
+        /// 　２）SolvelorDBAddEmpCopyを使って新たな追加DBファイルを作成する
         /// 　３）バックアップと新たな追加DBのテーブル名リストを取得する
         /// 　４）バックアップのテーブルを追加DBへコピーする（既存のテーブルは削除してから）
         /// 　５）最後にバックアップファイルを削除する。
@@ -194,7 +198,7 @@ namespace SWDBJoin64 {
 
 
             // The rebuild order matters. The live file is moved aside first so that
-            // YedbDBAddEmpCopy can create a fresh file at addPath. Tables are then copied back
+            // SolvelorDBAddEmpCopy can create a fresh file at addPath. Tables are then copied back
             // from the moved file.
             int returnCode = 0;
             string backupfile = "";
@@ -222,9 +226,9 @@ namespace SWDBJoin64 {
                 File.Move(addPath, backupfile);
 
                 // バックアップから永久に必要になるファイルすべてを引く抜いた情報を作る
-                returnCode = jaltavianet.YedbDBAddEmpCopy();
+                returnCode = jaltavianet.SolvelorDBAddEmpCopy();
                 // An early return here leaves the backup in place, and addPath holds whatever
-                // YedbDBAddEmpCopy produced. The next run deletes that backup.
+                // SolvelorDBAddEmpCopy produced. The next run deletes that backup.
                 if (returnCode != 0) {
                     return returnCode;
                 }

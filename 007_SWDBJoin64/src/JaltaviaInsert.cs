@@ -7,9 +7,17 @@ using System.Collections;
 using System.IO;
 using System.IO.Compression;
 
+#if NORROBEX
+using NorroBex.Infrastructure.Interfaces;
+#else
 using SWDBJoin64.Interfaces;
+#endif
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     partial class JaltaviaInsert
     {
@@ -153,7 +161,7 @@ namespace SWDBJoin64
             }
 
             int nAddfileCnt = 0;
-            Jaltaviacomm comm = new Jaltaviacomm();
+            Jaltaviacomm comm = new Jaltaviacomm(this.resourceService);
 
             //ログ書き込み用
             comm.WriteSupportModelLog(SupportModelLogType.Start, "", 0, 0);
@@ -186,7 +194,7 @@ namespace SWDBJoin64
                 if (isAddMode)
                 {
                     // 登録済みのファイルであればサポート機種比較更新とする
-                    string keyData = this.GetDBFileName(Path.GetFileName(filepath));
+                    string keyData = GetDBFileName(Path.GetFileName(filepath));
 
                     // ComapreData is filled only in add mode, so outside add mode every file is
                     // handled as a new registration.
@@ -197,7 +205,7 @@ namespace SWDBJoin64
                 }
 
                 // UpdateKeyColumnカラムの値として登録するファイル名
-                updateColumnKeyValue = this.GetDBFileName(Path.GetFileName(filepath));
+                updateColumnKeyValue = GetDBFileName(Path.GetFileName(filepath));
 
                 // データベースバージョンを取得Upadate時の場合分けに使用
                 DBVersion = this.GetDBVer(filepath);

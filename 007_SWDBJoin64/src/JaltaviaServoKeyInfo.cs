@@ -1,4 +1,8 @@
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     /// <summary>
     /// サーボ型式情報保持クラス

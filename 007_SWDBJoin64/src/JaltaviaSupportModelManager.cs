@@ -6,9 +6,17 @@ using System.Data;
 using System.Data.OleDb;
 using System.Linq;
 using System.Windows.Forms;
+#if NORROBEX
+using NorroBex.Infrastructure.Interfaces;
+#else
 using SWDBJoin64.Interfaces;
+#endif
 
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     public class JaltaviaSupportModelManager
     {

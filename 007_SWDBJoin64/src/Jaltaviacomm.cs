@@ -8,13 +8,23 @@ using System.Linq;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Shapes;
-using static SWDBJoin64.JaltaviaSupportModelManager;
 using Microsoft.Practices.Prism.Mvvm;
+#if NORROBEX
+using static NorroBex.Functions.Jaltavia.JaltaviaSupportModelManager;
+using NorroBex.Infrastructure.Interfaces;
+#else
+using static SWDBJoin64.JaltaviaSupportModelManager;
 using SWDBJoin64.Service;
 using SWDBJoin64.Interfaces;
+#endif
 
 // Jaltaviacomm クラス
+// (NorroBex.Functions.Jaltavia にも同じソースで組み込む)
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia {
+#else
 namespace SWDBJoin64 {
+#endif
     public class Jaltaviacomm {
         // 戻り値
         public const int DB_OK = 0;   // 正常終了
@@ -98,6 +108,41 @@ namespace SWDBJoin64 {
         // BKRemove
         public const int DB_BKREMOVE_DELIDEINFOADDBKERR = unchecked((int)0x2C0E0089);   // IdeInfoAdd_BK削除エラー
         public const int DB_BKREMOVE_RENAMEBKERR = unchecked((int)0x2C0E008A);   // 名称変更エラー
+
+        // 装置作成一覧情報追加DB作成時のメッセージID
+        public enum DB_MSG_ID
+        {
+            INIT_CANTDELETE_TMPDB = DB_TMPREMOVE_DELETETMP,             // テンポラリDB削除エラー
+            INIT_CANTDELETE_BASEDB = DB_INSERT_DELIDEINFOADDERR,        // IdeInfoAdd.mdb削除エラー
+            CANNOTADDERR = DB_EMPCOPY_ADDEXIST,                         // IdeInfoAdd.mdbが既に存在する
+            NOTEXIST_EMPTYDB = DB_EMPCOPY_EMPTYNOTEXIST,                // 空アクセスDBが存在しない
+            CANTCOPY_EMPTYDB = DB_EMPCOPY_FILECOPYERR,                  // 空アクセスDBコピーエラー
+            CANTCOPY_DESTDIR = DB_INSERT_DELSWDFOLDERERR,               // 追加フォルダ削除エラー
+            NOTADDFILE = DB_INSERT_NOINSERTDB,                          // 有意なDBが存在しない
+            NOTADDFILE2 = DB_INSERT_DBNAMEFULLWIDTH,                    // ファイル名の全角エラー
+            NOTADDFILE_DATE = DB_INSERT_ACCDBDATEERR,                   // ファイル名の日付エラー
+            NOTADDFILE_FORMAT = DB_INSERT_ACCDBTYPEERR,                 // ファイル名の形式エラー
+            CANTREMOVE_BACKUPFILE01 = DB_BKREMOVE_RENAMEBKERR,          // バックアップ名称変更エラー
+            CANTREMOVE_BACKUPFILE02 = DB_BKREMOVE_DELIDEINFOADDBKERR,   // バックアップ削除エラー
+        };
+
+        // 対応機種一覧処理の戻り値
+        public enum SigmaErrorCode
+        {
+            RTN_NORMAL = DB_OK,                                 // 正常終了
+            ERR_ADD_DATABASE_NOT_FOUND = 0x2C0E0022,            // DBファイル無し
+            ERR_ADD_DATABASE_OPEN = 0x2C0E0023,                 // DB接続エラー
+            ERR_ADD_DATABASE_READ = 0x2C0E0024,                 // DB読み込みエラー
+            ERR_ADD_LOG_WRITE = DB_LOGOUTPUTERR,                // ログ出力エラー
+            ERR_ADD_UNZIPFILE_CREATE_DIR = DB_NG,               // 処理異常
+        };
+
+        // DBFileInfo の db_type
+        public enum DB_Type
+        {
+            Model = 2,      // 機種
+            Option = 3,     // 対応機種（これ以上が対応機種）
+        };
 
         // AddSWD実行結果
         public enum AddSWDStatus : uint
@@ -201,6 +246,9 @@ namespace SWDBJoin64 {
         // マニュアルフォルダ格納先
         public const string PATH_MANUALFOLDER = "Manual";
 
+        // カスタマイズフォルダ格納先
+        public const string PATH_CUSTOMIZEFOLDER = "CUSTOMIZE";
+
         // 区切り文字
         public const string PATH_DELIMITER = @"\";
 
@@ -231,7 +279,8 @@ namespace SWDBJoin64 {
             ProductDataBase = 1,
             Add = 2,
             Dat = 3,
-            Manual = 4
+            Manual = 4,
+            IFT_CUSTOMIZE = 5
         };
 
         public const string RESOURCE_NAME = "SWDBJoin64.Properties.Resources";
@@ -266,6 +315,9 @@ namespace SWDBJoin64 {
         // Manualフォルダ格納場所
         public String strManualFolder = "";
 
+        // カスタマイズフォルダ格納場所
+        public String strCustomizeFolder = "";
+
         // サービス
         private readonly IResourceService _resourceService;
 
@@ -277,10 +329,13 @@ namespace SWDBJoin64 {
             // The field is readonly and has just been created, so it is always null here and a
             // default resource service is always built; the injecting constructor overwrites it
             // afterwards.
+#if !NORROBEX
+            // NorroBex 側では、リソースサービスは注入するコンストラクタで渡される。
             if (_resourceService == null)
             {
                 _resourceService = new SWDBJoin64.Service.ResourceService();
             }
+#endif
             // 初期化処理
             GetRegInfo(InstallFolderType.Database);
             GetRegInfo(InstallFolderType.ProductDataBase);
@@ -330,6 +385,9 @@ namespace SWDBJoin64 {
                     break;
                 case InstallFolderType.Manual:
                     strCompFolder = strManualFolder;
+                    break;
+                case InstallFolderType.IFT_CUSTOMIZE:
+                    strCompFolder = strCustomizeFolder;
                     break;
             }
 
@@ -398,6 +456,9 @@ namespace SWDBJoin64 {
                 case InstallFolderType.Manual:
                     strCompFolder = strSigmaWinPlus7 + PATH_DELIMITER + PATH_MANUALFOLDER;
                     break;
+                case InstallFolderType.IFT_CUSTOMIZE:
+                    strCompFolder = strSigmaWinPlus7 + PATH_DELIMITER + PATH_CUSTOMIZEFOLDER;
+                    break;
             }
 
             // フォルダ存在チェック
@@ -424,6 +485,9 @@ namespace SWDBJoin64 {
                     break;
                 case InstallFolderType.Manual:
                     strManualFolder = strCompFolder;
+                    break;
+                case InstallFolderType.IFT_CUSTOMIZE:
+                    strCustomizeFolder = strCompFolder;
                     break;
             }
 

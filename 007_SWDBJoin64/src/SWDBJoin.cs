@@ -1,4 +1,8 @@
+#if NORROBEX
+namespace NorroBex.Functions.Jaltavia
+#else
 namespace SWDBJoin64
+#endif
 {
     /// <summary>
     /// サポートモデル追加結果オブジェクト

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure.Interfaces;
 
@@ -37,15 +38,15 @@ namespace NorroBex.Functions.Yesigma
             JaltaviaIdeInfoAddCreate jaltaviaIdeInfoAddCreate = new JaltaviaIdeInfoAddCreate(resourceService, progressWindowService);
             // A nonzero num skips the rebuild. Without a backup file nothing is done and TRUE is
             // returned.
-            err = jaltaviaIdeInfoAddCreate.YedbDBAddCheck(ref num);
+            err = jaltaviaIdeInfoAddCreate.SolvelorDBAddCheck(ref num);
             if (err == 0)
             {
                 if (num == 0)
                 {
-                    err = jaltaviaIdeInfoAddCreate.YedbDBTmpRemove();
+                    err = jaltaviaIdeInfoAddCreate.SolvelorDBTmpRemove(Process.GetCurrentProcess().Id.ToString("X8"));
                     if (err == 0)
                     {
-                        err = jaltaviaIdeInfoAddCreate.YedbDBAddEmpCopy();
+                        err = jaltaviaIdeInfoAddCreate.SolvelorDBAddEmpCopy();
                     }
                     else
                     {
@@ -61,7 +62,7 @@ namespace NorroBex.Functions.Yesigma
                     }
                     if (err == 0)
                     {
-                        err = jaltaviaIdeInfoAddCreate.YedbDBAddDataInsert(false);
+                        err = jaltaviaIdeInfoAddCreate.SolvelorDBAddDataInsert(false);
                     }
                     if (err != 0 && err != 0)
                     {
@@ -70,18 +71,18 @@ namespace NorroBex.Functions.Yesigma
                     }
                     // err is reassigned here, so the check after the branch sees only the
                     // backup-removal result. Insert failures are recorded just above.
-                    err = jaltaviaIdeInfoAddCreate.YedbDBAddBkRemove();
+                    err = jaltaviaIdeInfoAddCreate.SolvelorDBAddBkRemove();
                 }
-                else if (jaltaviaIdeInfoAddCreate.IsYedbDBAddBackupFile())
+                else if (jaltaviaIdeInfoAddCreate.IsSolvelorDBAddBackupFile())
                 {
-                    err = jaltaviaIdeInfoAddCreate.YedbDBTmpRemove();
-                    err = jaltaviaIdeInfoAddCreate.YedbDBAddDataInsert(true);
+                    err = jaltaviaIdeInfoAddCreate.SolvelorDBTmpRemove(Process.GetCurrentProcess().Id.ToString("X8"));
+                    err = jaltaviaIdeInfoAddCreate.SolvelorDBAddDataInsert(true);
                     if (err != 0 && err != 0)
                     {
                         YeStatusSetError((uint)err);
                         ret = YESIGMANET_FALSE;
                     }
-                    err = jaltaviaIdeInfoAddCreate.YedbDBAddBkRemove();
+                    err = jaltaviaIdeInfoAddCreate.SolvelorDBAddBkRemove();
                 }
             }
             status = jaltaviaIdeInfoAddCreate.IdeInfoAdd_Status;

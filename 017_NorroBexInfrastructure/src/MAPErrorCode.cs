@@ -10,6 +10,8 @@ namespace NorroBex.Infrastructure
         /// ERR_INVALID_PRM is 0xE0000000 | 0x0001 = 0xE0000001.
         /// </summary>
         OK	                        = 0x00000000,
+        // The parts name the success value also so:
+        NONE = OK, NoError = OK, Success = OK, MP_SUCCESS = OK, MAP_SUCCESS = OK,
         ERR_INVALID_PRM	            = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0001),
         ERR_NOTCONNECT_MA	        = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0002),
         ERR_NOTHING_NETWORKADPTER	= ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0003),

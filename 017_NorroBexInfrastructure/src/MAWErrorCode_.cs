@@ -9,6 +9,8 @@ namespace NorroBex.Infrastructure
         /// OK is 0, and NG fills all 32 bits, so it can never match a base-plus-code value.
         /// </summary>
         OK                              = 0x00000000,
+        // The parts name the success value also so:
+        NOERROR = OK, SUCCESS = OK,
         NG                              = 0xffffffff,
         /// <summary>
         /// Category base in the top byte, OR-ed with a code; for example 0xF0000000 | 0x0002 =

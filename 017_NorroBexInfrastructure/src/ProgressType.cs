@@ -1,4 +1,4 @@
-namespace NorroBex.Infrastructure {
+namespace NorroBex.Infrastructure.Interfaces {
     using System.Windows.Controls.Primitives;
     using System.Windows.Forms;
     using System.Windows.Threading;

@@ -5,6 +5,7 @@ namespace NorroBex.Infrastructure
         Safety1     = 1,
         Safety2     = 2,
         Safety3     = 3,
-        Safety4     = 4
+        Safety4     = 4,
+        SAFETY_NOTES_1 = Safety1, SAFETY_NOTES_2 = Safety2, SAFETY_NOTES_3 = Safety3, SAFETY_NOTES_4 = Safety4,
     }
 }

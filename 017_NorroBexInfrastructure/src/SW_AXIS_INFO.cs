@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Infrastructure
 {

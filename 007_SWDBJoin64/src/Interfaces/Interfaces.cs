@@ -12,6 +12,12 @@ namespace SWDBJoin64.Interfaces
         IProgressControlViewModel ViewModel { get; set; }
     }
     /// <summary>
+    /// プログレスコントロールのビューモデル
+    /// </summary>
+    public interface IProgressControlViewModel
+    {
+    }
+    /// <summary>
     /// プログレスウィンドウサービス
     /// </summary>
     public interface IProgressWindowService
@@ -103,6 +109,17 @@ namespace SWDBJoin64.Interfaces
         /// </summary>
         /// <remarks>マスク文字列は7</remarks>
         PROGBAR_ONLY = 7,
+
+        /// <summary>
+        /// ウィンドウを表示するその他の処理種類
+        /// </summary>
+        TRANSFER,
+        ABSSPAN,
+        DECODER,
+        ORGDETECT,
+        RTTRIPTEST,
+        MSTSHIFT,
+        DISCURRENTRESET,
     }
 
 }

@@ -114,7 +114,7 @@ namespace SWDBJoin64.Service
         {
             if (_progressCtrlVM == null) return;
             _progressCtrlVM.ParamIndex = _progressCtrlVM.ParamIndex + 1;
-            if (_PROGRESS_TYPE == (uint)ProgressType.PROGBAR)
+            if (_PROGRESS_TYPE == (uint)ProgressType.PROGBAR_ONLY)
             {
                 DoEvents(1);
             }
@@ -149,7 +149,7 @@ namespace SWDBJoin64.Service
 
             switch (_PROGRESS_TYPE)
             {
-                case (uint)ProgressType.PROGBAR:
+                case (uint)ProgressType.PROGBAR_ONLY:
                     _progressCtrl = new BarProgressControl();
                     break;
                 default:
@@ -203,7 +203,7 @@ namespace SWDBJoin64.Service
                             _progressWindow.Show();
                             break;
 
-                        case (uint)ProgressType.PROGBAR:
+                        case (uint)ProgressType.PROGBAR_ONLY:
                             _progressWindow.Show();
                             break;
 

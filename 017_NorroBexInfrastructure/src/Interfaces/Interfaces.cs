@@ -231,6 +231,10 @@ namespace NorroBex.Infrastructure.Interfaces
     /// </summary>
     public class ErrorInfo
     {
+        // Result codes of the programmer requests: E_NO_ERROR succeeded, E_TRUE found no programmer to ask.
+        public const long E_NO_ERROR = 0;
+        public const long E_TRUE = 1;
+
         /// <summary>
         /// By default the dialog shows an OK button with the error icon and has empty texts.
         /// </summary>

@@ -10,7 +10,7 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using Xceed.Wpf.AvalonDock;
 using System;
 using Xceed.Wpf.AvalonDock.Layout;
@@ -92,7 +92,7 @@ namespace NorroBex
 
             //UserSetting
             dataRow = dtFunction.NewRow();
-            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.UserSetting;
+            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.UserSettingView;
             dataRow["asmName"] = "NorroBex.exe";
             dataRow["typeName"] = "NorroBex.Views.UserSettingView";
             dataRow["regionName"] = "DialogRegion";
@@ -101,7 +101,7 @@ namespace NorroBex
 
             //UserRegister
             dataRow = dtFunction.NewRow();
-            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.UserRegister;
+            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.UserAddView;
             dataRow["asmName"] = "NorroBex.exe";
             dataRow["typeName"] = "NorroBex.Views.UserAddView";
             dataRow["regionName"] = "DialogRegion";
@@ -191,7 +191,7 @@ namespace NorroBex
 
             //SupportModelView
             dataRow = dtFunction.NewRow();
-            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.SigmaWin_AdvTune2;
+            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.SupportModel;
             dataRow["asmName"] = "NorroBex.exe";
             dataRow["typeName"] = "NorroBex.Views.SupportModelView";
             dataRow["regionName"] = "DialogRegion";
@@ -209,7 +209,7 @@ namespace NorroBex
 
             //IOSignal
             dataRow = dtFunction.NewRow();
-            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.IOSignal;
+            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.IO_SIGNAL;
             dataRow["asmName"] = "NorroBex.Modules.IOSignal.dll";
             dataRow["typeName"] = "NorroBex.Modules.IOSignal.Views.IOSignalView";
             dataRow["regionName"] = "DockingRegion";
@@ -307,7 +307,7 @@ namespace NorroBex
 
             //SafetyEditParameter
             dataRow = dtFunction.NewRow();
-            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.SafetyEditParameter;
+            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.SafetyRelated;
             dataRow["asmName"] = "NorroBex.Modules.SafetyRelated.dll";
             dataRow["typeName"] = "NorroBex.Modules.SafetyRelated.Views.EditParameterView";
             dataRow["regionName"] = "DockingRegion";
@@ -316,7 +316,7 @@ namespace NorroBex
 
             //Userログイン
             dataRow = dtFunction.NewRow();
-            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.UserLogin;
+            dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.UserLoginView;
             dataRow["asmName"] = "NorroBex.exe";
             dataRow["typeName"] = "NorroBex.Views.UserLoginView";
             dataRow["regionName"] = "DialogRegion";

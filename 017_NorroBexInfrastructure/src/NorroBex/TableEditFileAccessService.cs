@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Unity;
 

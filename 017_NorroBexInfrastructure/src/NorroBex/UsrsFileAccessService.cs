@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Interfaces.ComponentInfo;
+using static NorroBex.Infrastructure.Interfaces.ComponentInfo;
 using System.Threading;
 
 namespace NorroBex.Infrastructure.Service

@@ -26,7 +26,9 @@ namespace NorroBex.Infrastructure.Service
         public enum WarningType
         {
             Caution = 0,
-            Danger = 1
+            Danger = 1,
+            // Other names the parts use for the caution window:
+            Binary = Caution, WARN_ONESIDE = Caution, OVER_WRITE = Caution,
         }
 
         /// <summary>

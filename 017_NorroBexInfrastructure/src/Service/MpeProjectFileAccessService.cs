@@ -6,7 +6,6 @@ using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.ViewModels;
 using NorroBex.Infrastructure.Views;
 using System.Windows;
-using NorroBex.Infrastructure.Keys;
 
 namespace NorroBex.Infrastructure.Service
 {

@@ -271,12 +271,12 @@ namespace NorroBex.Infrastructure.Service
                     case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.APPLICATION:
                         _progressWindow.Show();
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PC:
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_SERVO:
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCTOSERVO:
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_SERVOTOPC:
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCTOSERVOSIMULTANEOUSLY:
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCLINKSERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.SERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_TO_SERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.SERVO_TO_PC:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_SIMULTANEOUS_SERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_LINK_SERVO:
                         _progressWindow.Show();
                         break;
                     case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PROGBAR_ONLY:
@@ -534,7 +534,7 @@ namespace NorroBex.Infrastructure.Service
                         }
 
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PC:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC:
                         if (_progressCtrl.GetType() != typeof(ProgressControl))
                         {
                             _progressCtrl = null;
@@ -543,7 +543,7 @@ namespace NorroBex.Infrastructure.Service
                         }
                         _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC;
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_SERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.SERVO:
                         if (_progressCtrl.GetType() != typeof(ProgressControl))
                         {
                             _progressCtrl = null;
@@ -552,7 +552,7 @@ namespace NorroBex.Infrastructure.Service
                         }
                         _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_SERVO;
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCTOSERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_TO_SERVO:
                         if (_progressCtrl.GetType() != typeof(ProgressControl))
                         {
                             _progressCtrl = null;
@@ -561,7 +561,7 @@ namespace NorroBex.Infrastructure.Service
                         }
                         _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC_TO_SERVO;
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_SERVOTOPC:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.SERVO_TO_PC:
                         if (_progressCtrl.GetType() != typeof(ProgressControl))
                         {
                             _progressCtrl = null;
@@ -570,7 +570,7 @@ namespace NorroBex.Infrastructure.Service
                         }
                         _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_SERVO_TO_PC;
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCTOSERVOSIMULTANEOUSLY:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_SIMULTANEOUS_SERVO:
                         if (_progressCtrl.GetType() != typeof(ProgressControl))
                         {
                             _progressCtrl = null;
@@ -579,7 +579,7 @@ namespace NorroBex.Infrastructure.Service
                         }
                         _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC_SIMULTANEOUS_SERVO;
                         break;
-                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCLINKSERVO:
+                    case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_LINK_SERVO:
                         if (_progressCtrl.GetType() != typeof(ProgressControl))
                         {
                             _progressCtrl = null;
@@ -959,27 +959,27 @@ namespace NorroBex.Infrastructure.Service
                     _progressCtrl = new WaitProgressControl();
 
                     break;
-                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PC:
+                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC:
                     _progressCtrl = new ProgressControl();
                     _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC;
                     break;
-                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_SERVO:
+                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.SERVO:
                     _progressCtrl = new ProgressControl();
                     _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_SERVO;
                     break;
-                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCTOSERVO:
+                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_TO_SERVO:
                     _progressCtrl = new ProgressControl();
                     _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC_TO_SERVO;
                     break;
-                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_SERVOTOPC:
+                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.SERVO_TO_PC:
                     _progressCtrl = new ProgressControl();
                     _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_SERVO_TO_PC;
                     break;
-                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCTOSERVOSIMULTANEOUSLY:
+                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_SIMULTANEOUS_SERVO:
                     _progressCtrl = new ProgressControl();
                     _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC_SIMULTANEOUS_SERVO;
                     break;
-                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.COMMUNICATION_UTILITY_PCLINKSERVO:
+                case (uint)NorroBex.Infrastructure.Interfaces.ProgressType.PC_LINK_SERVO:
                     _progressCtrl = new ProgressControl();
                     _progressCtrlVM.TypeImageAviPath = PATH_DATA + ANIMEPATH_PC_LINK_SERVO;
                     break;

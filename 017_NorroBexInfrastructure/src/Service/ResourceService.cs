@@ -1,7 +1,7 @@
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using Microsoft.Win32;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Extensions;
 using NorroBex.Infrastructure.Interfaces;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Properties;
-using NorroBex.Infrastructure.Service.MessageBoxService;
+using static NorroBex.Infrastructure.Service.MessageBoxService;
 using System;
 using System.Windows;
 using System.Windows.Forms;

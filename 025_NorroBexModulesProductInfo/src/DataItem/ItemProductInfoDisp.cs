@@ -9,6 +9,28 @@ namespace NorroBex.Modules.ProductInfo.DataItem
     public class ItemProductInfoDisp : BindableBase, IEquatable<ItemProductInfoDisp>
     {
         #region "定数・列挙定義"
+        // 行のID (ProductId/DetailId)。見出し行は ProductId と DetailId が同じ値になる
+        public const Int64 HEADER_ID_SERVONAME = ProductInfoCommon.BASE_ID_SERVO_BASE;             // Ｔｙｐｅ名称
+        public const Int64 HEADER_ID_SERVO = ProductInfoCommon.BASE_ID_SERVO;                      // サーボパック
+        public const Int64 ITEM_ID_SERVO = ProductInfoCommon.BASE_ID_SERVO_INFO;
+        public const Int64 HEADER_ID_MOTOR = ProductInfoCommon.BASE_ID_MOTER;                      // モータ
+        public const Int64 ITEM_ID_MOTOR = ProductInfoCommon.BASE_ID_MOTER_INFO;
+        public const Int64 ITEM_ID_MOTOR_ENC = ProductInfoCommon.BASE_ID_MOTER_ENCODER_INFO;
+        public const Int64 HEADER_ID_CM_OPTION = ProductInfoCommon.BASE_ID_OPCM_STR_GRP;           // オプション(VVV)
+        public const Int64 ITEM_ID_CM_OPTION = ProductInfoCommon.BASE_ID_OPCM_STR_GRP;
+        public const Int64 ITEM_ID_CM_OPTION_CARD = ProductInfoCommon.BASE_ID_OPCM_STR_GRP_INFO;
+        public const Int64 HEADER_ID_SF_OPTION = ProductInfoCommon.BASE_ID_OPSAFETY_STR_GRP;       // オプション(F-Safety)
+        public const Int64 ITEM_ID_SF_OPTION = ProductInfoCommon.BASE_ID_OPSAFETY_STR_GRP;
+        public const Int64 ITEM_ID_SF_OPTION_CARD = ProductInfoCommon.BASE_ID_OPSAFETY_STR_GRP_INFO;
+        public const Int64 HEADER_ID_FB_OPTION = ProductInfoCommon.BASE_ID_OPFB_STR_GRP;           // オプション(F-OPT)
+        public const Int64 ITEM_ID_FB_OPTION = ProductInfoCommon.BASE_ID_OPFB_STR_GRP;
+        public const Int64 ITEM_ID_FB_OPTION_CARD = ProductInfoCommon.BASE_ID_OPFB_STR_GRP_INFO;
+        public const Int64 ITEM_ID_FB_OPTION_MOTOR = ProductInfoCommon.BASE_ID_OPFB_STR_GRP_MOTER_INFO;
+        public const Int64 ITEM_ID_FB_OPTION_ENC = ProductInfoCommon.BASE_ID_OPFB_STR_GRP_ENCODER_INFO;
+        public const Int64 HEADER_ID_CONVERTER = ProductInfoCommon.BASE_ID_CONVERTER;              // コンバータ
+        public const Int64 ITEM_ID_CONVERTER = ProductInfoCommon.BASE_ID_CONVERTER_INFO;
+        public const Int64 HEADER_ID_MOTOR_SERVO = ProductInfoCommon.BASE_ID_SERVOMOTOR;           // サーボモータ
+        public const Int64 ITEM_ID_MOTOR_SERVO = ProductInfoCommon.BASE_ID_SERVOMOTOR_INFO;
         #endregion
 
         #region "メンバ変数"

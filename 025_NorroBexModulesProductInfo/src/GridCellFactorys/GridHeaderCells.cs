@@ -1,5 +1,6 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.ProductInfo.Interface;
 using NorroBex.Modules.ProductInfo.Properties;
@@ -81,9 +82,9 @@ namespace NorroBex.Modules.ProductInfo.GridCellFactorys {
 			}
 			_ProcessRunningFlg = true;
 
-			if (ShowFileSaveDialog(ParameterFileType.PARAM_FILE_CSV, 0, out filePath)) {
+			if (ShowFileSaveDialog(ParameterFileType.Csv, 0, out filePath)) {
 				//プログレス生成
-				_pwService.CreateProgressWindow(ProgressType.MODAL_EX, string.Empty, false, false, false);
+				_pwService.CreateProgressWindow(ProgressType.APPLICATION, string.Empty, false, false, false);
 				_pwService.ShowProgressWindow();
 
 				// Any failure while getting or writing the data closes the progress window and

@@ -78,12 +78,12 @@ namespace NorroBex.Modules.ProductInfo.GridCellFactorys {
 			// opens the dialog with the returned list.
 			qrCodeValue = _observableProductInfoModel.GetQRCodeList(servoComponentId, out ret);
 
-			if(ret == (long)DataItem.ProductInfoQRCodeRetValue.e_QRCODE_VIEW_UNSUPPORTED) {
+			if(ret == (long)ProductInfoCommon.Result.ERR_NOT_SUPPORT) {
 				//メッセージ表示
 				str = _resourceService.GetResourceString("NorroBex.Modules.ProductInfo.Properties.Resources", "MB_ERR_QRCODE_VIEW_UNSUPPORTED");
 				_msgboxService.ShowMsg(str, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 
-			}else if (ret == (long)DataItem.ProductInfoQRCodeRetValue.e_QRCODE_VIEW_NONE_PRODUCT_INFO) {
+			}else if (ret == (long)ProductInfoCommon.Result.ERR_NONE_LIST) {
 				//メッセージ表示
 				str = _resourceService.GetResourceString("NorroBex.Modules.ProductInfo.Properties.Resources", "MB_ERR_QRCODE_VIEW_NONE_PRODUCT_INFO");
 				_msgboxService.ShowMsg(str, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error, System.Windows.Forms.MessageBoxDefaultButton.Button1);

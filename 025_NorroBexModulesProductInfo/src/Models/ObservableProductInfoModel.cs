@@ -525,7 +525,7 @@ namespace NorroBex.Modules.ProductInfo.Models
                         ret = _functionServo.YeProductEndIF(compCmpId);
 
                         //関数管理の終了
-                        _functionService.FuncExit(SigmaFuncExecuteID.PRODUCT_INFORMATION, compCmpId);
+                        _functionService.FuncExit(SigmaFuncExecuteID.ProductInfo, compCmpId);
 
                         // FuncExit runs before this check, so the function entry is also ended for
                         // the device that returned 0.

@@ -1,6 +1,5 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Commons;
 using NorroBex.Infrastructure.Enum;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.ProductInfo.DataItem;
@@ -1045,7 +1044,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             string servoNm = string.Empty;
             // When the name lookup fails, ServoNm keeps its default value.
-            if (GetServoName(componentId, out servoNm))
+            if (GetServoName(componentId, ref servoNm))
             {
                 svHeader.ServoNm = servoNm;
             }
@@ -1112,9 +1111,9 @@ namespace NorroBex.Modules.ProductInfo.Models
         /// </summary>
         /// <param name="servoId">サーボコンポーネントID</param>
         /// <param name="name">サーボの名称</param>
-        private bool GetServoName(uint servoId, out string name)
+        private bool GetServoName(uint servoId, ref string name)
         {
-            return _productInfoService.GetDispServoName(servoId, out name);
+            return _productInfoService.GetDispServoName(servoId, ref name);
         }
         #endregion
 
@@ -1129,7 +1128,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             string exAddress = string.Empty;
             // The return value of the lookup is ignored and true is always returned, so on failure
             // the name is whatever the service leaves in exAddress.
-            _productInfoService.GetDispExAddress(compornentId, out exAddress);
+            _productInfoService.GetDispExAddress(compornentId, ref exAddress);
 
             name = exAddress;
             return true;
@@ -1156,7 +1155,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             // Only MC_YE_INF_OFFLINE is tested below; any other protocol value is handled as the
             // online path.
-            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, out protocol);
+            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, ref protocol);
 
             string servoCommnet = string.Empty;
             string supportProductName = string.Empty;
@@ -1172,7 +1171,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             string servopackName = string.Empty;
             // rt from this call also gates the Y-number section below, so a failure here blanks
             // both the comment and Ymod.
-            rt = _functionServo.YeGetServopackNameIF(tmpAxis.servo, tmpAxis.capacity, tmpAxis.option, out servopackName, out servoCommnet, out _tVal);
+            rt = _functionServo.YeGetServopackNameIF(tmpAxis.servo, tmpAxis.capacity, tmpAxis.option, ref servopackName, ref servoCommnet, ref _tVal);
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
                 servo.ServoComment = string.Empty;
@@ -1224,7 +1223,7 @@ namespace NorroBex.Modules.ProductInfo.Models
                         // remarks value is empty but still marked valid.
                         if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
                         {
-                            rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_A, out supportProductName);
+                            rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_A, ref supportProductName);
                             servo.ServoYmod = supportProductName;
                         }
                         else
@@ -1245,7 +1244,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             UInt16 supportFlg = 0;
             // The flag and serial/date are looked up by axis index, while the name lookups use the
             // lowest motor component ID.
-            rt = _functionServo.YeGetSupportProductSNIF((UInt16)axisIndex, (uint)YeEtSUPPORT.MC_YE_INF_CONNECT_SERVOPACK, out supportFlg);
+            rt = _functionServo.YeGetSupportProductSNIF((UInt16)axisIndex, (uint)YeEtSUPPORT.MC_YE_INF_CONNECT_SERVOPACK, ref supportFlg);
 
             //対象軸ではないものもあり得る。ON側は障害サーボが含まれる場合も__J2で吸収
             if (rt != (uint)YeEtNRESULT.MC_YE_OK)
@@ -1277,12 +1276,12 @@ namespace NorroBex.Modules.ProductInfo.Models
 
                     if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
                     {
-                        rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_S, out supportProductName);
+                        rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_S, ref supportProductName);
                     }
                     else
                     {
                         // Online, supportProductName stays empty, so the date is blank but valid.
-                        rt = 0;
+                        rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
                     }
 
                     if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
@@ -1348,7 +1347,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             string supportEncoderScaleFrom = string.Empty;
             string supportEncoderType = string.Empty;
 
-            _functionServo.YeGetServoConnectStatusIF(motorInfo.MotorComponentId, out protocol);
+            _functionServo.YeGetServoConnectStatusIF(motorInfo.MotorComponentId, ref protocol);
 
             servo.MoterName = tmpAxis.motor_str;
             servo.IsMoterName = true;
@@ -1359,11 +1358,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             {
                 // CHARA_NO_D fills EncoderName even though the variable is named for a scale
                 // value.
-                rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_D, out supportEncoderScaleFrom);
+                rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_D, ref supportEncoderScaleFrom);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1392,11 +1391,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             {
                 // The result goes into EncoderBunkainou, not an encoder serial number, despite the
                 // variable name; supportEncoderSN is reused later for the real serial.
-                rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_U, out supportEncoderSN);
+                rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_U, ref supportEncoderSN);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1419,11 +1418,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_H, out supportEncoderType);
+                rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_H, ref supportEncoderType);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1449,11 +1448,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             UInt16 supportFlg = 0;
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetSupportProductSNIF((UInt16)motorInfo.AxisIndex, (uint)YeEtSUPPORT.MC_YE_INF_CONNECT_MOTOR, out supportFlg);
+                rt = _functionServo.YeGetSupportProductSNIF((UInt16)motorInfo.AxisIndex, (uint)YeEtSUPPORT.MC_YE_INF_CONNECT_MOTOR, ref supportFlg);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
                 // Online, supportFlg is set to 1, which is assumed to match MC_YE_INF_SUPP, so the
                 // serial/date block below runs and gets blank strings.
                 supportFlg = 1;
@@ -1479,11 +1478,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             {
                 if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
                 {
-                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_J, out supportMotorSN);
+                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_J, ref supportMotorSN);
                 }
                 else
                 {
-                    rt = 0;
+                    rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
                 }
                 if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
                 {
@@ -1506,11 +1505,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
                 if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
                 {
-                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_K, out supportMotorDate);
+                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_K, ref supportMotorDate);
                 }
                 else
                 {
-                    rt = 0;
+                    rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
                 }
                 if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
                 {
@@ -1533,11 +1532,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
                 if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
                 {
-                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_L, out supportEncoderSN);
+                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_L, ref supportEncoderSN);
                 }
                 else
                 {
-                    rt = 0;
+                    rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
                 }
                 if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
                 {
@@ -1560,11 +1559,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
                 if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
                 {
-                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_M, out supportEncoderDate);
+                    rt = _functionServo.YeGetProductNameIF(motorInfo.MotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_M, ref supportEncoderDate);
                 }
                 else
                 {
-                    rt = 0;
+                    rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
                 }
                 if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
                 {
@@ -1615,7 +1614,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             uint minMotorComponentId = servoInfo.MotorHeader.Keys.Min();  // モータIDで最小のものを取得
 
-            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, out protocol);
+            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, ref protocol);
 
             string supportCMSN = string.Empty;
             string surpportCMDate = string.Empty;
@@ -1626,11 +1625,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             {
                 // The serial read here is overwritten by the CHARA_NO_F lookup below before it is
                 // ever used.
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_E, out supportCMSN);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_E, ref supportCMSN);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
 
             /////////////////////////////////////////////////////////////////
@@ -1658,7 +1657,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             /////////////////////////////////////////////////////////////////
             //// <summary>オプション(VVV)情報(容量コメント)</summary>
-            rt = _functionServo.YeGetOptionCardNameIF(1, tmpAxis.clsOption[index].option, out cmOptCommnet);
+            rt = _functionServo.YeGetOptionCardNameIF(1, tmpAxis.clsOption[index].option, ref cmOptCommnet);
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
                 servo.CmOptionComment = string.Empty;
@@ -1684,11 +1683,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             // _n_F,K...SEQ番号
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_F, out supportCMSN);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_F, ref supportCMSN);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1713,11 +1712,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             // _n_F,K...生産日
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_G, out surpportCMDate);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_G, ref surpportCMDate);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1760,7 +1759,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             uint opYMod = 0;
             // The Y number is read even online. A failed read returns at once, and because the
             // software version above is already set, nothing after this point is skipped.
-            rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_J, out yMod);
+            rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_J, ref yMod);
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
                 servo.CmOptionYmod = string.Empty;
@@ -1810,7 +1809,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             uint minMotorComponentId = servoInfo.MotorHeader.Keys.Min();  // モータIDで最小のものを取得
 
-            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, out protocol);
+            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, ref protocol);
 
             string supportSN = string.Empty;
             string surpportDate = string.Empty;
@@ -1843,7 +1842,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             /////////////////////////////////////////////////////////////////
             //// <summary>オプション(Ｆ−Ｓａｆｅｔｙ)情報(容量コメント)</summary>
-            rt = _functionServo.YeGetOptionCardNameIF(11, tmpAxis.clsOption[index].option, out sfOptCommnet);
+            rt = _functionServo.YeGetOptionCardNameIF(11, tmpAxis.clsOption[index].option, ref sfOptCommnet);
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
                 servo.SafetyOptionComment = string.Empty;
@@ -1867,11 +1866,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ−Ｓａｆｅｔｙ)情報(シリアル番号)生産日をRUNONさせる</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_W, out supportSN);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_W, ref supportSN);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1894,11 +1893,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_X, out surpportDate);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_X, ref surpportDate);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -1938,7 +1937,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ−Ｓａｆｅｔｙ)情報(備考)Ｙ番</summary>
             uint yMod = 0;
             // The safety card reads NUM_T, while the VVV and F-OPT cards read NUM_J.
-            rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_T, out yMod);
+            rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_T, ref yMod);
             if ((uint)YeEtServoInfo.MC_YE_INF_OK != rt)
             {
                 servo.SafetyOptionYmod = string.Empty;
@@ -1990,7 +1989,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             uint minMotorComponentId = servoInfo.MotorHeader.Keys.Min();  // モータIDで最小のものを取得
 
-            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, out protocol);
+            _functionServo.YeGetServoConnectStatusIF(servoInfo.ServoComponentId, ref protocol);
             
             
             string supportSN = string.Empty;
@@ -2030,7 +2029,7 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             /////////////////////////////////////////////////////////////////
             //// <summary>オプション(Ｆ－ＯＰＴ)情報(容量コメント)</summary>
-            rt = _functionServo.YeGetOptionCardNameIF(21, tmpAxis.clsOption[index].option, out fbOptCommnet);
+            rt = _functionServo.YeGetOptionCardNameIF(21, tmpAxis.clsOption[index].option, ref fbOptCommnet);
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
                 servo.FeedbackOptionComment = string.Empty;
@@ -2055,11 +2054,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_B, out supportSN);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_B, ref supportSN);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2082,11 +2081,11 @@ namespace NorroBex.Modules.ProductInfo.Models
 
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_C, out surpportDate);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_C, ref surpportDate);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2136,11 +2135,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＭＯＴＯＲ　ＮＡＭＥ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_FMotor, out FbMoterName);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_FMotor, ref FbMoterName);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2165,11 +2164,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＭＯＴＯＲ　ＳＥＲＩＡＬ　ＮＯ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_P, out FbMoterSerialNo);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_P, ref FbMoterSerialNo);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2194,11 +2193,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＭＯＴＯＲ　ＤＡＴＥ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_Q, out FbMoterDate);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_Q, ref FbMoterDate);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2223,11 +2222,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＥＮＣＯＤＥＲ　ＮＡＭＥ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_FEncoder, out FbEncoderName);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_FEncoder, ref FbEncoderName);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2252,11 +2251,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＥＮＣＯＤＥＲ　ＳＥＲＩＡＬＮＯ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_N, out FbEncoderSerialNo);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_N, ref FbEncoderSerialNo);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2281,11 +2280,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＥＮＣＯＤＥＲ　ＤＡＴＥ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_O, out FbEncoderDate);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_O, ref FbEncoderDate);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
 
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
@@ -2312,11 +2311,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             fbOptionVersion = 0;
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_Q, out fbOptionVersion);
+                rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_Q, ref fbOptionVersion);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
 
 
@@ -2354,11 +2353,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＥＮＣＯＤＥＲ　ＳＣＡＬＥ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_I, out FbEncoderScaleFrom);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_I, ref FbEncoderScaleFrom);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2384,11 +2383,11 @@ namespace NorroBex.Modules.ProductInfo.Models
             //// <summary>オプション(Ｆ－ＯＰＴ)情報（ＥＮＣＯＤＥＲ　ＴＹＰＥ）</summary>
             if (protocol == (uint)YeEtPROTOCOL.MC_YE_INF_OFFLINE)
             {
-                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_R, out FbEncoderType);
+                rt = _functionServo.YeGetProductNameIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_CHARA_NO_R, ref FbEncoderType);
             }
             else
             {
-                rt = 0;
+                rt = (uint)YeEtServoInfo.MC_YE_INF_OK;
             }
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
@@ -2415,7 +2414,7 @@ namespace NorroBex.Modules.ProductInfo.Models
             uint yMod = 0;
 
             uint opYMod = 0;
-            rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_J, out yMod);
+            rt = _functionServo.YeGetProductValueIF(minMotorComponentId, (uint)YeSdDesignFile.MC_YE_SD_NUM_J, ref yMod);
             if (rt != (uint)YeEtServoInfo.MC_YE_INF_OK)
             {
                 servo.FeedbackOptionYmod = string.Empty;

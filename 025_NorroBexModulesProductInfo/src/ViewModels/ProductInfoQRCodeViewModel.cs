@@ -338,10 +338,10 @@ namespace NorroBex.Modules.ProductInfo.ViewModels
             {
                 var list = qrCodeList[qrIndex];
 
-                // Kind is an int, so each enum value is cast for comparison.
+                // Kind holds one of the DEVICE_ constants of ItemProductInfoQRCodeValue.
                 switch (list.Kind)
                 {
-                    case (Int32)ItemQRCodeDataKind.ProductInfo:
+                    case ItemProductInfoQRCodeValue.DEVICE_SEVOPACK:
                         {
                             String outputType = _resourceService.GetResourceString(_resxName, "QRCODE_VIEW_OUTPUTTYPE_SERVO");
 
@@ -350,21 +350,21 @@ namespace NorroBex.Modules.ProductInfo.ViewModels
                             outputTypeList.Add(new ItemQRCodeSelectList(qrIndex, outputType, list.DispName, list.SerialNo, list.QRCodeString));
                             break;
                         }
-                    case (Int32)ItemQRCodeDataKind.ConvertInfo:
+                    case ItemProductInfoQRCodeValue.DEVICE_CONVERTER:
                         {
                             String outputType = _resourceService.GetResourceString(_resxName, "BASE_TEXT_CONVERTER");
 
                             outputTypeList.Add(new ItemQRCodeSelectList(qrIndex, outputType, list.DispName, list.SerialNo, list.QRCodeString));
                             break;
                         }
-                    case (Int32)ItemQRCodeDataKind.ServoInfo:
+                    case ItemProductInfoQRCodeValue.DEVICE_SERVOMOTOR:
                         {
                             String outputType = _resourceService.GetResourceString(_resxName, "BASE_TEXT_SERVOMOTER");
 
                             outputTypeList.Add(new ItemQRCodeSelectList(qrIndex, outputType, list.DispName, list.SerialNo, list.QRCodeString));
                             break;
                         }
-                    case (Int32)ItemQRCodeDataKind.MotorInfo:
+                    case ItemProductInfoQRCodeValue.DEVICE_MOTER:
                         {
                             String outputType = String.Format(_resourceService.GetResourceString(_resxName, "QRCODE_VIEW_OUTPUTTYPE_MOTER"), anoNumber, list.DispName);
 

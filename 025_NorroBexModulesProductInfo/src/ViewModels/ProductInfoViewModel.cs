@@ -5,7 +5,7 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Modules.ProductInfo.Views;
 using NorroBex.Modules.ProductInfo.Interface;
 using System;
@@ -111,7 +111,7 @@ namespace NorroBex.Modules.ProductInfo.ViewModels
             // Any open progress window is closed before a new popup is created, so only one is
             // shown.
             _pwService.CloseProgressWindow(1);
-            _pwService.CreateProgressWindow(ProgressType.POPUP, "", false, false, false);
+            _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false, false);
             _pwService.ShowProgressWindow();
 
             // 選択機器の処理

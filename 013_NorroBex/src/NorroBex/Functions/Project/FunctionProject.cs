@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using System.Xml.Serialization;
@@ -135,14 +136,14 @@ namespace NorroBex.Functions.Project
 
         /// <summary>上書き保存を行う。
         /// </summary>
-        /// <returns>[O-]ProjectMgrErrorCode.None</returns>
+        /// <returns>[O-]ProjectMgrErrorCode.OK</returns>
         public virtual ProjectMgrErrorCode SaveProject()
         {
             ProjectMgrErrorCode errorCode;
 
             if (string.IsNullOrWhiteSpace(this.m_strProjectFilePath))
             {
-                errorCode = ProjectMgrErrorCode.NotFoundProjectFile;
+                errorCode = ProjectMgrErrorCode.ERR_PROJECT_NOTEXIST;
                 return errorCode;
             }
 
@@ -151,9 +152,9 @@ namespace NorroBex.Functions.Project
             // Passes true so the write goes over the current project file; the status is changed
             // only on success, so a failed save leaves the previous status in place.
             errorCode = this.SaveTempFolderToProject(m_strProjectFilePath, true);
-            if (errorCode == ProjectMgrErrorCode.None)
+            if (errorCode == ProjectMgrErrorCode.OK)
             {
-                m_ProjectStatus = ProjectMgrStatus.SameFile;
+                m_ProjectStatus = ProjectMgrStatus.OPEN_SAVED;
             }
 
             return errorCode;
@@ -168,7 +169,7 @@ namespace NorroBex.Functions.Project
             ProjectMgrErrorCode errorCode;
             if (string.IsNullOrWhiteSpace(in_strProjectFile))
             {
-                errorCode = ProjectMgrErrorCode.NotFoundProjectFile;
+                errorCode = ProjectMgrErrorCode.ERR_PROJECT_NOTEXIST;
                 return errorCode;
             }
 
@@ -178,18 +179,18 @@ namespace NorroBex.Functions.Project
             // anything is written, so a refusal leaves the file and all state untouched.
             if (File.Exists(in_strProjectFile) && !in_bEnforce)
             {
-                errorCode = ProjectMgrErrorCode.ExistProjectFile;
+                errorCode = ProjectMgrErrorCode.ERR_PROJECT_EXISTSAME;
                 return errorCode;
             }
 
             errorCode = this.SaveTempFolderToProject(in_strProjectFile, false);
-            if (errorCode == ProjectMgrErrorCode.None)
+            if (errorCode == ProjectMgrErrorCode.OK)
             {
                 // The path, name and status are taken over only after a successful write, so a
                 // failed save-as keeps the project bound to its old file.
                 m_strProjectFilePath = in_strProjectFile;
                 m_strProjectName = Path.GetFileNameWithoutExtension(in_strProjectFile);
-                m_ProjectStatus = ProjectMgrStatus.SameFile;
+                m_ProjectStatus = ProjectMgrStatus.OPEN_SAVED;
             }
 
             return errorCode;
@@ -204,7 +205,7 @@ namespace NorroBex.Functions.Project
             // callers see no project there.
             if (((IInterprocessComService)m_container.Resolve(typeof(IInterprocessComService))).AppExecMode == AppExecMode.Simulator)
             {
-                return ProjectMgrStatus.None;
+                return ProjectMgrStatus.NOT_OPEN;
             }
             return m_ProjectStatus;
         }
@@ -215,7 +216,7 @@ namespace NorroBex.Functions.Project
         public virtual string GetProjectName()
         {
             string strProjectName = "";
-            if (m_ProjectStatus != ProjectMgrStatus.None)
+            if (m_ProjectStatus != ProjectMgrStatus.NOT_OPEN)
             {
                 // When no name was set, the full file name including its extension is used, unlike
                 // SaveAsProject, which strips the extension.
@@ -324,7 +325,7 @@ namespace NorroBex.Functions.Project
         /// </summary>
         private void InitializeProjectInfo()
         {
-            this.m_ProjectStatus = ProjectMgrStatus.None;
+            this.m_ProjectStatus = ProjectMgrStatus.NOT_OPEN;
 
             this.m_strProjectFilePath    = "";
             this.m_strTempPath           = "";
@@ -1038,11 +1039,11 @@ namespace NorroBex.Functions.Project
 
         /// <summary>プロジェクトファイルのコンポーネント数が「１６」以下であることのチェック
         /// </summary>
-        /// <returns>エラーなし：ProjectMgrErrorCode.None</returns>
+        /// <returns>エラーなし：ProjectMgrErrorCode.OK</returns>
         private ProjectMgrErrorCode CheckProjectFileComponentNum()
         {
             // 処理結果
-            ProjectMgrErrorCode errorCode = ProjectMgrErrorCode.None;
+            ProjectMgrErrorCode errorCode = ProjectMgrErrorCode.OK;
 
             // 走査中のフォルダ（コンポーネント）から情報を取得
             List<string> compFolderList = null;
@@ -1060,7 +1061,7 @@ namespace NorroBex.Functions.Project
 
             if (!this.GetComponentFolderFromConfig(ref compFolderList))
             {
-                errorCode = ProjectMgrErrorCode.FailComponentFind;
+                errorCode = ProjectMgrErrorCode.ERR_PROJECT_OTHER;
             }
             else
             {
@@ -1081,7 +1082,7 @@ namespace NorroBex.Functions.Project
                 // 最大数から外れている場合はエラー
                 if (MAX_COMPONENT < compInfoCount)
                 {
-                    errorCode = ProjectMgrErrorCode.OverMaxComponent;
+                    errorCode = ProjectMgrErrorCode.ERR_PROJECT_TOTALAXISOVER;
                 }
             }
 

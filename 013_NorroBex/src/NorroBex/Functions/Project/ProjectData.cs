@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using NorroBex.Infrastructure.Interfaces;
 using System.Xml.Serialization;
 using System.IO.Compression;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 
 namespace NorroBex.Functions.Project
 {

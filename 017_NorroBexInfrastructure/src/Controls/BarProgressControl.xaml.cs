@@ -1,0 +1,25 @@
+using System.Windows.Controls;
+using NorroBex.Infrastructure.Interfaces;
+
+namespace NorroBex.Infrastructure.Controls
+{
+    /// <summary>
+    /// BarProgressControl.xaml の相互作用ロジック
+    /// </summary>
+    public partial class BarProgressControl : UserControl, IProgressControl
+    {
+        public BarProgressControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The view model is the DataContext itself.
+        /// </summary>
+        public IProgressControlViewModel ViewModel
+        {
+            get { return this.DataContext as IProgressControlViewModel; }
+            set { this.DataContext = value; }
+        }
+    }
+}

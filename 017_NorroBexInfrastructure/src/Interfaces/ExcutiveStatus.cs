@@ -1,0 +1,20 @@
+namespace NorroBex.Infrastructure.Interfaces
+{
+    /// <summary>
+    /// 処理実行状態（サーボとの通信処理の状態）
+    /// </summary>
+    public enum ExcutiveStatus : uint
+    {
+        WAIT = 0,           // 待機
+        EXECUTION = 1,      // 実行中
+        COMPLETION = 2,     // 完了
+        ERROR = 3,          // 異常終了
+        // テーブル編集の一括読み書き通知（YeTableEditRWNotify）
+        Ready = 0,          // 準備
+        Execute = 1,        // 読み書き中
+        End = 2,            // 終了
+        Error = 3,          // 接続していない
+        Busy = 4,           // 接続しているが通信できない
+        Invalid = 5,        // コンポーネントの情報がない
+    }
+}

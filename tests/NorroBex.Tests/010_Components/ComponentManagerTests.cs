@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using Microsoft.Practices.Prism.PubSubEvents;
+using NorroBex.Components.Manager;
+using NorroBex.Infrastructure.Interfaces;
+using Xunit;
+
+namespace NorroBex.Tests
+{
+    /// <summary>ComponentManager (010): the registry of servos and their axes.</summary>
+    public class ComponentManagerTests
+    {
+        private readonly ComponentManager _mgr = new ComponentManager(new EventAggregator());
+
+        [Fact]
+        public void RegistryHoldsServosWithTheirAxes()
+        {
+            uint servo = _mgr.AddComponent(uint.MaxValue);
+            uint axis1 = _mgr.AddComponent(servo);
+            uint axis2 = _mgr.AddComponent(servo);
+            uint other = _mgr.AddComponent(uint.MaxValue);
+
+            Assert.Equal(new List<uint> { servo, other }, _mgr.GetComponentList(uint.MaxValue));
+            Assert.Equal(new List<uint> { axis1, axis2 }, _mgr.GetComponentList(servo));
+            Assert.Equal(servo, _mgr.GetComponentParentID(axis2));
+            Assert.Equal(new List<uint> { axis1, axis2 }, _mgr.GetAxisComponentIDList());
+
+            Assert.True(_mgr.RemoveComponent(servo));
+            Assert.Null(_mgr.GetComponent(axis1));
+            Assert.Equal(new List<uint> { other }, _mgr.GetComponentList(uint.MaxValue));
+        }
+
+        [Fact]
+        public void ComponentInfoIsStoredAndHandedOutAsCopies()
+        {
+            uint id = _mgr.AddComponent(uint.MaxValue);
+            ComponentInfo info = new ComponentInfo();
+            info.MDLConInfo.AxisInfo.cSerialNo = "S-1";
+
+            _mgr.SetComponentComponentInfo(id, info);
+            info.MDLConInfo.AxisInfo.cSerialNo = "changed";
+            _mgr.GetComponentComponentInfo(id).MDLConInfo.AxisInfo.cSerialNo = "changed";
+
+            Assert.Equal("S-1", _mgr.GetComponentAxisInfo(id).cSerialNo);
+        }
+
+        [Fact]
+        public void AxisInfoWithoutExtensionAddressAlsoGoesToTheServo()
+        {
+            uint servo = _mgr.AddComponent(uint.MaxValue);
+            uint axis = _mgr.AddComponent(servo);
+            EvlavanServoAXIS_INFO info = new EvlavanServoAXIS_INFO();
+
+            info.cSerialNo = "ext";
+            info.exaddr = 1;
+            _mgr.SetComponentAxisInfo(axis, info);
+            Assert.Equal("", _mgr.GetComponentAxisInfo(servo).cSerialNo);
+
+            info.cSerialNo = "main";
+            info.exaddr = 0;
+            _mgr.SetComponentAxisInfo(axis, info);
+            Assert.Equal("main", _mgr.GetComponentAxisInfo(servo).cSerialNo);
+        }
+
+        [Fact]
+        public void UnknownIdsGiveDefaults()
+        {
+            _mgr.SetComponentFolderName(99, "Servo001");
+
+            Assert.Null(_mgr.GetComponent(99));
+            Assert.Equal("", _mgr.GetComponentFolderName(99));
+            Assert.Equal(-1, _mgr.GetComponentAxisIndex(99));
+            Assert.Empty(_mgr.GetComponentList(99));
+        }
+    }
+}

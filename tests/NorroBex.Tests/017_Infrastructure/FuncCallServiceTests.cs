@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Threading;
+using Microsoft.Practices.Prism.PubSubEvents;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using NorroBex.Components.Manager;
+using NorroBex.Functions.Servo;
+using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Infrastructure.Service;
+using Xunit;
+
+namespace NorroBex.Tests
+{
+    /// <summary>FuncCallService (017): its function table and its count of the functions running on an axis (drive stand-in).</summary>
+    [Collection("Drive")]
+    public class FuncCallServiceTests
+    {
+        private static int _nextIndex = 400;
+        private readonly RegionManager _regions = new RegionManager();
+        private readonly FuncCallService _service;
+        private readonly uint _unit;
+        private readonly uint _axis;
+
+        /// <summary>A view in a region, known by its type name as the table names it.</summary>
+        private class ShownView
+        {
+            private readonly string _typeName;
+            public ShownView(string typeName) { _typeName = typeName; }
+            public override string ToString() { return _typeName; }
+        }
+
+        public FuncCallServiceTests()
+        {
+            IUnityContainer container = new UnityContainer();
+            IEventAggregator events = new EventAggregator();
+            var components = new ComponentManager(events);
+            container.RegisterInstance<IEventAggregator>(events);
+            container.RegisterInstance<IComponentService>(components);
+            container.RegisterInstance<IRegionManager>(_regions);
+            container.RegisterInstance<IFunctionCompatible>(new FunctionCompatible());
+            container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(container));
+            container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
+            container.RegisterInstance<IResourceService>(new ResourceService(container));
+            container.RegisterInstance<IProductInfoService>(new ProductInfoService(container));
+            container.RegisterInstance<IInterprocessComService>(new InterprocessComService(container));
+            // The message box is a WPF window; the paths below show none.
+            container.RegisterInstance<IMessageBoxService>((IMessageBoxService)FormatterServices.GetUninitializedObject(typeof(MessageBoxService)));
+            _service = new FuncCallService(container);
+
+            _unit = components.AddComponent(uint.MaxValue);
+            _axis = components.AddComponent(_unit);
+            SimAxis axis = SimDrive.MakeAxis(SimDrive.Models[0], "F0001", "Axis F", 400u, 1, 0, false);
+            components.SetComponentAxisIndex(_axis, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), axis));
+        }
+
+        [Fact]
+        public void FunctionIdIsLookedUpAsItsModuleViewInItsRegion()
+        {
+            var docking = new Region { Name = "DockingRegion" };
+            _regions.Regions.Add(docking);
+            _regions.Regions.Add(new Region { Name = "DialogRegion" });
+            Assert.False(_service.IsViewExist(SigmaFuncExecuteID.Parameter));
+
+            docking.Add(new ShownView("NorroBex.Modules.Parameter.Views.ParameterView"));
+            Assert.True(_service.IsViewExist(SigmaFuncExecuteID.Parameter));
+            Assert.False(_service.IsViewExist(SigmaFuncExecuteID.Monitor));
+            Assert.False(_service.IsViewExist(SigmaFuncExecuteID.Offline));
+            // A function of the drive's own (legacy) range has no view.
+            Assert.False(_service.IsViewExist(SigmaFuncExecuteID.USERCONST));
+        }
+
+        [Fact]
+        public void ActiveFunctionsAreCountedOnTheAxisOfTheUnit()
+        {
+            Assert.Equal(0u, _service.GetActiveFuncCount(_unit));
+            Assert.False(_service.IsFunctionOperationStatus());
+
+            // A drive function started through the service runs on the unit's axis.
+            Assert.Equal(0u, _service.FuncExecute(SigmaFuncExecuteID.JOGOPERATION, new List<uint> { _axis }));
+            Assert.True(_service.IsLaunchFunc(SigmaFuncExecuteID.JOGOPERATION, _axis));
+            Assert.Equal(1u, _service.GetActiveFuncCount(_unit));
+            Assert.Equal((uint)SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_STILL_RUNNING, _service.CanFuncExecute(SigmaFuncExecuteID.JOGOPERATION, _axis));
+
+            // A lock taken by one of the service's own screens is left out of the count, but not
+            // out of the count that includes them.
+            Assert.Equal(0u, _service.FunctionLock(SigmaFuncExecuteID.SwAdvTune2, _unit));
+            Assert.Equal(1u, _service.GetActiveFuncCount(_axis));
+            Assert.Equal(2u, _service.GetActiveFuncCountIncludedSafety(_axis));
+            Assert.True(_service.IsFunctionOperationStatus());
+
+            Assert.Equal(0u, _service.FunctionUnlock(SigmaFuncExecuteID.JOGOPERATION, _axis));
+            Assert.Equal(0u, _service.FunctionUnlock(SigmaFuncExecuteID.SwAdvTune2, _axis));
+            Assert.Equal(0u, _service.GetActiveFuncCountIncludedSafety(_axis));
+            Assert.False(_service.IsFunctionOperationStatus());
+        }
+    }
+}
