@@ -1,5 +1,5 @@
 // Stand-in for the drive library's legacy function layer (the Sw*F7IF calls behind
-// IFunctionCompatible): which functions an axis supports, and the functions launched or locked
+// IFunctionCompatible): which functions an axis supports, running them, and the functions locked
 // on it. Each call answers a result code (0 = success, else a FUNC_RESULT_* code), as the legacy
 // layer does; the Is* calls answer nonzero for yes.
 using System.Collections.Generic;
@@ -10,10 +10,10 @@ public static unsafe partial class Module1
     public const uint FUNC_RESULT_CAN_NOT_EXECUTE = 0xA0A30002u;
     /// <summary>No axis is connected at the index.</summary>
     public const uint FUNC_RESULT_NOT_AXIS_ACTIVE = 0xA0A30003u;
-    /// <summary>The function is already running (launched or locked) on the axis.</summary>
+    /// <summary>The function is already running (locked) on the axis.</summary>
     public const uint FUNC_RESULT_STILL_RUNNING = 0xA0A30007u;
 
-    /// <summary>Per axis: the functions launched or locked (one entry per launch or lock).</summary>
+    /// <summary>Per axis: the functions locked (one entry per lock).</summary>
     private static readonly Dictionary<SimAxis, List<uint>> runningFunctions = new Dictionary<SimAxis, List<uint>>();
 
     /// <summary>Per axis: the ID of the caller side set for the next launch.</summary>
@@ -77,7 +77,8 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Launches the function on the axis; it runs until it is unlocked. The caller side set before is used up.</summary>
+    /// <summary>Runs the function on the axis when it can run; the stand-in has no legacy screens, so it ends at once.
+    /// The caller side set before is used up.</summary>
     public static int SigmaFuncExecuteF7IF(ushort A_0, uint A_1)
     {
         lock (SimDrive.Sync)
@@ -85,7 +86,6 @@ public static unsafe partial class Module1
             int result = SwCanFuncExecuteF7IF(A_0, A_1);
             if (result == 0)
             {
-                Running(A_0).Add(A_1);
                 callSideIds.Remove(SimDrive.Axis(A_0));
             }
             return result;
@@ -107,7 +107,7 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Unlocks (ends) one launch or lock of the function on the axis.</summary>
+    /// <summary>Unlocks (ends) one lock of the function on the axis.</summary>
     public static int SwFunctionUnlockF7IF(ushort A_0, uint A_1)
     {
         lock (SimDrive.Sync)
@@ -121,7 +121,7 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>Nonzero while the function is launched or locked on the axis.</summary>
+    /// <summary>Nonzero while the function is locked on the axis.</summary>
     public static int SwIsLaunchFuncF7IF(ushort A_0, uint A_1)
     {
         lock (SimDrive.Sync)
@@ -131,7 +131,7 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>The number of launches and locks on the axis (0 when none is connected).</summary>
+    /// <summary>The number of locks on the axis (0 when none is connected).</summary>
     public static int SwGetFunctionCountF7IF(ushort A_0)
     {
         lock (SimDrive.Sync)

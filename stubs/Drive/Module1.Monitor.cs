@@ -20,6 +20,8 @@ public static unsafe partial class Module1
     private static readonly HashSet<uint> runningGroups = new HashSet<uint>();
     private static readonly Dictionary<SimAxis, Dictionary<ushort, List<MonitorEntry>>> monitorSettings = new Dictionary<SimAxis, Dictionary<ushort, List<MonitorEntry>>>();
     private static readonly Dictionary<string, uint[]> specifiedMonitors = new Dictionary<string, uint[]>();
+    /// <summary>The alarm code the alarm monitor last reported, by axis.</summary>
+    private static readonly Dictionary<SimAxis, uint> reportedAlarms = new Dictionary<SimAxis, uint>();
 
     /// <summary>Group 17 (status display): meaning function id, monitor id, bit.</summary>
     private static readonly ushort[][] statusGroup =
@@ -568,7 +570,10 @@ public static unsafe partial class Module1
         return Mode(A_0, "AlarmMonitor", false);
     }
 
-    /// <summary>The alarm monitor: data is the current alarm code (0: none), status 2; fails until started.</summary>
+    /// <summary>
+    /// The alarm monitor: data is the current alarm code (0: none), status 2; fails until
+    /// started. A newly seen alarm is passed on to the adapter (Module1.Adapter.cs).
+    /// </summary>
     public static uint YeGetAlarmMonitor(ushort A_0, _tagMONITOR_STATUS* A_1)
     {
         lock (SimDrive.Sync)
@@ -585,6 +590,14 @@ public static unsafe partial class Module1
             A_1->data = a.Alarm;
             A_1->execute_status = 2u;
             A_1->error = 0u;
+            // A new alarm is passed on to the application's adapter.
+            uint reported;
+            reportedAlarms.TryGetValue(a, out reported);
+            reportedAlarms[a] = a.Alarm;
+            if (a.Alarm != 0 && a.Alarm != reported)
+            {
+                NotifyAlarm(A_0);
+            }
             return SimDrive.Ok();
         }
     }

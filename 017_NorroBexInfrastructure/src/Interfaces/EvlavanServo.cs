@@ -55,7 +55,12 @@ namespace NorroBex.Infrastructure.Interfaces
         /// モータ型式：種別MS：エンコーダ絶対値ＡＢＳ
         /// サーボモータ：SGMPMS型番：
         /// </summary>
-        SERIES_MODEL_SGP10 = 0xe
+        SERIES_MODEL_SGP10 = 0xe,
+
+        /// <summary>
+        /// MPE720（Programmer）から接続したコンポーネント
+        /// </summary>
+        MPE720 = 0x00ff
     }
 
     /// <summary>

@@ -9,6 +9,8 @@ namespace NorroBex.Infrastructure.Interfaces
         EXECUTION = 1,      // 実行中
         COMPLETION = 2,     // 完了
         ERROR = 3,          // 異常終了
+        DATA_RANGE_ERR = 6, // パラメータ範囲外エラー
+        DATA_ERR = 7,       // パラメータデータエラー
         // テーブル編集の一括読み書き通知（YeTableEditRWNotify）
         Ready = 0,          // 準備
         Execute = 1,        // 読み書き中

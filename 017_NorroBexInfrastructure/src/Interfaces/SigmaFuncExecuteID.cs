@@ -150,5 +150,9 @@ namespace NorroBex.Infrastructure.Interfaces
         /// Adding more than three implicit members above this line would collide with CDO.
         /// </summary>
         CDO = SIGMAWINFUNC_BASE + 88,
+        /// <summary>
+        /// コントローラ側ツールの軸選択(パラメータのプロジェクトファイルを開く・比較する)
+        /// </summary>
+        eFuncExecuteID_CoRetool = SIGMAWINFUNC_BASE + 89,
     }
 }

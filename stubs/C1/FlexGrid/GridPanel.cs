@@ -35,9 +35,9 @@ namespace C1.WPF.FlexGrid
         }
 
         public C1FlexGrid Grid { get { return _grid; } }
-        public CellType CellType { get; private set; }
-        public RowCollection Rows { get; private set; }
-        public ColumnCollection Columns { get; private set; }
+        public CellType CellType { get; }
+        public RowCollection Rows { get; }
+        public ColumnCollection Columns { get; }
 
         /// <summary>Value of a cell of this panel; a column header without its own value shows the column's Header.</summary>
         public object this[int row, int col]
@@ -53,6 +53,12 @@ namespace C1.WPF.FlexGrid
                 Rows[row].SetValue(Columns[col], value);
                 Refresh(new CellRange(row, col), new CellRange(row, col));
             }
+        }
+
+        public object this[int row, string colName]
+        {
+            get { return this[row, Columns[colName].Index]; }
+            set { this[row, Columns[colName].Index] = value; }
         }
 
         /// <summary>The text a cell shows: its value through the column's converter and format.</summary>

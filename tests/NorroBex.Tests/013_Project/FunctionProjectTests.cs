@@ -35,7 +35,6 @@ namespace NorroBex.Tests
 
         public void Dispose()
         {
-            _project.NewProject();
             Directory.Delete(_dir, true);
         }
 
@@ -139,6 +138,16 @@ namespace NorroBex.Tests
             Assert.Equal(ProjectMgrStatus.NOT_OPEN, _project.GetProjectStatus());
             Assert.Equal(ProjectMgrErrorCode.ERR_PROJECT_OTHER, _project.OpenProject(junk));
             Assert.Equal(ProjectMgrErrorCode.ERR_PROJECT_NOTEXIST, _project.OpenProject(Path.Combine(_dir, "none.swp")));
+        }
+
+        [Fact]
+        public void AtMostSixteenAxesFit()
+        {
+            AddDrive("A", 9);
+            AddDrive("B", 6);
+
+            Assert.True(_project.CheckAddComponentNum(1));
+            Assert.False(_project.CheckAddComponentNum(2));
         }
 
         [Fact]

@@ -17,10 +17,25 @@ namespace NorroBex.Tests
     public class FuncCallServiceTests
     {
         private static int _nextIndex = 400;
-        private readonly RegionManager _regions = new RegionManager();
+        private readonly ShellRegions _regions = new ShellRegions();
         private readonly FuncCallService _service;
         private readonly uint _unit;
         private readonly uint _axis;
+
+        /// <summary>
+        /// The shell's regions by name. Prism's RegionManager finds its regions through WPF, so the
+        /// regions are held here.
+        /// </summary>
+        private class ShellRegions : List<IRegion>, IRegionManager, IRegionCollection
+        {
+            public IRegionCollection Regions { get { return this; } }
+            public IRegion this[string regionName] { get { return Find(r => r.Name == regionName); } }
+            public bool Remove(string regionName) { return RemoveAll(r => r.Name == regionName) > 0; }
+            public bool ContainsRegionWithName(string regionName) { return this[regionName] != null; }
+            public IRegionManager CreateRegionManager() { return new ShellRegions(); }
+            public IRegionManager RegisterViewWithRegion(string regionName, System.Type viewType) { return this; }
+            public void RequestNavigate(string regionName, string source, NavigationParameters navigationParameters) { }
+        }
 
         /// <summary>A view in a region, known by its type name as the table names it.</summary>
         private class ShownView

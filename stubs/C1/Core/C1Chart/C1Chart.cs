@@ -33,8 +33,8 @@ namespace C1.WPF.C1Chart
 
         public Axis AxisX { get { return _x; } set { _x = value; value.AxisType = AxisType.X; value.Chart = Chart; if (Chart != null) Chart.RebuildFrame(); } }
         public Axis AxisY { get { return _y; } set { _y = value; value.AxisType = AxisType.Y; value.Chart = Chart; if (Chart != null) Chart.RebuildFrame(); } }
-        public AxisCollection Axes { get; private set; }
-        public LayerCollection Layers { get; private set; }
+        public AxisCollection Axes { get; }
+        public LayerCollection Layers { get; }
 
         internal Axis[] AllAxes { get { return new[] { _x, _y }.Concat(Axes).ToArray(); } }
 
@@ -98,8 +98,8 @@ namespace C1.WPF.C1Chart
         protected override int VisualChildrenCount { get { return 1; } }
         protected override Visual GetVisualChild(int index) { return _frame; }
 
-        public ChartData Data { get; private set; }
-        public ObservableCollection<Action> Actions { get; private set; }
+        public ChartData Data { get; }
+        public ObservableCollection<Action> Actions { get; }
         public ChartType ChartType { get { return _chartType; } set { _chartType = value; Invalidate(); } }
         ChartType _chartType;
 

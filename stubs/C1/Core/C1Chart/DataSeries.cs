@@ -116,6 +116,6 @@ namespace C1.WPF.C1Chart
     {
         internal ChartData(C1Chart chart) { Children = new DataSeriesCollection(chart); }
 
-        public DataSeriesCollection Children { get; private set; }
+        public DataSeriesCollection Children { get; }
     }
 }

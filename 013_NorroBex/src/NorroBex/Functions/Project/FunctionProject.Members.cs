@@ -202,19 +202,13 @@ namespace NorroBex.Functions.Project
 
         /// <summary>サーボを追加できるかをチェックする。
         /// </summary>
-        /// <param name="in_nAddNum">[I-]追加するサーボ数</param>
+        /// <param name="in_nAddNum">[I-]追加する軸数</param>
         /// <returns>[O-]追加後も最大コンポーネント数以下：true</returns>
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool CheckAddComponentNum(int in_nAddNum)
         {
-            bool errorCode = false;
-
-            // デバイス内のサーボ数に追加数を加えて最大数と比較する
-            if (this.GetServoIDList(ref m_ServoIDList))
-            {
-                errorCode = ((m_ServoIDList.Count + in_nAddNum) <= MAX_COMPONENT);
-            }
-            return errorCode;
+            // 追加済みの軸数に追加数を加えて最大数と比較する
+            return (m_componentService.GetAxisComponentIDList().Count + in_nAddNum) <= MAX_COMPONENT;
         }
 
         /// <summary>一時フォルダ内のファイルを読み込む。
