@@ -315,6 +315,7 @@ namespace NorroBex.Modules.SOMPrmConfig.ViewModels
 
             // 作成したパラメータリストをLisCollectionViewに設定
             _SOMlistData = new ListCollectionView(SOMPrmdata);
+            OnPropertyChanged("SOMlistData");
 
             switch (nStatus)
             {

@@ -48,10 +48,12 @@ public static unsafe partial class Module1
         p->max_check = 1;
         p->min_check = 1;
         p->initial_value = prm.Initial;
-        p->edit_type = (ushort)(prm.Hex ? 1 : 0);
-        p->disp_type = (ushort)(prm.Hex ? 1 : 0);
+        // Edit and display types as the tool reads them: 1 signed, 2 unsigned, 3 hex (nibble switch).
+        p->edit_type = (ushort)(prm.Hex ? 3 : prm.Min < 0 ? 1 : 2);
+        p->disp_type = p->edit_type;
         p->user_level = 0;
-        p->access_level = 0;
+        // Shown at every access level (the tool keeps a parameter when access_level & level != 0).
+        p->access_level = 0xFFFF;
         p->sv_control_type = 0xFFFFFFFFu;
         p->control_mode = 0;
         p->effective_timing = prm.Timing;
@@ -175,21 +177,23 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>The simulated drive has no CDO, container-safety or security parameters.</summary>
+    /// <summary>The simulated drive shows its parameter table as its CDO objects too.</summary>
     public static uint YeGetPrmCDONumber(ushort A_0, ushort* A_1)
     {
-        return EmptyList(A_0, A_1);
+        return YeGetPrmNumber(A_0, A_1);
     }
 
     public static uint YeGetPrmCDOIdList(ushort A_0, uint* A_1)
     {
-        return EmptyList(A_0, null);
+        return YeGetPrmIdList(A_0, A_1);
     }
 
     public static uint YeGetPrmCDOInfo(ushort A_0, uint A_1, _tagPRMINFO* A_2)
     {
-        return NoEntry(A_0, SimDrive.ERR_NO_PARAMETER);
+        return YeGetPrmInfo(A_0, A_1, A_2);
     }
+
+    /// <summary>The simulated drive has no container-safety or security parameters.</summary>
 
     public static uint YeGetPrmContainerSafetyNumber(ushort A_0, ushort* A_1)
     {
@@ -399,7 +403,8 @@ public static unsafe partial class Module1
             {
                 SimNibble nibble = prm.Nibbles[i];
                 A_2[i].pos = nibble.Pos;
-                A_2[i].size = 4;
+                // Position and size count in digits (nibbles), as the tool cuts them from the value.
+                A_2[i].size = 1;
                 A_2[i].access_level = 0;
                 A_2[i].initial_value = nibble.Initial;
                 PutString(A_2[i].nibble_name, nibble.Name, 64);

@@ -15,6 +15,11 @@ namespace NorroBex.Infrastructure.Interfaces
         /// Servo
         /// </summary>
         SERVO,
+
+        /// <summary>
+        /// DB・Servoの全て
+        /// </summary>
+        YFNCH_EDITSLOTREG_SOURCE_ALL,
     };
     #endregion 
 }

@@ -154,5 +154,41 @@ namespace NorroBex.Infrastructure.Interfaces
         /// コントローラ側ツールの軸選択(パラメータのプロジェクトファイルを開く・比較する)
         /// </summary>
         eFuncExecuteID_CoRetool = SIGMAWINFUNC_BASE + 89,
+        /// <summary>
+        /// 機能メニュー(ModuleFunctions.xml・ダイナミックメニュー)とワークスペースから起動する個別機能。
+        /// SIGMAWINFUNC_BASE 以上なのでレガシー機能として互換レイヤーで実行する。
+        /// </summary>
+        POPUP_SERVO_CUST_FUNC_ID = SIGMAWINFUNC_BASE + 0x100,
+        POPUP_OPTION_ADJ_ID,
+        POPUP_OPTION_SLOT1_ADJ_FUNC_ID,
+        POPUP_OPTION_SLOT2_ADJ_ID,
+        POPUP_OPTION_SLOT2_ADJ_FUNC_ID,
+        POPUP_OPTION_SLOT3_ADJ_ID,
+        POPUP_OPTION_SLOT3_ADJ_FUNC_ID,
+        AUTO_BALANCE_ADJ_FUNC_ID,
+        ELECTRIC_GEAR_NUM_DENOM,
+        PACKET_SETUP,
+        TuneLessParamID,
+        GAINL_FILTNotchmNNA8,
+        GAINL_FILTNotchmNCA8,
+        GAINL_FILTNotchmNNA9,
+        GAINL_FILTNotchmNCA9,
+        GAINL_LOAD_DTCBA,
+        GAINL_LOAD_DTCAA,
+        FLTNotchmNNA8,
+        FLTNotchmNNA9,
+        TWIN_GAIN_LOAD_DTCBA,
+        ReadCorrectionParam,
+        EndCorrectionParam,
+        OriginSet,
+        InitSafety,
+        AbsMPReset,
+        SafetySettingRead,
+        SafetySettingSetCheck,
+        InitParameterChangeMonitoring,
+        MonitoringSetValue,
+        AxisRepalce,
+        ID_OEM_FORM,
+        SigmaFunctionChangeAlarmReset,
     }
 }

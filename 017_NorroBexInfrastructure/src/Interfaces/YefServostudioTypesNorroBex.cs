@@ -439,6 +439,9 @@ namespace NorroBex.Infrastructure.Interfaces
             DEVICE_ETHERDIRECT,     //MPコントローラ(Ethernet制御)
             DEVICE_ETHERDIRECT_SVD, //MPコントローラ(Sercos制御)
             DEVICE_PCI_EX,          //PCI-MP-EX
+            SGDV_CM,                //サーボパック直結CM
+            SGDV_CM_485,            //サーボパック直結CM(RS-485)
+            SGDV_CM_422,            //サーボパック直結CM(RS-422)
         }
         public DeviceTypeNum DeviceType;
         public CMDeviceTypeNum CMDeviceType;

@@ -218,9 +218,9 @@ namespace C1.WPF.FlexGrid
             get { return _owner; }
             set
             {
-                if (_owner != null) _owner.ColumnHeaders.MouseLeftButtonUp -= OnHeaderClick;
+                if (_owner != null) { _owner.ColumnHeaders.MouseLeftButtonUp -= OnHeaderClick; _owner.LoadedRows -= OnLoadedRows; }
                 _owner = value;
-                if (_owner != null) _owner.ColumnHeaders.MouseLeftButtonUp += OnHeaderClick;
+                if (_owner != null) { _owner.ColumnHeaders.MouseLeftButtonUp += OnHeaderClick; _owner.LoadedRows += OnLoadedRows; }
             }
         }
 
@@ -254,11 +254,19 @@ namespace C1.WPF.FlexGrid
             {
                 view.Filter = item => Accepts(col => new Row(item).GetValue(col));
             }
-            else
-            {
-                foreach (var row in _owner.Rows) row.Visible = Accepts(col => row.GetValue(col));
-            }
+            else HideRows();
             if (FilterApplied != null) FilterApplied(this, EventArgs.Empty);
+        }
+
+        void HideRows()
+        {
+            foreach (var row in _owner.Rows) row.Visible = Accepts(col => row.GetValue(col));
+        }
+
+        /// <summary>Rows loaded again from the items are filtered again.</summary>
+        void OnLoadedRows(object sender, EventArgs e)
+        {
+            if (!UseCollectionView || _owner.CollectionView == null || !_owner.CollectionView.CanFilter) HideRows();
         }
 
         public void Clear()

@@ -216,6 +216,16 @@ namespace C1.WPF.FlexGrid
 
         public static object Get(object item, Binding b)
         {
+            // A plain property name is read directly; other paths go through WPF's binding.
+            string path = b.Path == null ? null : b.Path.Path;
+            if (path != null && path.Length > 0 && path.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
+            {
+                for (var t = item.GetType(); t != null; t = t.BaseType)
+                {
+                    var prop = t.GetProperty(path, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                    if (prop != null) return prop.GetValue(item, null);
+                }
+            }
             var probe = new Probe();
             Attach(probe, item, b, BindingMode.OneTime);
             return probe.GetValue(Probe.ValueProperty);

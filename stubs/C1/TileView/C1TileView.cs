@@ -74,7 +74,7 @@ namespace C1.WPF.TileView
         public object ContentMinimized { get { return _min; } set { _min = value; Show(); } }
 
         protected override void OnHeaderChanged(object oldHeader, object newHeader) { base.OnHeaderChanged(oldHeader, newHeader); _header.Content = newHeader; }
-        protected override void OnContentChanged(object oldContent, object newContent) { Show(); }
+        protected override void OnContentChanged(object oldContent, object newContent) { base.OnContentChanged(oldContent, newContent); Show(); }
 
         void Show()
         {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.Serialization;
 using System.Threading;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
@@ -59,8 +58,8 @@ namespace NorroBex.Tests
             container.RegisterInstance<IResourceService>(new ResourceService(container));
             container.RegisterInstance<IProductInfoService>(new ProductInfoService(container));
             container.RegisterInstance<IInterprocessComService>(new InterprocessComService(container));
-            // The message box is a WPF window; the paths below show none.
-            container.RegisterInstance<IMessageBoxService>((IMessageBoxService)FormatterServices.GetUninitializedObject(typeof(MessageBoxService)));
+            // The message box service is WPF through and through; the paths below show none.
+            container.RegisterInstance<IMessageBoxService>(null);
             _service = new FuncCallService(container);
 
             _unit = components.AddComponent(uint.MaxValue);
@@ -91,8 +90,8 @@ namespace NorroBex.Tests
             Assert.Equal(0u, _service.GetActiveFuncCount(_unit));
             Assert.False(_service.IsFunctionOperationStatus());
 
-            // A drive function started through the service runs on the unit's axis.
-            Assert.Equal(0u, _service.FuncExecute(SigmaFuncExecuteID.JOGOPERATION, new List<uint> { _axis }));
+            // A drive function locked as its window opens runs on the unit's axis.
+            Assert.Equal(0u, _service.FunctionLock(SigmaFuncExecuteID.JOGOPERATION, _unit));
             Assert.True(_service.IsLaunchFunc(SigmaFuncExecuteID.JOGOPERATION, _axis));
             Assert.Equal(1u, _service.GetActiveFuncCount(_unit));
             Assert.Equal((uint)SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_STILL_RUNNING, _service.CanFuncExecute(SigmaFuncExecuteID.JOGOPERATION, _axis));

@@ -372,15 +372,17 @@ namespace C1.WPF.C1Chart
         void DrawAxis(DrawingContext dc, Axis a, Rect rc, int slot, Brush fg, bool grid)
         {
             if (!a.Visible) return;
+            // A dependent axis marks the ticks of the main axis of its direction, labelled through its converter.
+            var src = !a.IsDependent ? a : a.AxisType == AxisType.X ? _chart.View.AxisX : _chart.View.AxisY;
             double min, max;
-            a.GetVisibleRange(out min, out max);
-            double step = Step(a, min, max);
+            src.GetVisibleRange(out min, out max);
+            double step = Step(src, min, max);
             var gridPen = a.MajorGridStroke == null ? null : new Pen(a.MajorGridStroke, a.MajorGridStrokeThickness) { DashStyle = a.MajorGridStrokeDashes == null ? DashStyles.Solid : new DashStyle(a.MajorGridStrokeDashes, 0) };
             var brush = a.Foreground ?? fg;
             double lastEdge = double.NaN;
             for (double v = Math.Ceiling(min / step) * step; v <= max + step * 1e-9; v += step)
             {
-                double px = ToPixel(a, v);
+                double px = ToPixel(src, v);
                 if (a.AxisType == AxisType.X)
                 {
                     if (grid && gridPen != null) dc.DrawLine(gridPen, new Point(px, rc.Top), new Point(px, rc.Bottom));
