@@ -3,11 +3,9 @@ using Microsoft.Practices.Prism.PubSubEvents;
 
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Regions;
-using NorroBex.Infrastructure.Model;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Mvvm;
 using System.Windows.Media.Animation;
-using NorroBex.Infrastructure.Common;
 using System.Windows;
 using C1.WPF.FlexGridFilter;
 using NorroBex.Modules.CDOMonitor.Views;

@@ -121,7 +121,7 @@ namespace NorroBex.Functions.Adapter
             {
                 // Only this exact return code leads to COMPLETED. Any other value, including 0,
                 // gives RTN_END.
-                if (functionService.CanFuncExecute(SigmaFuncExecuteID.S_FEMapSafetyAlarm, compornentId) == 0xA0A30007)
+                if (functionService.CanFuncExecute(SigmaFuncExecuteID.SOMALARM_CLEAR, compornentId) == 0xA0A30007)
                 {
                     ret = COMPLETED;
                 }
@@ -173,13 +173,13 @@ namespace NorroBex.Functions.Adapter
 
             if (servoAdapterData.IsOptionAlarm(compornentId) == true)
             {
-                functionService.FuncExecute(SigmaFuncExecuteID.S_FEMapOptionOpenDlg, idList);
+                functionService.FuncExecute(SigmaFuncExecuteID.OPTION_CLEAR, idList);
                 //オプションのアラームリセットのみ
                 ret = RTN_END;
             }
             else if (servoAdapterData.IsSafetyOption && servoAdapterData.IsSafetyAlarm())
             {
-                functionService.FuncExecute(SigmaFuncExecuteID.S_FEMapSafetyAlarm, idList);
+                functionService.FuncExecute(SigmaFuncExecuteID.SOMALARM_CLEAR, idList);
                 ret = RTN_END;
             }
             //前回のリセット順序
@@ -449,7 +449,7 @@ namespace NorroBex.Functions.Adapter
 
             IFunctionService functionService = container.Resolve<IFunctionService>();
 
-            if( (functionService.CanFuncExecute(SigmaFuncExecuteID.S_FEMapSafetyAlarm, compornentId) ==  0)
+            if( (functionService.CanFuncExecute(SigmaFuncExecuteID.SOMALARM_CLEAR, compornentId) ==  0)
                 && (servoAdapterData.IsSafetyOption ==true))
             {
                 ret = 1;
@@ -484,12 +484,12 @@ namespace NorroBex.Functions.Adapter
 
             IFunctionService functionService = container.Resolve<IFunctionService>();
 
-            if ((functionService.CanFuncExecute(SigmaFuncExecuteID.S_FEMapSafetyAlarm, compornentId) == 0)
+            if ((functionService.CanFuncExecute(SigmaFuncExecuteID.SOMALARM_CLEAR, compornentId) == 0)
                 && (servoAdapterData.IsSafetyOption == true))
             {
                 List<UInt32> idList = new List<UInt32>();
                 idList.Add(compornentId);
-                functionService.FuncExecute(SigmaFuncExecuteID.S_FEMapSafetyAlarm, idList);
+                functionService.FuncExecute(SigmaFuncExecuteID.SOMALARM_CLEAR, idList);
                 ret = RTN_END;
             }
 

@@ -316,7 +316,7 @@ namespace NorroBex.Functions.Adapter
                     case MEANING_FUNCID_ALARM:
                         // Dictionary.Add throws if a second entry with the alarm function id
                         // appears in the group.
-                        signalData.Add(WorkspaceAxisModel.DispStatusID.Alarm, i);
+                        signalData.Add(WorkspaceAxisModel.DispStatusID.ALARM, i);
                         break;
                     default:
                         //do nothing
@@ -324,12 +324,12 @@ namespace NorroBex.Functions.Adapter
                 }
             }
 
-            if (signalData.ContainsKey(WorkspaceAxisModel.DispStatusID.Alarm))
+            if (signalData.ContainsKey(WorkspaceAxisModel.DispStatusID.ALARM))
             {
                 // Only the alarm slot is read; if no group entry carries function id 66, AlarmNo
                 // keeps its value from an earlier call on this instance rather than being reset to
                 // zero.
-                AlarmNo = monDataList[signalData[WorkspaceAxisModel.DispStatusID.Alarm]].data;
+                AlarmNo = monDataList[signalData[WorkspaceAxisModel.DispStatusID.ALARM]].data;
             }
 
 

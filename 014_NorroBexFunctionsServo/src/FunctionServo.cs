@@ -1,7 +1,9 @@
 using NorroBex.Functions.Adapter;
 using NorroBex.Functions.Yesigma;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SOMPrmConfig.Views;
+using NorroBex.Modules.SOMPrmConfig.Interface;
 using System;
 using System.Runtime.InteropServices;
 
@@ -15,7 +17,7 @@ namespace NorroBex.Functions.Servo
 
         private IComponentService m_componentService;
 
-        private SOMPrmConfigView m_SOMPrmConfigView;
+        private ISOMPrmConfigView m_SOMPrmConfigView;
 
         private byte m_SOMPrmConfigViewStatus;
 
@@ -1446,7 +1448,7 @@ namespace NorroBex.Functions.Servo
         //     [System.UInt32]
         public virtual uint YeDBFilesAddIF(string A_0, ref short A_1, ref short A_2)
         {
-            Jaltavia jaltavia = new Jaltavia();
+            Yesigma.Jaltavia jaltavia = new Yesigma.Jaltavia();
             // The out counts come directly from the database helper.
             return jaltavia.YeDBFilesAdd(A_0, out A_1, out A_2);
         }
@@ -4314,6 +4316,4378 @@ namespace NorroBex.Functions.Servo
         public virtual ushort YeGetDeviceIDIF()
         {
             return Module1.YeGetDeviceID();
+        }
+
+        //
+        // 要約:
+        //     ネイティブの文字列（char配列）をstringに変換する。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]文字列の先頭
+        //
+        //   A_1:
+        //     [入力]配列の長さ（バイト）
+        //
+        // 戻り値型:
+        //     [System.String]
+        private static unsafe string ConvString(sbyte* A_0, int A_1)
+        {
+            // The text ends at the first NUL or at A_1 bytes, whichever comes first.
+            return Module1.GetString(A_0, A_1);
+        }
+
+        //
+        // 要約:
+        //     stringをネイティブの文字列（char配列）にコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]コピー先の先頭
+        //
+        //   A_1:
+        //     [入力]コピーする文字列
+        //
+        //   A_2:
+        //     [入力]配列の長さ（バイト）
+        private static unsafe void CopyString(sbyte* A_0, string A_1, int A_2)
+        {
+            // A longer text is cut so that the closing NUL still fits in A_2 bytes.
+            Module1.PutString(A_0, A_1, A_2);
+        }
+
+        //
+        // 要約:
+        //     軸情報構造体をネイティブの軸情報（654バイト）に書き込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]ネイティブの軸情報
+        //
+        //   A_1:
+        //     [入力]軸情報構造体
+        private static unsafe void WriteAxisInfo(byte* A_0, EvlavanServoAXIS_INFO A_1)
+        {
+            *(ushort*)A_0 = A_1.axis;
+            *(ushort*)(A_0 + 2) = A_1.axis_no;
+            *(uint*)(A_0 + 4) = A_1.servo;
+            CopyString((sbyte*)(A_0 + 8), A_1.servo_str, 64);
+            *(uint*)(A_0 + 72) = A_1.y_mod;
+            *(uint*)(A_0 + 76) = A_1.version;
+            *(uint*)(A_0 + 80) = A_1.devversion;
+            *(uint*)(A_0 + 84) = A_1.capacity;
+            *(uint*)(A_0 + 88) = A_1.option;
+            CopyString((sbyte*)(A_0 + 92), A_1.option_str, 64);
+            *(uint*)(A_0 + 156) = A_1.op_y_mod;
+            *(uint*)(A_0 + 160) = A_1.op_version;
+            *(uint*)(A_0 + 164) = A_1.motor;
+            CopyString((sbyte*)(A_0 + 168), A_1.motor_str, 64);
+            *(uint*)(A_0 + 232) = A_1.encoder;
+            *(uint*)(A_0 + 236) = A_1.en_version;
+            *(ushort*)(A_0 + 240) = A_1.spec_ver;
+            *(uint*)(A_0 + 242) = A_1.sv_control_type;
+            CopyString((sbyte*)(A_0 + 246), A_1.cSerialNo, 32);
+            *(uint*)(A_0 + 278) = A_1.lSeriesID;
+            *(ushort*)(A_0 + 282) = A_1.nOptionNum;
+            // Three 92-byte option slots follow at offset 284. Slots the array does not hold stay
+            // zero.
+            for (int i = 0; i < 3 && i < A_1.clsOption.Length; i++)
+            {
+                byte* option = A_0 + 284 + i * 92;
+                EvlavanServoOPTION_INFO info = A_1.clsOption[i];
+                *(ushort*)option = info.nType;
+                *(uint*)(option + 2) = info.option;
+                CopyString((sbyte*)(option + 6), info.option_str, 64);
+                *(uint*)(option + 70) = info.op_y_mod;
+                *(uint*)(option + 74) = info.op_version;
+                *(uint*)(option + 78) = info.op_ymod_type;
+                *(uint*)(option + 82) = info.op_ymod_version;
+                *(ushort*)(option + 86) = info.nExtension;
+                *(uint*)(option + 88) = info.op_support;
+            }
+            *(ushort*)(A_0 + 560) = A_1.exaddr;
+            *(uint*)(A_0 + 562) = A_1.inputMask;
+            *(uint*)(A_0 + 566) = A_1.outputMask;
+            *(uint*)(A_0 + 570) = A_1.y_mod_version;
+            *(uint*)(A_0 + 574) = A_1.y_mod_type;
+            *(uint*)(A_0 + 578) = A_1.servo_state;
+            CopyString((sbyte*)(A_0 + 582), A_1.logicalName, 32);
+            *(uint*)(A_0 + 614) = A_1.op_version2;
+            *(uint*)(A_0 + 618) = A_1.search_cm_servoid;
+            CopyString((sbyte*)(A_0 + 622), A_1.motor_serial_no, 32);
+        }
+
+        //
+        // 要約:
+        //     ネイティブの軸情報（654バイト）を軸情報構造体に読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブの軸情報
+        //
+        //   A_1:
+        //     [出力]軸情報構造体
+        private static unsafe void ReadAxisInfo(byte* A_0, EvlavanServoAXIS_INFO A_1)
+        {
+            A_1.axis = *(ushort*)A_0;
+            A_1.axis_no = *(ushort*)(A_0 + 2);
+            A_1.servo = *(uint*)(A_0 + 4);
+            A_1.servo_str = ConvString((sbyte*)(A_0 + 8), 64);
+            A_1.y_mod = *(uint*)(A_0 + 72);
+            A_1.version = *(uint*)(A_0 + 76);
+            A_1.devversion = *(uint*)(A_0 + 80);
+            A_1.capacity = *(uint*)(A_0 + 84);
+            A_1.option = *(uint*)(A_0 + 88);
+            A_1.option_str = ConvString((sbyte*)(A_0 + 92), 64);
+            A_1.op_y_mod = *(uint*)(A_0 + 156);
+            A_1.op_version = *(uint*)(A_0 + 160);
+            A_1.motor = *(uint*)(A_0 + 164);
+            A_1.motor_str = ConvString((sbyte*)(A_0 + 168), 64);
+            A_1.encoder = *(uint*)(A_0 + 232);
+            A_1.en_version = *(uint*)(A_0 + 236);
+            A_1.spec_ver = *(ushort*)(A_0 + 240);
+            A_1.sv_control_type = *(uint*)(A_0 + 242);
+            A_1.cSerialNo = ConvString((sbyte*)(A_0 + 246), 32);
+            A_1.lSeriesID = *(uint*)(A_0 + 278);
+            A_1.nOptionNum = *(ushort*)(A_0 + 282);
+            // The record always carries three option slots, so the array is made three long.
+            if (A_1.clsOption == null || A_1.clsOption.Length < 3)
+            {
+                A_1.clsOption = new EvlavanServoOPTION_INFO[3];
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                byte* option = A_0 + 284 + i * 92;
+                EvlavanServoOPTION_INFO info = A_1.clsOption[i] ?? (A_1.clsOption[i] = new EvlavanServoOPTION_INFO());
+                info.nType = *(ushort*)option;
+                info.option = *(uint*)(option + 2);
+                info.option_str = ConvString((sbyte*)(option + 6), 64);
+                info.op_y_mod = *(uint*)(option + 70);
+                info.op_version = *(uint*)(option + 74);
+                info.op_ymod_type = *(uint*)(option + 78);
+                info.op_ymod_version = *(uint*)(option + 82);
+                info.nExtension = *(ushort*)(option + 86);
+                info.op_support = *(uint*)(option + 88);
+            }
+            A_1.exaddr = *(ushort*)(A_0 + 560);
+            A_1.inputMask = *(uint*)(A_0 + 562);
+            A_1.outputMask = *(uint*)(A_0 + 566);
+            A_1.y_mod_version = *(uint*)(A_0 + 570);
+            A_1.y_mod_type = *(uint*)(A_0 + 574);
+            A_1.servo_state = *(uint*)(A_0 + 578);
+            A_1.logicalName = ConvString((sbyte*)(A_0 + 582), 32);
+            A_1.op_version2 = *(uint*)(A_0 + 614);
+            A_1.search_cm_servoid = *(uint*)(A_0 + 618);
+            A_1.motor_serial_no = ConvString((sbyte*)(A_0 + 622), 32);
+        }
+
+        //
+        // 要約:
+        //     MP接続情報構造体をネイティブの接続情報（66バイト）に書き込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]ネイティブの接続情報
+        //
+        //   A_1:
+        //     [入力]MP接続情報構造体
+        private static unsafe void WriteMpOpenInfo(byte* A_0, EvlavanServoMP_OPEN_INFO A_1)
+        {
+            *(int*)A_0 = A_1.nPortNo;
+            *(int*)(A_0 + 4) = A_1.nCpuNo;
+            *(short*)(A_0 + 8) = A_1.nNetworkNo;
+            *(short*)(A_0 + 10) = A_1.nStationNo;
+            *(int*)(A_0 + 12) = A_1.nUnitNo;
+            CopyString((sbyte*)(A_0 + 16), A_1.IPAddress, 32);
+            *(int*)(A_0 + 48) = A_1.nTimeOut;
+            *(short*)(A_0 + 52) = A_1.nCirNo;
+            *(short*)(A_0 + 54) = A_1.nAxisNo;
+            *(short*)(A_0 + 56) = A_1.nAxisRangeStart;
+            *(short*)(A_0 + 58) = A_1.nAxisRangeEnd;
+            *(uint*)(A_0 + 60) = A_1.ulType;
+            *(short*)(A_0 + 64) = A_1.nMasterType;
+        }
+
+        //
+        // 要約:
+        //     スロットスキャン結果構造体とネイティブのスロットスキャン結果の間でコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入出力]ネイティブのスロットスキャン結果（_tagMP_SLOT_DATA_OUT）
+        //
+        //   A_1:
+        //     [入出力]スロットスキャン結果構造体
+        //
+        //   A_2:
+        //     [入力]true:構造体からネイティブへ、false:ネイティブから構造体へ
+        private static unsafe void CopySlotData(byte* A_0, EvlavanServoMP_SLOT_DATA_OUT A_1, bool A_2)
+        {
+            // The head holds ten uints (ErrCode to ulOtherCirNo) and nCyclicSlaves[16] at
+            // offset 40. The serial numbers of the 16 slots follow at 104 (32 bytes each), and the
+            // 16 x 255 slave records of 132 bytes at 616.
+            uint* head = (uint*)A_0;
+            if (A_2)
+            {
+                head[0] = A_1.ErrCode;
+                head[1] = A_1.ErrSts;
+                head[2] = A_1.C1;
+                head[3] = A_1.C2Slot;
+                head[4] = A_1.BitRate;
+                head[5] = A_1.szIField;
+                head[6] = A_1.tTransCycle;
+                head[7] = A_1.tTimeSlot;
+                head[8] = A_1.nRetrySlots;
+                head[9] = A_1.ulOtherCirNo;
+            }
+            else
+            {
+                A_1.ErrCode = head[0];
+                A_1.ErrSts = head[1];
+                A_1.C1 = head[2];
+                A_1.C2Slot = head[3];
+                A_1.BitRate = head[4];
+                A_1.szIField = head[5];
+                A_1.tTransCycle = head[6];
+                A_1.tTimeSlot = head[7];
+                A_1.nRetrySlots = head[8];
+                A_1.ulOtherCirNo = head[9];
+            }
+            for (int slot = 0; slot < 16; slot++)
+            {
+                EvlavanServoSLOT_SCAN_SLAVE_INFO info = A_1.pSlaveInfo[slot] ?? (A_1.pSlaveInfo[slot] = new EvlavanServoSLOT_SCAN_SLAVE_INFO());
+                sbyte* serial = (sbyte*)(A_0 + 104 + slot * 32);
+                if (A_2)
+                {
+                    head[10 + slot] = A_1.nCyclicSlaves[slot];
+                    CopyString(serial, info.pSerialNo, 32);
+                }
+                else
+                {
+                    A_1.nCyclicSlaves[slot] = head[10 + slot];
+                    info.pSerialNo = ConvString(serial, 32);
+                }
+                for (int i = 0; i < 255; i++)
+                {
+                    byte* entry = A_0 + 616 + (slot * 255 + i) * 132;
+                    if (A_2)
+                    {
+                        entry[0] = info.pCyclicSlaveAxisNo[i];
+                        entry[1] = info.pCyclicSlaveAdrs[i];
+                        entry[2] = info.pCyclicSlaveCode[i];
+                        entry[3] = info.pCyclicSlaveExAdrs[i];
+                        *(uint*)(entry + 4) = info.pCyclicSlaveState[i];
+                        *(uint*)(entry + 8) = info.ulType[i];
+                        *(uint*)(entry + 12) = info.pCyclicSlaveVendorCode[i];
+                        *(uint*)(entry + 16) = info.pCyclicSlaveDeviceCode[i];
+                        *(ushort*)(entry + 20) = info.pCyclicSlaveProfile[i];
+                        *(ushort*)(entry + 22) = info.pCyclicSlaveProfileVer[i];
+                        *(uint*)(entry + 24) = info.pCyclicSlaveSeriesID[i];
+                        *(uint*)(entry + 28) = info.pCyclicSlaveSubDeviceCode[i];
+                        *(uint*)(entry + 32) = info.ulServoID[i];
+                        CopyString((sbyte*)(entry + 36), info.pCyclicSlaveName[i], 32);
+                        CopyString((sbyte*)(entry + 68), info.pCyclicSlaveStationName[i], 32);
+                        CopyString((sbyte*)(entry + 100), info.pLogicaName[i], 32);
+                    }
+                    else
+                    {
+                        info.pCyclicSlaveAxisNo[i] = entry[0];
+                        info.pCyclicSlaveAdrs[i] = entry[1];
+                        info.pCyclicSlaveCode[i] = entry[2];
+                        info.pCyclicSlaveExAdrs[i] = entry[3];
+                        info.pCyclicSlaveState[i] = *(uint*)(entry + 4);
+                        info.ulType[i] = *(uint*)(entry + 8);
+                        info.pCyclicSlaveVendorCode[i] = *(uint*)(entry + 12);
+                        info.pCyclicSlaveDeviceCode[i] = *(uint*)(entry + 16);
+                        info.pCyclicSlaveProfile[i] = *(ushort*)(entry + 20);
+                        info.pCyclicSlaveProfileVer[i] = *(ushort*)(entry + 22);
+                        info.pCyclicSlaveSeriesID[i] = *(uint*)(entry + 24);
+                        info.pCyclicSlaveSubDeviceCode[i] = *(uint*)(entry + 28);
+                        info.ulServoID[i] = *(uint*)(entry + 32);
+                        info.pCyclicSlaveName[i] = ConvString((sbyte*)(entry + 36), 32);
+                        info.pCyclicSlaveStationName[i] = ConvString((sbyte*)(entry + 68), 32);
+                        info.pLogicaName[i] = ConvString((sbyte*)(entry + 100), 32);
+                    }
+                }
+            }
+        }
+
+        //
+        // 要約:
+        //     YeConnectUSBOpenCommの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]パソコンに接続されている機器の入力ソース識別子
+        //
+        //   A_1:
+        //     [出力]USB接続機器情報の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectUSBOpenCommIF(ushort A_0, ref EvlavanServoUSB_OPEN_OUT[] A_1)
+        {
+            uint count = (uint)A_1.Length;
+            // A USB entry is 106 bytes: nID at 0, lAxis at 2, a 32-byte serial number at 6, the
+            // node ID at 38 and a 64-byte device name at 42.
+            byte* buffer = (byte*)Module1.il(count * 106u);
+
+            uint result = Module1.YeConnectUSBOpenComm(A_0, (_tagUSB_OPEN_OUT*)buffer, (ushort)count);
+
+            for (int i = 0; i < A_1.Length; i++)
+            {
+                byte* entry = buffer + i * 106;
+                EvlavanServoUSB_OPEN_OUT info = A_1[i] ?? (A_1[i] = new EvlavanServoUSB_OPEN_OUT());
+                info.nID = *(ushort*)entry;
+                info.lAxis = *(uint*)(entry + 2);
+                info.cSerialNo = ConvString((sbyte*)(entry + 6), 32);
+                info.lNodeID = *(uint*)(entry + 38);
+                info.cDeviceName = ConvString((sbyte*)(entry + 42), 64);
+            }
+
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectUSBAutoDetectServoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]検出したサーボの情報
+        //
+        //   A_1:
+        //     [出力]検出数
+        //
+        //   A_2:
+        //     [出力]検出状態
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectUSBAutoDetectServoIF(ref EvlavanServoDETECT_INFO[] A_0, ref ushort A_1, ref ushort[] A_2)
+        {
+            // The native side fills at most as many entries as both arrays hold.
+            ushort count = (ushort)Math.Min(A_0.Length, A_2.Length);
+            // A detect entry is 724 bytes: nID at 0, the 654-byte axis record at 2, a 64-byte axis
+            // name at 656 and the node ID at 720.
+            byte* buffer = (byte*)Module1.il(count * 724u);
+            ushort* status = (ushort*)Module1.il(count * 2u);
+            ushort detected = 0;
+
+            uint result = Module1.YeConnectUSBAutoDetectServo((_tagDETECT_INFO*)buffer, count, &detected, status);
+
+            // Only the detected entries are copied back; the rest of the caller's slots keep
+            // what they held.
+            for (int i = 0; i < detected; i++)
+            {
+                byte* entry = buffer + i * 724;
+                EvlavanServoDETECT_INFO info = A_0[i] ?? (A_0[i] = new EvlavanServoDETECT_INFO());
+                info.nID = *(ushort*)entry;
+                ReadAxisInfo(entry + 2, info.axis);
+                info.axis_name = ConvString((sbyte*)(entry + 656), 64);
+                info.lNodeID = *(uint*)(entry + 720);
+                A_2[i] = status[i];
+            }
+            A_1 = detected;
+
+            Module1.im((void*)buffer);
+            Module1.im((void*)status);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectUSBCheckVerの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]アクシス番号
+        //
+        //   A_1:
+        //     [出力]バージョン確認結果（0:対応）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectUSBCheckVerIF(ushort A_0, ref uint A_1)
+        {
+            uint flag = A_1;
+            uint result = Module1.YeConnectUSBCheckVer(A_0, &flag);
+            A_1 = flag;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectSelectServoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]接続するサーボの検出情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectSelectServoIF(ref EvlavanServoDETECT_INFO A_0)
+        {
+            byte* buffer = (byte*)Module1.il(724u);
+            *(ushort*)buffer = A_0.nID;
+            WriteAxisInfo(buffer + 2, A_0.axis);
+            CopyString((sbyte*)(buffer + 656), A_0.axis_name, 64);
+            *(uint*)(buffer + 720) = A_0.lNodeID;
+
+            uint result = Module1.YeConnectSelectServo((_tagDETECT_INFO*)buffer);
+
+            Module1.delete((void*)buffer, 724u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectSelectDummyの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ダミー登録する軸情報
+        //
+        //   A_1:
+        //     [入力]ダミーの種類
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectSelectDummyIF(ref EvlavanServoAXIS_INFO A_0, ushort A_1 = 1)
+        {
+            byte* buffer = (byte*)Module1.il(654u);
+            WriteAxisInfo(buffer, A_0);
+
+            uint result = Module1.YeConnectSelectDummy((_tagAXIS_INFO*)buffer, A_1);
+
+            Module1.delete((void*)buffer, 654u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCMOpenCommの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]メッセージマスタオープン情報
+        //
+        //   A_1:
+        //     [出力]メッセージマスタオープン結果
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCMOpenCommIF(ref EvlavanServoCM_MESSAGE_MASTER_OPEN_IN A_0, ref EvlavanServoCM_MESSAGE_MASTER_OPEN_OUT A_1)
+        {
+            // Both records are 14 bytes: the device index at 0, the CM ID at 2, the slave address
+            // at 6 and the handle at 10.
+            byte* input = (byte*)Module1.il(14u);
+            byte* output = (byte*)Module1.il(14u);
+            *(ushort*)input = A_0.usDeviceIndex;
+            *(uint*)(input + 2) = A_0.nCMID;
+            *(uint*)(input + 6) = A_0.SlaveAddr;
+            *(uint*)(input + 10) = A_0.pHandle;
+
+            uint result = Module1.YeConnectCMOpenComm((_tagCM_MESSAGE_MASTER_OPEN*)input, (_tagCM_MESSAGE_MASTER_OPEN*)output);
+
+            A_1.usDeviceIndex = *(ushort*)output;
+            A_1.nCMID = *(uint*)(output + 2);
+            A_1.SlaveAddr = *(uint*)(output + 6);
+            A_1.pHandle = *(uint*)(output + 10);
+
+            Module1.delete((void*)input, 14u);
+            Module1.delete((void*)output, 14u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCMOpenCommByOpenInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]パソコンに接続されている機器の入力ソース識別子
+        //
+        //   A_1:
+        //     [入力]メッセージマスタオープン情報
+        //
+        //   A_2:
+        //     [出力]メッセージマスタオープン結果
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCMOpenCommByOpenInfoIF(ushort A_0, EvlavanServoMP_MESSAGE_MASTER_OPEN_IN A_1, ref EvlavanServoMP_MESSAGE_MASTER_OPEN_OUT A_2)
+        {
+            // The request is 351 bytes: eight values from the device index at 0 to
+            // bC2SlotWhenC1 at 26, 255 slave addresses at 30 and the 66-byte connection record at
+            // 285. The result is 289 bytes with its 255 slave addresses at 34.
+            byte* input = (byte*)Module1.il(351u);
+            byte* output = (byte*)Module1.il(289u);
+            *(ushort*)input = A_1.usDeviceIndex;
+            *(uint*)(input + 2) = A_1.MasterType;
+            *(uint*)(input + 6) = A_1.bOpenMode;
+            *(uint*)(input + 10) = A_1.BitRate;
+            *(uint*)(input + 14) = A_1.szIField;
+            *(uint*)(input + 18) = A_1.tTransCycle;
+            *(uint*)(input + 22) = A_1.nSlaves;
+            *(uint*)(input + 26) = A_1.bC2SlotWhenC1;
+            for (int i = 0; i < 255 && i < A_1.pSlaveAdrs.Length; i++)
+            {
+                input[30 + i] = A_1.pSlaveAdrs[i];
+            }
+            if (A_1.MpOpenInfo != null)
+            {
+                WriteMpOpenInfo(input + 285, A_1.MpOpenInfo);
+            }
+
+            uint result = Module1.YeConnectCMOpenCommByOpenInfo(A_0, (_tagMP_MESSAGE_MASTER_OPEN_IN*)input, (_tagMP_MESSAGE_MASTER_OPEN_OUT*)output);
+
+            A_2.usDeviceIndex = *(ushort*)output;
+            A_2.ErrCode = *(uint*)(output + 2);
+            A_2.ErrSts = *(uint*)(output + 6);
+            A_2.MasterType = *(uint*)(output + 10);
+            A_2.BitRate = *(uint*)(output + 14);
+            A_2.szIField = *(uint*)(output + 18);
+            A_2.tTransCycle = *(uint*)(output + 22);
+            A_2.nSlaves = *(uint*)(output + 26);
+            A_2.bC2SlotWhenC1 = *(uint*)(output + 30);
+            for (int i = 0; i < 255 && i < A_2.pSlaveAdrs.Length; i++)
+            {
+                A_2.pSlaveAdrs[i] = output[34 + i];
+            }
+
+            Module1.delete((void*)input, 351u);
+            Module1.delete((void*)output, 289u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCMAutoDetectServoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]スレーブ数（0:すべて）
+        //
+        //   A_1:
+        //     [入力]スレーブアドレス
+        //
+        //   A_2:
+        //     [出力]軸情報
+        //
+        //   A_3:
+        //     [出力]軸名称
+        //
+        //   A_4:
+        //     [出力]検出数
+        //
+        //   A_5:
+        //     [出力]検出状態
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCMAutoDetectServoIF(ushort A_0, byte[] A_1, ref EvlavanServoAXIS_INFO[] A_2, ref EvlavanServoAXIS_NAME[] A_3, ref ushort A_4, ref ushort[] A_5)
+        {
+            ushort count = (ushort)Math.Min(Math.Min(A_2.Length, A_3.Length), A_5.Length);
+            byte* address = (byte*)Module1.il(256u);
+            byte* buffer = (byte*)Module1.il(count * 654u);
+            // Each axis name is a 64-byte string.
+            sbyte* names = (sbyte*)Module1.il(count * 64u);
+            ushort* status = (ushort*)Module1.il(count * 2u);
+            ushort detected = 0;
+            for (int i = 0; i < A_0 && A_1 != null && i < A_1.Length && i < 256; i++)
+            {
+                address[i] = A_1[i];
+            }
+
+            uint result = Module1.YeConnectCMAutoDetectServo(A_0, address, (_tagAXIS_INFO*)buffer, names, count, &detected, status);
+
+            for (int i = 0; i < detected; i++)
+            {
+                EvlavanServoAXIS_INFO info = A_2[i] ?? (A_2[i] = new EvlavanServoAXIS_INFO());
+                ReadAxisInfo(buffer + i * 654, info);
+                EvlavanServoAXIS_NAME name = A_3[i] ?? (A_3[i] = new EvlavanServoAXIS_NAME());
+                name.axis_name = ConvString(names + i * 64, 64);
+                A_5[i] = status[i];
+            }
+            A_4 = detected;
+
+            Module1.im((void*)address);
+            Module1.im((void*)buffer);
+            Module1.im((void*)names);
+            Module1.im((void*)status);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCMSlotScanの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]MP接続情報
+        //
+        //   A_1:
+        //     [出力]スロットスキャン結果
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCMSlotScanIF(ref EvlavanServoMP_OPEN_INFO A_0, ref EvlavanServoMP_SLOT_DATA_OUT A_1)
+        {
+            byte* openInfo = (byte*)Module1.il(66u);
+            byte* buffer = (byte*)Module1.il((uint)_tagMP_SLOT_DATA_OUT.Size);
+            WriteMpOpenInfo(openInfo, A_0);
+            CopySlotData(buffer, A_1, true);
+
+            uint result = Module1.YeConnectCMSlotScan((_tagMP_OPEN_INFO*)openInfo, (_tagMP_SLOT_DATA_OUT*)buffer);
+
+            CopySlotData(buffer, A_1, false);
+            Module1.delete((void*)openInfo, 66u);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCMSlotScanDummyの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]MP接続情報
+        //
+        //   A_1:
+        //     [入出力]スロットスキャン結果（スレーブ一覧を渡す）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCMSlotScanDummyIF(ref EvlavanServoMP_OPEN_INFO A_0, ref EvlavanServoMP_SLOT_DATA_OUT A_1)
+        {
+            byte* openInfo = (byte*)Module1.il(66u);
+            byte* buffer = (byte*)Module1.il((uint)_tagMP_SLOT_DATA_OUT.Size);
+            WriteMpOpenInfo(openInfo, A_0);
+            // The caller's slave list goes in first; the native side completes it.
+            CopySlotData(buffer, A_1, true);
+
+            uint result = Module1.YeConnectCMSlotScanDummy((_tagMP_OPEN_INFO*)openInfo, (_tagMP_SLOT_DATA_OUT*)buffer);
+
+            CopySlotData(buffer, A_1, false);
+            Module1.delete((void*)openInfo, 66u);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCMSlotScanHDの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]一時フォルダのパス
+        //
+        //   A_1:
+        //     [出力]スロットスキャン結果
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCMSlotScanHDIF(ref string A_0, ref EvlavanServoMP_SLOT_DATA_OUT A_1)
+        {
+            sbyte* path = (sbyte*)Module1.il((uint)BUFFER_SIZE);
+            byte* buffer = (byte*)Module1.il((uint)_tagMP_SLOT_DATA_OUT.Size);
+            CopyString(path, A_0, BUFFER_SIZE);
+            CopySlotData(buffer, A_1, true);
+
+            uint result = Module1.YeConnectCMSlotScanHD(path, (_tagMP_SLOT_DATA_OUT*)buffer);
+
+            A_0 = ConvString(path, BUFFER_SIZE);
+            CopySlotData(buffer, A_1, false);
+            Module1.im((void*)path);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetConnectAxisInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]アクシス番号
+        //
+        //   A_1:
+        //     [出力]軸情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetConnectAxisInfoIF(ushort A_0, ref EvlavanServoAXIS_INFO A_1)
+        {
+            byte* buffer = (byte*)Module1.il(654u);
+
+            uint result = Module1.YeGetConnectAxisInfo(A_0, (_tagAXIS_INFO*)buffer);
+
+            // The caller's record is filled only on success, so a failed call leaves it as it was.
+            if (result == 1u)
+            {
+                if (A_1 == null)
+                {
+                    A_1 = new EvlavanServoAXIS_INFO();
+                }
+                ReadAxisInfo(buffer, A_1);
+            }
+            Module1.delete((void*)buffer, 654u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectGetOfflineAxisInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]アクシス番号
+        //
+        //   A_1:
+        //     [出力]軸情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectGetOfflineAxisInfoIF(ushort A_0, ref EvlavanServoAXIS_INFO A_1)
+        {
+            byte* buffer = (byte*)Module1.il(654u);
+
+            uint result = Module1.YeConnectGetOfflineAxisInfo(A_0, (_tagAXIS_INFO*)buffer);
+
+            if (result == 1u)
+            {
+                if (A_1 == null)
+                {
+                    A_1 = new EvlavanServoAXIS_INFO();
+                }
+                ReadAxisInfo(buffer, A_1);
+            }
+            Module1.delete((void*)buffer, 654u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeConnectCheckOptionConbiInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]確認する軸情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeConnectCheckOptionConbiInfoIF(ref EvlavanServoAXIS_INFO A_0)
+        {
+            byte* buffer = (byte*)Module1.il(654u);
+            WriteAxisInfo(buffer, A_0);
+
+            uint result = Module1.YeConnectCheckOptionConbiInfo((_tagAXIS_INFO*)buffer);
+
+            Module1.delete((void*)buffer, 654u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetLastErrorの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]最後に発生したエラーのコード
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetLastErrorIF(ref uint A_0)
+        {
+            uint error = 0;
+            uint result = Module1.YeGetLastError(&error);
+            A_0 = error;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     ネイティブのパラメータ情報（370バイト）をパラメータ情報構造体に読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブのパラメータ情報
+        //
+        //   A_1:
+        //     [出力]パラメータ情報構造体
+        private static unsafe void ReadPrmInfo(byte* A_0, EvlavanServoPRMINFO A_1)
+        {
+            A_1.id = *(uint*)A_0;
+            A_1.prm_number = ConvString((sbyte*)(A_0 + 4), 16);
+            A_1.category = ConvString((sbyte*)(A_0 + 20), 64);
+            A_1.prm_name = ConvString((sbyte*)(A_0 + 84), 128);
+            A_1.nibble_id = *(int*)(A_0 + 212);
+            A_1.decdata_id = *(uint*)(A_0 + 216);
+            A_1.decdata_num = *(uint*)(A_0 + 220);
+            A_1.volatile_addr = *(uint*)(A_0 + 224);
+            A_1.nonvolatile_addr = *(uint*)(A_0 + 228);
+            A_1.size = *(ushort*)(A_0 + 232);
+            A_1.unit = ConvString((sbyte*)(A_0 + 234), 32);
+            A_1.unit_multiplier = *(float*)(A_0 + 266);
+            A_1.unit_name = ConvString((sbyte*)(A_0 + 270), 32);
+            A_1.max = *(int*)(A_0 + 302);
+            A_1.min = *(int*)(A_0 + 306);
+            A_1.max_check = *(ushort*)(A_0 + 310);
+            A_1.min_check = *(ushort*)(A_0 + 312);
+            A_1.initial_value = *(int*)(A_0 + 314);
+            A_1.edit_type = *(ushort*)(A_0 + 318);
+            A_1.disp_type = *(ushort*)(A_0 + 320);
+            A_1.user_level = *(ushort*)(A_0 + 322);
+            A_1.access_level = *(ushort*)(A_0 + 324);
+            A_1.sv_control_type = *(uint*)(A_0 + 326);
+            A_1.control_mode = *(ushort*)(A_0 + 330);
+            A_1.effective_timing = *(ushort*)(A_0 + 332);
+            A_1.fixed_id = *(uint*)(A_0 + 334);
+            A_1.help_id = ConvString((sbyte*)(A_0 + 338), 32);
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmValueの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]パラメータ取得先選択
+        //
+        //   A_2:
+        //     [入力]パラメータID
+        //
+        //   A_3:
+        //     [出力]パラメータの値
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmValueIF(uint A_0, ushort A_1, uint A_2, ref uint A_3)
+        {
+            uint value = 0;
+            uint result = Module1.YeGetPrmValue((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, &value);
+            A_3 = value;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]パラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetPrmNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]パラメータID
+        //
+        //   A_2:
+        //     [出力]パラメータ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmInfoIF(uint A_0, uint A_1, ref EvlavanServoPRMINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(370u);
+            uint result = Module1.YeGetPrmInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMINFO*)buffer);
+            ReadPrmInfo(buffer, A_2);
+            Module1.delete((void*)buffer, 370u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmCDONumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]CDOパラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmCDONumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetPrmCDONumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmCDOInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]パラメータID
+        //
+        //   A_2:
+        //     [出力]パラメータ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmCDOInfoIF(uint A_0, uint A_1, ref EvlavanServoPRMINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(370u);
+            uint result = Module1.YeGetPrmCDOInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMINFO*)buffer);
+            ReadPrmInfo(buffer, A_2);
+            Module1.delete((void*)buffer, 370u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmContainerSafetyNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]パラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmContainerSafetyNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetPrmContainerSafetyNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmContainerSafetyInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]パラメータID
+        //
+        //   A_2:
+        //     [出力]パラメータ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmContainerSafetyInfoIF(uint A_0, uint A_1, ref EvlavanServoPRMINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(370u);
+            uint result = Module1.YeGetPrmContainerSafetyInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMINFO*)buffer);
+            ReadPrmInfo(buffer, A_2);
+            Module1.delete((void*)buffer, 370u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmRangeNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]範囲情報を持つパラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmRangeNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetPrmRangeNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmRangeInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]パラメータID
+        //
+        //   A_2:
+        //     [出力]範囲情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmRangeInfoIF(uint A_0, uint A_1, ref EvlavanServoPRMRANGEINFO A_2)
+        {
+            // A range entry is 172 bytes: the ID at 0, extaxis at 4, the control type at 8, the
+            // range type at 10 and five 32-byte texts from offset 12.
+            byte* buffer = (byte*)Module1.il(172u);
+            uint result = Module1.YeGetPrmRangeInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMRANGEINFO*)buffer);
+
+            A_2.id = *(uint*)buffer;
+            A_2.extaxis = *(uint*)(buffer + 4);
+            A_2.sv_control_type = *(ushort*)(buffer + 8);
+            A_2.range_type = *(ushort*)(buffer + 10);
+            A_2.max_off = ConvString((sbyte*)(buffer + 12), 32);
+            A_2.max_on = ConvString((sbyte*)(buffer + 44), 32);
+            A_2.min_off = ConvString((sbyte*)(buffer + 76), 32);
+            A_2.min_on = ConvString((sbyte*)(buffer + 108), 32);
+            A_2.initial_value = ConvString((sbyte*)(buffer + 140), 32);
+
+            Module1.delete((void*)buffer, 172u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmLimitNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]制限情報数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmLimitNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetPrmLimitNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmLimitInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]パラメータID
+        //
+        //   A_2:
+        //     [出力]制限情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmLimitInfoIF(uint A_0, uint A_1, ref EvlavanServoPRMLIMITINFO A_2)
+        {
+            // A limit entry is 266 bytes: the ID at 0, extaxis at 4, the control type at 8 and a
+            // 256-byte script at 10.
+            byte* buffer = (byte*)Module1.il(266u);
+            uint result = Module1.YeGetPrmLimitInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMLIMITINFO*)buffer);
+
+            A_2.id = *(uint*)buffer;
+            A_2.extaxis = *(uint*)(buffer + 4);
+            A_2.sv_control_type = *(ushort*)(buffer + 8);
+            A_2.script = ConvString((sbyte*)(buffer + 10), 256);
+
+            Module1.delete((void*)buffer, 266u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmNibbleInfoNumの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]ニブルID
+        //
+        //   A_2:
+        //     [出力]桁数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmNibbleInfoNumIF(uint A_0, uint A_1, ref ushort A_2)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetPrmNibbleInfoNum((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &number);
+            A_2 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmNibbleInfoBaseの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]ニブルID
+        //
+        //   A_2:
+        //     [出力]桁ごとのニブル情報（選択肢の数まで）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmNibbleInfoBaseIF(uint A_0, uint A_1, ref EvlavanServoNIBBLE_EX_INFO[] A_2)
+        {
+            // A digit entry is 74 bytes: pos, size, access level and initial value as ushorts at 0
+            // to 6, a 64-byte name at 8 and the number of settings at 72. Room for 16 digits is
+            // kept even when the caller's array is shorter.
+            uint count = (uint)Math.Max(A_2.Length, 16);
+            byte* buffer = (byte*)Module1.il(count * 74u);
+
+            uint result = Module1.YeGetPrmNibbleInfoBase((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagNIBBLE_EX_INFO*)buffer);
+
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                byte* entry = buffer + i * 74;
+                EvlavanServoNIBBLE_EX_INFO info = A_2[i] ?? (A_2[i] = new EvlavanServoNIBBLE_EX_INFO());
+                info.pos = *(ushort*)entry;
+                info.size = *(ushort*)(entry + 2);
+                info.access_level = *(ushort*)(entry + 4);
+                info.initial_value = *(ushort*)(entry + 6);
+                info.nibble_name = ConvString((sbyte*)(entry + 8), 64);
+                info.num = *(ushort*)(entry + 72);
+            }
+
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmNibbleInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]ニブルID
+        //
+        //   A_2:
+        //     [出力]桁ごとのニブル情報と選択肢
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmNibbleInfoIF(uint A_0, uint A_1, ref EvlavanServoNIBBLE_EX_INFO[] A_2)
+        {
+            ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
+            uint count = (uint)Math.Max(A_2.Length, 16);
+            byte* buffer = (byte*)Module1.il(count * 74u);
+
+            // The digits are read first, so the settings buffer can be sized from the drive's own
+            // counts. The settings of all digits come one after another, 198 bytes each.
+            Module1.YeGetPrmNibbleInfoBase(axisIndex, A_1, (_tagNIBBLE_EX_INFO*)buffer);
+            uint total = 0;
+            for (int i = 0; i < count; i++)
+            {
+                total += *(ushort*)(buffer + i * 74 + 72);
+            }
+            byte* elements = (byte*)Module1.il(Math.Max(total, 1u) * 198u);
+
+            uint result = Module1.YeGetPrmNibbleInfo(axisIndex, A_1, (_tagNIBBLE_EX_INFO*)buffer, (_tagNIBBLE_ELEM*)elements);
+
+            int k = 0;
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                byte* entry = buffer + i * 74;
+                EvlavanServoNIBBLE_EX_INFO info = A_2[i] ?? (A_2[i] = new EvlavanServoNIBBLE_EX_INFO());
+                info.pos = *(ushort*)entry;
+                info.size = *(ushort*)(entry + 2);
+                info.access_level = *(ushort*)(entry + 4);
+                info.initial_value = *(ushort*)(entry + 6);
+                info.nibble_name = ConvString((sbyte*)(entry + 8), 64);
+                info.num = *(ushort*)(entry + 72);
+                // The settings array is made to the drive's count when the caller's is missing
+                // or shorter.
+                if (info.nibble == null || info.nibble.Length < info.num)
+                {
+                    info.nibble = new EvlavanServoNIBBLE_ELEM[info.num];
+                }
+                for (int j = 0; j < info.num; j++, k++)
+                {
+                    byte* element = elements + k * 198;
+                    EvlavanServoNIBBLE_ELEM elem = info.nibble[j] ?? (info.nibble[j] = new EvlavanServoNIBBLE_ELEM());
+                    elem.access_level = *(ushort*)element;
+                    elem.value = *(ushort*)(element + 2);
+                    elem.nibble_val_name = ConvString((sbyte*)(element + 4), 64);
+                    elem.message_str = ConvString((sbyte*)(element + 68), 128);
+                    elem.message_type = *(ushort*)(element + 196);
+                }
+            }
+
+            Module1.im((void*)buffer);
+            Module1.im((void*)elements);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetSelectPrmInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]選択肢の数
+        //
+        //   A_2:
+        //     [入力]選択肢一覧ID
+        //
+        //   A_3:
+        //     [出力]選択肢情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetSelectPrmInfoIF(uint A_0, uint A_1, uint A_2, ref EvlavanServoSELECTPRMINFO[] A_3)
+        {
+            // A choice is 68 bytes: the value at 0 and a 64-byte description at 4. At most A_1
+            // choices are written, so the buffer is sized from the larger of A_1 and the array.
+            uint count = Math.Max(A_1, (uint)A_3.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 68u);
+
+            uint result = Module1.YeGetSelectPrmInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, (_tagSELECTPRMINFO*)buffer);
+
+            for (int i = 0; i < A_3.Length; i++)
+            {
+                byte* entry = buffer + i * 68;
+                EvlavanServoSELECTPRMINFO info = A_3[i] ?? (A_3[i] = new EvlavanServoSELECTPRMINFO());
+                info.value = *(uint*)entry;
+                info.description = ConvString((sbyte*)(entry + 4), 64);
+            }
+
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetNibbleSwitchInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [出力]ニブルスイッチ情報（パラメータID、桁、値）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetNibbleSwitchInfoIF(uint A_0, ushort A_1, ref EvlavanServoNIBBLEPRM_INFO A_2)
+        {
+            // The entry is 8 bytes: the parameter ID at 0, the digit at 4 and the value at 6.
+            byte* buffer = (byte*)Module1.il(8u);
+            uint result = Module1.YeGetNibbleSwitchInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagNIBBLEPRM_INFO*)buffer);
+
+            A_2.prm_id = *(uint*)buffer;
+            A_2.digit = *(ushort*)(buffer + 4);
+            A_2.value = *(ushort*)(buffer + 6);
+
+            Module1.delete((void*)buffer, 8u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmValueBatchの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [入力]パラメータ取得先選択
+        //
+        //   A_3:
+        //     [入力]モード（0:工具側のIDリスト、それ以外:機器側のIDリスト）
+        //
+        //   A_4:
+        //     [入力]パラメータ数
+        //
+        //   A_5:
+        //     [入力]パラメータIDの配列
+        //
+        //   A_6:
+        //     [出力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_7:
+        //     [出力]機器側の値リストのポインタ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmValueBatchIF(uint A_0, ushort A_1, ushort A_2, ushort A_3, ushort A_4, ref uint[] A_5, ref nint A_6, ref nint A_7)
+        {
+            uint count = (uint)Math.Max(A_5.Length, 1);
+            uint* buffer = (uint*)Module1.il(count << 2);
+            for (int i = 0; i < A_5.Length; i++)
+            {
+                buffer[i] = A_5[i];
+            }
+            uint* idList = null;
+            _tagPRMVALUEINFO* valueList = null;
+
+            // The two lists are held by the native side until its next batch of the same
+            // function; YeGetPrmValueBatchCopyIF reads the values from them.
+            uint result = Module1.YeGetPrmValueBatch((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, A_4, buffer, &idList, &valueList);
+
+            A_6 = (nint)idList;
+            A_7 = (nint)valueList;
+            Module1.delete((void*)buffer, 4u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmValueBatch_CDOの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [入力]パラメータ取得先選択
+        //
+        //   A_3:
+        //     [入力]モード
+        //
+        //   A_4:
+        //     [入力]パラメータ数
+        //
+        //   A_5:
+        //     [入力]パラメータIDの配列
+        //
+        //   A_6:
+        //     [出力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_7:
+        //     [出力]機器側の値リスト（8バイト値）のポインタ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmValueBatch_CDOIF(uint A_0, ushort A_1, ushort A_2, ushort A_3, ushort A_4, ref uint[] A_5, ref nint A_6, ref nint A_7)
+        {
+            uint count = (uint)Math.Max(A_5.Length, 1);
+            uint* buffer = (uint*)Module1.il(count << 2);
+            for (int i = 0; i < A_5.Length; i++)
+            {
+                buffer[i] = A_5[i];
+            }
+            uint* idList = null;
+            _tagPRMLONGVALUEINFO* valueList = null;
+
+            uint result = Module1.YeGetPrmValueBatch_CDO((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, A_4, buffer, &idList, &valueList);
+
+            A_6 = (nint)idList;
+            A_7 = (nint)valueList;
+            Module1.delete((void*)buffer, 4u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     一括取得したパラメータ値（8バイト値）をコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_1:
+        //     [入力]機器側の値リストのポインタ
+        //
+        //   A_2:
+        //     [出力]パラメータ値の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]（0:成功）
+        public virtual unsafe uint YeGetPrmValueBatchCopy_CDOIF(nint A_0, nint A_1, ref EvlavanServoPRMLONGVALUEINFO[] A_2)
+        {
+            // Without a list from a batch read there is nothing to copy, which is reported as 1.
+            if (A_1 == 0)
+            {
+                return 1u;
+            }
+            // An entry is 10 bytes: the success flag at 0 and the 8-byte value at 2.
+            byte* valueList = (byte*)A_1;
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                byte* entry = valueList + i * 10;
+                EvlavanServoPRMLONGVALUEINFO info = A_2[i] ?? (A_2[i] = new EvlavanServoPRMLONGVALUEINFO());
+                info.nSuccess = *(ushort*)entry;
+                info.lValue = *(ulong*)(entry + 2);
+            }
+            return 0u;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmValueBatchCompleteの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [出力]処理状態
+        //
+        //   A_3:
+        //     [出力]取得したパラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3)
+        {
+            // The status is 12 bytes: data at 0, execute_status at 4 and error at 8.
+            byte* status = (byte*)Module1.il(12u);
+            ushort total = 0;
+            uint result = Module1.YeGetPrmValueBatchComplete((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONITOR_STATUS*)status, &total);
+
+            A_2.data = *(uint*)status;
+            A_2.execute_status = *(uint*)(status + 4);
+            A_2.error = *(uint*)(status + 8);
+            A_3 = total;
+
+            Module1.delete((void*)status, 12u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     一括取得したパラメータ値をコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_1:
+        //     [入力]機器側の値リストのポインタ
+        //
+        //   A_2:
+        //     [出力]パラメータ値の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]（0:成功）
+        public virtual unsafe uint YeGetPrmValueBatchCopyIF(nint A_0, nint A_1, ref EvlavanServoPRMVALUEINFO[] A_2)
+        {
+            if (A_1 == 0)
+            {
+                return 1u;
+            }
+            // An entry is 6 bytes: the success flag at 0 and the value at 2.
+            byte* valueList = (byte*)A_1;
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                byte* entry = valueList + i * 6;
+                EvlavanServoPRMVALUEINFO info = A_2[i] ?? (A_2[i] = new EvlavanServoPRMVALUEINFO());
+                info.nSuccess = *(ushort*)entry;
+                info.lValue = (uint)*(int*)(entry + 2);
+            }
+            return 0u;
+        }
+
+        //
+        // 要約:
+        //     一括取得したパラメータIDと値をコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_1:
+        //     [入力]機器側の値リストのポインタ
+        //
+        //   A_2:
+        //     [出力]パラメータIDの配列
+        //
+        //   A_3:
+        //     [出力]パラメータ値の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]（0:成功）
+        public virtual unsafe uint YeGetPrmValueBatchCopyProfiIF(nint A_0, nint A_1, ref uint[] A_2, ref EvlavanServoPRMVALUEINFO[] A_3)
+        {
+            if (A_0 == 0 || A_1 == 0)
+            {
+                return 1u;
+            }
+            uint* idList = (uint*)A_0;
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                A_2[i] = idList[i];
+            }
+            return YeGetPrmValueBatchCopyIF(A_0, A_1, ref A_3);
+        }
+
+        //
+        // 要約:
+        //     YeSetPrmValueBatchの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [入力]パラメータ設定先選択
+        //
+        //   A_3:
+        //     [入力]モード
+        //
+        //   A_4:
+        //     [入力]パラメータ数
+        //
+        //   A_5:
+        //     [入力]パラメータIDの配列
+        //
+        //   A_6:
+        //     [入力]パラメータ値の配列
+        //
+        //   A_7:
+        //     [出力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_8:
+        //     [出力]機器側の書き込み結果リストのポインタ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSetPrmValueBatchIF(uint A_0, ushort A_1, ushort A_2, ushort A_3, ushort A_4, ref uint[] A_5, ref EvlavanServoPRMVALUEINFO[] A_6, ref nint A_7, ref nint A_8)
+        {
+            uint count = (uint)Math.Max(A_5.Length, 1);
+            uint* idBuffer = (uint*)Module1.il(count << 2);
+            byte* valueBuffer = (byte*)Module1.il((uint)Math.Max(A_6.Length, 1) * 6u);
+            for (int i = 0; i < A_5.Length; i++)
+            {
+                idBuffer[i] = A_5[i];
+            }
+            for (int i = 0; i < A_6.Length; i++)
+            {
+                byte* entry = valueBuffer + i * 6;
+                *(ushort*)entry = A_6[i].nSuccess;
+                *(int*)(entry + 2) = (int)A_6[i].lValue;
+            }
+            uint* idList = null;
+            _tagPRMVALUEINFO* resultList = null;
+
+            uint result = Module1.YeSetPrmValueBatch((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, A_4, idBuffer, (_tagPRMVALUEINFO*)valueBuffer, &idList, &resultList);
+
+            A_7 = (nint)idList;
+            A_8 = (nint)resultList;
+            Module1.delete((void*)idBuffer, 4u);
+            Module1.im((void*)valueBuffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeSetPrmValueBatchCompleteの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [出力]処理状態
+        //
+        //   A_3:
+        //     [出力]書き込んだパラメータ数
+        //
+        //   A_4:
+        //     [出力]書き込み先
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3, ref ushort A_4)
+        {
+            byte* status = (byte*)Module1.il(12u);
+            ushort total = 0;
+            ushort target = 0;
+            uint result = Module1.YeSetPrmValueBatchComplete((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONITOR_STATUS*)status, &total, &target);
+
+            A_2.data = *(uint*)status;
+            A_2.execute_status = *(uint*)(status + 4);
+            A_2.error = *(uint*)(status + 8);
+            A_3 = total;
+            A_4 = target;
+
+            Module1.delete((void*)status, 12u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmInitValueBatchの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [入力]パラメータ取得先選択
+        //
+        //   A_3:
+        //     [入力]モード
+        //
+        //   A_4:
+        //     [入力]パラメータ数
+        //
+        //   A_5:
+        //     [入力]パラメータIDの配列
+        //
+        //   A_6:
+        //     [出力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_7:
+        //     [出力]機器側の初期値リストのポインタ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmInitValueBatchIF(uint A_0, ushort A_1, ushort A_2, ushort A_3, ushort A_4, ref uint[] A_5, ref nint A_6, ref nint A_7)
+        {
+            uint count = (uint)Math.Max(A_5.Length, 1);
+            uint* buffer = (uint*)Module1.il(count << 2);
+            for (int i = 0; i < A_5.Length; i++)
+            {
+                buffer[i] = A_5[i];
+            }
+            uint* idList = null;
+            _tagPRMVALUEINFO* valueList = null;
+
+            uint result = Module1.YeGetPrmInitValueBatch((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, A_4, buffer, &idList, &valueList);
+
+            A_6 = (nint)idList;
+            A_7 = (nint)valueList;
+            Module1.delete((void*)buffer, 4u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetPrmInitValueBatchCompleteの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [出力]処理状態
+        //
+        //   A_3:
+        //     [出力]取得したパラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetPrmInitValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3)
+        {
+            byte* status = (byte*)Module1.il(12u);
+            ushort total = 0;
+            uint result = Module1.YeGetPrmInitValueBatchComplete((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONITOR_STATUS*)status, &total);
+
+            A_2.data = *(uint*)status;
+            A_2.execute_status = *(uint*)(status + 4);
+            A_2.error = *(uint*)(status + 8);
+            A_3 = total;
+
+            Module1.delete((void*)status, 12u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     一括取得したパラメータ初期値をコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_1:
+        //     [入力]機器側の初期値リストのポインタ
+        //
+        //   A_2:
+        //     [出力]パラメータ初期値の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]（0:成功）
+        public virtual uint YeGetPrmInitValueBatchCopyIF(nint A_0, nint A_1, ref EvlavanServoPRMVALUEINFO[] A_2)
+        {
+            // The initial values come in the same 6-byte entries as the values.
+            return YeGetPrmValueBatchCopyIF(A_0, A_1, ref A_2);
+        }
+
+        //
+        // 要約:
+        //     YeUserPrmInitialPrmMonitorの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]処理状態
+        //
+        //   A_2:
+        //     [出力]初期化対象
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeUserPrmInitialPrmMonitorIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1, ref ushort A_2)
+        {
+            byte* status = (byte*)Module1.il(12u);
+            ushort target = 0;
+            uint result = Module1.YeUserPrmInitialPrmMonitor((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagMONITOR_STATUS*)status, &target);
+
+            A_1.data = *(uint*)status;
+            A_1.execute_status = *(uint*)(status + 4);
+            A_1.error = *(uint*)(status + 8);
+            A_2 = target;
+
+            Module1.delete((void*)status, 12u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeUserPrmCheckPrmSetの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]サーボバージョン
+        //
+        //   A_2:
+        //     [入力]オプションバージョン
+        //
+        //   A_3:
+        //     [出力]確認結果（0:組み合わせ可）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeUserPrmCheckPrmSetIF(uint A_0, uint A_1, uint A_2, ref ushort A_3)
+        {
+            ushort check = 0;
+            uint result = Module1.YeUserPrmCheckPrmSet((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, &check);
+            A_3 = check;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     ネイティブのユーザパラメータグループ情報（102バイト）を構造体に読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブのグループ情報
+        //
+        //   A_1:
+        //     [出力]グループ情報構造体
+        private static unsafe void ReadUserPrmGroup(byte* A_0, EvlavanServoUSER_PRM_GPINFO A_1)
+        {
+            // The ID is at 0, a 64-byte name at 4, the parameter count at 68 and a 32-byte help
+            // ID at 70.
+            A_1.lID = *(uint*)A_0;
+            A_1.cName = ConvString((sbyte*)(A_0 + 4), 64);
+            A_1.nPrmNum = *(ushort*)(A_0 + 68);
+            A_1.cHelpID = ConvString((sbyte*)(A_0 + 70), 32);
+        }
+
+        //
+        // 要約:
+        //     YeUserPrmGetAddGroupInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]グループの選択
+        //
+        //   A_2:
+        //     [出力]グループ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeUserPrmGetAddGroupInfoIF(uint A_0, ushort A_1, ref EvlavanServoUSER_PRM_GPINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(102u);
+            uint result = Module1.YeUserPrmGetAddGroupInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagUSER_PRM_GPINFO*)buffer);
+            ReadUserPrmGroup(buffer, A_2);
+            Module1.delete((void*)buffer, 102u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeUserPrmGetGroupInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]グループ情報の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeUserPrmGetGroupInfoIF(uint A_0, ref EvlavanServoUSER_PRM_GPINFO[] A_1)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_1.Length, 1) * 102u);
+            uint result = Module1.YeUserPrmGetGroupInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagUSER_PRM_GPINFO*)buffer);
+            for (int i = 0; i < A_1.Length; i++)
+            {
+                ReadUserPrmGroup(buffer + i * 102, A_1[i] ?? (A_1[i] = new EvlavanServoUSER_PRM_GPINFO()));
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeUserPrmGetGroupNumの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]グループ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeUserPrmGetGroupNumIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeUserPrmGetGroupNum((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YePassGetStatusの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]パス制御の状態
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YePassGetStatusIF(uint A_0, ref ushort A_1)
+        {
+            ushort status = 0;
+            uint result = Module1.YePassGetStatus((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &status);
+            A_1 = status;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetRefUnitParamInfoNumの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]サーボID
+        //
+        //   A_2:
+        //     [入力]オプションID
+        //
+        //   A_3:
+        //     [出力]指令単位のパラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetRefUnitParamInfoNumIF(uint A_0, uint A_1, uint A_2, ref ushort A_3)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetRefUnitParamInfoNum((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, &number);
+            A_3 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetRefUnitParamInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]取得数
+        //
+        //   A_2:
+        //     [入力]サーボID
+        //
+        //   A_3:
+        //     [入力]オプションID
+        //
+        //   A_4:
+        //     [出力]パラメータ情報の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetRefUnitParamInfoIF(uint A_0, ushort A_1, uint A_2, uint A_3, ref EvlavanServoPRMINFO[] A_4)
+        {
+            uint count = Math.Max((uint)A_1, (uint)A_4.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 370u);
+            uint result = Module1.YeGetRefUnitParamInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, (_tagPRMINFO*)buffer);
+            for (int i = 0; i < A_4.Length && i < A_1; i++)
+            {
+                ReadPrmInfo(buffer + i * 370, A_4[i] ?? (A_4[i] = new EvlavanServoPRMINFO()));
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeExistSecurityPrmの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]セキュリティパラメータの有無
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeExistSecurityPrmIF(uint A_0, ref ushort A_1)
+        {
+            ushort security = 0;
+            uint result = Module1.YeExistSecurityPrm((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &security);
+            A_1 = security;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     安全オプションのパラメータをYeSafetyOptionSetPrmValueBatchで書き込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モジュールタイプ
+        //
+        //   A_2:
+        //     [入力]パラメータ数
+        //
+        //   A_3:
+        //     [入力]パラメータIDの配列
+        //
+        //   A_4:
+        //     [入力]パラメータ値の配列
+        //
+        //   A_5:
+        //     [出力]機器側のパラメータIDリストのポインタ
+        //
+        //   A_6:
+        //     [出力]機器側の書き込み結果リストのポインタ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        private unsafe uint YeSafetyOptionSetPrmValue(uint A_0, ushort A_1, ushort A_2, ref uint[] A_3, ref EvlavanServoPRMVALUEINFO[] A_4, ref nint A_5, ref nint A_6)
+        {
+            uint* idBuffer = (uint*)Module1.il(Math.Max((uint)A_2, 1u) << 2);
+            byte* valueBuffer = (byte*)Module1.il(Math.Max((uint)A_2, 1u) * 6u);
+            // Exactly A_2 entries are passed; both arrays hold that many, as the caller sized them
+            // from the same count.
+            for (int i = 0; i < A_2; i++)
+            {
+                idBuffer[i] = A_3[i];
+                byte* entry = valueBuffer + i * 6;
+                *(ushort*)entry = A_4[i].nSuccess;
+                *(int*)(entry + 2) = (int)A_4[i].lValue;
+            }
+            uint* idList = null;
+            _tagPRMVALUEINFO* resultList = null;
+
+            uint result = Module1.YeSafetyOptionSetPrmValueBatch((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, idBuffer, (_tagPRMVALUEINFO*)valueBuffer, &idList, &resultList);
+
+            A_5 = (nint)idList;
+            A_6 = (nint)resultList;
+            Module1.delete((void*)idBuffer, 4u);
+            Module1.im((void*)valueBuffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeSafetyOptionSetPrmValueBatchCompleteの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]処理状態
+        //
+        //   A_2:
+        //     [出力]書き込んだパラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSafetyOptionSetPrmValueBatchCompleteIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1, ref ushort A_2)
+        {
+            byte* status = (byte*)Module1.il(12u);
+            ushort total = 0;
+            uint result = Module1.YeSafetyOptionSetPrmValueBatchComplete((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagMONITOR_STATUS*)status, &total);
+
+            A_1.data = *(uint*)status;
+            A_1.execute_status = *(uint*)(status + 4);
+            A_1.error = *(uint*)(status + 8);
+            A_2 = total;
+
+            Module1.delete((void*)status, 12u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     ネイティブのモニタ情報（400バイト）をモニタ情報構造体に読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブのモニタ情報
+        //
+        //   A_1:
+        //     [出力]モニタ情報構造体
+        private static unsafe void ReadMonInfo(byte* A_0, EvlavanServoMONINFO A_1)
+        {
+            A_1.id = *(uint*)A_0;
+            A_1.mon_number = ConvString((sbyte*)(A_0 + 4), 16);
+            A_1.category = ConvString((sbyte*)(A_0 + 20), 64);
+            A_1.mon_name = ConvString((sbyte*)(A_0 + 84), 128);
+            A_1.disp_type = *(ushort*)(A_0 + 212);
+            A_1.on_content = ConvString((sbyte*)(A_0 + 214), 32);
+            A_1.off_content = ConvString((sbyte*)(A_0 + 246), 32);
+            A_1.size = *(ushort*)(A_0 + 278);
+            A_1.unit = ConvString((sbyte*)(A_0 + 280), 32);
+            A_1.unit_multiplier = *(float*)(A_0 + 312);
+            A_1.unit_name = ConvString((sbyte*)(A_0 + 316), 32);
+            A_1.bit_position = *(ushort*)(A_0 + 348);
+            A_1.address = *(uint*)(A_0 + 350);
+            A_1.access_level = *(ushort*)(A_0 + 354);
+            A_1.sv_control_type = *(uint*)(A_0 + 356);
+            A_1.help_id = ConvString((sbyte*)(A_0 + 360), 32);
+            A_1.decdata_id = *(uint*)(A_0 + 392);
+            A_1.decdata_num = *(uint*)(A_0 + 396);
+        }
+
+        //
+        // 要約:
+        //     ネイティブのモニタ設定（82バイト）とモニタ設定構造体の間でコピーする。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入出力]ネイティブのモニタ設定
+        //
+        //   A_1:
+        //     [入出力]モニタ設定構造体
+        //
+        //   A_2:
+        //     [入力]true:構造体からネイティブへ、false:ネイティブから構造体へ
+        private static unsafe void CopyMonitorSetting(byte* A_0, EvlavanServoMONITORSETTING A_1, bool A_2)
+        {
+            // The monitor ID is at 0, the name ID at 4, a 64-byte name at 8, the display type at
+            // 72, the display order at 74 and the active flag at 78.
+            if (A_2)
+            {
+                *(uint*)A_0 = A_1.monitor_id;
+                *(uint*)(A_0 + 4) = A_1.mon_name_id;
+                CopyString((sbyte*)(A_0 + 8), A_1.mon_name, 64);
+                *(ushort*)(A_0 + 72) = A_1.disp_type;
+                *(uint*)(A_0 + 74) = A_1.disp_order;
+                *(uint*)(A_0 + 78) = A_1.active;
+            }
+            else
+            {
+                A_1.monitor_id = *(uint*)A_0;
+                A_1.mon_name_id = *(uint*)(A_0 + 4);
+                A_1.mon_name = ConvString((sbyte*)(A_0 + 8), 64);
+                A_1.disp_type = *(ushort*)(A_0 + 72);
+                A_1.disp_order = *(uint*)(A_0 + 74);
+                A_1.active = *(uint*)(A_0 + 78);
+            }
+        }
+
+        //
+        // 要約:
+        //     ネイティブのアラーム情報（216バイト）をアラーム情報構造体に読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブのアラーム情報
+        //
+        //   A_1:
+        //     [出力]アラーム情報構造体
+        private static unsafe void ReadAlarmInfo(byte* A_0, EvlavanServoALARMINFO A_1)
+        {
+            // The ID is at 0, a 64-byte name at 4, alo at 68, a 128-byte path at 70, a 16-byte
+            // code name at 198 and the level at 214.
+            A_1.id = *(uint*)A_0;
+            A_1.name = ConvString((sbyte*)(A_0 + 4), 64);
+            A_1.alo = *(ushort*)(A_0 + 68);
+            A_1.path = ConvString((sbyte*)(A_0 + 70), 128);
+            A_1.codename = ConvString((sbyte*)(A_0 + 198), 16);
+            A_1.alarm_level = *(ushort*)(A_0 + 214);
+        }
+
+        //
+        // 要約:
+        //     YeAddMonitorGroupの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]グループ番号
+        //
+        //   A_1:
+        //     [入力]登録数
+        //
+        //   A_2:
+        //     [入力]グループ情報（アクション、アクシス番号、モニタID）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeAddMonitorGroupIF(uint A_0, ushort A_1, ref EvlavanServoGROUPINFO[] A_2)
+        {
+            // A group entry is 8 bytes: the action at 0, the axis index at 2 and the monitor ID
+            // at 4. At most A_1 entries of the array are passed.
+            ushort count = (ushort)Math.Min((int)A_1, A_2.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, (ushort)1) * 8u);
+            for (int i = 0; i < count; i++)
+            {
+                byte* entry = buffer + i * 8;
+                *(ushort*)entry = A_2[i].action;
+                *(ushort*)(entry + 2) = A_2[i].axis;
+                *(uint*)(entry + 4) = A_2[i].mon_id;
+            }
+
+            uint result = Module1.YeAddMonitorGroup(A_0, count, (_tagGROUPINFO*)buffer);
+
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonitorNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モニタの種類（0:すべて）
+        //
+        //   A_2:
+        //     [出力]モニタ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonitorNumberIF(uint A_0, ushort A_1, ref ushort A_2)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetMonitorNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &number);
+            A_2 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonitorIDの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モニタの種類
+        //
+        //   A_2:
+        //     [入力]番号（0～モニタ数-1）
+        //
+        //   A_3:
+        //     [出力]モニタID
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonitorIDIF(uint A_0, ushort A_1, ushort A_2, ref uint A_3)
+        {
+            uint monitor = 0;
+            uint result = Module1.YeGetMonitorID((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, &monitor);
+            A_3 = monitor;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonitorInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モニタID
+        //
+        //   A_2:
+        //     [出力]モニタ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonitorInfoIF(uint A_0, uint A_1, ref EvlavanServoMONINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(400u);
+            uint result = Module1.YeGetMonitorInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONINFO*)buffer);
+            ReadMonInfo(buffer, A_2);
+            Module1.delete((void*)buffer, 400u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonValueの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モニタID
+        //
+        //   A_2:
+        //     [出力]モニタの値
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonValueIF(uint A_0, uint A_1, ref uint A_2)
+        {
+            uint value = 0;
+            uint result = Module1.YeGetMonValue((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &value);
+            A_2 = value;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonitorListWithCategoryの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]アクシス番号
+        //
+        //   A_1:
+        //     [入力]監視の種類
+        //
+        //   A_2:
+        //     [出力]モニタ一覧
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonitorListWithCategoryIF(ushort A_0, ushort A_1, ref EvlavanServoMONITORSETTING[] A_2)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 1) * 82u);
+            uint result = Module1.YeGetMonitorListWithCategory(A_0, A_1, (_tagMONITORSETTING*)buffer);
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                CopyMonitorSetting(buffer + i * 82, A_2[i] ?? (A_2[i] = new EvlavanServoMONITORSETTING()), false);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonitorListWithCategory2の戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]監視の種類
+        //
+        //   A_2:
+        //     [出力]モニタ一覧
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonitorListWithCategory2IF(uint A_0, ushort A_1, ref EvlavanServoMONITORSETTING[] A_2)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 1) * 82u);
+            uint result = Module1.YeGetMonitorListWithCategory2((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONITORSETTING*)buffer);
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                CopyMonitorSetting(buffer + i * 82, A_2[i] ?? (A_2[i] = new EvlavanServoMONITORSETTING()), false);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMonitorSettingの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]指定するモニタ定義一覧の番号
+        //
+        //   A_2:
+        //     [出力]モニタ設定
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMonitorSettingIF(uint A_0, ushort A_1, ref EvlavanServoMONITORSETTING[] A_2)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 1) * 82u);
+            uint result = Module1.YeGetMonitorSetting((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONITORSETTING*)buffer);
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                CopyMonitorSetting(buffer + i * 82, A_2[i] ?? (A_2[i] = new EvlavanServoMONITORSETTING()), false);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeSetMonitorSettingの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]指定するモニタ定義一覧の番号
+        //
+        //   A_2:
+        //     [入力]設定数
+        //
+        //   A_3:
+        //     [入力]モニタ設定
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSetMonitorSettingIF(uint A_0, ushort A_1, uint A_2, ref EvlavanServoMONITORSETTING[] A_3)
+        {
+            uint count = Math.Min(A_2, (uint)A_3.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 82u);
+            for (int i = 0; i < count; i++)
+            {
+                CopyMonitorSetting(buffer + i * 82, A_3[i], true);
+            }
+            uint result = Module1.YeSetMonitorSetting((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, count, (_tagMONITORSETTING*)buffer);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeIdxGetItemInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モニタID
+        //
+        //   A_2:
+        //     [出力]値と項目の文字列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeIdxGetItemInfoIF(uint A_0, uint A_1, ref EvlavanServoINDEXVALUETOITEM A_2)
+        {
+            // The entry is 72 bytes: the ID at 0, the value at 4 and a 64-byte text at 8.
+            byte* buffer = (byte*)Module1.il(72u);
+            uint result = Module1.YeIdxGetItemInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagINDEXVALUETOITEM*)buffer);
+            A_2.id = *(uint*)buffer;
+            A_2.value = *(int*)(buffer + 4);
+            A_2.str = ConvString((sbyte*)(buffer + 8), 64);
+            Module1.delete((void*)buffer, 72u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMeaningMonGrpNumの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]グループID
+        //
+        //   A_2:
+        //     [出力]グループの項目数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMeaningMonGrpNumIF(uint A_0, ushort A_1, ref ushort A_2)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetMeaningMonGrpNum((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &number);
+            A_2 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMeaningMonGrpInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]グループID
+        //
+        //   A_2:
+        //     [出力]グループの項目（機能ID、モニタID、桁、値）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMeaningMonGrpInfoIF(uint A_0, ushort A_1, ref EvlavanServoMEANINGMON_INFO[] A_2)
+        {
+            // An entry is 10 bytes: the function ID at 0, the monitor ID at 2, the figure at 6
+            // and the value at 8. Room for 16 entries is kept even for a shorter array.
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 16) * 10u);
+            uint result = Module1.YeGetMeaningMonGrpInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMEANINGMON_INFO*)buffer);
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                byte* entry = buffer + i * 10;
+                EvlavanServoMEANINGMON_INFO info = A_2[i] ?? (A_2[i] = new EvlavanServoMEANINGMON_INFO());
+                info.func_id = *(ushort*)entry;
+                info.mon_id = *(uint*)(entry + 2);
+                info.figure = *(ushort*)(entry + 6);
+                info.value = *(ushort*)(entry + 8);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetSpecifiedMonitorDataの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [出力]モニタの値と状態（YeStartSpecifiedMonitorで指定した順）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetSpecifiedMonitorDataIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS[] A_2)
+        {
+            // Each status is 12 bytes: data at 0, execute_status at 4 and error at 8.
+            ushort count = (ushort)A_2.Length;
+            byte* buffer = (byte*)Module1.il(Math.Max(count, (ushort)1) * 12u);
+            uint result = Module1.YeGetSpecifiedMonitorData((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONITOR_STATUS*)buffer, count);
+            for (int i = 0; i < count; i++)
+            {
+                byte* entry = buffer + i * 12;
+                EvlavanServoMONITOR_STATUS status = A_2[i] ?? (A_2[i] = new EvlavanServoMONITOR_STATUS());
+                status.data = *(uint*)entry;
+                status.execute_status = *(uint*)(entry + 4);
+                status.error = *(uint*)(entry + 8);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetRefUnitMonitorInfoNumの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]サーボID
+        //
+        //   A_2:
+        //     [入力]オプションID
+        //
+        //   A_3:
+        //     [出力]指令単位のモニタ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetRefUnitMonitorInfoNumIF(uint A_0, uint A_1, uint A_2, ref ushort A_3)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetRefUnitMonitorInfoNum((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, &number);
+            A_3 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetRefUnitMonitorInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]取得数
+        //
+        //   A_2:
+        //     [入力]サーボID
+        //
+        //   A_3:
+        //     [入力]オプションID
+        //
+        //   A_4:
+        //     [出力]モニタ情報の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetRefUnitMonitorInfoIF(uint A_0, ushort A_1, uint A_2, uint A_3, ref EvlavanServoMONINFO[] A_4)
+        {
+            uint count = Math.Max((uint)A_1, (uint)A_4.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 400u);
+            uint result = Module1.YeGetRefUnitMonitorInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, (_tagMONINFO*)buffer);
+            for (int i = 0; i < A_4.Length && i < A_1; i++)
+            {
+                ReadMonInfo(buffer + i * 400, A_4[i] ?? (A_4[i] = new EvlavanServoMONINFO()));
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetAlarmMonitorの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]アラーム監視の状態（dataが現在のアラームコード）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetAlarmMonitorIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1)
+        {
+            byte* status = (byte*)Module1.il(12u);
+            uint result = Module1.YeGetAlarmMonitor((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagMONITOR_STATUS*)status);
+            A_1.data = *(uint*)status;
+            A_1.execute_status = *(uint*)(status + 4);
+            A_1.error = *(uint*)(status + 8);
+            Module1.delete((void*)status, 12u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetAlarmInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]アラームコード
+        //
+        //   A_2:
+        //     [出力]アラーム情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetAlarmInfoIF(uint A_0, uint A_1, ref EvlavanServoALARMINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(216u);
+            uint result = Module1.YeGetAlarmInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagALARMINFO*)buffer);
+            ReadAlarmInfo(buffer, A_2);
+            Module1.delete((void*)buffer, 216u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetAlarmInfoDataの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]アラームモニタの値（0:アラームなし）
+        //
+        //   A_2:
+        //     [出力]アラーム情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetAlarmInfoDataIF(uint A_0, uint A_1, ref EvlavanServoALARMINFO A_2)
+        {
+            byte* buffer = (byte*)Module1.il(216u);
+            uint result = Module1.YeGetAlarmInfoData((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagALARMINFO*)buffer);
+            ReadAlarmInfo(buffer, A_2);
+            Module1.delete((void*)buffer, 216u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetAlarmの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]現在のアラームコード
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetAlarmIF(uint A_0, ref uint A_1)
+        {
+            uint alarm = 0;
+            uint result = Module1.YeGetAlarm((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &alarm);
+            A_1 = alarm;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetProductNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]製品情報ID
+        //
+        //   A_2:
+        //     [出力]製品情報の文字列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetProductNameIF(uint A_0, uint A_1, ref string A_2)
+        {
+            sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
+            uint result = Module1.YeGetProductName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, buffer, BUFFER_SIZE);
+            A_2 = ConvString(buffer, BUFFER_SIZE);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetProductValueの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]製品情報ID
+        //
+        //   A_2:
+        //     [出力]製品情報の値
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetProductValueIF(uint A_0, uint A_1, ref uint A_2)
+        {
+            uint value = 0;
+            uint result = Module1.YeGetProductValue((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &value);
+            A_2 = value;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetServopackNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]サーボパック数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetServopackNumberIF(ref ushort A_0)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetServopackNumber(&number);
+            A_0 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetServopackNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボパック形名識別子
+        //
+        //   A_1:
+        //     [入力]容量（0xFFFFFFFF:指定なし）
+        //
+        //   A_2:
+        //     [入力]オプションID
+        //
+        //   A_3:
+        //     [出力]形名
+        //
+        //   A_4:
+        //     [出力]コメント
+        //
+        //   A_5:
+        //     [出力]容量の位置
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetServopackNameIF(uint A_0, uint A_1, uint A_2, ref string A_3, ref string A_4, ref uint A_5)
+        {
+            // The name is a 64-byte string and the comment a 128-byte one.
+            sbyte* name = (sbyte*)Module1.il(64u);
+            sbyte* comment = (sbyte*)Module1.il(128u);
+            uint position = 0;
+            uint result = Module1.YeGetServopackName(A_0, A_1, A_2, name, comment, &position);
+            A_3 = ConvString(name, 64);
+            A_4 = ConvString(comment, 128);
+            A_5 = position;
+            Module1.im((void*)name);
+            Module1.im((void*)comment);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetYmodNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボパック形名識別子
+        //
+        //   A_1:
+        //     [入力]オプションID
+        //
+        //   A_2:
+        //     [出力]YMOD数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetYmodNumberIF(uint A_0, uint A_1, ref ushort A_2)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetYmodNumber(A_0, A_1, &number);
+            A_2 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOfflineSvControlTypeMaskValueの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]モータタイプ
+        //
+        //   A_1:
+        //     [出力]制御タイプのマスク値
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOfflineSvControlTypeMaskValueIF(ushort A_0, ref ushort A_1)
+        {
+            ushort mask = 0;
+            uint result = Module1.YeGetOfflineSvControlTypeMaskValue(A_0, &mask);
+            A_1 = mask;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetCapacityNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボパック形名識別子
+        //
+        //   A_1:
+        //     [入力]オプションID
+        //
+        //   A_2:
+        //     [出力]容量の数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetCapacityNumberIF(uint A_0, uint A_1, ref ushort A_2)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetCapacityNumber(A_0, A_1, &number);
+            A_2 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetCapacityListの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボパック形名識別子
+        //
+        //   A_1:
+        //     [入力]オプションID
+        //
+        //   A_2:
+        //     [出力]容量情報の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetCapacityListIF(uint A_0, uint A_1, ref EvlavanServoSVCAPACITYINFO[] A_2)
+        {
+            // A capacity entry is 56 bytes: a 32-byte text at 0, the voltage at 32, the capacity
+            // at 36 and a 16-byte symbol at 40.
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 1) * 56u);
+            uint result = Module1.YeGetCapacityList(A_0, A_1, (_tagSVCAPACITYINFO*)buffer);
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                byte* entry = buffer + i * 56;
+                EvlavanServoSVCAPACITYINFO info = A_2[i] ?? (A_2[i] = new EvlavanServoSVCAPACITYINFO());
+                info.capacity_str = ConvString((sbyte*)entry, 32);
+                info.voltage = *(uint*)(entry + 32);
+                info.capacity = *(uint*)(entry + 36);
+                info.symbol_str = ConvString((sbyte*)(entry + 40), 16);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetServoOnの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]サーボオン状態（1:オン）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetServoOnIF(uint A_0, ref uint A_1)
+        {
+            uint monitor = 0;
+            uint result = Module1.YeGetServoOn((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &monitor);
+            A_1 = monitor;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMotorCategoryの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]モータの種類
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMotorCategoryIF(uint A_0, ref ushort A_1)
+        {
+            ushort category = 0;
+            uint result = Module1.YeGetMotorCategory((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &category);
+            A_1 = category;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetSupportProductSNの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]デバイス
+        //
+        //   A_2:
+        //     [出力]シリアルナンバー取得の対応（1:対応）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetSupportProductSNIF(ushort A_0, uint A_1, ref ushort A_2)
+        {
+            ushort support = 0;
+            uint result = Module1.YeGetSupportProductSN((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &support);
+            A_2 = support;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetAxisNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]軸名称
+        //
+        //   A_2:
+        //     [出力]拡張名称かどうか
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetAxisNameIF(uint A_0, ref string A_1, ref bool A_2)
+        {
+            sbyte* buffer = (sbyte*)Module1.il(64u);
+            byte extended = 0;
+            uint result = Module1.YeGetAxisName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), buffer, 64, &extended);
+            A_1 = ConvString(buffer, 64);
+            A_2 = extended != 0;
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOptionModuleSupportの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボID
+        //
+        //   A_1:
+        //     [出力]対応するオプションモジュールの種類
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOptionModuleSupportIF(uint A_0, ref ushort A_1)
+        {
+            ushort type = 0;
+            uint result = Module1.YeGetOptionModuleSupport(A_0, &type);
+            A_1 = type;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOptionModuleNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]指令オプションの数
+        //
+        //   A_1:
+        //     [出力]安全オプションの数
+        //
+        //   A_2:
+        //     [出力]フィードバックオプションの数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOptionModuleNumberIF(ref ushort A_0, ref ushort A_1, ref ushort A_2)
+        {
+            ushort cm = 0;
+            ushort sf = 0;
+            ushort fb = 0;
+            uint result = Module1.YeGetOptionModuleNumber(&cm, &sf, &fb);
+            A_0 = cm;
+            A_1 = sf;
+            A_2 = fb;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     ネイティブのオプションモジュール情報（334バイト）を構造体の配列に読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブのオプションモジュール情報
+        //
+        //   A_1:
+        //     [出力]オプションモジュール情報の配列
+        private static unsafe void ReadOptionModules(byte* A_0, EvlavanServoOPTION_MODULE[] A_1)
+        {
+            // An entry holds the type at 0, the ID at 2, info at 6, area at 10, a 64-byte name at
+            // 14, a 128-byte comment at 78 and a 128-byte path at 206.
+            for (int i = 0; i < A_1.Length; i++)
+            {
+                byte* entry = A_0 + i * 334;
+                EvlavanServoOPTION_MODULE info = A_1[i] ?? (A_1[i] = new EvlavanServoOPTION_MODULE());
+                info.nType = *(ushort*)entry;
+                info.lID = *(uint*)(entry + 2);
+                info.lInfo = *(uint*)(entry + 6);
+                info.lArea = *(uint*)(entry + 10);
+                info.name = ConvString((sbyte*)(entry + 14), 64);
+                info.comment = ConvString((sbyte*)(entry + 78), 128);
+                info.path = ConvString((sbyte*)(entry + 206), 128);
+            }
+        }
+
+        //
+        // 要約:
+        //     YeGetOptionModuleListの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]指令オプションの一覧
+        //
+        //   A_1:
+        //     [出力]安全オプションの一覧
+        //
+        //   A_2:
+        //     [出力]フィードバックオプションの一覧
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOptionModuleListIF(ref EvlavanServoOPTION_MODULE[] A_0, ref EvlavanServoOPTION_MODULE[] A_1, ref EvlavanServoOPTION_MODULE[] A_2)
+        {
+            byte* cm = (byte*)Module1.il((uint)Math.Max(A_0.Length, 1) * 334u);
+            byte* sf = (byte*)Module1.il((uint)Math.Max(A_1.Length, 1) * 334u);
+            byte* fb = (byte*)Module1.il((uint)Math.Max(A_2.Length, 1) * 334u);
+            uint result = Module1.YeGetOptionModuleList((_tagOPTION_MODULE*)cm, (_tagOPTION_MODULE*)sf, (_tagOPTION_MODULE*)fb);
+            ReadOptionModules(cm, A_0);
+            ReadOptionModules(sf, A_1);
+            ReadOptionModules(fb, A_2);
+            Module1.im((void*)cm);
+            Module1.im((void*)sf);
+            Module1.im((void*)fb);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOptionYmodNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]オプションID
+        //
+        //   A_1:
+        //     [入力]オプションの種類
+        //
+        //   A_2:
+        //     [出力]YMOD数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOptionYmodNumberIF(uint A_0, uint A_1, ref ushort A_2)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetOptionYmodNumber(A_0, A_1, &number);
+            A_2 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOptionCardNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]オプションの種類
+        //
+        //   A_1:
+        //     [入力]オプションID
+        //
+        //   A_2:
+        //     [出力]オプションカードの名称
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOptionCardNameIF(ushort A_0, uint A_1, ref string A_2)
+        {
+            sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
+            uint result = Module1.YeGetOptionCardName(A_0, A_1, buffer, BUFFER_SIZE);
+            A_2 = ConvString(buffer, BUFFER_SIZE);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOffServopackInfoNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]サーボパック数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOffServopackInfoNumberIF(ref ushort A_0)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetOffServopackInfoNumber(&number);
+            A_0 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOffServopackInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [出力]サーボパック情報の配列
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOffServopackInfoIF(ref EvlavanServoOFF_MODEL_INFO[] A_0)
+        {
+            // An entry is 470 bytes: the servo, option and series IDs at 0 to 8, three flags at
+            // 12 to 16, the axis count at 18, five 64-byte names from 22 and a 128-byte image
+            // file name at 342.
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_0.Length, 1) * 470u);
+            uint result = Module1.YeGetOffServopackInfo((_tagOFF_MODEL_INFO*)buffer);
+            for (int i = 0; i < A_0.Length; i++)
+            {
+                byte* entry = buffer + i * 470;
+                EvlavanServoOFF_MODEL_INFO info = A_0[i] ?? (A_0[i] = new EvlavanServoOFF_MODEL_INFO());
+                info.lServoID = *(uint*)entry;
+                info.lOptionID = *(uint*)(entry + 4);
+                info.lSeriesID = *(uint*)(entry + 8);
+                info.nOptionSupport = *(ushort*)(entry + 12);
+                info.nLinearFlag = *(ushort*)(entry + 14);
+                info.nType = *(ushort*)(entry + 16);
+                info.lSrvAxisNum = *(uint*)(entry + 18);
+                info.strSrvFormInfo = ConvString((sbyte*)(entry + 22), 64);
+                info.strSrvFormatName = ConvString((sbyte*)(entry + 86), 64);
+                info.strSeriesName = ConvString((sbyte*)(entry + 150), 64);
+                info.strSrvBasicName = ConvString((sbyte*)(entry + 214), 64);
+                info.strSrvIFName = ConvString((sbyte*)(entry + 278), 64);
+                info.strSrvImageFile = ConvString((sbyte*)(entry + 342), 128);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetMotorImageNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]モータコード
+        //
+        //   A_1:
+        //     [出力]イメージファイル名
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetMotorImageNameIF(uint A_0, ref string A_1)
+        {
+            sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
+            uint result = Module1.YeGetMotorImageName(A_0, buffer, BUFFER_SIZE);
+            A_1 = ConvString(buffer, BUFFER_SIZE);
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetSvControlTypeForceReadの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]制御タイプ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetSvControlTypeForceReadIF(uint A_0, ref uint A_1)
+        {
+            uint type = 0;
+            uint result = Module1.YeGetSvControlTypeForceRead((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &type);
+            A_1 = type;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetServoControlTypeの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]サーボの制御方式
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetServoControlTypeIF(uint A_0, ref uint A_1)
+        {
+            uint type = 0;
+            uint result = Module1.YeGetServoControlType((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &type);
+            A_1 = type;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetBtoAxisInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]BTO情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetBtoAxisInfoIF(uint A_0, ref EvlavanServoBTO_AXIS_INFO A_1)
+        {
+            // The record is 68 bytes: a 32-byte serial number at 0, the Y-model class at 32, the
+            // BTO flag at 34 and a 32-byte BTO number at 36.
+            byte* buffer = (byte*)Module1.il(68u);
+            uint result = Module1.YeGetBtoAxisInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagBTO_AXIS_INFO*)buffer);
+            A_1.szServoSerialNo = ConvString((sbyte*)buffer, 32);
+            A_1.nServoYmodClass = *(ushort*)(buffer + 32);
+            A_1.nBtoFlag = *(ushort*)(buffer + 34);
+            A_1.szServoBtoNo = ConvString((sbyte*)(buffer + 36), 32);
+            Module1.delete((void*)buffer, 68u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetServoLatestVersionの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボID
+        //
+        //   A_1:
+        //     [入力]オプションID
+        //
+        //   A_2:
+        //     [出力]最新のファームウェアバージョン
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetServoLatestVersionIF(uint A_0, uint A_1, ref uint A_2)
+        {
+            uint version = 0;
+            uint result = Module1.YeGetServoLatestVersion(A_0, A_1, &version);
+            A_2 = version;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetFeedbackOpLatestVersionの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]オプションID
+        //
+        //   A_1:
+        //     [出力]最新のファームウェアバージョン
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetFeedbackOpLatestVersionIF(uint A_0, ref uint A_1)
+        {
+            uint version = 0;
+            uint result = Module1.YeGetFeedbackOpLatestVersion(A_0, &version);
+            A_1 = version;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeIsIntegratedServomotorの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]一体型サーボモータかどうか
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeIsIntegratedServomotorIF(uint A_0, ref bool A_1)
+        {
+            byte integrated = 0;
+            uint result = Module1.YeIsIntegratedServomotor((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &integrated);
+            A_1 = integrated != 0;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetSeriesIDの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]サーボID
+        //
+        //   A_1:
+        //     [出力]シリーズID
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetSeriesIDIF(uint A_0, ref uint A_1)
+        {
+            uint series = 0;
+            uint result = Module1.YeGetSeriesID(A_0, &series);
+            A_1 = series;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetServoConnectStatusの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]接続状態のエラーコード（0:接続中）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetServoConnectStatusIF(uint A_0, ref uint A_1)
+        {
+            uint error = 0;
+            uint result = Module1.YeGetServoConnectStatus((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &error);
+            A_1 = error;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetGroupServopackNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]モータタイプ
+        //
+        //   A_1:
+        //     [出力]サーボパック数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetGroupServopackNumberIF(ushort A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetGroupServopackNumber(A_0, &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetInputSignalPrmIDNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]入力信号割付パラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetInputSignalPrmIDNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetInputSignalPrmIDNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOutputSignalPrmIDNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]出力信号割付パラメータ数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOutputSignalPrmIDNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetOutputSignalPrmIDNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetInputNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]入力信号数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetInputNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetInputNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOutputNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]出力信号数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOutputNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetOutputNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetInputPhysicalNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]入力端子数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetInputPhysicalNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetInputPhysicalNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOutputPhysicalNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]出力端子数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOutputPhysicalNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetOutputPhysicalNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     ネイティブの信号一覧（120バイト）の項目を読み込む。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]ネイティブの信号一覧の項目
+        //
+        //   A_1:
+        //     [出力]名称
+        //
+        //   A_2:
+        //     [出力]その他の値（mark, id, digit_place, riverse, initial_value, ExtAxis, group, mode）
+        //
+        //   A_3:
+        //     [出力]ヘルプID
+        private static unsafe void ReadSignal(byte* A_0, out string A_1, uint[] A_2, out string A_3)
+        {
+            // A signal is a 64-byte name at 0, mark at 64, the ID at 66, the digit at 70, the
+            // reverse flag at 74, the initial value at 76, a 32-byte help ID at 80, ExtAxis at
+            // 112, the group at 114 and the mode at 116.
+            A_1 = ConvString((sbyte*)A_0, 64);
+            A_2[0] = *(ushort*)(A_0 + 64);
+            A_2[1] = *(uint*)(A_0 + 66);
+            A_2[2] = *(uint*)(A_0 + 70);
+            A_2[3] = *(ushort*)(A_0 + 74);
+            A_2[4] = *(uint*)(A_0 + 76);
+            A_3 = ConvString((sbyte*)(A_0 + 80), 32);
+            A_2[5] = *(ushort*)(A_0 + 112);
+            A_2[6] = *(ushort*)(A_0 + 114);
+            A_2[7] = *(uint*)(A_0 + 116);
+        }
+
+        //
+        // 要約:
+        //     YeGetInputListの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モード
+        //
+        //   A_2:
+        //     [出力]入力信号一覧
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetInputListIF(uint A_0, uint A_1, ref EvlavanServoINPUTLIST[] A_2)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 16) * 120u);
+            uint result = Module1.YeGetInputList((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagSIGNALLIST*)buffer);
+            uint[] values = new uint[8];
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                EvlavanServoINPUTLIST info = A_2[i] ?? (A_2[i] = new EvlavanServoINPUTLIST());
+                ReadSignal(buffer + i * 120, out info.name, values, out info.help_id);
+                info.mark = (ushort)values[0];
+                info.id = values[1];
+                info.digit_place = values[2];
+                info.riverse = (ushort)values[3];
+                info.initial_value = values[4];
+                info.ExtAxis = (ushort)values[5];
+                info.group = (ushort)values[6];
+                info.mode = values[7];
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOutputListの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モード
+        //
+        //   A_2:
+        //     [出力]出力信号一覧
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOutputListIF(uint A_0, uint A_1, ref EvlavanServoOUTPUTLIST[] A_2)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_2.Length, 16) * 120u);
+            uint result = Module1.YeGetOutputList((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagSIGNALLIST*)buffer);
+            uint[] values = new uint[8];
+            for (int i = 0; i < A_2.Length; i++)
+            {
+                EvlavanServoOUTPUTLIST info = A_2[i] ?? (A_2[i] = new EvlavanServoOUTPUTLIST());
+                ReadSignal(buffer + i * 120, out info.name, values, out info.help_id);
+                info.mark = (ushort)values[0];
+                info.id = values[1];
+                info.digit_place = values[2];
+                info.riverse = (ushort)values[3];
+                info.initial_value = values[4];
+                info.ExtAxis = (ushort)values[5];
+                info.group = (ushort)values[6];
+                info.mode = values[7];
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetInputPhysicalNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]入力端子の情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetInputPhysicalNameIF(uint A_0, ref EvlavanServoINPUTPHYSICALINFO[] A_1)
+        {
+            // A terminal is 94 bytes: a 64-byte name at 0, a 16-byte pin number at 64, the ID at
+            // 80, the digit at 84, ExtAxis at 86, the group at 88 and the mode at 90.
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_1.Length, 16) * 94u);
+            uint result = Module1.YeGetInputPhysicalName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagPHYSICALINFO*)buffer);
+            for (int i = 0; i < A_1.Length; i++)
+            {
+                byte* entry = buffer + i * 94;
+                EvlavanServoINPUTPHYSICALINFO info = A_1[i] ?? (A_1[i] = new EvlavanServoINPUTPHYSICALINFO());
+                info.name = ConvString((sbyte*)entry, 64);
+                info.pinNo = ConvString((sbyte*)(entry + 64), 16);
+                info.ExtAxis = *(ushort*)(entry + 86);
+                info.group = *(ushort*)(entry + 88);
+                info.mode = *(uint*)(entry + 90);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetOutputPhysicalNameの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]出力端子の情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetOutputPhysicalNameIF(uint A_0, ref EvlavanServoOUTPUTPHYSICALINFO[] A_1)
+        {
+            byte* buffer = (byte*)Module1.il((uint)Math.Max(A_1.Length, 16) * 94u);
+            uint result = Module1.YeGetOutputPhysicalName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagPHYSICALINFO*)buffer);
+            for (int i = 0; i < A_1.Length; i++)
+            {
+                byte* entry = buffer + i * 94;
+                EvlavanServoOUTPUTPHYSICALINFO info = A_1[i] ?? (A_1[i] = new EvlavanServoOUTPUTPHYSICALINFO());
+                info.name = ConvString((sbyte*)entry, 64);
+                info.pinNo = ConvString((sbyte*)(entry + 64), 16);
+                info.id = *(uint*)(entry + 80);
+                info.digit_place = *(ushort*)(entry + 84);
+                info.ExtAxis = *(ushort*)(entry + 86);
+                info.group = *(ushort*)(entry + 88);
+                info.mode = *(uint*)(entry + 90);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditSelectListInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能番号
+        //
+        //   A_2:
+        //     [入力]選択肢の数
+        //
+        //   A_3:
+        //     [入力]選択肢一覧ID
+        //
+        //   A_4:
+        //     [出力]選択肢情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditSelectListInfoIF(uint A_0, uint A_1, uint A_2, uint A_3, ref EvlavanServoTableEditSELECTLISTINFO[] A_4)
+        {
+            uint count = Math.Max(A_2, (uint)A_4.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 68u);
+            uint result = Module1.YeGetTableEditSelectListInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, (_tagSELECTPRMINFO*)buffer);
+            for (int i = 0; i < A_4.Length; i++)
+            {
+                byte* entry = buffer + i * 68;
+                EvlavanServoTableEditSELECTLISTINFO info = A_4[i] ?? (A_4[i] = new EvlavanServoTableEditSELECTLISTINFO());
+                info.value = *(uint*)entry;
+                info.description = ConvString((sbyte*)(entry + 4), 64);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditExtensionInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能番号
+        //
+        //   A_2:
+        //     [出力]ページ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditExtensionInfoIF(uint A_0, uint A_1, ref EvlavanServoTableEditEXTENSIONINFO A_2)
+        {
+            // The page is 98 bytes: the function number at 0, a 32-byte extension at 2 and a
+            // 64-byte name at 34.
+            byte* buffer = (byte*)Module1.il(98u);
+            uint result = Module1.YeGetTableEditExtensionInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagTableEditEXTENSIONINFO*)buffer);
+            A_2.func_no = *(ushort*)buffer;
+            A_2.extension = ConvString((sbyte*)(buffer + 2), 32);
+            A_2.extension_name = ConvString((sbyte*)(buffer + 34), 64);
+            Module1.delete((void*)buffer, 98u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditExtensionInfo（拡張子指定）の戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]拡張子（eigen値フォルダ名）
+        //
+        //   A_2:
+        //     [出力]ページ情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditExtensionInfoIF(uint A_0, string A_1, ref EvlavanServoTableEditEXTENSIONINFO A_2)
+        {
+            sbyte* extension = (sbyte*)Module1.il(32u);
+            byte* buffer = (byte*)Module1.il(98u);
+            CopyString(extension, A_1, 32);
+            uint result = Module1.YeGetTableEditExtensionInfoByName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), extension, (_tagTableEditEXTENSIONINFO*)buffer);
+            A_2.func_no = *(ushort*)buffer;
+            A_2.extension = ConvString((sbyte*)(buffer + 2), 32);
+            A_2.extension_name = ConvString((sbyte*)(buffer + 34), 64);
+            Module1.im((void*)extension);
+            Module1.delete((void*)buffer, 98u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能番号
+        //
+        //   A_2:
+        //     [入力]パラメータID
+        //
+        //   A_3:
+        //     [出力]セルの情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditInfoIF(uint A_0, uint A_1, uint A_2, ref EvlavanServoTableEditINFO A_3)
+        {
+            // The cell is 286 bytes; the offsets follow the field order below.
+            byte* buffer = (byte*)Module1.il(286u);
+            uint result = Module1.YeGetTableEditInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, (_tagTableEditINFO*)buffer);
+            A_3.parameter_id = *(uint*)buffer;
+            A_3.parameter_name = ConvString((sbyte*)(buffer + 4), 128);
+            A_3.nibble_id = *(int*)(buffer + 132);
+            A_3.list_id = *(uint*)(buffer + 136);
+            A_3.list_num = *(uint*)(buffer + 140);
+            A_3.nonvolatile_addr = *(uint*)(buffer + 144);
+            A_3.nonvolatile_offset = *(uint*)(buffer + 148);
+            A_3.nonvolatile_offset_bit = *(uint*)(buffer + 152);
+            A_3.nonvolatile_valid_bit = *(uint*)(buffer + 156);
+            A_3.nonvolatile_num = *(uint*)(buffer + 160);
+            A_3.size = *(ushort*)(buffer + 164);
+            A_3.unit = ConvString((sbyte*)(buffer + 166), 32);
+            A_3.unit_multiplier = *(float*)(buffer + 198);
+            A_3.unit_name = ConvString((sbyte*)(buffer + 202), 32);
+            A_3.max = *(double*)(buffer + 234);
+            A_3.min = *(double*)(buffer + 242);
+            A_3.max_check = *(ushort*)(buffer + 250);
+            A_3.min_check = *(ushort*)(buffer + 252);
+            A_3.initial_value = *(int*)(buffer + 254);
+            A_3.isEditable = *(ushort*)(buffer + 258);
+            A_3.isVisible = *(ushort*)(buffer + 260);
+            A_3.isReadOnly = *(ushort*)(buffer + 262);
+            A_3.flash = *(ushort*)(buffer + 264);
+            A_3.disp_type = *(ushort*)(buffer + 266);
+            A_3.access_level = *(ushort*)(buffer + 268);
+            A_3.sv_control_type = *(uint*)(buffer + 270);
+            A_3.control_mode = *(ushort*)(buffer + 274);
+            A_3.effective_timing = *(ushort*)(buffer + 276);
+            A_3.fixed_id = *(uint*)(buffer + 278);
+            A_3.help_id = *(int*)(buffer + 282);
+            Module1.delete((void*)buffer, 286u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditLabelInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能番号
+        //
+        //   A_2:
+        //     [入力]ラベルID
+        //
+        //   A_3:
+        //     [出力]ラベル情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditLabelInfoIF(uint A_0, uint A_1, uint A_2, ref EvlavanServoTableEditLabelINFO A_3)
+        {
+            // The label is 132 bytes: the ID at 0 and a 128-byte text at 4.
+            byte* buffer = (byte*)Module1.il(132u);
+            uint result = Module1.YeGetTableEditLabelInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, (_tagTableEditLabelINFO*)buffer);
+            A_3.label_id = *(uint*)buffer;
+            A_3.label = ConvString((sbyte*)(buffer + 4), 128);
+            Module1.delete((void*)buffer, 132u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditLayoutFileInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]サーボID
+        //
+        //   A_2:
+        //     [入力]オプションID
+        //
+        //   A_3:
+        //     [入力]YMOD ID
+        //
+        //   A_4:
+        //     [入力]YMODの種類
+        //
+        //   A_5:
+        //     [出力]レイアウトデータベースの一覧（結果が追加される）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditLayoutFileInfoIF(uint A_0, uint A_1, uint A_2, uint A_3, uint A_4, ref System.Collections.Generic.List<EvlavanServoTableEditLayoutFileINFO> A_5)
+        {
+            // Up to 16 entries of 208 bytes: a 64-byte model name at 0, a 16-byte date at 64 and
+            // a 128-byte database file name at 80.
+            const ushort maxFiles = 16;
+            byte* buffer = (byte*)Module1.il(maxFiles * 208u);
+            ushort count = 0;
+            uint result = Module1.YeGetTableEditLayoutFileInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, A_4, (_tagTableEditLayoutFileINFO*)buffer, maxFiles, &count);
+            if (A_5 == null)
+            {
+                A_5 = new System.Collections.Generic.List<EvlavanServoTableEditLayoutFileINFO>();
+            }
+            for (int i = 0; i < count; i++)
+            {
+                byte* entry = buffer + i * 208;
+                EvlavanServoTableEditLayoutFileINFO info = new EvlavanServoTableEditLayoutFileINFO();
+                info.model_name = ConvString((sbyte*)entry, 64);
+                info.db_date = ConvString((sbyte*)(entry + 64), 16);
+                info.dbfilename = ConvString((sbyte*)(entry + 80), 128);
+                A_5.Add(info);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditSlotRegisterInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能番号
+        //
+        //   A_2:
+        //     [入力]取得元（DB／サーボ）
+        //
+        //   A_3:
+        //     [出力]レジスタ領域の情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetTableEditSlotRegisterInfoIF(uint A_0, uint A_1, EvlavanServoTableEditSlotRegisterSOURCE A_2, ref EvlavanServoTableEditSlotRegisterINFO A_3)
+        {
+            // Five uints: the common start and size, the first axis start and size, and the axis
+            // offset.
+            uint* buffer = (uint*)Module1.il(20u);
+            uint result = Module1.YeGetTableEditSlotRegisterInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (uint)A_2, (_tagTableEditSlotRegisterINFO*)buffer);
+            A_3.com_start_addr = buffer[0];
+            A_3.com_size = buffer[1];
+            A_3.first_axis_start_addr = buffer[2];
+            A_3.first_axis_size = buffer[3];
+            A_3.axis_offset = buffer[4];
+            Module1.delete((void*)buffer, 20u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeTableEditCheckPrmSetの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]サーボバージョン
+        //
+        //   A_2:
+        //     [入力]オプションバージョン
+        //
+        //   A_3:
+        //     [出力]確認結果（0:組み合わせ可）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeTableEditCheckPrmSetIF(uint A_0, uint A_1, uint A_2, ref ushort A_3)
+        {
+            ushort check = 0;
+            uint result = Module1.YeTableEditCheckPrmSet((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, &check);
+            A_3 = check;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     テーブル編集の一括読み書きを行い、結果を通知する。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モード
+        //
+        //   A_2:
+        //     [入出力]読み書きするセル（アドレス、サイズ、値）
+        //
+        //   A_3:
+        //     [入力]結果の通知先
+        //
+        //   A_4:
+        //     [入力]true:書き込み、false:読み出し
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        private unsafe uint TableEditValueBatch(uint A_0, ushort A_1, System.Collections.Generic.List<EvlavanServoTableEditRWTargetINFO> A_2, YeTableEditRWNotify A_3, bool A_4)
+        {
+            ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
+            // A cell is 14 bytes: the address at 0, the size at 4, the display type at 6, the
+            // success flag at 8 and the value at 10.
+            ushort count = (ushort)A_2.Count;
+            byte* buffer = (byte*)Module1.il(Math.Max(count, (ushort)1) * 14u);
+            for (int i = 0; i < count; i++)
+            {
+                byte* entry = buffer + i * 14;
+                *(uint*)entry = A_2[i].address;
+                *(ushort*)(entry + 4) = A_2[i].size;
+                *(ushort*)(entry + 6) = A_2[i].disp;
+                *(ushort*)(entry + 8) = A_2[i].success;
+                *(uint*)(entry + 10) = A_2[i].value;
+            }
+
+            uint result = A_4
+                ? Module1.YeSetTableEditValueBatch(axisIndex, A_1, (_tagTableEditRWTargetINFO*)buffer, count)
+                : Module1.YeGetTableEditValueBatch(axisIndex, A_1, (_tagTableEditRWTargetINFO*)buffer, count);
+
+            for (int i = 0; i < count; i++)
+            {
+                byte* entry = buffer + i * 14;
+                A_2[i].success = *(ushort*)(entry + 8);
+                A_2[i].value = *(uint*)(entry + 10);
+            }
+            Module1.im((void*)buffer);
+
+            // The cells are all done in one pass, so the progress notice carries every result,
+            // with the last cell's address as the one being processed, and the end notice follows.
+            if (result == 1u && A_3 != null && count > 0)
+            {
+                uint[] nextAddress = new uint[] { A_2[count - 1].address };
+                A_3(axisIndex, ExcutiveStatus.Execute, nextAddress, A_2);
+                A_3(axisIndex, ExcutiveStatus.End, nextAddress, A_2);
+            }
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetTableEditValueBatchの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モード
+        //
+        //   A_2:
+        //     [入出力]読み出すセル
+        //
+        //   A_3:
+        //     [入力]結果の通知先
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual uint YeGetTableEditValueBatchIF(uint A_0, ushort A_1, System.Collections.Generic.List<EvlavanServoTableEditRWTargetINFO> A_2, YeTableEditRWNotify A_3)
+        {
+            return TableEditValueBatch(A_0, A_1, A_2, A_3, false);
+        }
+
+        //
+        // 要約:
+        //     YeSetTableEditValueBatchの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]モード
+        //
+        //   A_2:
+        //     [入出力]書き込むセル
+        //
+        //   A_3:
+        //     [入力]結果の通知先
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual uint YeSetTableEditValueBatchIF(uint A_0, ushort A_1, System.Collections.Generic.List<EvlavanServoTableEditRWTargetINFO> A_2, YeTableEditRWNotify A_3)
+        {
+            return TableEditValueBatch(A_0, A_1, A_2, A_3, true);
+        }
+
+        //
+        // 要約:
+        //     YeGetDynamicMenuNumberの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]メニュー数
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetDynamicMenuNumberIF(uint A_0, ref ushort A_1)
+        {
+            ushort number = 0;
+            uint result = Module1.YeGetDynamicMenuNumber((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), &number);
+            A_1 = number;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetDynamicMenuInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]メニュー数
+        //
+        //   A_2:
+        //     [出力]メニュー情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetDynamicMenuInfoIF(uint A_0, ushort A_1, ref EvlavanServoDynamicMenuInfo[] A_2)
+        {
+            // An entry is 212 bytes: the function ID at 0, the number at 4, a 64-byte name at 6,
+            // a 128-byte detail at 70, the category at 198 and five ushort flags from 202.
+            uint count = Math.Max((uint)A_1, (uint)A_2.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 212u);
+            uint result = Module1.YeGetDynamicMenuInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagDynamicMenuInfo*)buffer);
+            for (int i = 0; i < A_2.Length && i < A_1; i++)
+            {
+                byte* entry = buffer + i * 212;
+                EvlavanServoDynamicMenuInfo info = A_2[i] ?? (A_2[i] = new EvlavanServoDynamicMenuInfo());
+                info.sfunction_id = *(uint*)entry;
+                info.func_no = *(ushort*)(entry + 4);
+                info.func_name = ConvString((sbyte*)(entry + 6), 64);
+                info.func_name_detail = ConvString((sbyte*)(entry + 70), 128);
+                info.category_no = *(uint*)(entry + 198);
+                info.is_multi_control = *(ushort*)(entry + 202);
+                info.tree_parent_no = *(ushort*)(entry + 204);
+                info.tree_child_no = *(ushort*)(entry + 206);
+                info.online_use = *(ushort*)(entry + 208);
+                info.offline_use = *(ushort*)(entry + 210);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetExAddrInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [出力]拡張アドレス情報
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetExAddrInfoIF(ushort A_0, ref EvlavanServoEXADDR_INFO A_1)
+        {
+            // The record is 84 bytes: 16 one-byte flags at 0, the count at 16, the display offset
+            // at 18 and 16 slot entries (slot number, capacity) from 20.
+            byte* buffer = (byte*)Module1.il(84u);
+            uint result = Module1.YeGetExAddrInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), (_tagEXADDR_INFO*)buffer);
+            for (int i = 0; i < 16 && i < A_1.bStatus.Length; i++)
+            {
+                A_1.bStatus[i] = buffer[i] != 0;
+            }
+            A_1.MaxExAddrCount = *(ushort*)(buffer + 16);
+            A_1.ExAddrDisplayOffset = *(ushort*)(buffer + 18);
+            for (int i = 0; i < 16 && i < A_1.PwmAmp.Length; i++)
+            {
+                EvlavanServoPWM_INFO pwm = A_1.PwmAmp[i] ?? (A_1.PwmAmp[i] = new EvlavanServoPWM_INFO());
+                pwm.SlotNo = *(ushort*)(buffer + 20 + i * 4);
+                pwm.SlotCapacity = *(ushort*)(buffer + 22 + i * 4);
+            }
+            Module1.delete((void*)buffer, 84u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeGetFuncTypeの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [出力]機能タイプ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeGetFuncTypeIF(uint A_0, uint A_1, ref ushort A_2)
+        {
+            ushort type = 0;
+            uint result = Module1.YeGetFuncType((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &type);
+            A_2 = type;
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeSettingStatCheckの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]グループ
+        //
+        //   A_2:
+        //     [出力]未設定チェックの結果（状態、未設定数）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSettingStatCheckIF(uint A_0, uint A_1, ref EvlavanServoSETTING_STAT A_2)
+        {
+            ushort* buffer = (ushort*)Module1.il(4u);
+            uint result = Module1.YeSettingStatCheck((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagSETTING_STAT*)buffer);
+            A_2.stat = buffer[0];
+            A_2.num = buffer[1];
+            Module1.delete((void*)buffer, 4u);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeSettingStatGetInfoの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]グループ
+        //
+        //   A_2:
+        //     [入力]取得数
+        //
+        //   A_3:
+        //     [出力]未設定のパラメータ（ID、桁、値）
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSettingStatGetInfoIF(uint A_0, uint A_1, ushort A_2, ref EvlavanServoSETTING_STAT_INFO[] A_3)
+        {
+            // An entry is 8 bytes: the parameter ID at 0, the digit at 4 and the value at 6.
+            uint count = Math.Max((uint)A_2, (uint)A_3.Length);
+            byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 8u);
+            uint result = Module1.YeSettingStatGetInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, (_tagNIBBLEPRM_INFO*)buffer);
+            for (int i = 0; i < A_3.Length && i < A_2; i++)
+            {
+                byte* entry = buffer + i * 8;
+                EvlavanServoSETTING_STAT_INFO info = A_3[i] ?? (A_3[i] = new EvlavanServoSETTING_STAT_INFO());
+                info.prm_id = *(uint*)entry;
+                info.digit = *(ushort*)(entry + 4);
+                info.value = *(ushort*)(entry + 6);
+            }
+            Module1.im((void*)buffer);
+            return result;
+        }
+
+        //
+        // 要約:
+        //     YeSettingStatGetMessageの戻り値をそのまま返すだけ。
+        //
+        // パラメーター:
+        //   A_0:
+        //     [入力]コンポーネントID
+        //
+        //   A_1:
+        //     [入力]機能ID
+        //
+        //   A_2:
+        //     [入力]グループ
+        //
+        //   A_3:
+        //     [出力]メッセージ
+        //
+        // 戻り値型:
+        //     [System.UInt32]
+        public virtual unsafe uint YeSettingStatGetMessageIF(uint A_0, ushort A_1, uint A_2, ref string A_3)
+        {
+            sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
+            uint result = Module1.YeSettingStatGetMessage((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, buffer, BUFFER_SIZE);
+            A_3 = ConvString(buffer, BUFFER_SIZE);
+            Module1.im((void*)buffer);
+            return result;
         }
     }
 }

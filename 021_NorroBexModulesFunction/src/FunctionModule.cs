@@ -44,7 +44,6 @@ namespace NorroBex.Modules.Function
             _container.RegisterType<IFunctionViewModel, FunctionViewModel>();
             _container.RegisterType<IFunctionServoViewModel, FunctionServoViewModel>();
             _container.RegisterType<IFunctionAxisViewModel, FunctionAxisViewModel>();
-            _container.RegisterType<IFunctionAxisView, FunctionAxisView>();
             _container.RegisterType<IFunctionCauseItemViewModel, FunctionCauseItemViewModel>();
             _container.RegisterType<IFunctionCauseMenuViewModel, FunctionCauseMenuViewModel>();
             _container.RegisterType<IFunctionClassicItemViewModel, FunctionClassicItemViewModel>();

@@ -30,6 +30,21 @@ namespace NorroBex.Modules.Parameter
         /// キャンセル
         /// </summary>
         public const long YE_CANCEL = -3;
+        /// <summary>
+        /// サーボ関数(IF)の正常終了
+        /// </summary>
+        public const uint YECOMP_SUCCESS = 1;
+        /// <summary>
+        /// 処理ステータス：成功/エラー
+        /// </summary>
+        public const long RET_STATUS_SUCCESSFUL = 0;
+        public const long RET_STATUS_ERROR = 1;
+        /// <summary>
+        /// 安全オプション一括書込みの状態(execute_status)：異常なし/処理進行中/処理進行中（完了待ち）
+        /// </summary>
+        public const uint YE_PARERR_NONE = 0;
+        public const uint YE_PARERR_INPROGRESS = 1;
+        public const uint YE_PARERR_PROGRESS_WAIT = 2;
 
         /// <summary>
         /// This is created on the first call to GetCustomizeFilePath and reused by every later
@@ -1525,6 +1540,83 @@ namespace NorroBex.Modules.Parameter
             // The trailing delimiter is added so that callers can append CUSTOMIZE_FILENAME
             // directly.
             return m_jaltaviacomm.strCustomizeFolder + ParameterCommon.PATH_DELIMITER;
+        }
+
+        /// <summary>
+        /// CSV行を作成する（"ID(16進4桁),名称,値,単位"）
+        /// </summary>
+        internal static string ToCsvLine(ItemParameterCsv csv)
+        {
+            return csv.ParameterId.ToString("X4") + DELIMITER_CHARA + csv.ParameterName + DELIMITER_CHARA + csv.axisVal + DELIMITER_CHARA + csv.Unit;
+        }
+
+        /// <summary>
+        /// CSV行を読み取る。IDが16進数でない行・項目数が足りない行は対象外
+        /// </summary>
+        internal static bool TryParseCsvLine(string line, out ItemParameterCsv csv)
+        {
+            csv = new ItemParameterCsv();
+            if (string.IsNullOrEmpty(line))
+            {
+                return false;
+            }
+            string[] items = line.Split(DELIMITER_CHARA);
+            long id;
+            if (items.Length < 4 || !long.TryParse(items[0].Trim(), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out id))
+            {
+                return false;
+            }
+            csv.ParameterId = id;
+            csv.ParameterName = items[1];
+            csv.axisVal = items[2].Trim();
+            csv.Unit = items[3];
+            return true;
+        }
+
+        /// <summary>
+        /// 設定値が上下限の範囲内か（10進数型のみ。符号付きは符号付きで比較する）
+        /// </summary>
+        internal static bool CheckValueRange(ItemParameterEditValue edit, uint value)
+        {
+            if (!CHECK_NumberType(edit.EditType))
+            {
+                return true;
+            }
+            long val = (edit.EditType % 10 == EDIT_TYPE_SIGN) ? (long)(int)value : (long)value;
+            return (edit.MinCheck == 0 || edit.Min <= val) && (edit.MaxCheck == 0 || val <= edit.Max);
+        }
+
+        /// <summary>
+        /// 表をEXCELで開けるXMLスプレッドシート形式で出力する
+        /// </summary>
+        internal static void WriteSpreadsheet(string filePath, System.Collections.Generic.IList<string[]> table)
+        {
+            const string ss = "urn:schemas-microsoft-com:office:spreadsheet";
+            using (var writer = System.Xml.XmlWriter.Create(filePath, new System.Xml.XmlWriterSettings { Indent = true }))
+            {
+                writer.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
+                writer.WriteStartElement("Workbook", ss);
+                writer.WriteStartElement("Worksheet", ss);
+                writer.WriteAttributeString("Name", ss, "Parameter");
+                writer.WriteStartElement("Table", ss);
+                foreach (string[] row in table)
+                {
+                    writer.WriteStartElement("Row", ss);
+                    foreach (string cell in row)
+                    {
+                        writer.WriteStartElement("Cell", ss);
+                        writer.WriteStartElement("Data", ss);
+                        writer.WriteAttributeString("Type", ss, "String");
+                        writer.WriteString(cell ?? string.Empty);
+                        writer.WriteEndElement();
+                        writer.WriteEndElement();
+                    }
+                    writer.WriteEndElement();
+                }
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+                writer.WriteEndElement();
+            }
         }
 
         #endregion

@@ -4,7 +4,6 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models;
 using NorroBex.Modules.CDOMonitor.DataItem;
 using NorroBex.Modules.CDOMonitor.Interface;
 using System;

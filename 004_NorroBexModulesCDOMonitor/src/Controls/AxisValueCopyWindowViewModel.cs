@@ -403,7 +403,7 @@ namespace NorroBex.Modules.CDOMonitor.Controls
                 // Enum.ToObject does not check that i is a defined member, so the loop count must
                 // stay within the enum's members.
                 DataSizeErrOptType optValue = (DataSizeErrOptType)Enum.ToObject(typeof(DataSizeErrOptType), i);
-                if (optValue == DataSizeErrOptType.pCondError)
+                if (optValue == DataSizeErrOptType.PriorConf)
                 {
                     optInfo.Name = _resourceService.GetResourceString(_resxName, "COPYWINDOW_OPTION_SIZE_PRIOR_CONF");
                 }
@@ -412,7 +412,7 @@ namespace NorroBex.Modules.CDOMonitor.Controls
                     optInfo.Name = _resourceService.GetResourceString(_resxName, "COPYWINDOW_OPTION_SIZE_POST_CONF");
                 }
 
-                if (optValue == DataSizeErrOptType.pCondError)
+                if (optValue == DataSizeErrOptType.NotConf)
                 {
                     optInfo.Name = _resourceService.GetResourceString(_resxName, "COPYWINDOW_OPTION_SIZE_NOT_CONF");
                 }
@@ -424,7 +424,7 @@ namespace NorroBex.Modules.CDOMonitor.Controls
             }
 
             // 初期値は設定IDが異なる場合は全コピーOFFに設定
-            SelectDataSizeVal = (int)DataSizeErrOptType.pCondError;
+            SelectDataSizeVal = (int)DataSizeErrOptType.PriorConf;
 
             // 範囲外エラー時コンボボックスの作成
             for (int i = 0; i < OUT_OF_RENGE_ERR_OPTION_COUNT; i++)
@@ -433,7 +433,7 @@ namespace NorroBex.Modules.CDOMonitor.Controls
                 // Same conversion as above; OUT_OF_RENGE_ERR_OPTION_COUNT must not exceed the
                 // defined members of OutOfRengeErrOptType.
                 OutOfRengeErrOptType optValue = (OutOfRengeErrOptType)Enum.ToObject(typeof(OutOfRengeErrOptType), i);
-                if (optValue == OutOfRengeErrOptType.PreCondError)
+                if (optValue == OutOfRengeErrOptType.PriorConf)
                 {
                     optInfo.Name = _resourceService.GetResourceString(_resxName, "COPYWINDOW_OPTION_RANGE_PRIOR_CONF");
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using NorroBex.Infrastructure.Controls.Settings;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.CDOMonitor.DataItem;
 

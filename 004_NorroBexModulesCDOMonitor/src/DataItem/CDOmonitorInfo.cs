@@ -382,6 +382,16 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
         }
 
         /// <summary>
+        /// ユーザー定義カテゴリの所属（カテゴリ毎のビット）
+        /// </summary>
+        private uint _customizeVal;
+        public uint CustomizeVal
+        {
+            get { return _customizeVal; }
+            set { SetProperty(ref _customizeVal, value); }
+        }
+
+        /// <summary>
         /// Copies the fixed definition and seeds the Disp* display fields from the same source
         /// values, so the display and the definition match until the display is changed.
         /// DispSafetyLock starts empty instead of null.

@@ -1443,5 +1443,39 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
 
         }
         #endregion メソッド
+
+        #region パラメータ編集用プロパティ
+
+        /// <summary>
+        /// 種別プロパティ（1:画面表示するサーボパラメータ）
+        /// </summary>
+        public int Kind { get; set; } = 1;
+
+        /// <summary>
+        /// 編集不可フラグプロパティ（軸が編集不可の場合true）
+        /// </summary>
+        public bool IsUneditable { get; set; }
+
+        /// <summary>
+        /// 固定リードオンリー変更フラグプロパティ
+        /// </summary>
+        public bool ReadOnlyChangeFlg { get; set; }
+
+        /// <summary>
+        /// テレグラムマップ名称プロパティ
+        /// </summary>
+        public string TelemapName { get; set; }
+
+        /// <summary>
+        /// 領域プロパティ（0:サーボ）
+        /// </summary>
+        public int Region { get; set; }
+
+        /// <summary>
+        /// ニブル内容プロパティ（親パラメータは空）
+        /// </summary>
+        public string NibbleContent { get; set; } = string.Empty;
+
+        #endregion
     }
 }

@@ -331,5 +331,10 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
         /// </summary>
         public ItemParameterHeader() { }
         #endregion メソッド
+
+        /// <summary>
+        /// 編集不可フラグプロパティ
+        /// </summary>
+        public bool IsUneditable { get; set; }
     }
 }

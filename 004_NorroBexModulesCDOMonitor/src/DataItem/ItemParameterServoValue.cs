@@ -30,6 +30,18 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
         }
 
         /// <summary>
+        /// パラメータ変更時の値コンストラクタ（CDO一括読込の値）
+        /// </summary>
+        /// <param name="paramID">パラメータID</param>
+        /// <param name="valueInfo">取得成功失敗と設定値</param>
+        public ItemParameterServoValue(uint paramID, EvlavanServoPRMLONGVALUEINFO valueInfo)
+        {
+            this.ParamID = paramID;
+            this.Success = valueInfo.nSuccess;
+            this.Value = (uint)valueInfo.lValue;
+        }
+
+        /// <summary>
         /// 取得成功失敗
         /// </summary>
         public ushort Success { get; set; }

@@ -13,6 +13,7 @@ using NorroBex.Infrastructure.Events;
 using NorroBex.Modules.CDOMonitor.Interface;
 using NorroBex.Modules.CDOMonitor.Properties;
 using NorroBex.Modules.CDOMonitor.DataItem;
+using NorroBex.Modules.CDOMonitor.DataObject;
 
 #endregion Using Directives
 
@@ -1400,7 +1401,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             long bret = (int)ReadCancelState.CANCEL_SUCCESS;
             uint errorCode = 0;
             EvlavanServoMONITOR_STATUS status;
-            EvlavanServoPRMVALUEINFO[] ParamGetPRM;
+            EvlavanServoPRMLONGVALUEINFO[] ParamGetPRM;
             int i = 0;
             int readFlg = (int)NvStorageData.CancelState.CANCEL_RESET;
             int batchMaxCnt = 0;
@@ -1422,10 +1423,10 @@ namespace NorroBex.Modules.CDOMonitor.Models
             // パラメータ値すべて編集
             status = new EvlavanServoMONITOR_STATUS();
 
-            ParamGetPRM = new EvlavanServoPRMVALUEINFO[batchMaxCnt];
+            ParamGetPRM = new EvlavanServoPRMLONGVALUEINFO[batchMaxCnt];
             for (i = 0; i < batchMaxCnt; i++)
             {
-                ParamGetPRM[i] = new EvlavanServoPRMVALUEINFO();
+                ParamGetPRM[i] = new EvlavanServoPRMLONGVALUEINFO();
             }
 
             // プログレスバー起動
@@ -1528,7 +1529,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
 
             // Results are copied from the native buffers into ParamGetPRM after the loop, however
             // the loop ended.
-            _functionServo.YeGetPrmValueBatchCopyIF(pParamGetPRM, pParamPartInfo, ref ParamGetPRM);
+            _functionServo.YeGetPrmValueBatchCopy_CDOIF(pParamGetPRM, pParamPartInfo, ref ParamGetPRM);
             if (status.execute_status == (uint)MonitorBatchState.BATCH_CANCEL)
             {
                 i = batchMaxCnt;
@@ -1757,7 +1758,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             long bret = (int)ReadCancelState.CANCEL_SUCCESS;
             uint errorCode = 0;
             EvlavanServoMONITOR_STATUS status;
-            EvlavanServoPRMVALUEINFO[] ParamGetPRM;
+            EvlavanServoPRMLONGVALUEINFO[] ParamGetPRM;
             int i = 0;
             int readFlg = (int)NvStorageData.CancelState.CANCEL_RESET;
             int batchMaxCnt = 0;
@@ -1778,10 +1779,10 @@ namespace NorroBex.Modules.CDOMonitor.Models
             // パラメータ値すべて編集
             status = new EvlavanServoMONITOR_STATUS();
 
-            ParamGetPRM = new EvlavanServoPRMVALUEINFO[batchMaxCnt];
+            ParamGetPRM = new EvlavanServoPRMLONGVALUEINFO[batchMaxCnt];
             for (i = 0; i < batchMaxCnt; i++)
             {
-                ParamGetPRM[i] = new EvlavanServoPRMVALUEINFO();
+                ParamGetPRM[i] = new EvlavanServoPRMLONGVALUEINFO();
             }
 
             // プログレスバー起動
@@ -1873,7 +1874,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             }
 
 
-            _functionServo.YeGetPrmValueBatchCopyIF(pParamGetPRM, pParamPartInfo, ref ParamGetPRM);
+            _functionServo.YeGetPrmValueBatchCopy_CDOIF(pParamGetPRM, pParamPartInfo, ref ParamGetPRM);
             if (status.execute_status == (uint)MonitorBatchState.BATCH_CANCEL)
             {
                 i = batchMaxCnt;

@@ -1,5 +1,6 @@
 using C1.WPF.FlexGrid;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.CDOMonitor.DataItem;
 using NorroBex.Modules.CDOMonitor.Interface;
@@ -918,7 +919,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
             if (addCnt > 0)
             {
                 string title = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                this._pwService.CreateProgressWindow(ProgressType.Generic, title, true, true);
+                this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, title, true, true);
                 this._pwService.SetMaxCount(1, addCnt,1);
             }
 
@@ -2258,7 +2259,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
                                                    MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                         {
                             string title = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                            this._pwService.CreateProgressWindow(ProgressType.Generic, title, true, true);
+                            this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, title, true, true);
                             this._pwService.SetMaxCount(1, 1,1);
                             this._pwService.ShowProgressWindow();
                             _observableParameterModel.ReadEditParameter(compornentId);
@@ -2293,7 +2294,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
             if (GetHeaderCompornentId(out compornentId))
             {
                 string title = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                this._pwService.CreateProgressWindow(ProgressType.Generic, title, true, true);
+                this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, title, true, true);
                 this._pwService.SetMaxCount(1, 1,1);
                 this._pwService.ShowProgressWindow();
                 _observableParameterModel.ReadAllParameter(compornentId);
@@ -2333,7 +2334,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
             bool nextServoFlg = false;
             try
             {
-                this._pwService.CreateProgressWindow(ProgressType.Generic, _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE"), true, true);
+                this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE"), true, true);
                 // The progress bar counts distinct servos, with the axis count of the first
                 // header's servo.
                 IEnumerable<uint> itemIDs = _HeaderItem.Select(x => x.ServoId).Distinct();
@@ -2511,7 +2512,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
             {
                 // The interprocess service is asked for the shown axes through this handler.
                 // Dispose detaches it.
-                _interprocComService.GetParameterComponentIdListEvent += GetAxisComponentIdList;
+                _interprocComService.GetCDOMonitorComponentIdListEvent += GetAxisComponentIdList;
             }
         }
 
@@ -2625,9 +2626,9 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
         {
             string filePath = string.Empty;
             List<string> commentList;
-            if (ShowFileSaveDialog(ParameterFileType.NORROBEX_CSV, 0, out filePath, out commentList))
+            if (ShowFileSaveDialog(ParameterFileType.Csv, 0, out filePath, out commentList))
             {
-                this._pwService.CreateProgressWindow(ProgressType.Indeterminate, "", false, false);
+                this._pwService.CreateProgressWindow(ProgressType.PC, "", false, false);
                 this._pwService.ShowProgressWindow();
                 try
                 {
@@ -2678,7 +2679,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
                     sfd.Filter = _resourceService.GetResourceString(_resxName, "FILE_DIALOG_FILTER_USRS");
 
                     break;
-                case ParameterFileType.NORROBEX_CSV:
+                case ParameterFileType.Csv:
                     sfd.Filter = _resourceService.GetResourceString(_resxName, "FILE_DIALOG_FILTER_CSV");
                     break;
             }
@@ -3063,7 +3064,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
                 FlexGridItem = null;
                 if (_interprocComService != null)
                 {
-                    _interprocComService.GetParameterComponentIdListEvent -= GetAxisComponentIdList;
+                    _interprocComService.GetCDOMonitorComponentIdListEvent -= GetAxisComponentIdList;
                 }
                 InitializeButtonChangeHandler = null;
             }

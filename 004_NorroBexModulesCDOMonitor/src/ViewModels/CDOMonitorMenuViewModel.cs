@@ -7,7 +7,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.CDOMonitor.DataItem;
 using NorroBex.Modules.CDOMonitor.Interface;

@@ -9,7 +9,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.CDOMonitor.Views;
 using NorroBex.Modules.CDOMonitor.Interface;
@@ -208,7 +208,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
             this._CloseFlg = false;
             // The model is started before the category and edit data are built from the same
             // component list. The axis columns are set after the edit data.
-            this._oparameterModel.ParameterBegin(cidList, SigmaFuncExecuteID.ParameterMonitorBegin);
+            this._oparameterModel.ParameterBegin(cidList, SigmaFuncExecuteID.CDOMonitor);
             this._oparameterModel.CategoryInit(cidList);
             this._oparameterModel.ParameterEditInit(cidList);
             this._parameterEditGridViewModel.SetAxisCol();
@@ -505,6 +505,8 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
         /// after it one step.
         /// </summary>
         volatile bool _CloseFlg = false;
+
+        private bool _disposed = false;
         #endregion
 
         #region 定数

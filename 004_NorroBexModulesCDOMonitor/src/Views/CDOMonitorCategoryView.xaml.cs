@@ -5,7 +5,6 @@ using static NorroBex.Modules.CDOMonitor.CDOMonitorCommon;
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Mvvm;
 using System.Windows;
-using NorroBex.Infrastructure.Common;
 using C1.WPF.FlexGridFilter;
 using NorroBex.Modules.CDOMonitor.Models;
 using System.Reflection.Emit;

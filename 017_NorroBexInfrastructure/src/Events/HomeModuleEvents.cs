@@ -44,6 +44,7 @@ namespace NorroBex.Infrastructure.Events
             /// Explicit value, so adding members cannot renumber it.
             /// </summary>
             SWDAdd = 0,	//SWD追加機能開始
+            None = 1,	//支援モデル画面からの追加
         }
 
         public enum SaveType : uint

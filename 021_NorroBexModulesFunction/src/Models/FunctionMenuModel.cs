@@ -97,18 +97,18 @@ namespace NorroBex.Modules.Function.Models
                     return false;
                 }
 
-                FuncExecuteErrorCode errorCode = (FuncExecuteErrorCode)_funcCallService.CanFuncExecute(FuncExecuteID, axisIdList[i]);
+                SigmaReturnCode errorCode = (SigmaReturnCode)_funcCallService.CanFuncExecute(FuncExecuteID, axisIdList[i]);
 
                 // Any code not listed here, including success, counts as executable.
                 switch (errorCode)
                 {
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_ERROR_CAN_NOT_EXECUTE:
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_ERROR_LOCAL_TEST:
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_ERROR_NOT_AXIS_ACTIVE:
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_ERROR_STILL_RUNNING:
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_ERROR_TIME_OUT:
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_PARSE_ERROR:
-                    case FuncExecuteErrorCode.IFFUNC_FUNC_RESULT_OTHERERROR:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_CAN_NOT_EXECUTE:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_LOCAL_TEST:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_NOT_AXIS_ACTIVE:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_STILL_RUNNING:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_ERROR_TIME_OUT:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_PARSE_ERROR:
+                    case SigmaReturnCode.IFFUNC_FUNC_RESULT_OTHERERROR:
                         return false;
                 }
             }

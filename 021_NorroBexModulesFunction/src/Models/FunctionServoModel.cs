@@ -69,11 +69,11 @@ namespace NorroBex.Modules.Function.Models
 
         public ComponentInfo.DeviceTypeNum GetComType()
         {
-            var comType = ComponentInfo.DeviceTypeNum.NONE;
+            var comType = ComponentInfo.DeviceTypeNum.DEVICE_NONE;
             // NONE means the type could not be read.
             if(!_productInfoService.GetComType(CompornentId, ref comType))
             {
-                comType = ComponentInfo.DeviceTypeNum.NONE;
+                comType = ComponentInfo.DeviceTypeNum.DEVICE_NONE;
             }
             return comType;
         }

@@ -8,6 +8,7 @@ using Microsoft.Practices.Unity;
 using C1.WPF.TileView;
 using NorroBex.Modules.Function.Models;
 using NorroBex.Modules.Function.Views;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Modules.Function.Interfaces;
@@ -350,8 +351,6 @@ namespace NorroBex.Modules.Function.ViewModels
         {
             CloseWindow = false;
 
-            // AddServo and GetCompornentIdList use m_dataManege, so they depend on Loaded having
-            // run first.
             m_dataManege = FuncDataManege.Instance;
 
             //辞書XMLファイルのデシリアライズ
@@ -786,7 +785,7 @@ namespace NorroBex.Modules.Function.ViewModels
             GetSelectAxisIdList(ref selectAxisIdList);
 
             // This needs at least one selected axis, and the first one decides the series.
-            AxisInfo axisInfo = _componentService.GetComponentAxisInfo(selectAxisIdList[0]);
+            EvlavanServoAXIS_INFO axisInfo = _componentService.GetComponentAxisInfo(selectAxisIdList[0]);
 
             if (axisInfo.lSeriesID == 12 && uFuncID == SigmaFuncExecuteID.ELECTRIC_GEAR_NUM_DENOM)
             {
@@ -1120,7 +1119,7 @@ namespace NorroBex.Modules.Function.ViewModels
         /// <summary>
         /// ファンクション辞書データを管理する
         /// </summary>
-        private FuncDataManege m_dataManege;
+        private FuncDataManege m_dataManege = FuncDataManege.Instance;
 
         /// <summary>
         /// ログインしているか

@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Controls;
 using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Modules.Function.Interfaces;
 
 namespace NorroBex.Modules.Function.Views
 {
@@ -39,6 +41,18 @@ namespace NorroBex.Modules.Function.Views
             // loads resolve against it at once.
             DataContext = _viewModel;
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// キー入力をビューモデルへ渡す(F1でこのビューのヘルプを開く)
+        /// </summary>
+        private void UserControl_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            KeyControlData data = new KeyControlData();
+            data.HelpFileName = HelpFileName;
+            data.HelpIdName = HelpIdName;
+            data.arg = e;
+            ((IKeyDownService)_viewModel).KeyDownCommand.Execute(data);
         }
 
         #region タイトル

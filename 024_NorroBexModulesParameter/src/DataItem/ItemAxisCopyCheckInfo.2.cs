@@ -1,5 +1,4 @@
 using System.Windows;
-using ccc = NorroBex.Modules.Parameter.Constants;
 
 namespace NorroBex.Modules.Parameter.DataItem
 {

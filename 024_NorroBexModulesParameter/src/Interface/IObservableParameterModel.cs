@@ -1,8 +1,5 @@
 using NorroBex.Functions.Jaltavia;
-using NorroBex.Functions.Jaltavia.Interface;
 using NorroBex.Infrastructure;
-using NorroBex.Infrastructure.Common;
-using NorroBex.Infrastructure.Common.YMS;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.ViewModels;
@@ -15,11 +12,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using YSKMPERWG = NorroBex.Infrastructure.Ixbeza.MPERWG;
-using YSKMRZSM = NorroBex.Infrastructure.Ixbeza.MRZSM;
-using yskcom = NorroBex.Infrastructure.Common.IXBEZACommon;
-using ysm = NorroBex.Infrastructure.Common.YMS.YMW2PM;
-using ccc = NorroBex.Modules.Parameter.Constants;
 using MessageBox = System.Windows.MessageBox;//MSGボックスが2重表示される問題対策 20160502
 using System.Windows.Markup;
 
@@ -259,11 +251,9 @@ namespace NorroBex.Modules.Parameter.Interface
     Int64 UsrImport(string filePath, UInt32 compornentId, string comment, ref List<uint> changeIdList);
 
     /// <summary>
-    /// The partly qualified name resolves through the enclosing NorroBex namespace to
-    /// NorroBex.Infrastructure.Interfaces. It keeps this type fixed if another imported namespace
-    /// also declares a ParameterFileType.
+    /// インポートファイルの形式を確認する。
     /// </summary>
-    bool CheckImportFileType(string filePath, Infrastructure.Interfaces.ParameterFileType fileType);
+    bool CheckImportFileType(string filePath, ParameterFileType fileType);
 
     /// <summary>
     /// 複数軸のパラメータファイルを出力する。

@@ -4,12 +4,10 @@ using System.Linq;
 using System.IO;
 using System.Globalization;
 using System.Windows.Forms;
-using NorroBex.Infrastructure.Constant;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.Parameter.DataItem;
-using NorroBex.Infrastructure.Common;
 
 namespace NorroBex.Modules.Parameter.Models
 {
@@ -834,7 +832,7 @@ namespace NorroBex.Modules.Parameter.Models
                 if (null != this.AxisEditDict && this.AxisEditDict.ContainsValue(componentId))
                 {
                     var EditParamlist = from param in this.AxisEditDict.Keys
-                                        where this.AxisEditDict[param] == componentId && param.RefUnitEnbFlg == true
+                                        where this.AxisEditDict[param] == componentId && param.RefUnitFlg == true
                                         select param;
                     if (null != EditParamlist && EditParamlist.Count() > 0)
                     {

@@ -190,14 +190,13 @@ namespace NorroBex.Modules.Parameter.Models
         public ItemParameterEditValue GetParameterInfo(uint compornentId, uint paramId)
         {
             ItemParameterEditValue param = null;
-            var dict = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ParameterId == paramId);
+            // Sub-fields (ClassNo > 0) share the ID of their parameter; the parameter's own entry has ClassNo 0.
+            var dict = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ParameterId == paramId && x.ClassNo == 0);
 
             if (null != dict)
             {
                 var list = new List<ItemParameterEditValue>(dict);
-                // Returns null when the ID is unknown. It also returns null when more than one
-                // entry matches, for example a parameter that also has sub-fields under the same
-                // ID.
+                // Returns null when the ID is unknown.
                 if (1 == list.Count())
                 {
                     param = list[0];
@@ -293,7 +292,7 @@ namespace NorroBex.Modules.Parameter.Models
                 // component ID 1.
                 uint tmpcompId = 1;
                 uint componentId = _componentService.GetComponentParentID(compornentId);
-                Component pcomp = _componentService.GetComponent(componentId);
+                IComponent pcomp = _componentService.GetComponent(componentId);
 
                 if (pcomp.GetIsOnline())
                 {

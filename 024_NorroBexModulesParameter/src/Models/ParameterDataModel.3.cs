@@ -594,7 +594,7 @@ namespace NorroBex.Modules.Parameter.Models
             {
                 // パラメータ初期化後、全パラメータの編集値を取得に行く
                 strProgressTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                _pwService.ChangeTypeProgressWindow(ProgressType.GetValue, strProgressTitle, true, true, false);
+                _pwService.ChangeTypeProgressWindow(ProgressType.SERVO_TO_PC, strProgressTitle, true, true, false);
 
                 funcRtn = ReadServoAllParam(compornentId);
             }

@@ -496,7 +496,7 @@ namespace NorroBex.Modules.Parameter.Models
             string dialogTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
             // This window is not closed on success here. The caller's later CloseProgressWindow
             // closes it.
-            _pwService.CreateProgressWindow(ProgressType.SingleAxis, dialogTitle, true, true, false);
+            _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, dialogTitle, true, true, false);
             // 書込みパラメータの件数を設定
             _pwService.SetParamMaxCount(length);
             // 軸IDを設定

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Common;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Parameter.DataItem;

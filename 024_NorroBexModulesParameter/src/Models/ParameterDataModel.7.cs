@@ -422,7 +422,7 @@ namespace NorroBex.Modules.Parameter.Models
         // サーボから読込んだパラメータ値でデータリスト更新
         for (int i = 0; i < itemParameterServoValues.Length; i++)
         {
-          SetAxisVal(compornentId, itemParameterServoValues[i].ParamID, itemParameterServoValues[i].Value);
+          SetAxisVal(compornentId, itemParameterServoValues[i].ParamID, itemParameterServoValues[i].Value, false);
         }
 
         // When the read stopped early, the results cover only a leading part of the ID list. Every
@@ -614,7 +614,7 @@ namespace NorroBex.Modules.Parameter.Models
         bool bContinue = true;
         // Continue mode stays on unless the app runs in TNet mode or the component is an option
         // module.
-        if ((_interprocComService.AppExecMode == AppExecMode.TNet) || (_productInfoService.IsOptionModule(compornentId)))
+        if ((_interprocComService.AppExecMode == AppExecMode.TNet) || (_productInfoService.IsOptionModule(compornentId, 0)))
         {
           bContinue = false;
         }

@@ -8,7 +8,6 @@ using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Parameter.DataItem;
 using NorroBex.Modules.Parameter.Interface;
-using NorroBex.Modules.Parameter.Names;
 
 namespace NorroBex.Modules.Parameter.Models
 {

@@ -369,7 +369,7 @@ namespace NorroBex.Modules.Parameter.Models
             if (ret == 1)
             {
                 // Only Kind 1 entries are shown on screen, sorted by parameter Id.
-                editValueListOnDisp = this.AxisEditDict.Keys.Where(x => x.Kind == 1).OrderBy(x => x.Id);
+                editValueListOnDisp = this.AxisEditDict.Keys.Where(x => x.Kind == 1).OrderBy(x => x.ParameterId);
                 if (editValueListOnDisp != null)
                 {
                     _editlist = new List<ItemParameterEditValue>(editValueListOnDisp);
@@ -470,7 +470,7 @@ namespace NorroBex.Modules.Parameter.Models
 
             // 表示用のサーボパラメータを選別し、順序を決める
             IOrderedEnumerable<ItemParameterEditValue> editValueListOnDisp =
-                                        this.AxisEditDict.Keys.Where(x => x.Kind == 1).OrderBy(x => x.Id);
+                                        this.AxisEditDict.Keys.Where(x => x.Kind == 1).OrderBy(x => x.ParameterId);
 
             // An empty selection returns null rather than an empty list.
             if ((editValueListOnDisp != null) && (editValueListOnDisp.Count() > 0))

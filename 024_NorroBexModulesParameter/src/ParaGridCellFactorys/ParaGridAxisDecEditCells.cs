@@ -1,6 +1,5 @@
 using C1.WPF.FlexGrid;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.ResourceManager;
 using NorroBex.Modules.Parameter.Controls;
 using NorroBex.Modules.Parameter.DataItem;
 using System;

@@ -1,5 +1,4 @@
 using NorroBex.Modules.Parameter.DataItem;
-using NorroBex.Modules.Parameter.Enums;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -1,14 +1,11 @@
 using C1.WPF.FlexGrid;
-using CD_Common.DataClass;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Parameter.Commands;
 using NorroBex.Modules.Parameter.Controls;
 using NorroBex.Modules.Parameter.DataItem;
 using NorroBex.Modules.Parameter.Interface;
-using NorroBex.Modules.Parameter.PanelParameters.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -104,7 +101,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 if (tmp == 0)
                 {
                     //軸選択ダイアログ表示
-                    tmp = ShowAxisSelect(strTempFolderPath);
+                    tmp = ShowAxisSelect(strTempFolderPath, 0);
                 }
             }
             // The running flag is cleared on every normal path, including the -1 path.
@@ -160,7 +157,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // The window is closed in the finally block, so it also closes when the file
                     // import fails and the method returns.
                     _pwService.CreateProgressWindow(
-                        ProgressType.None,
+                        ProgressType.PC,
                         "",
                         false,
                          false,
@@ -386,7 +383,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 MenuEnabled.TabCompareItemVisibility = System.Windows.Visibility.Visible;
 
                 //取込時はサーボコマンドタブの非表示
-                if (_interprocComService.AppExecMode == AppExecMode.戻り邪魔通信なし唯我独尊)
+                if (_interprocComService.AppExecMode == AppExecMode.MPE)
                 {
                     MenuEnabled.TabMPE720Visibility = Visibility.Collapsed;
                 }
@@ -462,7 +459,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             _ProcessRunningFlg = true;
 
             //全軸選択時実行確認ダイアログ表示(バートナービュー時のみ)
-            if (_interprocComService.AppExecMode != AppExecMode.戻り邪魔通信なし唯我独尊 || ShowProcessingConfirmationWindow(14))
+            if (_interprocComService.AppExecMode != AppExecMode.MPE || ShowProcessingConfirmationWindow(14))
             {
                 String strMessage = _resourceService.GetResourceString(_resxName, "MB_CONF_SERVO_READ_EXP");
 
@@ -479,7 +476,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     try
                     {
                         string progressTitel = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                        _pwService.CreateProgressWindow(ProgressType.全軸進捗, progressTitel, true, true, false);
+                        _pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, progressTitel, true, true, false);
 
                         // The progress maximums are the number of distinct servos and the axis
                         // count of the first header's servo. For example, headers on servos 5, 5
@@ -519,7 +516,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             }
 
                             //コントローラモード
-                            if (_interprocComService.AppExecMode == Infrastructure.Interfaces.AppExecMode.戻り邪魔通信なし唯我独尊)
+                            if (_interprocComService.AppExecMode == Infrastructure.Interfaces.AppExecMode.MPE)
                             {
                                 //ブリッヂ起動時サーボ内容と制御側情報を比較
                                 CompareCtrlVal(uiCmpid);
@@ -593,13 +590,13 @@ namespace NorroBex.Modules.Parameter.ViewModels
             _ProcessRunningFlg = true;
 
             //全軸選択時実行確認ダイアログ表示
-            if (_interprocComService.AppExecMode != AppExecMode.戻り邪魔通信なし唯我独尊 || ShowProcessingConfirmationWindow(25))
+            if (_interprocComService.AppExecMode != AppExecMode.MPE || ShowProcessingConfirmationWindow(25))
             {
                 try
                 {
                     string progressTitel = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
 
-                    _pwService.CreateProgressWindow(ProgressType.全軸ライト進捗, progressTitel, true, true, false);
+                    _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, progressTitel, true, true, false);
                     
                     IEnumerable<uint> uiArrayServoid = _HeaderItem.Select(x => x.ServoId).Distinct();
                     List<uint> uiArrayCmpid = _componentService.GetComponentList(_HeaderItem[0].ServoId);
@@ -627,7 +624,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         }
 
                         //オプションコンポーネントの時は無条件に次インスタンスへ
-                        if (_productInfoService.IsOptionModule(uiCmpid))
+                        if (_productInfoService.IsOptionModule(uiCmpid, 0))
                         {
                             _pwService.AxisCountUp();
 
@@ -658,7 +655,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         }
 
                         // コントローラモード
-                        if (_interprocComService.AppExecMode == AppExecMode.戻り邪魔通信なし唯我独尊)
+                        if (_interprocComService.AppExecMode == AppExecMode.MPE)
                         {
                             //ブリッヂ起動時サーボ内容と制御側情報を比較
                             CompareCtrlVal(uiCmpid);
@@ -731,7 +728,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 }
                 // The flash write warning applies only in this execution mode. In controller mode,
                 // collected names are not shown.
-                if (_interprocComService.AppExecMode == AppExecMode.戻り邪魔通信あり自由自在)
+                if (_interprocComService.AppExecMode == AppExecMode.SW)
                 {
                     if (flashWrite.Count > 0)
                     {
@@ -770,7 +767,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             {
                 try
                 {
-                    _pwService.CreateProgressWindow(ProgressType.None);
+                    _pwService.CreateProgressWindow(ProgressType.PC);
                     _pwService.ShowProgressWindow();
 
                     //画面データ更新
@@ -838,7 +835,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 //フタを開けたり閉じたりしてみる
                 try
                 {
-                    _pwService.CreateProgressWindow(ProgressType.None);
+                    _pwService.CreateProgressWindow(ProgressType.PC);
                     _pwService.ShowProgressWindow();
 
                     //全軸を取得する
@@ -925,8 +922,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 else
                 {
                     ItemParameterHeader itemParameterHeader0;
-                    Component component0;
-                    ItemOpenInfo openInfo0;
+                    IComponent component0;
+                    EvlavanServoMP_OPEN_INFO openInfo0;
 
                     component0 = _componentService.GetComponent(cmpId);
                     openInfo0 = component0.GetMpOpenInfo();
@@ -948,7 +945,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     //確認文言OKなら進捗
                     try
                     {
-                        _pwService.CreateProgressWindow(ProgressType.None);
+                        _pwService.CreateProgressWindow(ProgressType.PC);
                         _pwService.ShowProgressWindow();
 
                         // The servo values are written to the controller first. The controller

@@ -47,7 +47,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                     foreach (var headerItem in _HeaderItem)
                     {
-                        CompoInfo compoInfo = _componentService.GetComponent((uint)headerItem.CompornentId);
+                        IComponent compoInfo = _componentService.GetComponent((uint)headerItem.CompornentId);
                         if (compoInfo.GetMpOpenInfo().ulType == 0)
                         {
                             bSelectAxis = true;
@@ -70,7 +70,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // loop cannot leave it open over the owner window.
                     try
                     {
-                        _pwService.CreateProgressWindow(ProgressType.Interminable, "", false, false, false);
+                        _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                         _pwService.ShowProgressWindow();
 
                         foreach (var headerItem in _HeaderItem)
@@ -181,7 +181,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             {
                 // 変更コントローラ値をサーボへ書込み
                 string Title = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                _pwService.CreateProgressWindow(ProgressType.End, Title, true, true, false);
+                _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, Title, true, true, false);
 
                 // 全ステップ数を設定する。
                 _pwService.SetMaxCount(1, 1, 1);
@@ -300,7 +300,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     {
                         // 変更コントローラ値をサーボへ書込み
                         string Title = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                        _pwService.CreateProgressWindow(ProgressType.End, Title, true, true, false);
+                        _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, Title, true, true, false);
 
                         // The progress maximum is the number of distinct servos by the axis count
                         // of the first servo. For example, two servos with four axes on the first
@@ -482,7 +482,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             // exception in the save steps would leave the progress window open.
             if (GetHeaderCompornentId(out compornentId))
             {
-                _pwService.CreateProgressWindow(ProgressType.Interminable, "", false, false, false);
+                _pwService.CreateProgressWindow(ProgressType.SERVO, "", false, false, false);
                 _pwService.ShowProgressWindow();
                 // SVPファイル書込み 処理を追加
                 Mpfnc_SvpFileWriteReq(compornentId);
@@ -505,7 +505,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             // There is no null check on _HeaderItem and no try/finally. Each axis gets its SVP
             // write, then its edit flags are cleared, then its project-save mark is set, in that
             // order.
-            _pwService.CreateProgressWindow(ProgressType.Interminable, "", false, false, false);
+            _pwService.CreateProgressWindow(ProgressType.SERVO, "", false, false, false);
             _pwService.ShowProgressWindow();
 
             foreach (var headerItem in _HeaderItem)
@@ -885,9 +885,9 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 ParameterFileType paramFileType = 0;
 
                 if (iMode == (int)DataIOType.FFX)
-                    paramFileType = ParameterFileType.FFX;
+                    paramFileType = ParameterFileType.Usr;
                 else
-                    paramFileType = ParameterFileType.CSV;
+                    paramFileType = ParameterFileType.Csv;
 
                 // Cancelling either file dialog clears the processing flag and imports nothing.
                 if (!this.ShowFileOpenDialog(paramFileType, ref importPath))

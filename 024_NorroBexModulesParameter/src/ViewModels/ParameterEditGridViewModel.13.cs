@@ -1,7 +1,7 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Parameter.Controls;
 using NorroBex.Modules.Parameter.DataItem;
@@ -38,13 +38,13 @@ namespace NorroBex.Modules.Parameter.ViewModels
             {
                 omitCompIds.Add(currentCompId);
                 //インポートファイルを開くダイアログ表示
-                if (ShowFileOpenDialog(ParameterFileType.UsrsImportFile, ref FolderPath))
+                if (ShowFileOpenDialog(ParameterFileType.Usrs, ref FolderPath))
                 {
                     //選択したUSRSファイルを開く
                     try
                     {
                         //プログレス表示
-                        _pwService.CreateProgressWindow(ProgressType.BarAndText, "", false, false, false);
+                        _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                         _pwService.ShowProgressWindow();
 
                         //ファイルを調査してパラメータを読み込む
@@ -243,7 +243,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 }
 
                 //プログレス表示
-                _pwService.CreateProgressWindow(ProgressType.BarAndText, "", false, false, false);
+                _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                 _pwService.ShowProgressWindow();
 
                 //選択軸をActiveにする

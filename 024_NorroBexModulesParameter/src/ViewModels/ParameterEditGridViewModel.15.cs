@@ -13,7 +13,6 @@ using C1.WPF.FlexGrid;
 using C1.WPF.FlexGridFilter;
 
 using NorroBex.Modules.Parameter.DataItem;
-using NorroBex.Modules.Parameter.Event;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure;
@@ -27,7 +26,6 @@ using System.ComponentModel.DataAnnotations;
 
 using System.Globalization;
 using System.Windows.Controls;
-using CeckVal = SOLVOLIX.Class.CheckData.CheckValOrder<NorroBex.Modules.Parameter.DataItem.CheckDataDisp>;
 
 using NorroBex.Modules.Parameter.ParaGridCellFactorys;
 #endregion Using
@@ -169,7 +167,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             if (!string.IsNullOrEmpty(sOriginBindNm))
             {
                 //プログレスインジケーター追加
-                _pwService.CreateProgressWindow(ProgressType.Prepare1, "", false, false, false);
+                _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                 _pwService.ShowProgressWindow();
 
                 try

@@ -19,17 +19,10 @@ using NorroBex.Modules.Parameter.DataItem;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.Parameter.ParaGridCellFactorys;
 using NorroBex.Modules.Parameter.Views;
-using static NorroBex.Modules.Parameter.SWpDefineLocal;
-using NorroBex.Modules.Parameter.Helpers.ExtendedSwitchOnHelper;
 using Microsoft.Win32;
 using System.Windows.Interactivity;
-using NorroBex.Modules.Parameter.Views.ProgressBar;
 using NorroBex.Modules.Parameter.Controls;
-using NorroBex.Modules.Parameter.Converter;
-using NorroBex.Modules.Parameter.Exceptions;
 using NorroBex.Functions.Jaltavia;
-using NorroBex.Infrastructure.KeyManager;
-using NorroBex.Infrastructure.Applications;
 using System.Windows.Forms;
 
 namespace NorroBex.Modules.Parameter.ViewModels
@@ -314,7 +307,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // 安全パラ機能
                     if (_interprocComService.AppExecMode == AppExecMode.MPLinkOnMPE)
                     {
-                        _pwService.CreateProgressWindow(ProgressType.Labeling_Memory_Collecting, "", false, false, false);
+                        _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                         _pwService.ShowProgressWindow();
 
                         foreach (uint mpeChangeAxis in mpeAxisList)
@@ -426,7 +419,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // mark so that it no longer counts as edited.
                     if (result == DialogResult.Yes)
                     {
-                        _pwService.CreateProgressWindow(ProgressType.Labeling_Memory_Collecting, "", false, false, false);
+                        _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                         _pwService.ShowProgressWindow();
 
                         foreach (uint mpeChangeAxis in modifiedAxisList)

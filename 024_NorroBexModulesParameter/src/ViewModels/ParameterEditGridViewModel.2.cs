@@ -766,7 +766,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 }
                 //生成
                 _pwService.CreateProgressWindow(
-                   ProgressType.ProcessingProgress,
+                   ProgressType.PC,
                    "",
                    false,
                    false,

@@ -1,14 +1,9 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Mvvm;
-using MpfnCsModeless.Function;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Utils;
-using NorroBex.Modules.Parameter.Communication;
 using NorroBex.Modules.Parameter.Controls;
 using NorroBex.Modules.Parameter.DataItem;
 using NorroBex.Modules.Parameter.Interface;
-using NorroBex.Modules.Parameter.ViewModels.Common;
-using NorroBex.Modules.Parameter.ViewModels.VisualEvent;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -273,7 +268,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 			if (addCol > 0)
 			{
 				string message = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-				_pwService.CreateProgressWindow(ProgressType.ProgressCountType, message, true, true, false);
+				_pwService.CreateProgressWindow(ProgressType.PC, message, true, true, false);
 				_pwService.SetMaxCount(1, addCol, 1);
 			}
 			bool ProjectSaveDataCheck = false;

@@ -10,12 +10,9 @@ namespace NorroBex.Modules.Parameter.ViewModels
     using System.Windows.Threading;
     using C1.WPF.FlexGrid;
     using Microsoft.Practices.Prism.Mvvm;
-    using NorroBex.Infrastructure.Enums;
     using NorroBex.Infrastructure.Interfaces;
-    using NorroBex.Infrastructure.Utilities;
     using NorroBex.Modules.Parameter.Controls;
     using NorroBex.Modules.Parameter.DataItem;
-    using NorroBex.Modules.Parameter.Enums;
     using NorroBex.Modules.Parameter.Interface;
     using NorroBex.Modules.Parameter.ParaGridCellFactorys;
 

@@ -88,7 +88,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                                     // rounded to the nearest raw integer. For example,
                                                     // 1.25 with Formula 10 gives raw 12 or 13, depending
                                                     // on decimal's default banker's rounding.
-                                                    var signedVal = (long)Math.Round(Convert.ToDecimal(cell.EditValue) * editVal.Formula);
+                                                    var signedVal = (long)Math.Round(Convert.ToDecimal(cell.EditValue) * (decimal)editVal.Formula);
                                                     if (editVal.Size == 2)
                                                     {
                                                         // For a 2-byte parameter the raw value is cut to
@@ -96,11 +96,11 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                                         // rebuilt from the wrapped value divided by Formula
                                                         // and rounded away from zero to 0 places, which
                                                         // gives the value the device will actually hold.
-                                                        dispDumy = (Math.Round((decimal)((short)signedVal) / editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((decimal)((short)signedVal) / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     else
                                                     {
-                                                        dispDumy = (Math.Round((decimal)((Int32)signedVal) / editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((decimal)((Int32)signedVal) / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     // The raw value is stored without truncation.
                                                     // TryParse_ParamVal applies the size afterwards.
@@ -110,14 +110,14 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                                     // This is the unsigned counterpart of case 1. A
                                                     // 2-byte value wraps through ushort, and larger
                                                     // sizes are divided as they are.
-                                                    var unsignedVal = (ulong)Math.Round(Convert.ToDecimal(cell.EditValue) * editVal.Formula);
+                                                    var unsignedVal = (ulong)Math.Round(Convert.ToDecimal(cell.EditValue) * (decimal)editVal.Formula);
                                                     if (editVal.Size == 2)
                                                     {
-                                                        dispDumy = (Math.Round((decimal)((ushort)unsignedVal) / editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((decimal)((ushort)unsignedVal) / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     else
                                                     {
-                                                        dispDumy = (Math.Round((decimal)unsignedVal / editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((decimal)unsignedVal / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     paramDumy = unsignedVal.ToString();
                                                     break;

@@ -624,7 +624,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         if (_msgboxService.ShowMsg(msg, MessageBoxButtons.YesNo, MessageBoxIcon.None, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                         {
                             var title = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                            this._pwService.CreateProgressWindow(ProgressType.PerOne, title, true, true, false);
+                            this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, title, true, true, false);
                             this._pwService.SetMaxCount(1, 1, 1);
                             this._pwService.ShowProgressWindow();
 
@@ -678,7 +678,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     if (GetHeaderCompornentId(out unAxisCompornentId) == true)
                     {
                         var title = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                        this._pwService.CreateProgressWindow(ProgressType.PerOne, title, true, true, false);
+                        this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, title, true, true, false);
                         this._pwService.SetMaxCount(1, 1, 1);
                         this._pwService.ShowProgressWindow();
 
@@ -757,7 +757,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     for (int i = 0; i < _HeaderItem.Count(); i++)
                     {
                         var title = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                        this._pwService.CreateProgressWindow(ProgressType.PerParamWord, title, true, true, false);
+                        this._pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, title, true, true, false);
                         this._pwService.ShowProgressWindow();
 
                         var head = _HeaderItem[i];
@@ -945,7 +945,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             SetTelegramMapWriteFlg(unAxisCompornentId, true);
                         }
                         var title = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                        this._pwService.CreateProgressWindow(ProgressType.PerParamWord, title, true, true, false);
+                        this._pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, title, true, true, false);
                         this._pwService.SetMaxCount(1, 1, 1);
                         this._pwService.ShowProgressWindow();
 
@@ -981,7 +981,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             this._ProcessRunningFlg = true;
 
             var title = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-            this._pwService.CreateProgressWindow(ProgressType.PerOne, title, true, true, false);
+            this._pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, title, true, true, false);
             this._pwService.SetMaxCount(1, 1, 1);
             this._pwService.ShowProgressWindow();
 

@@ -143,7 +143,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     }
                     //▼#3007
                     string ttl = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                    _pwService.CreateProgressWindow(ProgressType.WriteProgress, ttl,true,true);
+                    _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, ttl,true,true);
                     // A single parameter write, so every progress maximum is 1.
                     _pwService.SetMaxCount(1, 1, 1);
                     _pwService.ShowProgressWindow();
@@ -292,7 +292,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             }
 
             //process progress start
-            _pwService.CreateProgressWindow(ProgressType.Basic, "");
+            _pwService.CreateProgressWindow(ProgressType.PC, "");
             _pwService.ShowProgressWindow();
 
             // The finally block closes the progress window on every exit, including the early
@@ -340,7 +340,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                 // The comparison mode must be set before the comparison and cell-factory calls
                 // below, which run under it.
-                _CompareFlg = (int)CompareMode.AxisCompAxis;
+                _CompareFlg = (int)CompareMode.CompOtherAxis;
                 SetFlagIsDiffOtherAxisTarget(baseCmpId, 0);
 
                 foreach (uint id in listNewWinCmpId)
@@ -359,7 +359,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     SetCellFactoryCompFlg(false, string.Empty);
 
                     CompAxisSetUpCol();
-                    _CompareFlg = (int)CompareMode.Off;
+                    _CompareFlg = (int)CompareMode.Normal;
                     ClearInitVal();
                     ChangeClassRowVisible();
                     ChangeClassHeaderRowVisible();
@@ -461,7 +461,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             FlexGridItem.Columns.Move(_fixColBindNm.Length, _CompAxisOriginColIndex);//#161-1
 
             Row ctrlValHeader = FlexGridItem.ColumnHeaders.Rows.FirstOrDefault(x => x.Tag != null && ((string)x.Tag).Equals("ctrlRow"));
-            if (ctrlValHeader != null && ctrlValHeader.Visible == true && _CompareFlg != (int)CompareMode.ParameterCompAxis)
+            if (ctrlValHeader != null && ctrlValHeader.Visible == true && _CompareFlg != (int)CompareMode.CompFile)
             {
                 FlexGridItem.Columns.Move(_fixColBindNm.Length, _CompAxisOriginColIndex);
             }
@@ -484,17 +484,17 @@ namespace NorroBex.Modules.Parameter.ViewModels
             bool impCompFlg = false;
             // Only the axis-comparison modes moved columns, so only they need those moves
             // reversed. impCompFlg records whether an imported axis has to be removed afterwards.
-            if (_CompareFlg == (int)CompareMode.AxisCompAxis || _CompareFlg == (int)CompareMode.ParameterCompAxis || _CompareFlg == (int)CompareMode.ParameterCompAxisChange)
+            if (_CompareFlg == (int)CompareMode.CompOtherAxis || _CompareFlg == (int)CompareMode.CompFile || _CompareFlg == (int)CompareMode.CompOtherAxisCtrlVal)
             {
                 CompAxisSetUpCol();
-                if (_CompareFlg == (int)CompareMode.ParameterCompAxis)
+                if (_CompareFlg == (int)CompareMode.CompFile)
                 {
                     impCompFlg = true;
                 }
             }
 
             //比較モード終了時況を解除
-            _CompareFlg = (int)CompareMode.Off;
+            _CompareFlg = (int)CompareMode.Normal;
             ClearInitVal();
             ChangeClassRowVisible();
             ChangeClassHeaderRowVisible();
@@ -574,7 +574,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     {
                         //process progress start
                         string ttl = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                        _pwService.CreateProgressWindow(ProgressType.ReadProgress, ttl, true, true);
+                        _pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, ttl, true, true);
                         _pwService.SetMaxCount(1, 1, 1);
                         _pwService.ShowProgressWindow();
 
@@ -631,7 +631,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     {
                         //▼edit#1136
                         string ttl = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                        _pwService.CreateProgressWindow(ProgressType.WriteProgress, ttl,true,true);
+                        _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, ttl,true,true);
                         _pwService.SetMaxCount(1, 1, 1);
                         _pwService.ShowProgressWindow();
                         //▲edit#1136

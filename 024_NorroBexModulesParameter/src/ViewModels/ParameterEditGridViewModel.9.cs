@@ -14,18 +14,12 @@ using Microsoft.Practices.Prism.Commands;
 using NorroBex.Functions;
 using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure;
-using NorroBex.Infrastructure.Services;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Log;
-using NorroBex.Infrastructure.Jaltavia;
-using NorroBex.Infrastructure.Resources;
 using System.Collections;
 using System.Threading.Tasks;
 using static NorroBex.Infrastructure.InterprocessCom.Profinet;
 using NorroBex.Modules.Parameter.DataItem;
 using static NorroBex.Modules.Parameter.Common.ParameterConstant;
-using NorroBex.Infrastructure.ClassGraph;
-using NorroBex.Modules.Parameter.Common;
 using NorroBex.Modules.Parameter.Interface;
 
 namespace NorroBex.Modules.Parameter.ViewModels
@@ -512,7 +506,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         private void RemoveAxisCol(List<uint> idList)
         {
             //軸情報比較表示状態の場合
-            if (this._CompareFlg != (int)CompareFlg.OFF)
+            if (this._CompareFlg != (int)CompareMode.Normal)
             {
                 //軸情報比較表示終了する
                 this.Menu_Compare_End();
@@ -712,7 +706,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
             if (info.EditType == (uint)EDIT_TYPE.TYPE_INT || 
                 EDIT_TYPE.TYPE_INT_INV == (EDIT_TYPE)info.EditType ||
-                ParameterCommon.CHECK_CommonEditType(info.EditType, (uint)EDIT_TYPE.TYPE_INT))
+                ParameterCommon.CHECK_CommonEditType(info.EditType, (int)EDIT_TYPE.TYPE_INT))
             {
                 // For signed edit types the parsed uint is read back as an int, so 0xFFFFFFFF
                 // becomes -1 before it is compared.
@@ -758,7 +752,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 // 符号付き10進数の場合
                 if (valInfo.EditType == (uint)EDIT_TYPE.TYPE_INT ||
                     EDIT_TYPE.TYPE_INT_INV == (EDIT_TYPE)valInfo.EditType ||
-                    ParameterCommon.CHECK_CommonEditType(valInfo.EditType, (uint)EDIT_TYPE.TYPE_INT))
+                    ParameterCommon.CHECK_CommonEditType(valInfo.EditType, (int)EDIT_TYPE.TYPE_INT))
                 {
                     // What is tested is the dependent parameter's current value against bounds
                     // that come from the new entry. The first failure stops the loop and reports
@@ -837,7 +831,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
             if (info.EditType == (uint)EDIT_TYPE.TYPE_INT ||
                 EDIT_TYPE.TYPE_INT_INV == (EDIT_TYPE)info.EditType ||
-                ParameterCommon.CHECK_CommonEditType(info.EditType, (uint)EDIT_TYPE.TYPE_INT))
+                ParameterCommon.CHECK_CommonEditType(info.EditType, (int)EDIT_TYPE.TYPE_INT))
             {
                 DestVal = (int)uVal;
             }

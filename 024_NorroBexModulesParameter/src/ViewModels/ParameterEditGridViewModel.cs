@@ -14,26 +14,17 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Constants;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Service;
-using NorroBex.Infrastructure.ViewModel;
-using NorroBex.Modules.Parameter.Common;
-using NorroBex.Modules.Parameter.Constants;
 using NorroBex.Modules.Parameter.Controls;
-using NorroBex.Modules.Parameter.Converters;
 using NorroBex.Modules.Parameter.DataItem;
-using NorroBex.Modules.Parameter.Dialog.Filter;
-using NorroBex.Modules.Parameter.Events.ParameterEvens;
-using NorroBex.Modules.Parameter.Extensions;
-using NorroBex.Modules.Parameter.Functions;
+using static NorroBex.Modules.Parameter.Events.ParameterEvens;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.Parameter.ParaGridCellFactorys;
 using NorroBex.Modules.Parameter.Properties;
-using NorroBex.Modules.Parameter.Report;
 using NorroBex.Modules.Parameter.Views;
 using Xceed.Wpf.AvalonDock;
 using Xceed.Wpf.AvalonDock.Controls;
@@ -828,7 +819,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         private void SetCustomizeInit()
         {
             // カスタマイズ情報ファイルパスの取得
-            string ucs7filepath = GetCustomizeFilePath();
+            string ucs7filepath = ParameterCommon.GetCustomizeFilePath() + ParameterCommon.CUSTOMIZE_FILENAME;
 
             // カスタマイズ情報の初期化
             InitCustomizeVal();

@@ -7,7 +7,6 @@ using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Commands;
 using DataItem = NorroBex.Modules.Parameter.DataItem;
 using Controls = NorroBex.Modules.Parameter.Controls;
-using NorroBex.Modules.Parameter.Other;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Functions.Jaltavia;
 
@@ -71,7 +70,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                 // Option-module columns never get the floating read/write menu; it is closed if it
                 // is open.
-                if (_productInfoService.IsOptionModule(iCompornentId) == true)
+                if (_productInfoService.IsOptionModule(iCompornentId, 0) == true)
                 {
                     if (_CellMenu != null)
                     {
@@ -189,7 +188,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         /// <summary>
         /// サブメニューのメニュー活性化の制御
         /// </summary>
-        private void ChangeMenuEnabled(DataItem.ItemParameterHeader header, int ColIndex)
+        private void ChangeMenuEnabled(ItemParameterHeader header, int ColIndex)
         {
             //ヘッダーが検出された場合
             if (header.OnFlg == true)
@@ -225,7 +224,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 }
                 //EL都合で全旋書込みボタンのみ例外で１度ログイン中であれば使用不可時も活性状態にしていたが
                 //よりわかりやすくする為、通常通り全旋書込機能は活性化する(＃44157対応に伴い追加)
-                if (_productInfoService.IsOptionModule(header.CompornentId))
+                if (_productInfoService.IsOptionModule(header.CompornentId, 0))
                 {
                     // Writing all parameters to all axes is never offered for an option-module
                     // column.
@@ -252,7 +251,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                 // In item-viewer mode, a header with IsPnlCommandFlag disables initialisation even
                 // for a logged-in user.
-                if (_interprocComService.AppExecMode == AppExecMode.項目ビューア
+                if (_interprocComService.AppExecMode == AppExecMode.MPE
                     && header.IsPnlCommandFlag == true)
                 {
                     MenuEnabled.ServoInitBase = false;
@@ -266,7 +265,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     MenuEnabled.ServoInitBase = true;
                 }
                 // ServoInit follows the same three-way rule as ServoInitBase just above.
-                if (_interprocComService.AppExecMode == AppExecMode.項目ビューア
+                if (_interprocComService.AppExecMode == AppExecMode.MPE
                     && header.IsPnlCommandFlag == true)
                 {
                     MenuEnabled.ServoInit = false;
@@ -285,7 +284,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 MenuEnabled.AxisValCopy = true;
                 // In item-viewer mode, the controller tab and its read/write items are shown only
                 // when the selected column has an axis.
-                if (_interprocComService.AppExecMode == AppExecMode.項目ビューア)
+                if (_interprocComService.AppExecMode == AppExecMode.MPE)
                 {
                     MenuEnabled.ProjectSave = false;
                     //静止パラメータ比較　MPE720操作
@@ -328,7 +327,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 MenuEnabled.CompareServo = false;
                 //軸間値複写
                 MenuEnabled.AxisValCopy = true;
-                if (_interprocComService.AppExecMode == AppExecMode.項目ビューア)
+                if (_interprocComService.AppExecMode == AppExecMode.MPE)
                 {
                     MenuEnabled.ProjectSave = true;
                     //静止パラメータ比較　MPE720操作
@@ -409,7 +408,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             uint compornentId;
             if (GetHeaderCompornentId(out compornentId))
             {
-                Dictionary<uint, DataItem.ItemParameterHeader> dictStatic = _observableParameterModel.DictAxisInfo;
+                Dictionary<uint, ItemParameterHeader> dictStatic = _observableParameterModel.DictAxisInfo;
                 if (dictStatic.ContainsKey(compornentId))
                 {
                     servoId = dictStatic[compornentId].ServoId;
@@ -430,7 +429,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             // The axis counts as supported unless its first component is known and has IsSupported
             // equal to 0; an empty component list therefore gives true.
             bool bRet = true;
-            Dictionary<uint, DataItem.ItemParameterHeader> dictStatic = _observableParameterModel.DictAxisInfo;
+            Dictionary<uint, ItemParameterHeader> dictStatic = _observableParameterModel.DictAxisInfo;
             List<uint> compIdList = _componentService.GetComponentList(servoCmpId);
             if (compIdList.Count > 0)
             {
@@ -457,7 +456,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             // Only the first component of the servo is checked; an empty list or an unknown
             // component counts as absent.
             bool bRet = false;
-            Dictionary<uint, DataItem.ItemParameterHeader> dictStatic = _observableParameterModel.DictAxisInfo;
+            Dictionary<uint, ItemParameterHeader> dictStatic = _observableParameterModel.DictAxisInfo;
             List<uint> compIdList = _componentService.GetComponentList(servoCmpId);
             if (compIdList.Count > 0)
             {
@@ -638,7 +637,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         /// </summary>
         /// <param name="rowItem">対象データ</param>
         /// <param name="axisdat">表示列のデータリスト</param>
-        private void ChangeRowClassName(DataItem.ItemParameterDisp rowItem, IList<DataItem.ItemParameterEditValue> axisdat)
+        private void ChangeRowClassName(ItemParameterDisp rowItem, IList<ItemParameterEditValue> axisdat)
         {
             //クラス対象行設定
             var classrow = axisdat.FirstOrDefault(x => x.ParameterId == rowItem.ParameterId
@@ -706,7 +705,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         {
             foreach (var row in FlexGridItem.Rows)
             {
-                var rowItem = row.DataItem as DataItem.ItemParameterDisp;
+                var rowItem = row.DataItem as ItemParameterDisp;
                 if (rowItem != null)
                 {
                     if (rowItem.ClassFlg == false)
@@ -735,7 +734,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             // left unchanged.
                             if (sBindName != string.Empty)
                             {
-                                var axisitem = FlexGridItem.Columns[sBindName].Tag as List<DataItem.ItemParameterEditValue>;
+                                var axisitem = FlexGridItem.Columns[sBindName].Tag as List<ItemParameterEditValue>;
                                 if (axisitem != null)
                                 {
                                     var classhead = axisitem.FirstOrDefault(x => x.ParameterId == rowItem.ParameterId
@@ -775,7 +774,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 case 0:
                     foreach(var row in dataGrid.Rows)
                     {
-                        var rowItem = row.DataItem as DataItem.ItemParameterDisp;
+                        var rowItem = row.DataItem as ItemParameterDisp;
                         if (rowItem != null)
                         {
                             if (rowItem.ClassFlg == true
@@ -817,7 +816,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         /// セレクトコンボ切り替えイベント
         /// </summary>
         /// <param name="selectItem"></param>
-        internal void CategorySelected(DataItem.ItemParameterCategory selectItem)
+        internal void CategorySelected(ItemParameterCategory selectItem)
         {
             if (selectItem == null)
             {
@@ -1026,14 +1025,14 @@ namespace NorroBex.Modules.Parameter.ViewModels
             {
                 return;
             }
-            var axisitem = flexgridItem.Columns[sAxisBinding].Tag as List<DataItem.ItemParameterEditValue>;
+            var axisitem = flexgridItem.Columns[sAxisBinding].Tag as List<ItemParameterEditValue>;
 
             if (axisitem == null)
             {
                 return;
             }
             //クラスパラメータ
-            foreach (DataItem.ItemParameterDisp row in flexgridItem.ItemsSource)
+            foreach (ItemParameterDisp row in flexgridItem.ItemsSource)
             {
                 if (row.ClassNo > 0)
                 {

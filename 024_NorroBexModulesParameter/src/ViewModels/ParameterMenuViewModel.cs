@@ -16,16 +16,13 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.ParameterEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Service;
 using NorroBex.Modules.Parameter.Controls;
 using NorroBex.Modules.Parameter.DataItem;
-using NorroBex.Modules.Parameter.Dialog;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.Parameter.Models;
-using NorroBex.Modules.Parameter.Services;
 
 namespace NorroBex.Modules.Parameter.ViewModels
 {
@@ -188,7 +185,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         ItemAxisCopyOptComboInfo outOfRangeItem = new ItemAxisCopyOptComboInfo();
                         DataItem.OutOfRengeErrOptType outOfRengeErrOptType = (DataItem.OutOfRengeErrOptType)Enum.ToObject(typeof(DataItem.OutOfRengeErrOptType), i);
 
-                        if (outOfRengeErrOptType == DataItem.OutOfRengeErrOptType.RangePrior)
+                        if (outOfRengeErrOptType == DataItem.OutOfRengeErrOptType.PriorConf)
                         {
                             outOfRangeItem.Name = _resourceService.GetResourceString("NorroBex.Modules.Parameter.Properties.Resources", "COPYWINDOW_OPTION_RANGE_PRIOR_CONF");
                         }

@@ -20,7 +20,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
     /// shared observable parameter model. Views are bound lazily, the first time a servo function
     /// is added.
     /// </summary>
-    public class ParameterViewModel : BindableBase, IParameterViewModel
+    public class ParameterViewModel : BindableBase, IParameterViewModel, IConnectService, ISaveProjectService
     {
         private readonly IUnityContainer _container;
         private readonly IRegionManager _regionManager;
@@ -219,7 +219,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
             // The model is started and categories are initialised for the axes before the
             // connection check, because the check and the per-axis flags below act on that model.
-            _oparameterModel.ParameterBegin(outputList, SigmaFuncExecuteID.PARAMETER);
+            _oparameterModel.ParameterBegin(outputList, SigmaFuncExecuteID.Parameter);
             _oparameterModel.CategoryInit(outputList);
 
             uint retErr = 0;

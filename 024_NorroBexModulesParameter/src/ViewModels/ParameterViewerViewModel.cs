@@ -6,7 +6,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.Parameter.Views;
@@ -251,7 +251,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                 // The model is prepared in this order: begin, file path, categories, edit grid.
                 // The loop below uses the same order.
-                _oparameterModel.ParameterBegin(cmpId, SigmaFuncExecuteID.ID09_PARAMETER_VIEWER);
+                _oparameterModel.ParameterBegin(cmpId, SigmaFuncExecuteID.ParameterView);
                 _oparameterModel.OpenFilePath = _openFilePath;
                 _oparameterModel.CategoryInit(cmpId);
                 _oparameterModel.ParameterEditInit(cmpId, false);
@@ -279,7 +279,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         // After the loop, _openFilePath holds the last file opened.
                         _openFilePath = e.Arg2[iFileIndex++];
 
-                        _oparameterModel.ParameterBegin(cmpId, SigmaFuncExecuteID.ID09_PARAMETER_VIEWER);
+                        _oparameterModel.ParameterBegin(cmpId, SigmaFuncExecuteID.ParameterView);
                         _oparameterModel.OpenFilePath = _openFilePath;
                         _oparameterModel.CategoryInit(cmpId);
                         _oparameterModel.ParameterEditInit(cmpId, false);

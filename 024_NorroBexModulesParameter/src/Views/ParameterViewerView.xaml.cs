@@ -7,7 +7,6 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models;
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.Parameter.ViewModels;
 using NorroBex.Modules.Parameter.Properties;

@@ -744,7 +744,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
             }
 
             //パラメータ設定の呼出し
-            if (funcCallService.IsViewExist(SigmaFuncExecuteID.ID_ONLINEPARAM) == true)
+            if (funcCallService.IsViewExist(SigmaFuncExecuteID.Parameter) == true)
             {
                 //パラメータ設定は複数表示されていませんので起動できません。
                 string resourceMSG = resourceService.GetResourceString(resxName, "MenuNotDisplayableMsg");
@@ -755,7 +755,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
 
             List<uint> compornentIdList = new List<uint>();
             compornentIdList.Add(this.ServoCompornentId);
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ID_PARAM_EDIT, compornentIdList);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.FuncCall, compornentIdList);
         }
 
         /// <summary>
@@ -769,7 +769,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
             }
 
             //安全機能起動チェック
-            if (funcCallService.IsViewExist(SigmaFuncExecuteID.ID_ONLINEPARAM) == true
+            if (funcCallService.IsViewExist(SigmaFuncExecuteID.Parameter) == true
              || IsOperatingFunction() == true)
             {
                 string resourceMSG = resourceService.GetResourceString(resxName, "SafetyMenuNotDisplayableMsg");
@@ -780,7 +780,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
 
             List<uint> compornentIdList = new List<uint>();
             compornentIdList.Add(this.ServoCompornentId);
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ID_SAFETY_PARAM, compornentIdList);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.SafetyRelatedParam, compornentIdList);
         }
 
         /// <summary>
@@ -931,7 +931,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
             this._SafetyOptionIsAsmx = this._AsmxComponentService.GetServoAxisOptionIsAsmx(tmpComponent.GetAxisInfo());
             JaltaviaUserInfoManager.Instance.IsExistLoggedInUser(ref this._LoginCondition);
 
-            if (model.GetComType() == ComponentInfo.DeviceTypeNum.CM)
+            if (model.GetComType() == ComponentInfo.DeviceTypeNum.DEVICE_CM)
             {
                 comType = model.GetCMDeviceType();
                 // The station number is shown only for RS-485 and RS-422 CM devices. For any other
@@ -1009,7 +1009,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
             // The alarm and product information calls use the model's id, so they require Loaded
             // to have run and the model to be in place, and they fail after Dispose.
             compornentIdList.Add(this.model.CompornentId);
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ID_AXIS_ALARM, compornentIdList);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.ALARM, compornentIdList);
         }
 
         /// <summary>
@@ -1023,7 +1023,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
             }
             List<uint> compornentIdList = new List<uint>();
             compornentIdList.Add(this.model.CompornentId);
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ID_7SEGMENT, compornentIdList);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.ProductInfo, compornentIdList);
         }
     }
 }

@@ -7,9 +7,9 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Media;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.HomeModuleEvents;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.HomeModuleEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Workspace.Interfaces;
 using NorroBex.Modules.Workspace.Models;
@@ -43,6 +43,10 @@ namespace NorroBex.Modules.Workspace.ViewModels
 
             //イベント
             this.eventAggregator.GetEvent<AddComponentedEvents>().Subscribe(AddServo);
+            this.eventAggregator.GetEvent<AddComponentEvents>().Subscribe(AddComponent);
+            this.eventAggregator.GetEvent<ConnectEvents>().Subscribe(Connect);
+            this.eventAggregator.GetEvent<DisConnectEvents>().Subscribe(Disconnect);
+            this.eventAggregator.GetEvent<DeleteEvents>().Subscribe(DeleteServo);
             // Opening a project clears every servo first, so no servo from the previous project
             // stays listed.
             this.eventAggregator.GetEvent<PreOpenProjectEvents>().Subscribe(DeleteAllServo);
@@ -351,7 +355,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
         {
             // The list is passed empty, so FuncExecute receives no slave entries from here.
             List<uint> slaveArray = new List<uint>();
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ADD_ONLINE_COMPONENT, slaveArray);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.Online, slaveArray);
         }
         /// <summary>
         /// オフラインサーボ追加処理
@@ -359,7 +363,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
         private void OffLineAdd()
         {
             List<uint> slaveArray = new List<uint>();
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ADD_OFFLINE_COMPONENT, slaveArray);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.Offline, slaveArray);
         }
         /// <summary>
         /// サーボ状態表示ON
@@ -406,7 +410,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
             {
                 return;
             }
-            eventAggregator.GetEvent<SaveEvents>().Publish(SaveType.ObjectEditorOnly);
+            eventAggregator.GetEvent<SaveEvents>().Publish(SaveType.SaveOverWrite);
         }
         /// <summary>
         /// サーボ追加アイコン用イベントハンドラ
@@ -488,6 +492,92 @@ namespace NorroBex.Modules.Workspace.ViewModels
 
             //リスト変更
             Items = servos;
+        }
+
+        /// <summary>
+        /// コンポーネント追加のイベント(接続で追加されたサーボをリストに載せる)
+        /// </summary>
+        /// <param name="id">サーボのコンポーネントID</param>
+        private void AddComponent(uint id)
+        {
+            AddComponentedEventArgs arg = new AddComponentedEventArgs();
+            arg.ServoCompornentId = id;
+            arg.isOnline = componentService.GetComponentIsOnline(id);
+            AddServo(arg);
+        }
+
+        /// <summary>
+        /// 接続要求のイベント(サーボ枠・機能ダイアログの接続ボタン)
+        /// </summary>
+        /// <param name="id">サーボのコンポーネントID</param>
+        private void Connect(uint id)
+        {
+            IConnectService connectService = (IConnectService)funcCallService;
+            if (!connectService.CanConnect(id))
+            {
+                return;
+            }
+            connectService.BeginConnect(id);
+
+            //接続
+            bool retry = false;
+            ConnectedEventArgs eCnecArgs = new ConnectedEventArgs();
+            eCnecArgs.ServoCompornentId = id;
+            eCnecArgs.ErrCode = functionConnect.Connect(true, id, false, ref retry, false, false);
+            if (eCnecArgs.ErrCode != 0u)
+            {
+                errorService.SetError(eCnecArgs.ErrCode);
+            }
+
+            // 失敗しても接続完了を通知し、各画面をコンポーネントの状態に戻す
+            connectService.Connected(id);
+            eventAggregator.GetEvent<ConnectedEvents>().Publish(eCnecArgs);
+        }
+
+        /// <summary>
+        /// 切断要求のイベント(サーボ枠・機能ダイアログの切断ボタン)
+        /// </summary>
+        /// <param name="id">サーボのコンポーネントID</param>
+        private void Disconnect(uint id)
+        {
+            IConnectService connectService = (IConnectService)funcCallService;
+            if (!connectService.CanDisconnect(id))
+            {
+                return;
+            }
+            connectService.BeginDisconnect(id);
+            eventAggregator.GetEvent<BeginDisconnectEvents>().Publish(id);
+
+            //切断
+            ConnectedEventArgs eCnecArgs = new ConnectedEventArgs();
+            eCnecArgs.ServoCompornentId = id;
+            eCnecArgs.ErrCode = functionConnect.Disconnect(id);
+            if (eCnecArgs.ErrCode != 0u)
+            {
+                errorService.SetError(eCnecArgs.ErrCode);
+            }
+
+            connectService.Disconnected(id);
+            eventAggregator.GetEvent<DisConnectedEvents>().Publish(eCnecArgs);
+        }
+
+        /// <summary>
+        /// サーボ削除のイベント：他の画面を閉じ、切断してからSVPを削除する
+        /// </summary>
+        /// <param name="id">サーボのコンポーネントID</param>
+        private void DeleteServo(uint id)
+        {
+            IConnectService connectService = (IConnectService)funcCallService;
+            connectService.Delete(id);
+
+            uint errCode = functionConnect.Disconnect(id);
+            if (errCode != 0u)
+            {
+                errorService.SetError(errCode);
+            }
+            functionProject.DeleteServoPack((int)id);
+
+            connectService.Deleted(id);
         }
 
         /// <summary>
@@ -754,7 +844,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
                 }
             }
             List<uint> slaveArray = new List<uint>();
-            funcCallService.FuncExecute(SigmaFuncExecuteID.ADD_ONLINE_COMPONENT, slaveArray, oSetting);
+            funcCallService.FuncExecute(SigmaFuncExecuteID.Online, slaveArray, oSetting);
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -93,6 +94,14 @@ namespace NorroBex.Modules.Workspace.Views
 			set { _nextFind = value; }
 		}
 		#endregion
+
+		/// <summary>
+		/// 選択されたサーボをビューモデルへ渡す(削除ボタンが参照する)
+		/// </summary>
+		private void lbServoList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			((WorkspaceViewModel)this.DataContext).SelectedItems = lbServoList.SelectedItems.Cast<IWorkspaceServoView>().ToList();
+		}
 
 		public void ListViewItem_MouseDoubleClick(object sender, MouseButtonEventArgs e)
 		{

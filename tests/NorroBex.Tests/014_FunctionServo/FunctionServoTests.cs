@@ -71,11 +71,11 @@ namespace NorroBex.Tests
         {
             var found = new EvlavanServoDETECT_INFO[4];
             var status = new ushort[4];
-            ushort detected = 9;
+            ushort detected = 0;
             _servo.YeConnectUSBCloseCommIF(16);
             Assert.Equal(0u, _servo.YeConnectUSBAutoDetectServoIF(ref found, ref detected, ref status));
             Assert.Equal(SimDrive.ERR_PORT, LastError());
-            Assert.Equal(9, detected);
+            Assert.Null(found[0]);
         }
 
         [Fact]

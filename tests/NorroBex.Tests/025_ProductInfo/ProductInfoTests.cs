@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Components.Manager;
-using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.ProductInfo.DataItem;
 using NorroBex.Modules.ProductInfo.Models;
@@ -14,30 +11,30 @@ using Xunit;
 namespace NorroBex.Tests
 {
     /// <summary>
-    /// ProductInfo (025): the product information grid data read from the simulated drive, its QR code
-    /// payloads and its CSV export, through ObservableProductInfoModel and ProductInfoDataModel.
+    /// ProductInfo (025): the QR code payloads and the CSV export of the product information rows
+    /// (ObservableProductInfoModel).
     /// </summary>
-    [Collection("Drive")]
     public class ProductInfoTests
     {
-        private readonly ComponentManager _components = new ComponentManager(new EventAggregator());
-        private readonly ObservableProductInfoModel _model;
+        private readonly ObservableProductInfoModel _model = Model(Substitute.For<IComponentService>(), Substitute.For<IFunctionServo>());
 
-        public ProductInfoTests()
+        /// <summary>The model as the module resolves it, on the given registry and drive functions.</summary>
+        internal static ObservableProductInfoModel Model(IComponentService components, IFunctionServo servo)
         {
             IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IComponentService>(_components);
-            container.RegisterInstance<IFunctionServo>(new FunctionServo(_components));
+            container.RegisterInstance(components);
+            container.RegisterInstance(servo);
             IResourceService resources = Substitute.For<IResourceService>();
             resources.GetResourceString(Arg.Any<string>(), Arg.Any<string>()).Returns(x => Resources.ResourceManager.GetString(x.ArgAt<string>(1)));
             container.RegisterInstance(resources);
             IProductInfoService names = Substitute.For<IProductInfoService>();
-            names.GetDispServoName(Arg.Any<uint>(), ref Arg.Any<string>()).Returns(x => { x[1] = "Servo " + x[0]; return true; });
+            string name = null;
+            names.GetDispServoName(0, ref name).ReturnsForAnyArgs(x => { x[1] = "Servo " + x[0]; return true; });
             container.RegisterInstance(names);
             container.RegisterInstance(Substitute.For<IFunctionService>());
             container.RegisterInstance(Substitute.For<IProgressWindowService>());
             container.RegisterInstance(Substitute.For<IAsmxComponentService>());
-            _model = new ObservableProductInfoModel(container);
+            return new ObservableProductInfoModel(container);
         }
 
         /// <summary>Adds the rows of one servo as ProductInfoDataModel lays them out: its header row, then one row per detail.</summary>
@@ -48,6 +45,7 @@ namespace NorroBex.Tests
             foreach (ItemProductInfoDisp row in rows)
             {
                 row.ServoComponentId = servo;
+                row.SeriesId = series;
                 _model.ProductInfoData.Add(row);
             }
         }

@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.Function.Interfaces
+{
+    /// <summary>
+    /// 目的別メニュー項目のビューモデル
+    /// </summary>
+    public interface IFunctionCauseMenuViewModel : IFunctionMenuViewModel
+    {
+    }
+}

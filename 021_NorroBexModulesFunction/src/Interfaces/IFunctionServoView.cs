@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.Function.Interfaces
+{
+    /// <summary>
+    /// 機能ダイアログのサーボ表示ビュー
+    /// </summary>
+    public interface IFunctionServoView
+    {
+    }
+}

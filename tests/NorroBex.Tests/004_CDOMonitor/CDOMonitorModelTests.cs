@@ -1,0 +1,254 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Practices.Prism.PubSubEvents;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using NorroBex.Components.Manager;
+using NorroBex.Functions.Servo;
+using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Infrastructure.Service;
+using NorroBex.Modules.CDOMonitor.DataItem;
+using NorroBex.Modules.CDOMonitor.Interface;
+using NorroBex.Modules.CDOMonitor.Models;
+using Xunit;
+
+namespace NorroBex.Tests
+{
+    /// <summary>
+    /// CDOMonitor (004): the monitor's model as CDOMonitorViewModel.AddCompornent and the grid's
+    /// menus drive it, over FuncCallService, FunctionServo and the drive stand-in.
+    /// </summary>
+    [Collection("Drive")]
+    public class CDOMonitorModelTests
+    {
+        private static int _nextIndex = 600;
+        private readonly ObservableCDOMonitorModel _model;
+        private readonly FuncCallService _funcCall;
+        private readonly Errors _errors = new Errors();
+        private readonly ProgressSteps _progress = new ProgressSteps();
+        private readonly SimAxis _drive;
+        private readonly uint _axis;
+        private readonly IComponent _unit;
+        private readonly List<uint> _axes;
+
+        /// <summary>The progress window's steps as the read reports them (the window itself is WPF).</summary>
+        private class ProgressSteps : IProgressWindowService
+        {
+            public int ParamMax;
+            public List<string> Names = new List<string>();
+            public void CreateProgressWindow(ProgressType type, string sProcessMessage = "", bool bAxisVisible = false, bool bParamVisible = false, bool bCancelVisible = false) { }
+            public void ChangeTypeProgressWindow(ProgressType type, string sProcessMessage = "", bool bAxisVisible = false, bool bParamVisible = false, bool bCancelVisible = false) { }
+            public void ChangeProcessMessage(string sProcessMessage) { }
+            public void SetMaxCount(int servoMaxCount, int axisMaxCount, int paramMaxCount = 1) { }
+            public void SetAxisMaxCount(int axisMaxCount) { }
+            public void SetParamMaxCount(int paramMaxCount) { ParamMax = paramMaxCount; }
+            public void StartServoID(uint servoId) { }
+            public void StartAxisID(uint compornentId) { }
+            public void StartParamName(string paramNm) { Names.Add(paramNm); }
+            public void ServoCountUp() { }
+            public void AxisCountUp() { }
+            public void ParamCountUp() { }
+            public void ParamCountUpValue(int upValue) { }
+            public void ParamCountValue(int nowValue) { }
+            public void ShowProgressWindow() { }
+            public void CloseProgressWindow(int imode = 1) { }
+            public System.EventHandler<CancelTypeArgs> CancelProgressHandler { get; set; }
+            public DialogResult ShowMsg(string msg, string title, MessageBoxButtons btn, MessageBoxIcon icon, MessageBoxDefaultButton defaultBtn) { return DialogResult.None; }
+        }
+
+        /// <summary>The errors as the model hands them on (showing them is WPF).</summary>
+        private class Errors : List<KeyValuePair<uint, uint>>, IErrorService
+        {
+            public ErrorResult GetLastError() { return null; }
+            public uint GetLastError(uint id) { return FindLast(e => e.Key == id).Value; }
+            public void SetError(uint code) { }
+            public void SetError(uint id, uint code) { Add(new KeyValuePair<uint, uint>(id, code)); }
+            public void SetErrorException(System.Exception exception) { }
+            public void SetCommStatusError(uint id, ExcutiveStatus status) { SetError(id, 0x31000000u + (uint)status); }
+            public void DeleteLatest() { }
+            public void DeleteLatest(uint id) { }
+            public void DeleteAll() { }
+            public void DeleteAll(uint id) { }
+            public ErrorInfo GetErrorInfo(uint code) { return null; }
+            public void ShowError(ErrorResult result) { }
+            public void ShowCommStatusError(ExcutiveStatus status, ErrorResult result) { }
+            public void ReSetMessageBoxTitle() { }
+        }
+
+        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
+        private class Texts : IResourceService
+        {
+            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
+            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
+            public void ChangeUICulture(string culture, bool autoReflection) { }
+            public string GetResourceString(string resxName, string key) { return key; }
+            public Icon GetResourceIcon(string resxName, string key) { return null; }
+            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
+            public string GetCultureFolderName() { return string.Empty; }
+            public int GetSelectLanguage() { return 0; }
+            public void SetSelectLanguage(int lcid) { }
+        }
+
+        public CDOMonitorModelTests()
+        {
+            IUnityContainer container = new UnityContainer();
+            IEventAggregator events = new EventAggregator();
+            var components = new ComponentManager(events);
+            container.RegisterInstance<IEventAggregator>(events);
+            // Shell regions, message boxes, the project and the connection are not on these paths.
+            container.RegisterInstance<IRegionManager>(null);
+            container.RegisterInstance<IMessageBoxService>(null);
+            container.RegisterInstance<IFunctionProject>(null);
+            container.RegisterInstance<IFunctionConnect>(null);
+            container.RegisterInstance<IComponentService>(components);
+            container.RegisterInstance<IFunctionCompatible>(new FunctionCompatible());
+            container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(container));
+            container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
+            container.RegisterInstance<IResourceService>(new Texts());
+            container.RegisterInstance<IProductInfoService>(new ProductInfoService(container));
+            container.RegisterInstance<IInterprocessComService>(new InterprocessComService(container));
+            container.RegisterInstance<IUsrsFileService>(new UsrsFileAccessService(container));
+            container.RegisterInstance<IProgressWindowService>(_progress);
+            container.RegisterInstance<IErrorService>(_errors);
+            _funcCall = new FuncCallService(container);
+            container.RegisterInstance<IFunctionService>(_funcCall);
+
+            uint unit = components.AddComponent(uint.MaxValue);
+            _axis = components.AddComponent(unit);
+            _axes = new List<uint> { _axis };
+            _drive = SimDrive.MakeAxis(SimDrive.Models[0], "C0001", "Axis C", 400u, 1, 0, false);
+            components.SetComponentAxisIndex(_axis, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _drive));
+            _unit = components.GetComponent(unit);
+            _unit.SetIsOnline(true);
+
+            _model = new ObservableCDOMonitorModel(container);
+            _model.OpenMode = (int)OpenCdoType.Monitor;
+        }
+
+        /// <summary>The list as CDOMonitorViewModel.AddCompornent opens it.</summary>
+        private void Open()
+        {
+            Assert.Equal(1u, _model.ParameterBegin(_axes, SigmaFuncExecuteID.CDOMonitor));
+            _model.CategoryInit(_axes);
+            _model.ParameterEditInit(_axes);
+        }
+
+        private ItemParameterEditValue Value(IList<ItemParameterEditValue> list, uint id)
+        {
+            return list.Single(x => x.ParameterId == id);
+        }
+
+        [Fact]
+        public void OpeningLocksTheFunctionAndListsTheObjectsOfTheDrivesGroups()
+        {
+            Open();
+
+            Assert.True(_funcCall.IsLaunchFunc(SigmaFuncExecuteID.CDOMonitor, _axis));
+            Assert.Contains("UserPrm", _drive.Modes);
+            // The drive's added group (its third, "Position") is listed; its other groups lie
+            // outside the CDO group range and are left out with their objects.
+            ItemParameterCategory category = Assert.Single(_model.GetCategoryList());
+            Assert.Equal("Position", category.CategoryName);
+            Assert.Equal(new[] { "Pn20E", "Pn210", "Pn522" }, _model.ParameterData.Select(x => x.UserConstant).OrderBy(x => x));
+            Assert.All(_model.ParameterData, x => Assert.Equal((uint)category.CategoryId, x.CategoryNameId));
+            Assert.True(_model.DictAxisInfo[_axis].OnFlg);
+        }
+
+        [Fact]
+        public void ReadingTakesTheDrivesValuesAndReportsEachParameterToTheProgressWindow()
+        {
+            Open();
+            _drive.Prm(0x210u).Value = 3;
+            _drive.Prm(0x522u).Value = 123;
+
+            Assert.Equal(1L, _model.ReadAllParameter(_axis));
+
+            IList<ItemParameterEditValue> values = _model.GetAxisParameterEditlist(_model.DictAxisInfo[_axis], false);
+            Assert.Equal(64u, Value(values, 0x20Eu).AxisVal);
+            Assert.Equal(3u, Value(values, 0x210u).AxisVal);
+            Assert.Equal(123u, Value(values, 0x522u).AxisVal);
+            Assert.Equal("123", Value(values, 0x522u).GetDispVal(true, false, string.Empty));
+            Assert.Equal(3, _progress.ParamMax);
+            Assert.Equal("Pn20E:Electronic Gear Ratio (Numerator)", _progress.Names[0]);
+        }
+
+        [Fact]
+        public void AReadTheDriveStopsGoesToTheErrorServiceAndMarksTheRestUnread()
+        {
+            Open();
+            _drive.Parameters.Remove(0x210u);
+
+            Assert.Equal(-1L, _model.ReadAllParameter(_axis));
+
+            Assert.Equal(0x31000000u + (uint)ExcutiveStatus.ERROR, _errors.GetLastError(_axis));
+            IList<ItemParameterEditValue> values = _model.GetAxisParameterEditlist(_model.DictAxisInfo[_axis], false);
+            Assert.False(Value(values, 0x20Eu).ReadErrFlg);
+            Assert.True(Value(values, 0x210u).ReadErrFlg);
+            Assert.True(Value(values, 0x522u).ReadErrFlg);
+            Assert.Equal("－", Value(values, 0x522u).GetDispVal(true, false, string.Empty));
+        }
+
+        [Fact]
+        public void ASwitchListsItsDigitsUnderItsClassRowAndChoiceAddsTheSettingName()
+        {
+            SimParameter gear = _drive.Prm(0x210u);
+            gear.Hex = true;
+            gear.Nibbles = new[] { new SimNibble { Pos = 0, Name = "Low", Values = new[] { "Off", "On" } }, new SimNibble { Pos = 1, Name = "High", Values = new[] { "Off", "On" } } };
+            gear.Value = 0x10;
+            Open();
+
+            // The class row (shown or hidden by the class filter) comes first, then its digits.
+            List<ItemParameterDisp> rows = _model.ParameterData.Where(x => x.ParameterId == 0x210).ToList();
+            Assert.True(rows[0].ClassFlg);
+            Assert.Equal(new[] { "Low", "High" }, rows.Skip(1).Select(x => x.ClassPosNm));
+            IList<ItemParameterEditValue> values = _model.GetAxisParameterEditlist(_model.DictAxisInfo[_axis], false);
+            ItemParameterEditValue high = values.Single(x => x.ParameterId == 0x210 && !x.ClassFlg && x.ClassPos == 1);
+            Assert.Equal("1", high.GetDispVal(false, false, "-"));
+            Assert.Equal("1：1", high.GetDispVal(true, false, "-"));
+        }
+
+        [Fact]
+        public void AnOfflineDriveShowsTheInitialValuesWithoutReading()
+        {
+            _unit.SetIsOnline(false);
+            _drive.Prm(0x522u).Value = 123;
+            Open();
+
+            IList<ItemParameterEditValue> values = _model.GetAxisParameterEditlist(_model.DictAxisInfo[_axis], false);
+            Assert.Equal(7u, Value(values, 0x522u).AxisVal);
+            Assert.Equal(0, _progress.ParamMax);
+        }
+
+        [Fact]
+        public void AxisColumnsBindToTheLowestFreeKey()
+        {
+            Assert.Equal(0, _model.AddAxisBindingKey(10u));
+            Assert.Equal(1, _model.AddAxisBindingKey(11u));
+            Assert.Equal(-1, _model.AddAxisBindingKey(11u));
+            _model.DeleteAxisBindingKey(10u);
+            Assert.Equal(0, _model.AddAxisBindingKey(12u));
+
+            uint id;
+            Assert.Equal("Axis1", _model.GetAxisBindingName(11u));
+            Assert.True(_model.GetAxisCompornentId("Axis0", out id));
+            Assert.Equal(12u, id);
+            Assert.False(_model.GetAxisCompornentId("Axis5", out id));
+        }
+
+        [Fact]
+        public void RemovingADriveEndsItsEditingAndUnlocksTheFunction()
+        {
+            Open();
+
+            _model.DeleteServoList(_axes);
+
+            Assert.DoesNotContain("UserPrm", _drive.Modes);
+            Assert.False(_funcCall.IsLaunchFunc(SigmaFuncExecuteID.CDOMonitor, _axis));
+            Assert.Empty(_model.DictAxisInfo);
+        }
+    }
+}

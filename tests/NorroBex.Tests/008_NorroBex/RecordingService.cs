@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+
+namespace NorroBex.Tests
+{
+    /// <summary>
+    /// A service interface for the tests: records each call as "Name(arg,...)" and answers through
+    /// the given function (default values otherwise).
+    /// </summary>
+    internal class RecordingService<T> : RealProxy
+    {
+        public readonly List<string> Calls = new List<string>();
+        private readonly Func<string, object[], object> _answer;
+
+        public RecordingService(Func<string, object[], object> answer = null) : base(typeof(T))
+        {
+            _answer = answer;
+        }
+
+        public T Object { get { return (T)GetTransparentProxy(); } }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            Calls.Add(call.MethodName + "(" + string.Join(",", call.Args) + ")");
+            object ret = _answer == null ? null : _answer(call.MethodName, call.Args);
+            Type type = ((MethodInfo)call.MethodBase).ReturnType;
+            if (ret == null && type.IsValueType && type != typeof(void))
+            {
+                ret = Activator.CreateInstance(type);
+            }
+            return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
+        }
+    }
+}
