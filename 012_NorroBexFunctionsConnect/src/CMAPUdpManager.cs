@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Functions.Connect

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 using System.Xml.Serialization;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Functions.Connect

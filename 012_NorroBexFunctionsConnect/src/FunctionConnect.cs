@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.Contracts;
 using System.Windows.Forms;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Unity;
 using System.Runtime.InteropServices;
@@ -146,6 +147,7 @@ namespace NorroBex.Functions.Connect
             // enabled and the IP was actually changed.
             this.m_PCNetworkBackup = new CMAP_NetworkAdapterInfo();
 
+            this.SubscribeConnectEvents();
         }
 
         #region IFunctionConnectメンバ
@@ -202,7 +204,7 @@ namespace NorroBex.Functions.Connect
                 UInt16 in_axisindex = (ushort)m_componentService.GetComponentAxisIndex(subId);
                 Module1.SwDisConnectF7IF(in_axisindex);
 
-                if (in_devType == ComponentInfo.DeviceTypeNum.MP)
+                if (in_devType == ComponentInfo.DeviceTypeNum.DEVICE_MP)
                 {
                     EvlavanServoAXIS_INFO in_axisinfo;
                     in_axisinfo = m_componentService.GetComponentComponentInfo(subId).MDLConInfo.AxisInfo;
@@ -212,7 +214,7 @@ namespace NorroBex.Functions.Connect
                         out_axisinfo = in_axisinfo;
                     m_OpenCmMgr.CloseCM(in_mpOpenInfo, in_axisinfo, (ComponentInfo.CMDeviceTypeNum)in_cmdevType);
                 }
-                else if (in_devType == ComponentInfo.DeviceTypeNum.USB)
+                else if (in_devType == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                 {
                     if (out_axisinfo == null)
                         out_axisinfo = m_componentService.GetComponentComponentInfo(subId).MDLConInfo.AxisInfo;
@@ -233,7 +235,7 @@ namespace NorroBex.Functions.Connect
             m_componentService.SetComponentIsOnline(in_componentID, false);
             if (out_axisinfo != null)
             {
-                if (in_devType == ComponentInfo.DeviceTypeNum.USB)
+                if (in_devType == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                 {
                     // The USB mutex is keyed by the ID string of the first axis in the component,
                     // so this must match the key used when the mutex was taken.
@@ -1145,7 +1147,7 @@ namespace NorroBex.Functions.Connect
             {
                     if (this.GetNetWorkAdapterByMacAddress(sMacAddress, ref targetAdapter) != MAPErrorCode.NONE)
                     {
-                        er = MAWErrorCode.ModifyNetworkFailed;
+                        er = MAWErrorCode.ERR_CONNECT_FAIL_SETADPIP;
                     }
                     else if (this.m_PCNetworkInfo.temporary.IPInfo.Equal(targetAdapter.IPInfo) == boolTrue)
                     {
@@ -1157,14 +1159,14 @@ namespace NorroBex.Functions.Connect
                         CMAP_NetworkAdapterIPInfo orginalIPInfo = targetAdapter.IPInfo;
                         if (orginalIPInfo.IsValid == false)
                         {
-                            er = MAWErrorCode.ModifyNetworkFailed;
+                            er = MAWErrorCode.ERR_CONNECT_FAIL_SETADPIP;
                         }
                         else if ((this.m_PCNetworkInfo.target.IPInfo.IsDHCP == false 
                                         || orginalIPInfo.IsDHCP == false)
                                     && this.m_PCNetworkInfo.target.IPInfo.Equal(orginalIPInfo) != boolTrue)
                         {
                             //今の接続のＩＰアドレス情報と今選択した接続情報が一致しない
-                            er = MAWErrorCode.ModifyNetworkFailed;
+                            er = MAWErrorCode.ERR_CONNECT_FAIL_SETADPIP;
                         }
                         else
                         {
@@ -1179,7 +1181,7 @@ namespace NorroBex.Functions.Connect
                             mapRet = this.SetNetworkAdapterIP(targetAdapter, ref out_IsApply);
                             if (mapRet != MAPErrorCode.NONE)
                             {
-                                er = MAWErrorCode.ModifyNetworkFailed;
+                                er = MAWErrorCode.ERR_CONNECT_FAIL_SETADPIP;
                             }
                             else if (out_IsApply == true)
                             {
@@ -1236,7 +1238,7 @@ namespace NorroBex.Functions.Connect
             bool boolTrue = true;
             // The result defaults to failure and is decided only in finally, by comparing the
             // adapter's current IP with the backup.
-            MAWErrorCode er = MAWErrorCode.ModifyNetworkFailed;
+            MAWErrorCode er = MAWErrorCode.ERR_CONNECT_FAIL_SETADPIP;
 
             var targetAdapter = new CMAP_NetworkAdapterInfo();
             string strMac = m_PCNetworkBackup.MacAddress;
@@ -1277,7 +1279,7 @@ namespace NorroBex.Functions.Connect
                         }
                         else
                         {
-                            er = MAWErrorCode.ModifyNetworkFailed;
+                            er = MAWErrorCode.ERR_CONNECT_FAIL_SETADPIP;
                         }
                     }
 
@@ -1362,7 +1364,7 @@ namespace NorroBex.Functions.Connect
             //ワーニングと判定するフラグ
             bool isWarning = false;
             bool isErr = false;
-            ResultNum out_errNum = ResultNum.Success;
+            ResultNum out_errNum = ResultNum.EQUAL;
  
             System.Diagnostics.Debug.Assert(in_presentInfo != null);
             System.Diagnostics.Debug.Assert(in_comparisonInfo != null);
@@ -1489,14 +1491,14 @@ namespace NorroBex.Functions.Connect
 
             if (isErr == boolTrue)
             {
-                out_errNum = ResultNum.ServoInformationDoesNotMatch;
+                out_errNum = ResultNum.NOT_EQUAL;
                 // Only reached when at least one error was found, so out_Error is replaced only in
                 // that case.
                 out_Error = ControlOption.ToArray();
             }
             else if (isWarning == boolTrue)
             {
-                out_errNum = ResultNum.ServoInformationDoesNotCompletelyMatch;
+                out_errNum = ResultNum.CONDITIONALLY;
                 out_Error = ControlWarning.ToArray();
             }
             return out_errNum;
@@ -1510,7 +1512,7 @@ namespace NorroBex.Functions.Connect
         /// <returns>設定値比較結果判定</returns>
         public virtual ResultNum CompareServoInfo_MPE([MarshalAs(UnmanagedType.U1)]bool in_bExistConnectInfo, ComponentInfo.DeviceTypeNum in_deviceType, EvlavanServoAXIS_INFO[] in_presentInfo, EvlavanServoAXIS_INFO[] in_comparisonInfo, ref string[] out_Error)
         {
-            ResultNum out_errNum = ResultNum.Success;
+            ResultNum out_errNum = ResultNum.EQUAL;
             bool boolTrue = true;
             //エラーと判定するフラグ
             bool isErr = false;
@@ -1551,7 +1553,7 @@ namespace NorroBex.Functions.Connect
                 {
                     ControlWarningOther.Add("servo");
                     out_Error = ControlWarningOther.ToArray();
-                    return ResultNum.ServoTypeDoesNotMatch;
+                    return ResultNum.NOT_EQUAL_MPE;
                 }
 
                 uint lSvMType = in_presentAxinfo.sv_control_type;
@@ -1567,7 +1569,7 @@ namespace NorroBex.Functions.Connect
                         if ((in_comparsionAxinfo.sv_control_type & 0x200) == 0)
                         {
                             out_Error = ControlWarningOther.ToArray();
-                            return ResultNum.ServoTypeDoesNotMatch;
+                            return ResultNum.NOT_EQUAL_MPE;
                         }
                         isWarningOther = true;
                         // break leaves the axis loop, so axes after this one are not compared at
@@ -1581,7 +1583,7 @@ namespace NorroBex.Functions.Connect
                     {
                         ControlWarningOther.Add("sv_control_type");
                         out_Error = ControlWarningOther.ToArray();
-                        return ResultNum.ServoTypeDoesNotMatch;
+                        return ResultNum.NOT_EQUAL_MPE;
                     }
                 }
                 else if ((lSvMType & 0x200) != 0)
@@ -1592,7 +1594,7 @@ namespace NorroBex.Functions.Connect
                         if ((in_comparsionAxinfo.sv_control_type & 0x800) == 0)
                         {
                             out_Error = ControlWarningOther.ToArray();
-                            return ResultNum.ServoTypeDoesNotMatch;
+                            return ResultNum.NOT_EQUAL_MPE;
                         }
                         isWarningOther = true;
                         break;
@@ -1602,7 +1604,7 @@ namespace NorroBex.Functions.Connect
                 {
                     ControlWarningOther.Add("sv_control_type");
                     out_Error = ControlWarningOther.ToArray();
-                    return ResultNum.ServoTypeDoesNotMatch;
+                    return ResultNum.NOT_EQUAL_MPE;
                 }
 
                 if (ctrlSVbit == false)
@@ -1642,14 +1644,14 @@ namespace NorroBex.Functions.Connect
                         {
                             ControlOption.Add("y_mod");
                             out_Error = ControlOption.ToArray();
-                            return ResultNum.ServoModelDoesNotMatch;
+                            return ResultNum.NOT_EQUAL_MPE;
                         }
                     }
                     else if (in_presentAxinfo.y_mod != 0)
                     {
                         ControlOption.Add("y_mod");
                         out_Error = ControlOption.ToArray();
-                        return ResultNum.ServoModelDoesNotMatch;
+                        return ResultNum.NOT_EQUAL_MPE;
                     }
 
                     for (Int32 iLoop = 0; iLoop < 3; iLoop++)
@@ -1700,7 +1702,7 @@ namespace NorroBex.Functions.Connect
                     {
                         ControlOption.Add("y_mod");
                         out_Error = ControlOption.ToArray();
-                        return ResultNum.PanelServoModelDoesNotMatch;
+                        return ResultNum.NOT_PANELSUPPORT_MPE;
                     }
                     for (Int32 iLoop = 0; iLoop < 3; iLoop++)
                     {
@@ -1725,17 +1727,17 @@ namespace NorroBex.Functions.Connect
             {
                 if (ctrlSVbit == boolTrue)
                 {
-                    out_errNum = ResultNum.PanelServoModelDoesNotMatch;
+                    out_errNum = ResultNum.NOT_PANELSUPPORT_MPE;
                 }
                 else
                 {
-                    out_errNum = ResultNum.ServoModelDoesNotMatch;
+                    out_errNum = ResultNum.NOT_EQUAL_MPE;
                 }
                 out_Error = ControlOption.ToArray();
             }
             else if (isWarningOther == boolTrue)
             {
-                out_errNum = ResultNum.ServoControlTypeDoesNotCompletelyMatch;
+                out_errNum = ResultNum.CONDITIONALLY_MPE;
                 out_Error = ControlWarningOther.ToArray();
             }
             return out_errNum;
@@ -1914,7 +1916,7 @@ namespace NorroBex.Functions.Connect
 
             //共有メモリリネーム対応
             bool ret = false;
-            if (Type == ComponentInfo.DeviceTypeNum.USB)
+            if (Type == ComponentInfo.DeviceTypeNum.DEVICE_USB)
             {
                 string idstr = this.m_exclusiveControlService.GetIdString(ExclusiveControlType.USB, in_axisInfo);
                 if (this.m_dicUSBMutexInfoForConnection.ContainsKey(idstr))
@@ -1926,7 +1928,7 @@ namespace NorroBex.Functions.Connect
                    ret  = this.m_exclusiveControlService.IsInUse(ExclusiveControlType.USB,in_axisInfo);
                 }
             }
-            else if (Type == ComponentInfo.DeviceTypeNum.MP)
+            else if (Type == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ret = this.m_OpenCmMgr.IsInUseConnection(in_mpOpenInfo,in_axisInfo, cmType);
             }
@@ -2230,7 +2232,7 @@ namespace NorroBex.Functions.Connect
         {
             EvlavanServoAXIS_INFO[] axis1 = null, axis2 = null;
             string[] strErrorNone = null;
-            ResultNum retErr = ResultNum.ServoInformationDoesNotMatch;
+            ResultNum retErr = ResultNum.NOT_EQUAL;
             EvlavanServoAXIS_INFO offlineAxisInfo = this.m_componentService.GetComponentComponentInfo(in_offlineComponentID).MDLConInfo.AxisInfo;
             EvlavanServoAXIS_INFO onlineAxisInfo = new EvlavanServoAXIS_INFO();
             if (this.m_funcServo.YeGetConnectAxisInfoIF((UInt16)in_onlineAxisindex, ref onlineAxisInfo) != 0)
@@ -2296,11 +2298,11 @@ namespace NorroBex.Functions.Connect
             ret = this.GetNetWorkAdapterList(ref out_AdapterList);
             if (ret == MAPErrorCode.NONE)
             {
-                // Setting NO_ADAPTER is overwritten by NOT_FOUND below, and a null list would
+                // An empty list gives the same code as an unknown MAC below, and a null list would
                 // throw in the foreach.
                 if (out_AdapterList == null || out_AdapterList.Count <= 0)
                 {
-                    ret = MAPErrorCode.NO_ADAPTER;
+                    ret = MAPErrorCode.ERR_NOTHING_NETWORKADPTER;
                 }
                 foreach (var adapterInfo in out_AdapterList)
                 {
@@ -2312,7 +2314,7 @@ namespace NorroBex.Functions.Connect
                 }
                 if (out_AdapterInfo == null)
                 {
-                    ret = MAPErrorCode.NOT_FOUND;
+                    ret = MAPErrorCode.ERR_NOTHING_NETWORKADPTER;
                 }
             }
             return ret;
@@ -2332,7 +2334,7 @@ namespace NorroBex.Functions.Connect
             out_IsApply = false;
             if (in_Adapter == null)
             {
-                ret = MAPErrorCode.ARGUMENT_ERROR;
+                ret = MAPErrorCode.ERR_INVALID_PRM;
             }
             else
             {
@@ -2343,7 +2345,7 @@ namespace NorroBex.Functions.Connect
                     var IpInfo = getAdapter.IPInfo;
                     if (!IpInfo.IsValid)
                     {
-                        ret = MAPErrorCode.INVALID_ADAPTER;
+                        ret = MAPErrorCode.ERR_INVALID_NETWORKADPTER;
                     }
                     else if (in_Adapter.IPInfo.Equal(IpInfo) != bTrue)
                     {
@@ -2383,7 +2385,7 @@ namespace NorroBex.Functions.Connect
                 // Any non-zero result from the broadcast becomes REQUEST_ERROR.
                 if (udpMgr.SendBroadCast(in_adapterList, out_FindInfo) != (int)0)
                 {
-                    mapRet = MAPErrorCode.REQUEST_ERROR;
+                    mapRet = MAPErrorCode.ERR_NOTFIND_MA;
                 }
             }
             if (udpMgr != null)

@@ -6,6 +6,7 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Functions.Connect
@@ -190,20 +191,20 @@ namespace NorroBex.Functions.Connect
 
             switch (in_CmDeviceType)
             {
-                case ComponentInfo.CMDeviceTypeNum.CPC_EtherDirectDamp:
-                case ComponentInfo.CMDeviceTypeNum.CPC_EtherRelayDamp:
-                case ComponentInfo.CMDeviceTypeNum.CPC_USB:
-                case ComponentInfo.CMDeviceTypeNum.CPC_NetworkDamp:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_PLC:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER:
                     {
-                        // CPC の場合は IP アドレス_軸No
+                        // Ethernet接続の場合は IP アドレス_軸No
                         string IPAddress = in_openInfo.IPAddress;
                         strKey = string.Format("{0}_{1:D2}{2:D2}", IPAddress, uiMain, uiAxis);
                         break;
                     }
-                case ComponentInfo.CMDeviceTypeNum.CPS_USB:
-                case ComponentInfo.CMDeviceTypeNum.CPC_USBDamp:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX:
                     {
-                        // CPS,CPC-USB の場合はCPU/ND別番号_軸No
+                        // PCIの場合はCPU/ND別番号_軸No
                         strKey = string.Format("{0:X4}_{1:D2}{2:D2}", in_openInfo.nCpuNo, uiMain, uiAxis);
                         break;
                     }
@@ -220,7 +221,7 @@ namespace NorroBex.Functions.Connect
 
         /// <summary>
         /// The service's connection id, plus an "_MMAA" axis suffix for the listed types only.
-        /// CPC_USB and all other types get no suffix.
+        /// DEVICE_PLC, whose id already names the axis, and all other types get no suffix.
         /// </summary>
         private string MakeMutexConnectionId(EvlavanServoMP_OPEN_INFO in_openInfo, EvlavanServoAXIS_INFO in_axisInfo, ComponentInfo.CMDeviceTypeNum in_CmDeviceType)
         {
@@ -234,11 +235,11 @@ namespace NorroBex.Functions.Connect
 
             switch (in_CmDeviceType)
             {
-                case ComponentInfo.CMDeviceTypeNum.CPC_EtherDirectDamp:
-                case ComponentInfo.CMDeviceTypeNum.CPC_EtherRelayDamp:
-                case ComponentInfo.CMDeviceTypeNum.CPC_NetworkDamp:
-                case ComponentInfo.CMDeviceTypeNum.CPS_USB:
-                case ComponentInfo.CMDeviceTypeNum.CPC_USBDamp:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI:
+                case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX:
                     {
                         strAxisId = string.Format("_{0:D2}{1:D2}", uiMain, uiAxis);
                         break;
@@ -248,6 +249,78 @@ namespace NorroBex.Functions.Connect
             strId = strMainIds + strAxisId;
 
             return strId;
+        }
+
+        /// <summary>
+        /// 開いたCMを登録する。同じキーで開いている場合は重複open数だけ増やす。
+        /// </summary>
+        public unsafe void OpenCM(EvlavanServoMP_OPEN_INFO in_openInfo, EvlavanServoAXIS_INFO in_axisInfo, ComponentInfo.CMDeviceTypeNum in_CmDeviceType, void* in_hCmHandle, UInt32 in_dwCmID)
+        {
+            using (OpenCmInfo cmInfo = new OpenCmInfo())
+            {
+                cmInfo.m_hCmHandle = in_hCmHandle;
+                cmInfo.m_dwCmID = in_dwCmID;
+                this.SetOpenCM(this.MakeOpenCmInfoKey(in_openInfo, in_axisInfo, in_CmDeviceType), cmInfo, true);
+            }
+        }
+
+        /// <summary>
+        /// 通信プラットフォームの起動
+        /// </summary>
+        /// <param name="in_Timeout">タイムアウト[ms]</param>
+        /// <returns>0以上:共有メモリのハンドル、1:共有メモリなし指定、-1(0xFFFFFFFF):失敗</returns>
+        public uint StartUpComminucationPlatform(int in_Timeout)
+        {
+            return (uint)Module1.CmPlatformStartUp(in_Timeout);
+        }
+
+        /// <summary>
+        /// 接続の所有権を取得する。同じコントローラの2軸目以降は取得済みのMutexを共有する。
+        /// </summary>
+        /// <returns>false:他で使用中</returns>
+        public bool GetOwnershipConnection(EvlavanServoMP_OPEN_INFO in_openInfo, EvlavanServoAXIS_INFO in_axisInfo, ComponentInfo.CMDeviceTypeNum in_CmDeviceType)
+        {
+            var o = new Tuple<ComponentInfo.CMDeviceTypeNum, EvlavanServoMP_OPEN_INFO>(in_CmDeviceType, in_openInfo);
+            string strMutexId = m_exclusiveControlService.GetIdString(ExclusiveControlType.Connection, o);
+            if (string.IsNullOrEmpty(strMutexId))
+            {
+                return false;
+            }
+            if (!this.m_dicMutexInfoForConnectionPath.ContainsKey(strMutexId))
+            {
+                int errorCode = 0;
+                Mutex mutex = m_exclusiveControlService.GetOwnership(ExclusiveControlType.Connection, o, ref errorCode);
+                if (mutex == null)
+                {
+                    return false;
+                }
+                this.m_dicMutexInfoForConnectionPath[strMutexId] = mutex;
+            }
+            this.m_dicMutexInfoForConnection[this.MakeMutexConnectionId(in_openInfo, in_axisInfo, in_CmDeviceType)] = strMutexId;
+            return true;
+        }
+
+        /// <summary>
+        /// 接続の所有権を解放する。Mutexはそれを使う最後の接続が解放したときに破棄する。
+        /// </summary>
+        public void ReleaseOwnershipConnection(EvlavanServoMP_OPEN_INFO in_openInfo, EvlavanServoAXIS_INFO in_axisInfo, ComponentInfo.CMDeviceTypeNum in_CmDeviceType)
+        {
+            string strConnectionId = this.MakeMutexConnectionId(in_openInfo, in_axisInfo, in_CmDeviceType);
+            string strMutexId;
+            if (!this.m_dicMutexInfoForConnection.TryGetValue(strConnectionId, out strMutexId))
+            {
+                return;
+            }
+            this.m_dicMutexInfoForConnection.Remove(strConnectionId);
+
+            Mutex mutex;
+            if (!this.m_dicMutexInfoForConnection.ContainsValue(strMutexId)
+                && this.m_dicMutexInfoForConnectionPath.TryGetValue(strMutexId, out mutex))
+            {
+                mutex.ReleaseMutex();
+                mutex.Dispose();
+                this.m_dicMutexInfoForConnectionPath.Remove(strMutexId);
+            }
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 
 using System.Runtime.InteropServices;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Functions.Connect

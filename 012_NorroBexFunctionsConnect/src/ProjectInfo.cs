@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using System.Net.NetworkInformation;
 
@@ -101,8 +102,8 @@ namespace NorroBex.Functions.Connect
 
         public ConnectDetectInfo()
         {
-            this.devType = ComponentInfo.DeviceTypeNum.Undefined;
-            this.cmdevType = ComponentInfo.CMDeviceTypeNum.Undefined;
+            this.devType = ComponentInfo.DeviceTypeNum.DEVICE_NONE;
+            this.cmdevType = ComponentInfo.CMDeviceTypeNum.DEVICE_NONE;
             this.USBDetectInfo = null;
             this.MPDetectInfo = null;
             this.MPOpenInfo = null;

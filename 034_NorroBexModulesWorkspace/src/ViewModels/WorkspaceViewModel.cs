@@ -43,9 +43,6 @@ namespace NorroBex.Modules.Workspace.ViewModels
 
             //イベント
             this.eventAggregator.GetEvent<AddComponentedEvents>().Subscribe(AddServo);
-            this.eventAggregator.GetEvent<AddComponentEvents>().Subscribe(AddComponent);
-            this.eventAggregator.GetEvent<ConnectEvents>().Subscribe(Connect);
-            this.eventAggregator.GetEvent<DisConnectEvents>().Subscribe(Disconnect);
             this.eventAggregator.GetEvent<DeleteEvents>().Subscribe(DeleteServo);
             // Opening a project clears every servo first, so no servo from the previous project
             // stays listed.
@@ -492,73 +489,6 @@ namespace NorroBex.Modules.Workspace.ViewModels
 
             //リスト変更
             Items = servos;
-        }
-
-        /// <summary>
-        /// コンポーネント追加のイベント(接続で追加されたサーボをリストに載せる)
-        /// </summary>
-        /// <param name="id">サーボのコンポーネントID</param>
-        private void AddComponent(uint id)
-        {
-            AddComponentedEventArgs arg = new AddComponentedEventArgs();
-            arg.ServoCompornentId = id;
-            arg.isOnline = componentService.GetComponentIsOnline(id);
-            AddServo(arg);
-        }
-
-        /// <summary>
-        /// 接続要求のイベント(サーボ枠・機能ダイアログの接続ボタン)
-        /// </summary>
-        /// <param name="id">サーボのコンポーネントID</param>
-        private void Connect(uint id)
-        {
-            IConnectService connectService = (IConnectService)funcCallService;
-            if (!connectService.CanConnect(id))
-            {
-                return;
-            }
-            connectService.BeginConnect(id);
-
-            //接続
-            bool retry = false;
-            ConnectedEventArgs eCnecArgs = new ConnectedEventArgs();
-            eCnecArgs.ServoCompornentId = id;
-            eCnecArgs.ErrCode = functionConnect.Connect(true, id, false, ref retry, false, false);
-            if (eCnecArgs.ErrCode != 0u)
-            {
-                errorService.SetError(eCnecArgs.ErrCode);
-            }
-
-            // 失敗しても接続完了を通知し、各画面をコンポーネントの状態に戻す
-            connectService.Connected(id);
-            eventAggregator.GetEvent<ConnectedEvents>().Publish(eCnecArgs);
-        }
-
-        /// <summary>
-        /// 切断要求のイベント(サーボ枠・機能ダイアログの切断ボタン)
-        /// </summary>
-        /// <param name="id">サーボのコンポーネントID</param>
-        private void Disconnect(uint id)
-        {
-            IConnectService connectService = (IConnectService)funcCallService;
-            if (!connectService.CanDisconnect(id))
-            {
-                return;
-            }
-            connectService.BeginDisconnect(id);
-            eventAggregator.GetEvent<BeginDisconnectEvents>().Publish(id);
-
-            //切断
-            ConnectedEventArgs eCnecArgs = new ConnectedEventArgs();
-            eCnecArgs.ServoCompornentId = id;
-            eCnecArgs.ErrCode = functionConnect.Disconnect(id);
-            if (eCnecArgs.ErrCode != 0u)
-            {
-                errorService.SetError(eCnecArgs.ErrCode);
-            }
-
-            connectService.Disconnected(id);
-            eventAggregator.GetEvent<DisConnectedEvents>().Publish(eCnecArgs);
         }
 
         /// <summary>

@@ -163,6 +163,7 @@ namespace NorroBex.Tests
             Assert.Equal("D0002A", ConnectedAxis(servo).cSerialNo);
             uint axis = _components.GetComponentList(servo)[0];
             Assert.True(IsConnected(axis));
+            Assert.True(IsConnected(servo));                // the servo carries its first axis's index
             Assert.Equal(0u, _connect.Disconnect(servo));
             Assert.False(IsConnected(axis));
             Assert.False(_components.GetComponentIsOnline(servo));
