@@ -1,6 +1,7 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.ViewModels;
 
@@ -27,6 +28,8 @@ namespace NorroBex.Modules.Connect
 			_container.RegisterType<IConnectOfflineSelectServoViewModel, SubOfflineSelectServoViewModel>();
 			_container.RegisterType<SubOfflineSelectDetailViewModel>(new ContainerControlledLifetimeManager());
 			_container.RegisterType<IConnectOfflineSelectDetailViewModel, SubOfflineSelectDetailViewModel>();
+			// 終了時のPCネットワーク復元（シェルの終了確認から呼ぶ）
+			_container.RegisterType<IFunctionPCNetworkBackup, FunctionPCNetworkBackup>(new ContainerControlledLifetimeManager());
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using System.Windows.Forms;
 

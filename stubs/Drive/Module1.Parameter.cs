@@ -442,7 +442,9 @@ public static unsafe partial class Module1
 
     /// <summary>
     /// The parameter digit behind a nibble switch function. The simulated drive serves the
-    /// function ids from its nibble switch digits in turn (id modulo the number of digits).
+    /// function ids from its nibble switch digits in turn (id modulo the number of digits);
+    /// functions 532 and 533 (anomaly detection on/off, trace record) are the first two digits
+    /// of the anomaly detection switch (fixed id 2100), which serves no other function.
     /// </summary>
     public static uint YeGetNibbleSwitchInfo(ushort A_0, ushort A_1, _tagNIBBLEPRM_INFO* A_2)
     {
@@ -453,16 +455,22 @@ public static unsafe partial class Module1
             {
                 return 0u;
             }
+            SimParameter anomaly = a.PrmByFixedId(2100u);
             List<SimParameter> hex = new List<SimParameter>();
             foreach (SimParameter prm in a.Parameters.Values)
             {
-                if (prm.Hex)
+                if (prm.Hex && prm != anomaly)
                 {
                     hex.Add(prm);
                 }
             }
             int n = A_1 % (hex.Count * 4);
             SimParameter target = hex[n / 4];
+            if (anomaly != null && (A_1 == 532 || A_1 == 533))
+            {
+                n = A_1 - 532;
+                target = anomaly;
+            }
             A_2->prm_id = target.Id;
             A_2->digit = (ushort)(n % 4);
             A_2->value = (ushort)((target.Value >> (n % 4 * 4)) & 0xF);

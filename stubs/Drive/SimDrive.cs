@@ -256,6 +256,7 @@ public static class SimDrive
         Alarms.Add(new SimAlarm { Code = 0xD00u, Name = "Position Deviation Overflow", Level = 0, Resettable = true });
         Alarms.Add(new SimAlarm { Code = 0x911u, Name = "Vibration", Level = 1, Resettable = true });
         Alarms.Add(new SimAlarm { Code = 0x971u, Name = "Undervoltage", Level = 1, Resettable = true });
+        Alarms.Add(new SimAlarm { Code = 0x905u, Name = "Anomaly Detected", Level = 1, Resettable = true });
 
         UsbDevices.Add(MakeAxis(single, "D0001A", "Axis A", 200u, 1, 0, false));
         UsbDevices.Add(MakeAxis(linear, "D0002A", "Axis B", 400u, 2, 0, false));
@@ -470,6 +471,18 @@ public static class SimDrive
         Prm(axis, 0x534u, "Program Jog Acceleration/Deceleration Time", "Program Jog", "ms", 2, 2, 10000, 100);
         Prm(axis, 0x535u, "Program Jog Waiting Time", "Program Jog", "ms", 2, 0, 10000, 100);
         Prm(axis, 0x536u, "Program Jog Number of Movements", "Program Jog", "times", 2, 0, 1000, 1);
+        // Anomaly detection (fixed ids 2100-2112): the switch (digit 0 detection on/off, digit 1 trace
+        // record), then per specimen 1-3 the detection points of data 1 (0.01 % of the 1024 points), the
+        // judgment level of data 1 (0.01), and the same two of data 2.
+        SimParameter anomaly = Prm(axis, 0x834u, "Anomaly Detection Switch", "Anomaly Detection", "-", 2, 0, 0x0011, 0x0000);
+        anomaly.FixedId = 2100u;
+        Hex(anomaly, Nibble(0, "Anomaly Detection", "Disabled", "Enabled"), Nibble(1, "Trace Record", "Do not record", "Record"));
+        for (uint i = 1; i <= 12; i++)
+        {
+            bool level = i % 2 == 0;
+            string name = "Specimen " + (i + 3) / 4 + " Data " + ((i - 1) % 4 / 2 + 1) + (level ? " Judgment Level" : " Detection Points");
+            Prm(axis, 0x834u + i, name, "Anomaly Detection", level ? "-" : "%", 2, 0, level ? 17000 : 10000, 1000, 2).FixedId = 2100u + i;
+        }
         foreach (SimParameter prm in axis.Parameters.Values)
         {
             if (prm.Hex)

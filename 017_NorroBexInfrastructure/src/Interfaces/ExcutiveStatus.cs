@@ -18,5 +18,8 @@ namespace NorroBex.Infrastructure.Interfaces
         Error = 3,          // 接続していない
         Busy = 4,           // 接続しているが通信できない
         Invalid = 5,        // コンポーネントの情報がない
+        // 三点シーケンスの実行状態（ソフトリセット）
+        YECMN_EXEC_NOT_SUPPORTED = 8, // 未サポート
+        YECMN_EXEC_NO_MXCMD = 9,      // 実行コマンドなし
     }
 }

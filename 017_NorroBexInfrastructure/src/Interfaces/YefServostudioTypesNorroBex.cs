@@ -424,6 +424,12 @@ namespace NorroBex.Infrastructure.Interfaces
 
             //以下　ネット系で使用 ※ネット系でもDEVICE_SERIALなどを使用している部分があるので注意
             DEVICE_DUMMY = -1,
+
+            //以下　サーボのインターフェース種別（YeGetDeviceIDIF、パラメータ転送のデバイス指定）
+            PULSE = 0x100,            //パルス列指令
+            ANALOG_VELOCITY = 0x101,  //アナログ電圧・速度指令
+            II = 0x102,               //MECHATROLINK-II
+            SIII = 0x103,             //MECHATROLINK-III
         }
 
         /// <summary>

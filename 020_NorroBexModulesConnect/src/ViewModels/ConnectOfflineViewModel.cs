@@ -11,9 +11,9 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Events.OfflineEvents;
+using static NorroBex.Modules.Connect.Events.OfflineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 
 
@@ -566,7 +566,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
 				// Setting the flag after sending OK stops Mpfnc_SetComp from also sending Cancel
 				// when the window closes.
-				_interprocComService.SendSvpDetailInfoSetEnd(axisInfo, SetCommandInfo.Ok);
+				_interprocComService.SendSvpDetailInfoSetEnd(axisInfo, SetCommandInfo.Complete);
 				_bSetCompMPE = true;
 				CloseWindow = true;
 			}
@@ -712,7 +712,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 			}
 
 			// プログレスウィンドウやーやー
-			_pwService.CreateProgressWindow(ProgressType.Nomal, "", false, false, false);
+			_pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, "", false, false, false);
 			_pwService.ShowProgressWindow();
 
 			// サーボパックの情報を取得する。

@@ -1,4 +1,4 @@
-using NorroBex.Infrastructure.Interfaces.ComponentInfo;
+using static NorroBex.Infrastructure.Interfaces.ComponentInfo;
 using NorroBex.Modules.Connect.Views;
 using System;
 using System.Windows.Controls;
@@ -90,8 +90,8 @@ namespace NorroBex.Modules.Connect.ViewModels
 
             // Both values start at none and are filled by reference. The switch below only acts on
             // what the lookup wrote.
-            DeviceTypeNum ConnectType = DeviceTypeNum.none;
-            CMDeviceTypeNum CM_ConnectType = CMDeviceTypeNum.none;
+            DeviceTypeNum ConnectType = DeviceTypeNum.DEVICE_NONE;
+            CMDeviceTypeNum CM_ConnectType = CMDeviceTypeNum.DEVICE_NONE;
             //OFFLINE→ONLINEの復帰時の思考ルーチンはこちら
             if (functionConnect.GetDeviceType(ref ConnectType, ref CM_ConnectType))
             {
@@ -100,7 +100,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 // stage below is reached only for other device types.
                 switch (ConnectType)
                 {
-                    case DeviceTypeNum.USB:
+                    case DeviceTypeNum.DEVICE_USB:
 		                // The USB result is shown only if the online type is USB as well. Either
 		                // way the method ends here.
 		                if (OnlineCommunicationType == SelectType.communicationUSB) 
@@ -120,11 +120,11 @@ namespace NorroBex.Modules.Connect.ViewModels
 		                    return;
 		                }
                         return;
-                    case DeviceTypeNum.MP:
+                    case DeviceTypeNum.DEVICE_MP:
                         // Each CM subtype accepts only its matching online types. ether accepts CM
                         // or remote CM, pci accepts PCI or remote PCI, and cc accepts PCI Express
                         // or its remote form.
-                        if (CM_ConnectType == CMDeviceTypeNum.ether)
+                        if (CM_ConnectType == CMDeviceTypeNum.DEVICE_MPCONTROLLER)
                         {
                             if (OnlineCommunicationType == SelectType.communicationCM || OnlineCommunicationType == SelectType.communicationRemoteCM)
                             {
@@ -148,7 +148,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 return;
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.pci)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_PCI)
                         {
                             if (OnlineCommunicationType == SelectType.communicationPCI || OnlineCommunicationType == SelectType.communicationRemotePCI)
                             {
@@ -165,7 +165,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 return;
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.cc)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_PCI_EX)
                         {
                             if (OnlineCommunicationType == SelectType.communicationPCIExpress || OnlineCommunicationType == SelectType.communicationRemotePCIExpress)
                             {
@@ -182,7 +182,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 return;
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.plc)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_PLC)
                         {
                             if (OnlineCommunicationType == SelectType.communicationPLC)
                             {
@@ -199,7 +199,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 return;
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.ethernetdirect)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_ETHERDIRECT)
                         {
                             if (OnlineCommunicationType == SelectType.communicationEthernetDirect)
                             {
@@ -216,7 +216,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 return;
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.ethernetdirectsvd)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD)
                         {
                             if (OnlineCommunicationType == SelectType.communicationEthernetDirect_SVD)
                             {
@@ -259,7 +259,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                 switch (ConnectType)
                 {
-                    case DeviceTypeNum.USB:
+                    case DeviceTypeNum.DEVICE_USB:
                         {
                             SearchType = SelectType.communicationUSB;
                             // The panel is selected before the saved result is read, so it stays
@@ -277,8 +277,8 @@ namespace NorroBex.Modules.Connect.ViewModels
                             }
                         }
                         break;
-                    case DeviceTypeNum.MP:
-                        if (CM_ConnectType == CMDeviceTypeNum.ether)
+                    case DeviceTypeNum.DEVICE_MP:
+                        if (CM_ConnectType == CMDeviceTypeNum.DEVICE_MPCONTROLLER)
                         {
                             SearchType = SelectType.communicationCM;
                             // The CM panel and its scroll position are set even if no saved result
@@ -298,7 +298,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 }
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.pci)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_PCI)
                         {
                             // This placeholder is always replaced from the first open entry before
                             // use. MpOpenInfo must then hold at least one entry.
@@ -307,7 +307,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             {
                                 if (MpAxisinfo != null && MpAxisName != null && StationComment != null && nMPSerchStatus != null)
                                 {
-                                    nPortNo = MpOpenInfo[0].nPortNo;
+                                    nPortNo = (UInt16)MpOpenInfo[0].nPortNo;
 
                                     bool bRetermMode = false;
 
@@ -368,7 +368,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 }
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.cc)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_PCI_EX)
                         {
                             // This repeats the pci branch in full. Keep the two in step when
                             // either one changes.
@@ -377,7 +377,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             {
                                 if (MpAxisinfo != null && MpAxisName != null && StationComment != null && nMPSerchStatus != null)
                                 {
-                                    nPortNo = MpOpenInfo[0].nPortNo;
+                                    nPortNo = (UInt16)MpOpenInfo[0].nPortNo;
 
                                     bool bRetermMode = false;
 
@@ -428,7 +428,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 }
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.plc)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_PLC)
                         {
                             // Select first, as in the CM branch, so the PLC panel shows even
                             // without a saved result.
@@ -448,7 +448,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 }
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.ethernetdirect)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_ETHERDIRECT)
                         {
                             SearchType = SelectType.communicationEthernetDirect;
                             // The direct Ethernet result goes through the Ethernet-specific view
@@ -468,7 +468,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 }
                             }
                         }
-                        else if (CM_ConnectType == CMDeviceTypeNum.ethernetdirectsvd)
+                        else if (CM_ConnectType == CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD)
                         {
                             // The SVD subtype uses the common view update, the same as in stage
                             // one.
@@ -586,7 +586,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             else
             {
-                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.ether));
+                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_MPCONTROLLER));
             }
             ChangeSearchStartEnable();
         }
@@ -642,7 +642,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             else
             {
-                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.pci));
+                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PCI));
             }
             ChangeSearchStartEnable();
         }
@@ -680,7 +680,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             else
             {
-                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.pci));
+                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PCI));
             }
             ChangeSearchStartEnable();
         }
@@ -709,7 +709,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             else
             {
-                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.plc));
+                ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PLC));
             }
             ChangeSearchStartEnable();
         }

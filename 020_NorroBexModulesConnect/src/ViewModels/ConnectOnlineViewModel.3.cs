@@ -4,7 +4,6 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Connect.DataItem;
-using NorroBex.Modules.Connect.Enums;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.Views;
 using System;
@@ -49,8 +48,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             {
                 ((ISubViewInfo)SubView.DataContext)
                     .RestoreOnlineSetting(functionConnect
-                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.PCI,
-                    ComponentInfo.CMDeviceTypeNum.EthernetDirect));
+                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP,
+                    ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT));
             }
             // Runs last, so it reads the new link type and the address that was just fixed or
             // restored.
@@ -84,8 +83,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             {
                 ((ISubViewInfo)SubView.DataContext)
                     .RestoreOnlineSetting(functionConnect
-                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.PCI,
-                    ComponentInfo.CMDeviceTypeNum.EthernetDirectSVD));
+                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP,
+                    ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD));
             }
             ChangeSearchStartEnable();
         }
@@ -134,8 +133,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             else
             {
                 ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect
-                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.PCI,
-                    ComponentInfo.CMDeviceTypeNum.PCI_Express));
+                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP,
+                    ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX));
             }
             ChangeSearchStartEnable();
         }
@@ -166,8 +165,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             else
             {
                 ((ISubViewInfo)SubView.DataContext).RestoreOnlineSetting(functionConnect
-                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.PCI,
-                    ComponentInfo.CMDeviceTypeNum.PCI_Express));
+                    .GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP,
+                    ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX));
             }
             ChangeSearchStartEnable();
         }
@@ -313,7 +312,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.CM,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationPCI)
@@ -324,7 +323,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.PCI,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_PCI,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationRemotePCI)
@@ -335,7 +334,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.PCI,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_PCI,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationPLC)
@@ -346,7 +345,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.PLC,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_PLC,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationEthernetDirect)
@@ -357,7 +356,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectEthernetAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.EthernetDirect,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationEthernetDirect_SVD)
@@ -370,7 +369,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.EthernetDirectSVD, SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD, SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationPCIExpress)
@@ -381,7 +380,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.PCI_Express,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationRemotePCIExpress)
@@ -392,7 +391,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, _starttype,
-                        ComponentInfo.CMDeviceTypeNum.PCI_Express,SelectCommunicationType);
+                        ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX,SelectCommunicationType);
                 }
             }
             else if (SelectCommunicationType == SelectType.communicationHD)
@@ -405,7 +404,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ((IConnectOnlineView)View).SetViewMode(Interfaces.ViewMode.ViewModeOnlineResult);
 
                     ((IConnectOnlineView)View).UpdateDetectAxisInfoHD(_Arg.Split('/')[0].TrimEnd(' '), MpOpenInfo, MpAxisinfo, MpAxisName,
-                        StationComment, nMPSerchStatus, _starttype, ComponentInfo.CMDeviceTypeNum.HD,SelectCommunicationType);
+                        StationComment, nMPSerchStatus, _starttype, ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER,SelectCommunicationType);
                 }
             }
             Mouse.OverrideCursor = null;

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Log;
-using NorroBex.Infrastructure.Models;
 using NorroBex.Modules.Connect.DataItem;
 using NorroBex.Modules.Connect.Interfaces;
 
@@ -243,7 +241,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                 // All entries are registered together as CM01 with a null client info.
                 functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus,
-                    CMDeviceTypeNum.CM01, ClientInfo);
+                    CMDeviceTypeNum.DEVICE_MPCONTROLLER, ClientInfo);
             }
 
             return isSerchStart;
@@ -356,7 +354,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                 // Registered as CM01 with a null client info, as in the network search.
                 functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus,
-                    CMDeviceTypeNum.CM01, ClientInfo);
+                    CMDeviceTypeNum.DEVICE_MPCONTROLLER, ClientInfo);
             }
 
             return isSerchStart;
@@ -473,7 +471,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                             functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment,
                                 nMPSerchStatus,
-                                CMDeviceTypeNum.CMSCT1, ClientInfo);
+                                CMDeviceTypeNum.DEVICE_PCI, ClientInfo);
                         }
                     }
                     else
@@ -596,7 +594,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // cmapinfo starts with.
                         if (remoteForm.Equals((int) RemoteCommunicationform.tcp))
                         {
-                            cmapinfo.nKind = (short) 1;
+                            cmapinfo.nKind = (ushort) 1;
                         }
 
                         //サーチ相手ごとの通信ポート番号を取り出す処理
@@ -718,7 +716,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // left by the loop.
                         functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment,
                             nMPSerchStatus,
-                            CMDeviceTypeNum.CMSCT1, ClientInfo);
+                            CMDeviceTypeNum.DEVICE_PCI, ClientInfo);
                     }
                 }
             }

@@ -2,7 +2,6 @@ namespace NorroBex.Modules.Connect.ViewModels
 {
     using DataItem;
     using Interfaces;
-    using NorroBex.Modules.Connect.Common;
     using NorroBex.Infrastructure.Interfaces;
     using Microsoft.Practices.Prism.Mvvm;
     using System;
@@ -12,7 +11,6 @@ namespace NorroBex.Modules.Connect.ViewModels
     using System.Windows.Controls;
     using System.Windows.Forms;
     using static NorroBex.Infrastructure.Interfaces.ComponentInfo;
-    using static NorroBex.Modules.Connect.Model.EnumCommon;
 
     /// <summary>
     /// ConnectOnlineViewModelクラス
@@ -67,11 +65,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // for the connection itself.
                     this.ClientInfo = (EvlavanServoCMAP_CpcClient)objClient.Clone();
                     this.ClientInfo.Password = string.Empty;
-                    this.m_MPSlotDataOut.Initialize();
+                    m_MPSlotDataOut.Initialize();
 
                     uint ret = functionConnect.SearchPCI(nSelectedCPU, nSelectedOptionCPU,
                     port, ref MPAxisInfo, ref MPAxisName,
-                    ref comment, ref mpOpenInfo, ref MPSerchStatus, ref this.m_MPSlotDataOut);
+                    ref comment, ref mpOpenInfo, ref MPSerchStatus, ref m_MPSlotDataOut);
 
                     if (ret == 0)
                     {
@@ -138,7 +136,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                     cnt++;
                                 }
                             }
-                            this.functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, (CMDeviceTypeNum)(int)CMDeviceTypeNum.MP2200i, this.ClientInfo);
+                            this.functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, (CMDeviceTypeNum)(int)CMDeviceTypeNum.DEVICE_PCI_EX, this.ClientInfo);
                         }
                     }
                     else
@@ -295,11 +293,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // succeeded or not.
                         this.ClientInfo = (EvlavanServoCMAP_CpcClient)objClient.Clone();
                         this.ClientInfo.Password = string.Empty;
-                        this.m_MPSlotDataOut.Initialize();
+                        m_MPSlotDataOut.Initialize();
 
                         uint ret2 = functionConnect.SearchPCI(nSelectedCPU, nSelectedOptionCPU,
                         port, ref MPAxisInfo, ref MPAxisName,
-                        ref comment, ref mpOpenInfo, ref MPSerchStatus, ref this.m_MPSlotDataOut);
+                        ref comment, ref mpOpenInfo, ref MPSerchStatus, ref m_MPSlotDataOut);
 
                         if (ret2 == 0)
                         {
@@ -389,7 +387,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         }
                         // The passed ClientInfo is the one taken for the last entry that reached
                         // the search call.
-                        this.functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, (CMDeviceTypeNum)(int)CMDeviceTypeNum.MP2200i, this.ClientInfo);
+                        this.functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, (CMDeviceTypeNum)(int)CMDeviceTypeNum.DEVICE_PCI_EX, this.ClientInfo);
                     }
                 }
             }
@@ -508,7 +506,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // There are sixteen slot entries, but only the first one is filled with the
                     // axis range below.
                     EvlavanServoSLOT_SCAN_SLAVE_INFO[] pSlotScanSlaveInfo = new EvlavanServoSLOT_SCAN_SLAVE_INFO[16];
-                    this.m_MPSlotDataOut.Initialize();
+                    m_MPSlotDataOut.Initialize();
                     //スロットスキャン詳細情報初期化
                     for (int i = 0; i < pSlotScanSlaveInfo.Length; i++)
                     {
@@ -555,7 +553,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     ret2 = functionConnect.SearchPLC(strRemoteServer, port, ref MPAxisInfo,
                                                          ref MPAxisName, ref comment, ref mpOpenInfo, ref MPSerchStatus,
-                                                         ref this.m_MPSlotDataOut, pLineNumber, ref pSlotScanSlaveInfo);
+                                                         ref m_MPSlotDataOut, pLineNumber, ref pSlotScanSlaveInfo);
                     // 0 means the PLC search succeeded, and any other value is passed on as an
                     // error code.
                     if (ret2 == 0)
@@ -654,7 +652,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         }
                     }
                     // Unlike the PCI Express path, no client info is passed for the MPLink device.
-                    this.functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, (CMDeviceTypeNum)(int)CMDeviceTypeNum.MPLink);
+                    this.functionConnect.SetMPDetectInfo(MpOpenInfo, MpAxisinfo, MpAxisName, StationComment, nMPSerchStatus, (CMDeviceTypeNum)(int)CMDeviceTypeNum.DEVICE_PLC);
                 }
             }
 

@@ -15,9 +15,10 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using MessageBoxDefaultButton = System.Windows.Forms.MessageBoxDefaultButton;
 using DialogResult = System.Windows.Forms.DialogResult;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.Views;
 
@@ -220,7 +221,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     if (nDectType == 0) // Ethernet
                     {
-                        nDeviceType = ComponentInfo.CMDeviceTypeNum.MP900i;
+                        nDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER;
                         nMaxCh = 32;         // Ethernet の場合32で固定
 
                         MpAxisinfo = new EvlavanServoAXIS_INFO[nMaxCh];
@@ -343,7 +344,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     else if (nDectType == 1) // PCI or PCIExpress
                     {
                         // ℃InitialInfo初期化
-                        nDeviceType = ComponentInfo.CMDeviceTypeNum.MP900is;
+                        nDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_PCI;
                         // ClientInfo is reset only on the PCI path. It is passed as it stands to
                         // SetMPDetectInfo at the end.
                         nMaxCh = 512;          // PCI or PCIExpress の場合、512で固定
@@ -538,8 +539,8 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // The list starts with a pack entry typed MDL/PLC, then one entry per axis.
                     // The selected axis appears in both.
                     ComponentInfo componentInfo = new ComponentInfo();
-                    componentInfo.DeviceType = ComponentInfo.DeviceTypeNum.MDL;
-                    componentInfo.CMDeviceType = ComponentInfo.CMDeviceTypeNum.PLC;
+                    componentInfo.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_MP;
+                    componentInfo.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_PLC;
 
                     componentInfo.MDLConInfo.AxisAdrs = stairAxisInfo.axis;
                     componentInfo.MDLConInfo.AxisInfo = stairAxisInfo;
@@ -591,9 +592,9 @@ namespace NorroBex.Modules.Connect.ViewModels
                     {
                         case StartTypes.Edit:
 
-                            if (componentInfoEdit != null && componentInfoEdit.DeviceType != ComponentInfo.DeviceTypeNum.無し)
+                            if (componentInfoEdit != null && componentInfoEdit.DeviceType != ComponentInfo.DeviceTypeNum.DEVICE_NONE)
                             {
-                                if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.MDL, ComponentInfo.CMDeviceTypeNum.PLC, ComponentIDEdit, ref ListComponentInfo))
+                                if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PLC, ComponentIDEdit, ref ListComponentInfo))
                                 {
                                     functionProject.ModServoPack(ComponentIDEdit, ListComponentInfo, true);
                                 }
@@ -644,7 +645,7 @@ namespace NorroBex.Modules.Connect.ViewModels
         {
             // Always returns this code. Exceptions from the display or the message box are
             // swallowed so that the search loop can go on.
-            MAWErrorCode err = MAWErrorCode.ClientCM_Search_NetworkChangeFail;
+            MAWErrorCode err = MAWErrorCode.ERR_CONNECT_FAIL_SETPORT;
 
             try
             {

@@ -53,8 +53,8 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // Only the first component carries DeviceType and CMDeviceType. The entries
                     // after it hold axis data only. That is why listComp[0] is the one handed to
                     // SetComSettingInfo.
-                    comp.DeviceType = ComponentInfo.DeviceTypeNum.CM;
-                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.USB;
+                    comp.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_USB;
+                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_NONE;
                     comp.MDLConInfo.AxisAdrs = axisinfo.axis;
                     comp.MDLConInfo.AxisInfo = axisinfo;
 
@@ -120,7 +120,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             // The newly found axes are checked against the component being edited.
                             // Only a match replaces that pack through ModServoPack. Otherwise
                             // ResumeServoPack brings the existing pack back.
-                            if (ComparerServoInfo(ComponentInfo.DeviceTypeNum.CM, ComponentIDEdit, listComp))
+                            if (ComparerServoInfo(ComponentInfo.DeviceTypeNum.DEVICE_USB, ComponentIDEdit, listComp))
                             {
                                 functionProject.ModServoPack(ComponentIDEdit, listComp, true);
                             }
@@ -210,8 +210,8 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     // 軸_1
                     comp = new ComponentInfo();
-                    comp.DeviceType = ComponentInfo.DeviceTypeNum.MP;
-                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.MP;
+                    comp.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_MP;
+                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER;
                     comp.MDLConInfo.AxisAdrs = axisinfo.axis;
                     comp.MDLConInfo.AxisInfo = axisinfo;
                     // MpOpenInfo and MpAxisName are read with the same index as MpAxisinfo. They
@@ -273,7 +273,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     if (_starttype == StartTypes.Edit)
                     {
                         // ウインドウ起動時の情報が空に見える場合
-                        if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.UnKnown))
+                        if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_NONE))
                         {
                             // 現状、キャンセルフラグ無しのメソッドしか無いので、軸数が違う場合だけ
 
@@ -290,7 +290,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             // This branch is reached only when the component captured at window
                             // start has a known device type. listComp goes by ref, so ModServoPack
                             // receives whatever list CheckEditAxisConnectInfo leaves behind.
-                            if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.MP, ComponentInfo.CMDeviceTypeNum.MP, ComponentIDEdit, ref listComp))
+                            if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER, ComponentIDEdit, ref listComp))
                             {
                                 functionProject.ModServoPack(ComponentIDEdit, listComp, true);
                             }
@@ -382,8 +382,8 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     // 軸_1
                     comp = new ComponentInfo();
-                    comp.DeviceType = ComponentInfo.DeviceTypeNum.MP;
-                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.PCI;
+                    comp.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_MP;
+                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_PCI;
                     comp.MDLConInfo.AxisAdrs = axisinfo.axis;
                     comp.MDLConInfo.AxisInfo = axisinfo;
                     comp.MDLConInfo.MP = MpOpenInfo[index];
@@ -435,7 +435,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     if (_starttype == StartTypes.Edit)
                     {
                         // ウインドウ起動時の情報が空に見える場合
-                        if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.UnKnown))
+                        if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_NONE))
                         {
                             // 現状、キャンセルフラグ無しのメソッドしか無いので、軸数が違う場合だけ
 
@@ -450,7 +450,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         {
                             // The PCI type is passed so the comparison checks the edited component
                             // as a PCI connection.
-                            if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.MP, ComponentInfo.CMDeviceTypeNum.PCI, ComponentIDEdit, ref listComp))
+                            if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PCI, ComponentIDEdit, ref listComp))
                             {
                                 functionProject.ModServoPack(ComponentIDEdit, listComp, true);
                             }
@@ -511,8 +511,8 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     // 軸_1
                     comp = new ComponentInfo();
-                    comp.DeviceType = ComponentInfo.DeviceTypeNum.MP;
-                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.CM_Express;
+                    comp.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_MP;
+                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX;
                     comp.MDLConInfo.AxisAdrs = axisinfo.axis;
                     comp.MDLConInfo.AxisInfo = axisinfo;
                     comp.MDLConInfo.MP = MpOpenInfo[index];
@@ -564,7 +564,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     if (_starttype == StartTypes.Edit)
                     {
                         // ウインドウ起動時の情報が空に見える場合
-                        if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.UnKnown))
+                        if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_NONE))
                         {
                             // 軸数の比較だけ
                             if (!ModServoPackCheckAxisCount(ComponentIDEdit, listComp, true))
@@ -577,7 +577,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         {
                             // The PCI Express type is passed so the comparison checks the edited
                             // component as a PCI Express connection.
-                            if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.MP, ComponentInfo.CMDeviceTypeNum.CM_Express, ComponentIDEdit, ref listComp))
+                            if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX, ComponentIDEdit, ref listComp))
                             {
                                 functionProject.ModServoPack(ComponentIDEdit, listComp, true);
                             }
@@ -644,8 +644,8 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     // 軸_1
                     comp = new ComponentInfo();
-                    comp.DeviceType = ComponentInfo.DeviceTypeNum.MP;
-                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.Ethernet;
+                    comp.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_MP;
+                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT;
                     comp.MDLConInfo.AxisAdrs = axisinfo.axis;
                     comp.MDLConInfo.AxisInfo = axisinfo;
                     comp.MDLConInfo.MP = MpOpenInfo[index];
@@ -708,7 +708,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // 編集
                         case StartTypes.Edit:
                             // ウインドウ起動時の情報が空に見える場合
-                            if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.UnKnown))
+                            if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_NONE))
                             {
                                 // 現状、キャンセルフラグ無しのメソッドしか無いので、軸数が違う場合だけ
 
@@ -721,10 +721,10 @@ namespace NorroBex.Modules.Connect.ViewModels
                             }
                             else
                             {
-                                // Ethernet edit uses ComparerServoInfo with DeviceTypeNum.MP
+                                // Ethernet edit uses ComparerServoInfo with DeviceTypeNum.DEVICE_MP
                                 // instead of CheckEditAxisConnectInfo. listComp is passed without
                                 // ref, so the same list object goes on to ModServoPack.
-                                if (ComparerServoInfo(ComponentInfo.DeviceTypeNum.MP, ComponentIDEdit, listComp))
+                                if (ComparerServoInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentIDEdit, listComp))
                                 {
                                     functionProject.ModServoPack(ComponentIDEdit, listComp, true);
                                 }
@@ -785,8 +785,8 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     // 軸_1
                     comp = new ComponentInfo();
-                    comp.DeviceType = ComponentInfo.DeviceTypeNum.MP;
-                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.Ethernet_SVD;
+                    comp.DeviceType = ComponentInfo.DeviceTypeNum.DEVICE_MP;
+                    comp.CMDeviceType = ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD;
                     comp.MDLConInfo.AxisAdrs = axisinfo.axis;
                     comp.MDLConInfo.AxisInfo = axisinfo;
                     comp.MDLConInfo.MP = MpOpenInfo[index];
@@ -848,7 +848,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // 編集
                         case StartTypes.Edit:
                             // ウインドウ起動時の情報が空に見える場合
-                            if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.UnKnown))
+                            if ((componentInfoEdit == null) || (componentInfoEdit.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_NONE))
                             {
                                 // 現状、キャンセルフラグ無しのメソッドしか無いので、軸数が違う場合だけ
 
@@ -864,7 +864,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                                 // The SVD Ethernet type is passed, keeping it apart from plain
                                 // Ethernet during the comparison.
-                                if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.MP, ComponentInfo.CMDeviceTypeNum.Ethernet_SVD, ComponentIDEdit, ref listComp))
+                                if (CheckEditAxisConnectInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD, ComponentIDEdit, ref listComp))
                                 {
                                     functionProject.ModServoPack(ComponentIDEdit, listComp, true);
                                 }
@@ -1091,7 +1091,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 (EvlavanServoAXIS_NAME[])null,
                 (string[])null,
                 (ushort[])null,
-                ComponentInfo.CMDeviceTypeNum.USB,
+                ComponentInfo.CMDeviceTypeNum.DEVICE_NONE,
                 (EvlavanServoCMAP_CpcClient)null
             );
 
@@ -1153,11 +1153,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // Only edit mode derives the type from the component. A new connection keeps
                     // the OnlineCommunicationType already set. A CM device maps to USB, matching
                     // the CM device type that ConnectServoUSB writes.
-                    if (componentInfoEdit.DeviceType.Equals(ComponentInfo.DeviceTypeNum.CM))
+                    if (componentInfoEdit.DeviceType.Equals(ComponentInfo.DeviceTypeNum.DEVICE_USB))
                     {
                         OnlineCommunicationType = SelectType.communicationUSB;
                     }
-                    else if (componentInfoEdit.DeviceType.Equals(ComponentInfo.DeviceTypeNum.MP))
+                    else if (componentInfoEdit.DeviceType.Equals(ComponentInfo.DeviceTypeNum.DEVICE_MP))
                     {
                         // リモートかどうかのチェック
                         bool brem = Remote.CheckRemote(componentInfoEdit.MDLConInfo.MP.nPortNo);
@@ -1168,7 +1168,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         switch (componentInfoEdit.CMDeviceType)
                         {
                             // PCI
-                            case ComponentInfo.CMDeviceTypeNum.PCI:
+                            case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI:
 
                                 if (brem)
                                 {
@@ -1181,7 +1181,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 break;
 
                             // HMIサーボ
-                            case ComponentInfo.CMDeviceTypeNum.MP:
+                            case ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER:
                                 if (brem)
                                 {
                                     OnlineCommunicationType = SelectType.communicationRemoteCM;
@@ -1193,22 +1193,22 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 break;
 
                             // モーションネット(PMAC)
-                            case ComponentInfo.CMDeviceTypeNum.PLC:
+                            case ComponentInfo.CMDeviceTypeNum.DEVICE_PLC:
                                 OnlineCommunicationType = SelectType.communicationPLC;
                                 break;
 
                             // Ethernet直結
-                            case ComponentInfo.CMDeviceTypeNum.Ethernet:
+                            case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT:
                                 OnlineCommunicationType = SelectType.communicationEthernetDirect;
                                 break;
 
                             // Ethernet直結(SVD)
-                            case ComponentInfo.CMDeviceTypeNum.Ethernet_SVD:
+                            case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD:
                                 OnlineCommunicationType = SelectType.communicationEthernetDirect_SVD;
                                 break;
 
                             // PCI Express
-                            case ComponentInfo.CMDeviceTypeNum.CM_Express:
+                            case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX:
 
                                 if (brem)
                                 {

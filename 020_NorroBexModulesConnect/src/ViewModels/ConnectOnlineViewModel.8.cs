@@ -11,8 +11,8 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Infrastructure.Events;
 using System.Windows.Forms;
 using static NorroBex.Infrastructure.Interfaces.ComponentInfo;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Behaviors;
 using NorroBex.Modules.Connect.Interfaces;
 
 namespace NorroBex.Modules.Connect.ViewModels
@@ -60,10 +60,10 @@ namespace NorroBex.Modules.Connect.ViewModels
                     {
                         // A CM component never counts as editable here, whatever the online type
                         // is.
-                        case DeviceTypeNum.TypeCM:
+                        case DeviceTypeNum.DEVICE_MP:
                             break;
 
-                        case DeviceTypeNum.TypeMP:
+                        case DeviceTypeNum.DEVICE_CM:
                             /*
                              * オンライン接続の選択肢がない場合には後続の処理にはいる必要がないが
                              * オンライン情報を取得するのは流れとして以降の処理にてあるため
@@ -74,7 +74,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                         // An MDL component is editable only when no session has been found yet or
                         // the session is USB; with any other online type it stays false.
-                        case DeviceTypeNum.TypeMDL:
+                        case DeviceTypeNum.DEVICE_USB:
                             if (OnlineCommunicationType == SelectType.communicationInitialize || OnlineCommunicationType == SelectType.communicationUSB)
                             {
                                 result = true;
@@ -115,7 +115,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     switch (deviceType)
                     {
                         // USB
-                        case DeviceTypeNum.TypeCM:
+                        case DeviceTypeNum.DEVICE_MP:
                             {
                                 bool isRemote = false;
                                 // Without open info the connection is treated as local, so
@@ -133,7 +133,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                     // and RemotePCI enable and border getters accept both the PCI
                                     // and the Express value, so both properties must stay within
                                     // that pair.
-                                    case CMDeviceTypeNum.TypePCI:
+                                    case CMDeviceTypeNum.DEVICE_PCI:
                                         if (isRemote)
                                         {
                                             OnlineCommunicationType = SelectType.communicationRemotePCI;
@@ -168,7 +168,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                     // Only the PCI and PCIExpress branches change
                                     // SelectCommunicationType; USB, PLC and Ethernet leave the
                                     // current selection unchanged.
-                                    case CMDeviceTypeNum.TypeUSB:
+                                    case CMDeviceTypeNum.DEVICE_MPCONTROLLER:
                                         if (isRemote)
                                         {
                                             OnlineCommunicationType = SelectType.communicationRemoteCM;
@@ -179,21 +179,21 @@ namespace NorroBex.Modules.Connect.ViewModels
                                         }
                                         break;
 
-                                    case CMDeviceTypeNum.TypePLC:
+                                    case CMDeviceTypeNum.DEVICE_PLC:
                                         OnlineCommunicationType = SelectType.communicationPLC;
                                         break;
 
-                                    case CMDeviceTypeNum.TypeETHERNET:
+                                    case CMDeviceTypeNum.DEVICE_ETHERDIRECT:
                                         OnlineCommunicationType = SelectType.communicationEthernetDirect;
                                         break;
 
-                                    case CMDeviceTypeNum.TypeETHERNET_SVD:
+                                    case CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD:
                                         OnlineCommunicationType = SelectType.communicationEthernetDirect_SVD;
                                         break;
 
                                     // The online type stays PCIExpress even when the port id sends
                                     // the highlight back to plain PCI.
-                                    case CMDeviceTypeNum.TypePCIExpress:
+                                    case CMDeviceTypeNum.DEVICE_PCI_EX:
                                         if (isRemote)
                                         {
                                             OnlineCommunicationType = SelectType.communicationRemotePCIExpress;
@@ -231,7 +231,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             break;
 
                         // Php500以降
-                        case DeviceTypeNum.TypeMDL:
+                        case DeviceTypeNum.DEVICE_USB:
                             // Any online MDL component is reported as USB, and no CM device type
                             // is read for it.
                             OnlineCommunicationType = SelectType.communicationUSB;
@@ -361,7 +361,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             // Starts as true, and only a mismatch or a "No" to the conditional prompt turns it
             // false.
             bool bResult = true;
-            ResultNum serret = ResultNum.ERR_COMPARE_COMPLETE;
+            ResultNum serret = ResultNum.EQUAL;
             string[] strMessage = null;
 
             EvlavanServoAXIS_INFO fnservoinfo;
@@ -371,7 +371,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             // サーボ機種が異なる場合はエラー
             if (lstComponents.Count != info.Count - 1)
             {
-                serret = ResultNum.ERR_COMPARE_NOTEQUAL;
+                serret = ResultNum.NOT_EQUAL;
             }
             else
             {
@@ -392,15 +392,14 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
 
 
-            // NormalEnd and ERR_COMPARE_COMPLETE both count as a match and show no message.
+            // EQUAL counts as a match and shows no message.
             switch (serret)
             {
-                case ResultNum.NormalEnd:
-                case ResultNum.ERR_COMPARE_COMPLETE:
+                case ResultNum.EQUAL:
                     //オフラインと一致する
                     break;
 
-                case ResultNum.ERR_COMPARE_NOTEQUAL:
+                case ResultNum.NOT_EQUAL:
                     //オフラインと一致しない
                     messageBoxService.ShowMsg(_resourceService.GetResourceString(strResouceName, "Online_CompareNotEqualOffline"),
                                                MessageBoxButtons.OK,
@@ -410,7 +409,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     break;
 
                 // The user decides here: Yes keeps the result true and No rejects the connection.
-                case ResultNum.ERR_COMPARE_CONDITIONALLY:
+                case ResultNum.CONDITIONALLY:
                     //条件付きでオフラインと一致する
                     if (messageBoxService.ShowMsg(_resourceService.GetResourceString(strResouceName, "Online_CompareConditiionallyOffline"),
                                                    MessageBoxButtons.YesNo,
@@ -497,7 +496,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             // Same rules as ComparerServoInfo, except that each offline axis is first run through
             // GetPreConnectAxisInfo. The first axis that fails ends the check.
             bool bResult = true;
-            ResultNum serret = ResultNum.ERR_COMPARE_COMPLETE;
+            ResultNum serret = ResultNum.EQUAL;
             string[] strMessage = null;
 
             // Same layout as above: infoList[0] is not an axis, so 2 axes need 3 entries.
@@ -506,7 +505,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             // サーボ機種が異なる場合はエラー
             if (lstComponents.Count != infoList.Count - 1)
             {
-                serret = ResultNum.ERR_COMPARE_NOTEQUAL;
+                serret = ResultNum.NOT_EQUAL;
             }
             else
             {
@@ -551,12 +550,11 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             switch (serret)
             {
-                case ResultNum.NormalEnd:
-                case ResultNum.ERR_COMPARE_COMPLETE:
+                case ResultNum.EQUAL:
                     //オフラインと一致する
                     break;
 
-                case ResultNum.ERR_COMPARE_NOTEQUAL:
+                case ResultNum.NOT_EQUAL:
                     //オフラインと一致しない
                     messageBoxService.ShowMsg(_resourceService.GetResourceString(strResouceName, "Online_CompareNotEqualOffline"),
                                                MessageBoxButtons.OK,
@@ -565,7 +563,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     bResult = false;
                     break;
 
-                case ResultNum.ERR_COMPARE_CONDITIONALLY:
+                case ResultNum.CONDITIONALLY:
                     //条件付きでオフラインと一致する
                     if (messageBoxService.ShowMsg(_resourceService.GetResourceString(strResouceName, "Online_CompareConditiionallyOffline"),
                                                    MessageBoxButtons.YesNo,

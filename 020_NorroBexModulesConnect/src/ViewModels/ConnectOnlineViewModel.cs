@@ -9,24 +9,14 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Modules.Connect.Behaviors;
 using NorroBex.Modules.Connect.Events;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
-using NorroBex.Modules.Connect.Models;
-using NorroBex.Modules.Connect.Resources;
-using NorroBex.Modules.Connect.Services;
-using NorroBex.Infrastructure.CommandProxies;
-using NorroBex.Infrastructure.Constants;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
-using NorroBex.Infrastructure.Events.RegisterAssemblyEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.ToolSet;
-using NorroBex.Infrastructure.Api.Drive.RtlDriver;
 
-using NorroBex.Infrastructure.Api.Drive.CSNative;
 
 namespace NorroBex.Modules.Connect.ViewModels
 {
@@ -211,7 +201,7 @@ namespace NorroBex.Modules.Connect.ViewModels
         public UserControl View { get; set; }
 
         /// <summary>ページ切り替え回数</summary>
-        private readonly int _carouselPageSize = 3;
+        private int _carouselPageSize = 3;
 
         /// <summary>
         /// コンストラクタ

@@ -4,7 +4,7 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Events.OfflineEvents;
+using static NorroBex.Modules.Connect.Events.OfflineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -1148,7 +1148,7 @@ namespace NorroBex.Modules.Connect.ViewModels
         private void BackCommand()
         {
             // メインビューの表示切替イベント発行
-            eventAggregator.GetEvent<SetViewModeEvents>().Publish(OfflineViewMode.SelectListView);
+            eventAggregator.GetEvent<SetViewModeEvents>().Publish((int)ViewMode.SelectListView);
         }
 
         /// <summary>
@@ -1269,10 +1269,9 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     // 制御可能FLAG確認します。
                     ushort OffSetMask = 0;
-                    // Elsewhere in this class the count and list calls treat a nonzero return as
-                    // success. This call is the opposite: it counts as successful only when it
-                    // returns 0. Any other return clears the mask to zero.
-                    if (functionServo.YeGetOfflineSvControlTypeMaskValueIF(ListAxisNo[i], ref OffSetMask) == 0)
+                    // As with the other calls in this class, a nonzero return is success. A
+                    // failed call clears the mask to zero.
+                    if (functionServo.YeGetOfflineSvControlTypeMaskValueIF(ListAxisNo[i], ref OffSetMask) != 0)
                     {
                         hYefservo_axis_info.sv_control_type = OffSetMask;
                     }

@@ -133,7 +133,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     nServoIndex = _SelectServo.Index;
                 eventAggregator.GetEvent<NorroBex.Modules.Connect.Events.OfflineEvents.SelectBaseServoEvents>().Publish(nServoIndex);
                 if (_SelectServo != null)
-                    eventAggregator.GetEvent<NorroBex.Modules.Connect.Events.OfflineEvents.SetViewModeEvents>().Publish((int)ConnectOfflineSelViewModel.ViewMode.Servo);
+                    eventAggregator.GetEvent<NorroBex.Modules.Connect.Events.OfflineEvents.SetViewModeEvents>().Publish((int)ViewMode.Servo);
             }
         }
         #endregion

@@ -2,9 +2,10 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Connect.DataItem;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.Views;
 using System;
@@ -56,7 +57,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             //NetworkAdapter情報の設定
             SetAdaptList();
             //接続情報の表示(Offline→New→Online)
-            ComponentInfo cinfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.CM_MP, ComponentInfo.CMDeviceTypeNum.MPE);
+            ComponentInfo cinfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER);
             // SetAdaptList must already have run, because both branches only update items already
             // in AdaptListCM.
             if (cinfo == null)
@@ -364,7 +365,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     ComponentInfo componentInfo = iComponent.GetComponentInfo();
                     // Either condition is enough to lock the rows. Copying the address and CPU
                     // below also requires MPE.
-                    if (componentInfo.DeviceType == ComponentInfo.DeviceTypeNum.CM_MP || componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.MPE)
+                    if (componentInfo.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_MP || componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER)
                     {
                         if (AdaptListCM != null && AdaptListCM.Count != 0)
                         {
@@ -376,7 +377,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             bIsDiff = Remote.CheckRemote(componentInfo.MDLConInfo.MP.nPortNo);
                             foreach (ItemCMInfo cm in AdaptListCM)
                             {
-                                if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.MPE) && !bIsDiff)
+                                if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER) && !bIsDiff)
                                 {
                                     cm.IPAddressMP = componentInfo.MDLConInfo.MP.IPAddress;
                                     // nCpuNo keeps the CPU number in bits 8 to 15. For example,
@@ -413,13 +414,13 @@ namespace NorroBex.Modules.Connect.ViewModels
             {
                 // Unlike the method above, nothing is locked here; only the saved address and CPU
                 // are put back.
-                if ((componentInfo.DeviceType == ComponentInfo.DeviceTypeNum.CM_MP) || (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.MPE))
+                if ((componentInfo.DeviceType == ComponentInfo.DeviceTypeNum.DEVICE_MP) || (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER))
                 {
                     bool bIsDiff;
                     bIsDiff = Remote.CheckRemote(componentInfo.MDLConInfo.MP.nPortNo);
                     foreach (ItemCMInfo cm in AdaptListCM)
                     {
-                        if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.MPE) && !bIsDiff)
+                        if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER) && !bIsDiff)
                         {
                             cm.IPAddressMP = componentInfo.MDLConInfo.MP.IPAddress;
                             int cpuNum = (((componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0xff));

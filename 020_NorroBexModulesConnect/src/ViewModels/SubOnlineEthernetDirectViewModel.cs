@@ -2,11 +2,10 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Enums;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Widget;
 using NorroBex.Modules.Connect.DataItem;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.Views;
 using System;
@@ -114,21 +113,21 @@ namespace NorroBex.Modules.Connect.ViewModels
             // read, trying the Direct kind first and then the SVD kind.
             if (onlineCommunication == SelectType.communicationNull || ((selectCommunication != SelectType.communicationEthernetDirect) && (selectCommunication != SelectType.communicationEthernetDirect_SVD)))
             {
-                componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DrvCnvt, ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirect);
+                componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT);
                 if (componentInfo == null)
                 {
-                    componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DrvCnvt, ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirectSVD);
+                    componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD);
                 }
             }
             else
             {
                 if (selectCommunication == SelectType.communicationEthernetDirect)
                 {
-                    componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DrvCnvt, ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirect);
+                    componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT);
                 }
                 else if (selectCommunication == SelectType.communicationEthernetDirect_SVD)
                 {
-                    componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DrvCnvt, ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirectSVD);
+                    componentInfo = _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD);
                 }
             }
 
@@ -623,7 +622,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
 
             // 属性发生了变化，通知外部的PC通讯情况
-            _eventAggregator.GetEvent<NetworkInfoChangeEvents>().Publish(NetworkInfoType.PCSetting);
+            _eventAggregator.GetEvent<NetworkInfoChangeEvents>().Publish((int)NetworkInfoType.PCSetting);
         }
 
         /// <summary>
@@ -700,8 +699,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             // 相应部件的部件信息
             ComponentInfo componentInfo = compObj.GetComponentInfo();
 
-            if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirect) ||
-                (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirectSVD))
+            if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT) ||
+                (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD))
             {
                 // 向环状，设备信息数据写入对应的控制元素显示（提示：有时会出现空的时候，应该是初始化时处理也先放在这里），网卡信息跟内容资料里的相同
                 if ((AdaptListEthernetDirect != null) && (AdaptListEthernetDirect.Count != 0))
@@ -709,7 +708,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     foreach (ItemEthernetDirectInfo edi in AdaptListEthernetDirect)
                     {
                         // 设备信息数据写入对应的控制元素显示（提示：有时会出现空的时候，应该是初始化时处理也先放在这里），网卡信息跟内容资料里的相同
-                        if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirect)
+                        if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT)
                         {
                             // MP IP地址信息显示
                             edi.EthernetIPAddress = componentInfo.MDLConInfo.MP.IPAddress;
@@ -717,7 +716,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             edi.EthernetTypeSelected = 0;
                             edi.ToIP = componentInfo.MDLConInfo.MP.nAxisRangeEnd;
                         }
-                        else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirectSVD)
+                        else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD)
                         {
                             edi.EthernetIPAddress = componentInfo.MDLConInfo.MP.IPAddress;
 
@@ -774,13 +773,13 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
 
             // 还原已经保存的值
-            if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirect) ||
-                (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirectSVD))
+            if ((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT) ||
+                (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD))
             {
                 foreach (ItemEthernetDirectInfo edi in AdaptListEthernetDirect)
                 {
                     // 设备信息数据写入对应的控制元素显示
-                    if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirect)
+                    if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT)
                     {
                         string ipAddressString = componentInfo.MDLConInfo.MP.IPAddress;
 
@@ -814,7 +813,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // 设置检索范围的结束值
                         edi.ToIP = componentInfo.MDLConInfo.MP.nAxisRangeEnd;
                     }
-                    else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.PCCMEthernetDirectSVD)
+                    else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD)
                     {
                         // 显示Ip地址
                         edi.EthernetIPAddress = componentInfo.MDLConInfo.MP.IPAddress;

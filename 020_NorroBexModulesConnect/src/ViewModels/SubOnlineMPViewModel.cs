@@ -1080,12 +1080,12 @@ namespace NorroBex.Modules.Connect.ViewModels
                     NorroBex.Infrastructure.Interfaces.ComponentInfo cInfo = component.GetComponentInfo();
                     // Only controller-connection components fill and lock the panel; other device
                     // types leave every setting editable.
-                    if (cInfo.DeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.DeviceTypeNum.deviceControllerConnection)
+                    if (cInfo.DeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.DeviceTypeNum.DEVICE_MP)
                     {
                         // Remote is decided from the port number alone. For cmdMpMechaTrolinkII, a
                         // remote port leaves the MP fields untouched.
                         bool bRemote = Modules.Connect.Interfaces.Remote.CheckRemote(cInfo.MDLConInfo.MP.nPortNo);
-                        if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpMechaTrolinkII)
+                        if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER)
                         {
                             if (!bRemote)
                             {
@@ -1098,7 +1098,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 this.MPSelectedOptionCPU = nOptionCPU;
                             }
                         }
-                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpMechaTrolinkIII)
+                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PCI)
                         {
                             if (!bRemote)
                             {
@@ -1132,7 +1132,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 this.SelectedRemotePCISeries = cInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                             }
                         }
-                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpMpe720)
+                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                         {
                             if (!bRemote)
                             {
@@ -1153,7 +1153,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 this.SelectedRemotePCISeries = cInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                             }
                         }
-                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpPlc)
+                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PLC)
                         {
                             this.PLCIPAddress = cInfo.MDLConInfo.MP.IPAddress;
                             // Only the SelectDevicePLC entry exists in _dictSearchCondition. This
@@ -1178,7 +1178,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 this.RangeSearchConditionsData[0].AxisRangeEnd = (ushort)cInfo.MDLConInfo.MP.nAxisRangeEnd;
                             }
                         }
-                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpEthernet)
+                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT)
                         {
                             this.EthernetIPAddress = cInfo.MDLConInfo.MP.IPAddress;
                             // EthernetTypeSelected notifies and reruns ChangeDispEthernetType only
@@ -1186,7 +1186,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             // publishes only while an Ethernet device is selected.
                             this.EthernetTypeSelected = 0;
                         }
-                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpEthernetSV)
+                        else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD)
                         {
                             this.EthernetIPAddress = cInfo.MDLConInfo.MP.IPAddress;
                             this.EthernetTypeSelected = 1;
@@ -1233,14 +1233,14 @@ namespace NorroBex.Modules.Connect.ViewModels
             // Unlike FixOnlineSetting, this restores values without locking any input.
             if (componentInfo != null)
             {
-                if (componentInfo.DeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.DeviceTypeNum.deviceControllerConnection)
+                if (componentInfo.DeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.DeviceTypeNum.DEVICE_MP)
                 {
                     bool bRemote = Modules.Connect.Interfaces.Remote.CheckRemote(componentInfo.MDLConInfo.MP.nPortNo);
 
                     // The caption defaults to the MP text and is replaced only for the PLC type
                     // below.
                     this.OnlineMPViewPLC = resourceService.GetResourceString(strResouceName, "OnlineMPView_MP");
-                    if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpMechaTrolinkII)
+                    if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER)
                     {
                         if (!bRemote)
                         {
@@ -1249,7 +1249,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             this.MPSelectedOptionCPU = nOptionCPU;
                         }
                     }
-                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpMechaTrolinkIII)
+                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PCI)
                     {
                         if (!bRemote)
                         {
@@ -1296,7 +1296,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             this.SelectedRemoteOptionCPU = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0xff;
                         }
                     }
-                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpMpe720)
+                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                     {
                         if (!bRemote)
                         {
@@ -1328,7 +1328,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             this.SelectedRemoteOptionCPU = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0xff;
                         }
                     }
-                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpPlc)
+                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PLC)
                     {
                         this.OnlineMPViewPLC = resourceService.GetResourceString(strResouceName, "OnlineMPView_PLC");
                         this.PLCIPAddress = componentInfo.MDLConInfo.MP.IPAddress;
@@ -1347,12 +1347,12 @@ namespace NorroBex.Modules.Connect.ViewModels
                             this.RangeSearchConditionsData[0].AxisRangeEnd = (ushort)componentInfo.MDLConInfo.MP.nAxisRangeEnd;
                         }
                     }
-                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpEthernet)
+                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT)
                     {
                         this.EthernetIPAddress = componentInfo.MDLConInfo.MP.IPAddress;
                         this.EthernetTypeSelected = 0;
                     }
-                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.cmdMpEthernetSV)
+                    else if (componentInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT_SVD)
                     {
                         this.EthernetIPAddress = componentInfo.MDLConInfo.MP.IPAddress;
                         this.EthernetTypeSelected = 1;

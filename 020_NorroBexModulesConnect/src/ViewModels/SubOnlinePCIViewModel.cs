@@ -2,7 +2,7 @@ using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -157,21 +157,21 @@ namespace NorroBex.Modules.Connect.ViewModels
             if ((onlineCommunication == SelectType.none) || ((selectCommunication != SelectType.communicationPCI) && (selectCommunication != SelectType.communicationPCIExpress)))
             {
                 // 呼び出し時に前回の編集のみ行なう（保存しない）設定情報がなければ、前回の保存情報より対応したものを表示
-                componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.MpPCI);
+                componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PCI);
                 if (componentInfo == null)
                 {
-                    componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.MpPCIExpress);
+                    componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PCI_EX);
                 }
             }
             else
             {
                 if (selectCommunication == SelectType.communicationPCI)
                 {
-                    componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.MpPCI);
+                    componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PCI);
                 }
                 else if (selectCommunication == SelectType.communicationPCIExpress)
                 {
-                    componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.MpPCIExpress);
+                    componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PCI_EX);
                 }
             }
             // If nothing was saved, the defaults stay: series index 1, CPU index 0 and option CPU
@@ -263,11 +263,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                 if (iComponent != null)
                 {
                     ComponentInfo propComponentInfo = iComponent.GetComponentInfo();
-                    if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.MpPCI || propComponentInfo.CMDeviceType == CMDeviceTypeNum.MpPCIExpress)
+                    if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI || propComponentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI_EX)
                     {
                         if (!Connect.Interfaces.Remote.CheckRemote(propComponentInfo.MDLConInfo.MP.nPortNo))
                         {
-                            if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.MpPCI)
+                            if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI)
                             {
                                 // nCpuNo packs the base CPU number in the low byte and the option
                                 // CPU number in the next byte. For example, 0x0302 gives base 2
@@ -281,7 +281,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 // gives index 0 and PCI Express gives index 1.
                                 SelectedPCISeries = 0;
                             }
-                            else if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.MpPCIExpress)
+                            else if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI_EX)
                             {
                                 int baseCPUNo = propComponentInfo.MDLConInfo.MP.nCpuNo & 0x00FF;
                                 int optionCPUNo = (propComponentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0x00FF;
@@ -310,11 +310,11 @@ namespace NorroBex.Modules.Connect.ViewModels
             // A null, remote or non-PCI input leaves the current selections as they are.
             if (componentInfo != null)
             {
-                if (componentInfo.CMDeviceType == CMDeviceTypeNum.MpPCI || componentInfo.CMDeviceType == CMDeviceTypeNum.MpPCIExpress)
+                if (componentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI || componentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
                     if (!Connect.Interfaces.Remote.CheckRemote(componentInfo.MDLConInfo.MP.nPortNo))
                     {
-                        if (componentInfo.CMDeviceType == CMDeviceTypeNum.MpPCI)
+                        if (componentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI)
                         {
                             int baseCPUNo = componentInfo.MDLConInfo.MP.nCpuNo & 0x00FF;
                             int optionCPUNo = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0x00FF;
@@ -326,7 +326,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             // selects index 1. The enabled states are not touched here.
                             SelectedPCISeries = componentInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                         }
-                        else if (componentInfo.CMDeviceType == CMDeviceTypeNum.MpPCIExpress)
+                        else if (componentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PCI_EX)
                         {
                             int baseCPUNo = componentInfo.MDLConInfo.MP.nCpuNo & 0x00FF;
                             int optionCPUNo = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0x00FF;

@@ -5,6 +5,7 @@ using System.Linq;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using System.Windows.Input;
 using System.Windows.Media;

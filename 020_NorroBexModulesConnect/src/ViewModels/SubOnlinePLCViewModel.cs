@@ -5,7 +5,7 @@ using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Connect.DataItem;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using System;
 using System.Linq;
@@ -78,7 +78,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             ComponentInfo componentInfo = null;
 
             // 前回保存した実行時の設定値を取得して画面に設定
-            componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.MP, CMDeviceTypeNum.MpMechatroLink);
+            componentInfo = _functionConnect.GetComSettingInfo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_PLC);
             // Both branches end up calling DispPCNetworkInfo, because RestoreOnlineSetting starts
             // with it.
             if (componentInfo == null)
@@ -383,7 +383,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         if (iComponent != null)
                         {
                             ComponentInfo propComponentInfo = iComponent.GetComponentInfo();
-                            if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.MpMechatroLink)
+                            if (propComponentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PLC)
                             {
                                 foreach (var item in AdaptListPLC)
                                 {
@@ -443,7 +443,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 {
                     if (componentInfo != null)
                     {
-                        if (componentInfo.CMDeviceType == CMDeviceTypeNum.MpMechatroLink)
+                        if (componentInfo.CMDeviceType == CMDeviceTypeNum.DEVICE_PLC)
                         {
                             foreach (var item in AdaptListPLC)
                             {

@@ -2,10 +2,10 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Common;
 using NorroBex.Modules.Connect.DataItem;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.Views;
 using System;
@@ -80,11 +80,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                 selectCommunication != SelectType.communicationRemotePCIExpress)
             {
                 componentInfo =
-                    _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DeviceRemote, ComponentInfo.CMDeviceTypeNum.RemotePCI);
+                    _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PCI);
                 if (componentInfo == null)
                 {
                     componentInfo =
-                        _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DeviceRemote, ComponentInfo.CMDeviceTypeNum.RemotePCIExpress);
+                        _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX);
                 }
             }
             else
@@ -92,12 +92,12 @@ namespace NorroBex.Modules.Connect.ViewModels
                 if (selectCommunication == SelectType.communicationRemotePCI)
                 {
                     componentInfo =
-                    _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DeviceRemote, ComponentInfo.CMDeviceTypeNum.RemotePCI);
+                    _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PCI);
                 }
                 else if (selectCommunication == SelectType.communicationRemotePCIExpress)
                 {
                     componentInfo =
-                    _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DeviceRemote, ComponentInfo.CMDeviceTypeNum.RemotePCIExpress);
+                    _functionConnect.GetComSettingInfo(ComponentInfo.DeviceTypeNum.DEVICE_MP, ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX);
                 }
             }
 
@@ -469,8 +469,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             ComponentInfo componentInfo = component.GetComponentInfo();
 
             // リモートPCI、リモートPCI Express以外は対象外とする
-            if (!((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCI) ||
-                  (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCIExpress)))
+            if (!((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI) ||
+                  (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)))
             {
                 return;
             }
@@ -483,7 +483,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
             foreach (var rpci in AdaptListRemotePCI)
             {
-                if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCI)
+                if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI)
                 {
                     // nCpuNo packs two values. The low byte is the 1-based CPU number and the next
                     // byte is the option CPU. For 0x0302, cpu1 is 2, which gives CPU list index 1
@@ -504,7 +504,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // value selects the second.
                     rpci.SelectedRemotePCISeries = componentInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                 }
-                else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCIExpress)
+                else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
                     Int32 cpu1 = componentInfo.MDLConInfo.MP.nCpuNo & 0x00FF;
                     Int32 cpu2 = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0x00FF;
@@ -561,8 +561,8 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
 
             // リモートPCI、リモートPCI Express以外は対象外とする
-            if (!((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCI) ||
-                  (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCIExpress)))
+            if (!((componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI) ||
+                  (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)))
             {
                 return;
             }
@@ -575,7 +575,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
             foreach (var rpci in AdaptListRemotePCI)
             {
-                if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCI)
+                if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI)
                 {
                     Int32 cpu1 = componentInfo.MDLConInfo.MP.nCpuNo & 0x00FF;
                     Int32 cpu2 = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0x00FF;
@@ -593,7 +593,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     rpci.SelectedRemoteCPUNo = cpu1 - 1;
                     rpci.SelectedRemoteOptionCPU = cpu2;
                 }
-                else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.RemotePCIExpress)
+                else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
                     Int32 cpu1 = componentInfo.MDLConInfo.MP.nCpuNo & 0x00FF;
                     Int32 cpu2 = (componentInfo.MDLConInfo.MP.nCpuNo >> 8) & 0x00FF;

@@ -1,7 +1,6 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Connect.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

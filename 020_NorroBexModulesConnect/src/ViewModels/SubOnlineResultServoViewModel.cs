@@ -13,10 +13,11 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Interfaces.ComponentInfo;
-using NorroBex.Modules.Connect.Events.OnlineEvents;
+using static NorroBex.Infrastructure.Interfaces.ComponentInfo;
+using static NorroBex.Modules.Connect.Events.OnlineEvents;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Modules.Connect.Views;
 using UserControl = System.Windows.Controls.UserControl;
@@ -685,7 +686,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     {
                         case SelectType.communicationUSB:
                             {
-                                isInUse = _functionConnect.IsInUseConnection(null, info[i].axis, 0, DeviceTypeNum.USB);
+                                isInUse = _functionConnect.IsInUseConnection(null, info[i].axis, 0, DeviceTypeNum.DEVICE_USB);
                                 if (isInUse)
                                 {
                                     bCheckDisable = true;
@@ -1076,7 +1077,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // 使用中チェック対象通信タイプの場合
                     if (isTargetCommunicationType == true)
                     {
-                        isInUse = _functionConnect.IsInUseConnection(MPOpenInfo[i], info[i], cmdevType, DeviceTypeNum.Control);
+                        isInUse = _functionConnect.IsInUseConnection(MPOpenInfo[i], info[i], cmdevType, DeviceTypeNum.DEVICE_MP);
                         if (isInUse)
                         {
                             bCheckDisable = true;
@@ -1286,7 +1287,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     switch (selectType)
                     {
                         case SelectType.communicationEthernetDirect:
-                            isInUse = _functionConnect.IsInUseConnection(EthernetOpenInfo[i], info[i], cmdevType, DeviceTypeNum.Control);
+                            isInUse = _functionConnect.IsInUseConnection(EthernetOpenInfo[i], info[i], cmdevType, DeviceTypeNum.DEVICE_MP);
                             if (isInUse)
                             {
                                 bCheckDisable = true;
@@ -1355,7 +1356,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             try
             {
                 //既に接続しているサーボ情報が存在する場合はそれぞれのサーボの情報を参照して再度リストを作る
-                uint[] comIds = componentService.GetComponentList(uint.MaxValue);
+                List<uint> comIds = componentService.GetComponentList(uint.MaxValue);
                 foreach (uint item in comIds)
                 {
                     tempComponent = componentService.GetComponent(item);
@@ -1504,7 +1505,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             try
             {
                 //入力したサーボアンプ情報（解析できていないサーボも含む）から、情報を取得し、制御軸が同じかチェック
-                uint[] comIds = componentService.GetComponentList(uint.MaxValue);
+                List<uint> comIds = componentService.GetComponentList(uint.MaxValue);
 
                 foreach (uint item in comIds)
                 {
@@ -1555,7 +1556,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             try
             {
                 //IPアドレスで、制御軸を識別するためシリアル番号を取る必要がない
-                uint[] comIds = componentService.GetComponentList(uint.MaxValue);
+                List<uint> comIds = componentService.GetComponentList(uint.MaxValue);
 
                 foreach (uint item in comIds)
                 {

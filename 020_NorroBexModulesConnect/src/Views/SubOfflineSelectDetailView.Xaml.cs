@@ -5,7 +5,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Common;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;

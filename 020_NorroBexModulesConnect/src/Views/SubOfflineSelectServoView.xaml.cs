@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Common;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;

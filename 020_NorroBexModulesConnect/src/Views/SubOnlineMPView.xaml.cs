@@ -5,7 +5,6 @@ using Microsoft.Practices.Unity;
 using NorroBex.Modules.Connect.Interfaces;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Connect.ViewModels;
-using NorroBex.Modules.Connect.Models;
 using NorroBex.Modules.Connect.DataItem;
 
 

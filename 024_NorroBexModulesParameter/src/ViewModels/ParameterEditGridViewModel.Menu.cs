@@ -82,12 +82,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             {
                 return;
             }
-            var msg = _resourceService.GetResourceString(_resxName, "MB_CONF_SERVO_INIT_EXP");
-            if (_msgboxService.ShowMsg(msg, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
-            {
-                return;
-            }
-
+            // 実行の確認はサーボ機能側（初期化警告）で行う
             // 初期化種別（0:サーボ, 1:オプションを含む全て, 2:PROFINET）
             uint initializeType = 0;
             if (menuId == ParameterCommon.MENU_ID_ALL_INIT)
@@ -225,6 +220,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
             }
             if (!_observableParameterModel.CheckImportFileType(filePath, ParameterFileType.Usrs))
             {
+                var msg = _resourceService.GetResourceString(_resxName, "MB_ERR_IMPORT_EXP");
+                _msgboxService.ShowMsg(msg, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
             _ProcessRunningFlg = true;
@@ -259,6 +256,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
             }
             if (!_observableParameterModel.CheckImportFileType(filePath, ParameterFileType.Usr))
             {
+                var msg = _resourceService.GetResourceString(_resxName, "MB_ERR_IMPORT_EXP");
+                _msgboxService.ShowMsg(msg, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
             _ProcessRunningFlg = true;
@@ -579,14 +578,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
         internal void ReadBackList(uint servoId, int fileNo)
         {
             _ProcessRunningFlg = true;
-            foreach (uint compId in _componentService.GetComponentList(servoId))
-            {
-                if (string.IsNullOrEmpty(_observableParameterModel.GetAxisBindingName(compId)))
-                {
-                    continue;
-                }
-                _observableParameterModel.ProjectRead(compId, fileNo);
-            }
+            _observableParameterModel.ProjectRead(servoId, fileNo);
             RefreshAxisAfterImport(servoId);
             _ProcessRunningFlg = false;
         }

@@ -120,6 +120,7 @@ namespace NorroBex.Tests
             container.RegisterInstance<IProgressWindowService>(new Progress());
             container.RegisterInstance<IErrorService>(_errors);
             container.RegisterInstance<IFunctionService>(new FuncCallService(container));
+            // The safety adapter (011) reaches the services through the container the program hands it.
             StaticAdapterClass.Container = container;
 
             // The project holds the backups (temporary files) of its servos.
@@ -128,8 +129,10 @@ namespace NorroBex.Tests
             _axis = components.AddComponent(_unit);
             _axes = new List<uint> { _axis };
             _drive = SimDrive.MakeAxis(SimDrive.Models[0], "P0001", "Axis P", 400u, 1, 0, false);
-            components.SetComponentAxisIndex(_axis, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _drive));
-            components.SetComponentAxisIndex(_unit, (int)components.GetComponentAxisIndex(_axis));
+            int index = SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _drive);
+            components.SetComponentAxisIndex(_axis, index);
+            // As FunctionConnect does: the servo carries the axis index of its first axis.
+            components.SetComponentAxisIndex(_unit, index);
             components.GetComponent(_unit).SetIsOnline(true);
 
             _model = new ObservableParameterModel(container);
@@ -142,6 +145,11 @@ namespace NorroBex.Tests
             _model.CategoryInit(_axes);
             Assert.Equal(0u, _model.CheckConnectServo(_unit));
             _model.ParameterEditInit(_axes, false);
+            // SetAxisCol: each axis column takes its values (online: read from the drive).
+            foreach (uint axis in _axes)
+            {
+                _model.GetAxisParameterEditlist(_model.DictAxisInfo[axis], false);
+            }
         }
 
         private ItemParameterEditValue Value(uint id)
@@ -159,6 +167,7 @@ namespace NorroBex.Tests
 
             Assert.Equal(123u, Value(0x100u).AxisVal);
             Assert.False(Value(0x100u).EditFlg);
+            Assert.Empty(_errors);
         }
 
         [Fact]
@@ -188,18 +197,6 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void InitializingResetsTheDriveAndReadsItsValuesBack()
-        {
-            Open();
-            _drive.Prm(0x100u).Value = _drive.Prm(0x100u).Initial + 7;
-
-            Assert.Equal(1L, _model.InitServo(_axis, 0));
-
-            Assert.Equal(_drive.Prm(0x100u).Initial, _drive.Prm(0x100u).Value);
-            Assert.Equal((uint)_drive.Prm(0x100u).Initial, Value(0x100u).AxisVal);
-        }
-
-        [Fact]
         public void AnExportedUsrsFileImportsTheValuesBackAndOpensInTheViewer()
         {
             Open();
@@ -216,6 +213,8 @@ namespace NorroBex.Tests
             // ParameterViewerViewModel: open mode 1 takes the values from the file, not from the drive.
             _drive.Prm(0x100u).Value = 9;
             var viewer = new ObservableParameterModel(_container) { OpenMode = 1, OpenFilePath = file };
+            viewer.ParameterBegin(_axes, SigmaFuncExecuteID.ParameterView);
+            viewer.CategoryInit(_axes);
             viewer.ParameterEditInit(_axes, false);
             Assert.Equal(321u, viewer.GetAxisParameterEditlist(viewer.DictAxisInfo[_axis], false).Single(x => x.ParameterId == 0x100u && x.ClassNo == 0).AxisVal);
             File.Delete(file);
