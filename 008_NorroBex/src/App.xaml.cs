@@ -1,9 +1,13 @@
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure.Interfaces;
 using System;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
 using System.Windows;
 using System.Windows.Threading;
 
@@ -19,6 +23,12 @@ namespace NorroBex
         private ITicker timer;
         private Bootstrapper bootstrapper;
 
+        /// <summary>
+        /// プロセス間通信のポート名・オブジェクト名
+        /// </summary>
+        private const string IpcPortName = "NorroBex";
+        private const string IpcObjectName = "IpcRemoteObject";
+
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
@@ -26,6 +36,13 @@ namespace NorroBex
             // The application ends when the main window closes, even if other windows are still
             // open.
             ShutdownMode = ShutdownMode.OnMainWindowClose;
+
+            // 二重起動ならば、起動パラメータを先に起動したプロセスへ渡して終了する
+            if (!this.StartInterprocess(e.Args))
+            {
+                Current.Shutdown();
+                return;
+            }
 
             // 初期化(IRegistryServiceが初めて使われるタイミングで値を取得しに行くのでこの時点で最新化情報を取得しに行く処理を書いてある。)
             this.bootstrapper = new Bootstrapper();
@@ -73,6 +90,36 @@ namespace NorroBex
         }
 
         /// <summary>
+        /// プロセス間通信を開始する
+        /// 最初の起動はIPCチャネルにremoteObjectを公開し、timerで受け取りを監視する。
+        /// 二重起動はチャネルを開けないので、先に起動したプロセスのremoteObjectへ起動パラメータを渡す。
+        /// </summary>
+        /// <param name="args">起動パラメータ</param>
+        /// <returns>true:最初の起動, false:二重起動</returns>
+        private bool StartInterprocess(string[] args)
+        {
+            try
+            {
+                ChannelServices.RegisterChannel(new IpcServerChannel(IpcPortName), false);
+            }
+            catch (RemotingException)
+            {
+                ChannelServices.RegisterChannel(new IpcClientChannel(), false);
+                var firstProcess = (IpcRemoteObject)Activator.GetObject(typeof(IpcRemoteObject), "ipc://" + IpcPortName + "/" + IpcObjectName);
+                firstProcess.Args = args;
+                firstProcess.SetFlag = true;
+                return false;
+            }
+
+            this.remoteObject = new IpcRemoteObject();
+            RemotingServices.Marshal(this.remoteObject, IpcObjectName, typeof(IpcRemoteObject));
+            this.timer = new Ticker();
+            this.timer.Tick += this.OnTick;
+            this.timer.Start();
+            return true;
+        }
+
+        /// <summary>
         /// プロセス間通信用のオブジェクト
         /// </summary>
         public class IpcRemoteObject : MarshalByRefObject
@@ -88,6 +135,14 @@ namespace NorroBex
             /// 新規ビューを開くならば、このパラメータに起動パラメータ配列を定義する。
             /// </remarks>
             public string[] Args { get; set; }
+
+            /// <summary>
+            /// アプリケーションの終了まで公開し続ける（リース期限なし）
+            /// </summary>
+            public override object InitializeLifetimeService()
+            {
+                return null;
+            }
         }
         /// <summary>
         /// AppのタイマーTick毎に処理する処理
@@ -193,10 +248,17 @@ namespace NorroBex
         /// <param name="e"></param>
         protected override void OnExit(ExitEventArgs e)
         {
-            // timer stays null unless it has been assigned, so it is checked before Dispose.
+            // timer stays null in a second start, so it is checked before Dispose.
             if (timer != null)
             {
                 timer.Dispose();
+            }
+
+            // ログイン状態を解除し、ドライブライブラリを終了する
+            if (this.bootstrapper != null && this.bootstrapper.Container != null)
+            {
+                JaltaviaUserInfoManager.Instance.DeleteSessionInfoTableAllRecord();
+                this.bootstrapper.Container.Resolve<IFunctionServo>().YeDLLExitAPIIF();
             }
 
             base.OnExit(e);

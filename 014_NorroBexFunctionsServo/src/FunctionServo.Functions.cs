@@ -4547,6 +4547,8 @@ namespace NorroBex.Functions.Servo
             A_4 = ConvString(name, BUFFER_SIZE);
             FromNative(dataValue, A_6);
             FromNative(upload_data, A_7);
+            // The caller gets the file at the size the drive reports (its parsers read the CRC at the end).
+            Array.Resize(ref A_7, Math.Min((int)filesize, A_7.Length));
             A_8 = prosize;
             Module1.im((void*)name);
             return result;

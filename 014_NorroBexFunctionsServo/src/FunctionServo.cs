@@ -7291,7 +7291,7 @@ namespace NorroBex.Functions.Servo
         //
         // パラメーター:
         //   A_0:
-        //     [入力]コンポーネントID
+        //     [入力]アクセスID（軸インデックス）
         //
         //   A_1:
         //     [入力]デバイス
@@ -7304,7 +7304,7 @@ namespace NorroBex.Functions.Servo
         public virtual unsafe uint YeGetSupportProductSNIF(ushort A_0, uint A_1, ref ushort A_2)
         {
             ushort support = 0;
-            uint result = Module1.YeGetSupportProductSN((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, &support);
+            uint result = Module1.YeGetSupportProductSN(A_0, A_1, &support);
             A_2 = support;
             return result;
         }

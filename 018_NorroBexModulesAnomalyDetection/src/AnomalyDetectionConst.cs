@@ -68,4 +68,37 @@ namespace NorroBex.Modules.AnomalyDetection
         MS = 1000,
         US = 1000000,
     }
+
+    /// <summary>
+    /// トリガエッジ種別（トリガ条件ワードのbit4～7）
+    /// </summary>
+    public enum AnomalyDetectionPrmTraceEdgeType : ushort
+    {
+        /// <summary>立上り</summary>
+        Edge_Up = 1,
+        /// <summary>立下り</summary>
+        Edge_Down = 2,
+        /// <summary>立上り・立下り</summary>
+        Edge_UpDown = 3,
+        /// <summary>レベル以上</summary>
+        Edge_LvOver = 4,
+        /// <summary>レベル以下</summary>
+        Edge_UpUnder = 5
+    };
+
+    /// <summary>
+    /// 結果書込み（停止要求）状態
+    /// </summary>
+    public enum AnomalyDetectionReqStop : ushort
+    {
+        /// <summary>
+        /// 停止
+        /// </summary>
+        STOP = 0,
+
+        /// <summary>
+        /// 書込み中
+        /// </summary>
+        RUN = 1
+    };
 }

@@ -1,16 +1,17 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
+using NorroBex.Modules.AnomalyDetection.Interface;
+using NorroBex.Modules.AnomalyDetection.Models;
 using NorroBex.Modules.AnomalyDetection.ViewModels;
 using NorroBex.Modules.AnomalyDetection.Views;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Services;
 
 namespace NorroBex.Modules.AnomalyDetection
 {
     /// <summary>
-    /// Prism module entry point. Initialize registers nothing, so the views are built with their
-    /// own constructors.
+    /// Prism module entry point. The main view is opened by FuncCallService; the pages and models
+    /// are built by the main view model.
     /// </summary>
     class AnomalyDetectionModule : IModule
     {
@@ -30,6 +31,8 @@ namespace NorroBex.Modules.AnomalyDetection
         /// </summary>
         public void Initialize()
         {
+            // STDファイル操作モデル（編集ページが使用）
+            _container.RegisterType<IStdFileAccessModel, StdFileAccessModel>();
         }
     }
 }

@@ -52,7 +52,7 @@ public static unsafe partial class Module1
             list = new List<MonitorEntry>();
             foreach (SimMonitor m in Monitors(a, category))
             {
-                list.Add(new MonitorEntry { MonitorId = m.Id, Name = m.Name, DispType = (ushort)(m.Category == 1 ? 2 : 0), Order = (uint)list.Count, Active = 1u });
+                list.Add(new MonitorEntry { MonitorId = m.Id, Name = m.Name, DispType = m.DispType, Order = (uint)list.Count, Active = 1u });
             }
             lists[category] = list;
         }
@@ -73,9 +73,9 @@ public static unsafe partial class Module1
     {
         p->id = m.Id;
         PutString(p->mon_number, m.Number, 16);
-        PutString(p->category, m.Category == 1 ? "I/O" : "Motion", 64);
+        PutString(p->category, m.Category == 3 ? "I/O" : m.Category == 2 ? "Status" : "Motion", 64);
         PutString(p->mon_name, m.Name, 128);
-        p->disp_type = (ushort)(m.Category == 1 ? 2 : 0);
+        p->disp_type = m.DispType;
         PutString(p->on_content, "ON", 32);
         PutString(p->off_content, "OFF", 32);
         p->size = m.Size;
@@ -304,7 +304,7 @@ public static unsafe partial class Module1
             List<SimMonitor> list = Monitors(a, A_1);
             for (int i = 0; i < list.Count; i++)
             {
-                FillSetting(&A_2[i], list[i].Id, list[i].Name, (ushort)(list[i].Category == 1 ? 2 : 0), (uint)i, 1u);
+                FillSetting(&A_2[i], list[i].Id, list[i].Name, list[i].DispType, (uint)i, 1u);
             }
             return SimDrive.Ok();
         }

@@ -271,7 +271,7 @@ public static unsafe partial class Module1
             A_3->isVisible = 1;
             A_3->isReadOnly = 0;
             A_3->flash = 1;
-            A_3->disp_type = (ushort)(prm.Hex ? 1 : 0);
+            A_3->disp_type = (ushort)(prm.Hex ? 3 : prm.Min < 0 ? 1 : 2);
             A_3->access_level = 0xFFFF;
             A_3->sv_control_type = 0xFFFFFFFFu;
             A_3->control_mode = 0;
@@ -347,7 +347,11 @@ public static unsafe partial class Module1
         return YeUserPrmCheckPrmSet(A_0, A_1, A_2, A_3);
     }
 
-    /// <summary>Reads (or writes) the A_3 cells of A_2 by non-volatile address; each gets its success flag.</summary>
+    /// <summary>
+    /// Reads (or writes) the A_3 cells of A_2 by non-volatile address; each gets its success flag.
+    /// An address lies in the common area or in an axis area (YeGetTableEditSlotRegisterInfo); the
+    /// cell's own address is its offset in that area.
+    /// </summary>
     private static uint TableEditBatch(ushort axis, _tagTableEditRWTargetINFO* list, ushort count, bool write)
     {
         lock (SimDrive.Sync)
@@ -359,7 +363,8 @@ public static unsafe partial class Module1
             }
             for (int i = 0; i < count; i++)
             {
-                SimParameter prm = list[i].address % 2 == 0 ? a.Prm(list[i].address / 2) : null;
+                uint address = list[i].address < 0x0400u ? list[i].address : (list[i].address - 0x0400u) % 0x1000u;
+                SimParameter prm = address % 2 == 0 ? a.Prm(address / 2) : null;
                 bool ok = prm != null && (!write || WritePrm(prm, (int)list[i].value));
                 list[i].success = (ushort)(ok ? 1 : 0);
                 if (ok)

@@ -44,7 +44,10 @@ public sealed class SimMonitor
     public string Name;
     public string Unit;
     public ushort Size;
+    /// <summary>1: motion (command), 2: status, 3: I/O, as the monitor views ask for them.</summary>
     public ushort Category;
+    /// <summary>How a monitor view shows the value: 0 signed, 1 unsigned, 2 hex, 5 current alarm, 7 reference units.</summary>
+    public ushort DispType;
     public Func<SimAxis, uint> Read;
 }
 
@@ -495,26 +498,26 @@ public static class SimDrive
         }
     }
 
-    private static void Mon(SimAxis axis, uint id, string name, string unit, ushort size, ushort category, Func<SimAxis, uint> read)
+    private static void Mon(SimAxis axis, uint id, string name, string unit, ushort size, ushort category, Func<SimAxis, uint> read, ushort dispType = 0)
     {
-        axis.Monitors.Add(new SimMonitor { Id = id, Number = "Un" + id.ToString("X3"), Name = name, Unit = unit, Size = size, Category = category, Read = read });
+        axis.Monitors.Add(new SimMonitor { Id = id, Number = "Un" + id.ToString("X3"), Name = name, Unit = unit, Size = size, Category = category, DispType = dispType, Read = read });
     }
 
     private static void AddMonitors(SimAxis axis)
     {
         // The values follow the clock, so two reads a moment apart differ.
-        Mon(axis, 0x000u, "Motor Speed", "min-1", 2, 0, a => (uint)(a.ServoOn ? a.Speed + (int)(Math.Sin(Environment.TickCount / 200.0) * 3) : 0));
-        Mon(axis, 0x001u, "Speed Reference", "min-1", 2, 0, a => (uint)(a.ServoOn ? a.Speed : 0));
-        Mon(axis, 0x002u, "Torque Reference", "%", 2, 0, a => (uint)(int)(Math.Sin(Environment.TickCount / 300.0) * (a.ServoOn ? 40 : 2)));
-        Mon(axis, 0x005u, "Input Signal Monitor", "-", 2, 1, a => a.ServoOn ? 0x0001u : 0x0000u);
-        Mon(axis, 0x006u, "Output Signal Monitor", "-", 2, 1, a => (a.Alarm == 0 ? 0x0008u : 0u) | (a.ServoOn && a.Speed == 0 ? 0x0001u : 0u));
-        Mon(axis, 0x009u, "Accumulated Load Ratio", "%", 2, 0, a => (uint)(a.ServoOn ? 20 + (Environment.TickCount / 1000) % 5 : 0));
-        Mon(axis, 0x00Cu, "Position Reference Counter", "reference units", 4, 0, a => (uint)a.Position);
-        Mon(axis, 0x00Du, "Feedback Pulse Counter", "pulse", 4, 0, a => (uint)(a.Position + (a.ServoOn ? (long)a.Speed * Environment.TickCount / 60 : 0)));
-        Mon(axis, 0x012u, "Total Operation Time", "100 ms", 4, 0, a => (uint)(Environment.TickCount / 100) + (++a.MonitorReads));
+        Mon(axis, 0x000u, "Motor Speed", "min-1", 2, 1, a => (uint)(a.ServoOn ? a.Speed + (int)(Math.Sin(Environment.TickCount / 200.0) * 3) : 0));
+        Mon(axis, 0x001u, "Speed Reference", "min-1", 2, 1, a => (uint)(a.ServoOn ? a.Speed : 0));
+        Mon(axis, 0x002u, "Torque Reference", "%", 2, 1, a => (uint)(int)(Math.Sin(Environment.TickCount / 300.0) * (a.ServoOn ? 40 : 2)));
+        Mon(axis, 0x005u, "Input Signal Monitor", "-", 2, 3, a => a.ServoOn ? 0x0001u : 0x0000u, 2);
+        Mon(axis, 0x006u, "Output Signal Monitor", "-", 2, 3, a => (a.Alarm == 0 ? 0x0008u : 0u) | (a.ServoOn && a.Speed == 0 ? 0x0001u : 0u), 2);
+        Mon(axis, 0x009u, "Accumulated Load Ratio", "%", 2, 1, a => (uint)(a.ServoOn ? 20 + (Environment.TickCount / 1000) % 5 : 0));
+        Mon(axis, 0x00Cu, "Position Reference Counter", "reference units", 4, 1, a => (uint)a.Position, 7);
+        Mon(axis, 0x00Du, "Feedback Pulse Counter", "pulse", 4, 1, a => (uint)(a.Position + (a.ServoOn ? (long)a.Speed * Environment.TickCount / 60 : 0)));
+        Mon(axis, 0x012u, "Total Operation Time", "100 ms", 4, 2, a => (uint)(Environment.TickCount / 100) + (++a.MonitorReads), 1);
         // Drive status bits: 0 main power, 1 servo on, 2 hard-wired baseblock, 3 emergency stop,
         // 4 forward and 5 reverse overtravel. The current alarm code is its own item.
-        Mon(axis, 0x0F0u, "Drive Status", "-", 2, 1, a => 0x0001u | (a.ServoOn ? 0x0002u : 0u));
-        Mon(axis, 0x0F1u, "Current Alarm", "-", 2, 1, a => a.Alarm);
+        Mon(axis, 0x0F0u, "Drive Status", "-", 2, 2, a => 0x0001u | (a.ServoOn ? 0x0002u : 0u), 2);
+        Mon(axis, 0x0F1u, "Current Alarm", "-", 2, 2, a => a.Alarm, 5);
     }
 }

@@ -47,7 +47,7 @@ namespace NorroBex.GridCellFactorys
                 {
                     if (e.NewValue is string value)
                     {
-                        if(rowData.Status_id == SupportModelStatus.ErrorModel)
+                        if(rowData.Status_id == SupportModelStatus.RebootEequired)
                             cell._root.Background = Brushes.LightGreen;
 
                         cell._txtValue.Text = value;

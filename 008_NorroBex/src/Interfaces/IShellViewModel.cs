@@ -20,5 +20,10 @@ namespace NorroBex.Interfaces
     /// </summary>
     /// <param name="listFilepath">ファイル情報のリスト</param>
     void OpenDataFile( List<OpenProjectFileForViewerEventsArgs> listFilepath );
+
+    /// <summary>
+    /// タイトルを更新する
+    /// </summary>
+    void UpdateTitle();
   }
 }

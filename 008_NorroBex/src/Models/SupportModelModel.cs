@@ -10,8 +10,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 
 using NorroBex.Functions.Jaltavia;
-using NorroBex.Infrastructure.Entity.Environment;
-using NorroBex.Infrastructure.Events.HomeModuleEvents;
+using static NorroBex.Infrastructure.Events.HomeModuleEvents;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Models

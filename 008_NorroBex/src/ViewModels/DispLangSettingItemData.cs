@@ -275,7 +275,7 @@ namespace NorroBex.ViewModels
                 case SupportModelStatus.BeenApplied:
                     status = resourceService.GetResourceString(resxName, "SupportStatusBeenApplied");
                     break;
-                case SupportModelStatus.RebootRequired:
+                case SupportModelStatus.RebootEequired:
                     status = resourceService.GetResourceString(resxName, "SupportStatusRebootEequired");
                     break;
             }

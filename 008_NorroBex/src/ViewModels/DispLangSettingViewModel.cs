@@ -249,7 +249,7 @@ namespace NorroBex.ViewModels
             if (_selectLanguageTemp != this.SelectLanguage)
             {
                 string msg = _resourceService.GetResourceString("NorroBex.Properties.Resources", "msgSetLangOK");
-                MsgBoxReturns msgBtn;
+                DialogResult msgBtn;
                 msgBtn = _msgboxService.ShowMsg(msg,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk,

@@ -6,8 +6,13 @@ namespace NorroBex.ViewModels
     using Microsoft.Practices.Prism.Mvvm;
     using Microsoft.Practices.Prism.PubSubEvents;
     using Microsoft.Practices.Unity;
-    using NorroBex.Infrastructure.Events.HomeModuleEvents;
+    using static NorroBex.Infrastructure.Events.HomeModuleEvents;
     using NorroBex.Infrastructure.Interfaces;
+    using Microsoft.Practices.Prism.Regions;
+    using NorroBex.Functions.Jaltavia;
+    using NorroBex.Infrastructure;
+    using NorroBex.Infrastructure.Entity.UserManager;
+    using NorroBex.Infrastructure.Events;
     using NorroBex.Interfaces;
     using NorroBex.Models;
     using System;
@@ -301,12 +306,12 @@ namespace NorroBex.ViewModels
                 menuViewMdl.StatusLink = true;
                 menuViewMdl.MenuClickCommand = this.MenuClickCommand;
 
-                // Overwrite save is disabled for both None and Reserved, while SaveAs is disabled
-                // only for None, so a Reserved project still allows SaveAs.
+                // Overwrite save is disabled for both NOT_OPEN and OPEN_NOTSAVE (no file yet), while SaveAs
+                // is disabled only for NOT_OPEN, so a project without a file still allows SaveAs.
                 if (menuViewMdl.MenuId == "SaveOverWrite")
                 {
                     var status = _functionProject.GetProjectStatus();
-                    if (status == ProjectMgrStatus.None || status == ProjectMgrStatus.Reserved)
+                    if (status == ProjectMgrStatus.NOT_OPEN || status == ProjectMgrStatus.OPEN_NOTSAVE)
                     {
                         menuViewMdl.StatusLink = false;
                     }
@@ -314,7 +319,7 @@ namespace NorroBex.ViewModels
                 else if (menuViewMdl.MenuId == "SaveAs")
                 {
                     var status = _functionProject.GetProjectStatus();
-                    if (status == ProjectMgrStatus.None)
+                    if (status == ProjectMgrStatus.NOT_OPEN)
                     {
                         menuViewMdl.StatusLink = false;
                     }
@@ -400,6 +405,122 @@ namespace NorroBex.ViewModels
         /// <param name="type"></param>
         public void Start(StartType type)
         {
+            switch (type)
+            {
+                case StartType.Online:
+                    _funcCallService.FuncExecute(SigmaFuncExecuteID.Online, new List<uint>());
+                    break;
+                case StartType.Offline:
+                    _funcCallService.FuncExecute(SigmaFuncExecuteID.Offline, new List<uint>());
+                    break;
+                case StartType.OpenProjectFile:
+                    OpenProjectFile();
+                    break;
+                case StartType.OpenDataFile:
+                    OpenDataFile();
+                    break;
+                case StartType.UserLogin:
+                    _funcCallService.FuncExecute(SigmaFuncExecuteID.UserLoginView, new List<uint>());
+                    break;
+                case StartType.UserDataSetting:
+                    UserDataSetting();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// プロジェクトファイルを開く
+        /// </summary>
+        private void OpenProjectFile()
+        {
+            if (_interprocComService.AppExecMode == AppExecMode.MPE)
+            {
+                ShowMsg("MPE720_OpenProjectErrMsg");
+                return;
+            }
+            var dialog = new Microsoft.Win32.OpenFileDialog();
+            dialog.Title = GetResourceString("OpenProjectTitle");
+            dialog.Filter = GetResourceString("SaveProjectFilter");
+            dialog.InitialDirectory = _appInfoService.GetInitialDirectory();
+            if (dialog.ShowDialog() != true)
+            {
+                return;
+            }
+            var ret = _functionProject.OpenProject(dialog.FileName);
+            if (ret != ProjectMgrErrorCode.OK)
+            {
+                ShowMsg(ret == ProjectMgrErrorCode.ERR_PROJECT_INUSE ? "OpenProjectDuplication"
+                    : ret == ProjectMgrErrorCode.ERR_PROJECT_TOOLONGNAME ? "OpenProjectPathTooLong"
+                    : ret == ProjectMgrErrorCode.ERR_PROJECT_TOTALAXISOVER ? "OpenProjectTotalAxisOverMsg" : "OpenProjectErrMsg");
+                return;
+            }
+            ((IShellViewModel)System.Windows.Application.Current.MainWindow.DataContext).UpdateTitle();
+        }
+
+        /// <summary>
+        /// データファイル（パラメータファイル）を開く
+        /// </summary>
+        private void OpenDataFile()
+        {
+            if (_interprocComService.AppExecMode == AppExecMode.MPE)
+            {
+                ShowMsg("MPE720_OpenDataErrMsg");
+                return;
+            }
+            var dialog = new Microsoft.Win32.OpenFileDialog();
+            dialog.Title = GetResourceString("OpenDataTitle");
+            dialog.Filter = GetResourceString("FILE_DIALOG_FILTER_USRS_USR");
+            dialog.InitialDirectory = _appInfoService.GetInitialDirectory();
+            dialog.Multiselect = true;
+            if (dialog.ShowDialog() != true)
+            {
+                return;
+            }
+            var listFilepath = new List<OpenProjectFileForViewerEventsArgs>();
+            foreach (var fileName in dialog.FileNames)
+            {
+                listFilepath.Add(new OpenProjectFileForViewerEventsArgs() { strFilePath = fileName });
+            }
+            ((IShellViewModel)System.Windows.Application.Current.MainWindow.DataContext).OpenDataFile(listFilepath);
+        }
+
+        /// <summary>
+        /// ユーザ設定：管理者が未登録ならば管理者を登録し、管理者がログイン中ならばユーザ設定画面を開く
+        /// </summary>
+        private void UserDataSetting()
+        {
+            var userList = new List<UserInfo>();
+            if (new UserSettingModel(_container).GetAllUserInfoList(ref userList) != 0)
+            {
+                ShowMsg("UserSettingAddDeleteFailure");
+                return;
+            }
+            var param = new NavigationParameters();
+            if (!userList.Exists(x => x.UserAuthority == (int)UserAuthorityEnum.ADMINISTRATOR))
+            {
+                param.Add("userAuthority", (int)UserAuthorityEnum.ADMINISTRATOR);
+                _funcCallService.FuncExecute(SigmaFuncExecuteID.UserAddView, new List<uint>(), param);
+                return;
+            }
+            bool loggedIn = false;
+            JaltaviaUserInfoManager.Instance.IsLoggedInAdministrator(ref loggedIn);
+            if (!loggedIn)
+            {
+                ShowMsg("UserSettingLoginAdministrator");
+                return;
+            }
+            param.Add("userAuthority", (int)UserAuthorityEnum.DEVELOPER);
+            _funcCallService.FuncExecute(SigmaFuncExecuteID.UserSettingView, new List<uint>(), param);
+        }
+
+        private string GetResourceString(string key)
+        {
+            return _container.Resolve<IResourceService>().GetResourceString("NorroBex.Properties.Resources", key);
+        }
+
+        private void ShowMsg(string key)
+        {
+            _container.Resolve<IMessageBoxService>().ShowMsg(GetResourceString(key), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
         }
 
         /// <summary>
@@ -437,6 +558,7 @@ namespace NorroBex.ViewModels
                     MenuViewList.Clear();
                     MenuViewList = null;
                 }
+                _eventAggregator.GetEvent<StartEvents>().Unsubscribe(Start);
             }
         }
 

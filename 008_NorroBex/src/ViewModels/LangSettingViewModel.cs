@@ -197,7 +197,7 @@ namespace NorroBex.ViewModels
             {
                 // The restart notice appears before the new culture is applied.
                 string msg = _resourceService.GetResourceString("NorroBex.Properties.Resources", "msgSetLangOK");
-                MsgBoxReturns msgBtn;
+                DialogResult msgBtn;
                 msgBtn = _msgboxService.ShowMsg(msg,
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk,

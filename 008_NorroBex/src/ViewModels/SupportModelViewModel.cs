@@ -324,10 +324,10 @@ namespace NorroBex.ViewModels
 
         public void DispEndMessage()
         {
-            // The converted notice is shown at most once, however many rows are Converted.
+            // The reboot notice is shown at most once, however many rows need a reboot.
             foreach ( var model in ModelListData )
             {
-                if ( model.Status_id == SupportModelStatus.Converted )
+                if ( model.Status_id == SupportModelStatus.RebootEequired )
                 {
                     var msg = _resourceService.GetResourceString( resxName, "SupportEndMessage" );
 
@@ -505,13 +505,13 @@ namespace NorroBex.ViewModels
         /// <returns></returns>
         static int CompareByModel( ItemIncDB x, ItemIncDB y)
         {
-            // Converted entries are pushed after every other entry before type or name is
-            // compared, so converted models always end up at the bottom of the list.
-            if ( x.Status_id == SupportModelStatus.Converted )
+            // Entries that need a reboot are pushed after every other entry before type or name is
+            // compared, so newly added models always end up at the bottom of the list.
+            if ( x.Status_id == SupportModelStatus.RebootEequired )
             {
                 return 1;
             }
-            if ( y.Status_id == SupportModelStatus.Converted )
+            if ( y.Status_id == SupportModelStatus.RebootEequired )
             {
                 return -1;
             }

@@ -14,7 +14,7 @@ using NorroBex.Interfaces;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Models;
 using NorroBex.Infrastructure.Entity.UserManager;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 
 namespace NorroBex.ViewModels
 {

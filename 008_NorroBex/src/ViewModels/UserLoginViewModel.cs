@@ -4,7 +4,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Entity.UserManager;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Interfaces;
 using NorroBex.Models;

@@ -14,7 +14,7 @@ using NorroBex.Interfaces;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Models;
 using NorroBex.Infrastructure.Entity.UserManager;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 
 namespace NorroBex.ViewModels
 {
@@ -213,7 +213,7 @@ namespace NorroBex.ViewModels
 
 
             param.Add("userAuthority", this._userAuthority);
-            this.funcCallService.FuncExecute(SigmaFuncExecuteID.EXTERNAL_USERADD_SHOW, new List<uint>(), param); //ユーザ追加画面表示(画面遷移しない)
+            this.funcCallService.FuncExecute(SigmaFuncExecuteID.UserAddView, new List<uint>(), param); //ユーザ追加画面表示(画面遷移しない)
         }
         /// <summary>
         /// 削除ボタン押下 受付可否判定処理
@@ -341,7 +341,7 @@ namespace NorroBex.ViewModels
                 NavigationParameters param = new NavigationParameters();
 
                 param.Add("userAuthority", this._userAuthority);
-                this.funcCallService.FuncExecute(SigmaFuncExecuteID.EXTERNAL_USERMANAGER_SHOW, new List<uint>(), param);
+                this.funcCallService.FuncExecute(SigmaFuncExecuteID.UserSettingView, new List<uint>(), param);
             }
 
             // アグリゲートイベントの購読を解除する

@@ -10,7 +10,7 @@ using NorroBex.ViewModels;
 using NorroBex.Infrastructure.Interfaces;
 using Xceed.Wpf.AvalonDock.Layout;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Functions.Adapter;
 using NorroBex.Modules.SOMPrmConfig;
 

@@ -21,5 +21,7 @@ namespace NorroBex.Infrastructure.Interfaces
         // 三点シーケンスの実行状態（ソフトリセット）
         YECMN_EXEC_NOT_SUPPORTED = 8, // 未サポート
         YECMN_EXEC_NO_MXCMD = 9,      // 実行コマンドなし
+        // テーブル編集の書き込み
+        ERR_TABLEEDIT_MODE = 10,      // 標準モードでない
     }
 }

@@ -35,5 +35,6 @@ namespace NorroBex.Infrastructure.Interfaces
         string GetDBJoin64_ModelListNm();
         string GetDBJoin64_SupportModelListNm();
         string GetDBJoin64_AddRegistFileListNm();
+        string GetMAExePath();
     }
 }

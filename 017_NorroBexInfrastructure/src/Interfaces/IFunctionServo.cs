@@ -446,6 +446,7 @@ namespace NorroBex.Infrastructure.Interfaces
         uint YeGetTableEditValueBatchIF(uint accessId, UInt16 nmode, System.Collections.Generic.List<EvlavanServoTableEditRWTargetINFO> paramList, YeTableEditRWNotify notify);
         uint YeSetTableEditValueBatchIF(uint accessId, UInt16 nmode, System.Collections.Generic.List<EvlavanServoTableEditRWTargetINFO> paramList, YeTableEditRWNotify notify);
         uint YeTableEditSaveFlashIF(uint accessId, uint funcNo);
+        uint YeSetTableEditValueToFlashAllIF(uint accessId);    //テーブル編集値を全てフラッシュへ保存
 
         /*****************************************************************
             動的メニュー対応アプリ向けIF

@@ -6,6 +6,7 @@ using System.Threading;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.PubSubEvents;
 
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.AnomalyDetection.DataItem;
 using NorroBex.Modules.AnomalyDetection.Events;
@@ -286,7 +287,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             // The lock is taken on the parent component, so all axes under one parent share it. It
             // is taken even when the begin call fails, so callers must still call
             // AnomalyDetectionEnd to release it.
-            _funcCallService.FunctionLock(SigmaFuncExecuteID.IDM_SIGMA_ANOMALYDETECTION, ParentCompID);
+            _funcCallService.FunctionLock(SigmaFuncExecuteID.AnomalyDetection, ParentCompID);
 
             if (_functionServo.YeAnomalyDetectionBeginIF(compId) == 1)
             {
@@ -307,7 +308,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             // Uses the first axis's parent for the lock, so all ids must share that parent. An
             // empty list throws here.
             uint ParentCompID = _componentService.GetComponentParentID(compIds[0]);
-            _funcCallService.FunctionLock(SigmaFuncExecuteID.IDM_SIGMA_ANOMALYDETECTION, ParentCompID);
+            _funcCallService.FunctionLock(SigmaFuncExecuteID.AnomalyDetection, ParentCompID);
 
             bool bSucceeded = true;
             foreach (uint compid in compIds)
@@ -339,10 +340,10 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
             // 親CompIDを取得し、予兆検出用処理アンロック
             uint ParentCompID = _componentService.GetComponentParentID(compId);
-            _funcCallService.FunctionUnlock(SigmaFuncExecuteID.IDM_SIGMA_ANOMALYDETECTION, ParentCompID);
+            _funcCallService.FunctionUnlock(SigmaFuncExecuteID.AnomalyDetection, ParentCompID);
 
             // Unuse に戻す
-            _funcCallService.FuncExit(SigmaFuncExecuteID.IDM_SIGMA_ANOMALYDETECTION, compId);
+            _funcCallService.FuncExit(SigmaFuncExecuteID.AnomalyDetection, compId);
         }
 
         /// <summary>
@@ -358,12 +359,12 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
             // 親CompIDを取得し、予兆検出用処理アンロック
             uint ParentCompID = _componentService.GetComponentParentID(compIds[0]);
-            _funcCallService.FunctionUnlock(SigmaFuncExecuteID.IDM_SIGMA_ANOMALYDETECTION, ParentCompID);
+            _funcCallService.FunctionUnlock(SigmaFuncExecuteID.AnomalyDetection, ParentCompID);
 
             // Unuse に戻す
             foreach (uint compid in compIds)
             {
-                _funcCallService.FuncExit(SigmaFuncExecuteID.IDM_SIGMA_ANOMALYDETECTION, compid);
+                _funcCallService.FuncExit(SigmaFuncExecuteID.AnomalyDetection, compid);
             }
         }
         #endregion 予兆検出用処理の実行/終了
@@ -574,10 +575,10 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                 {
                     //ドライバがMechatrolink(3)Pのドライバである場合
                     if (_componentService.GetComponentDeviceType(servoCompId) ==
-                        ComponentInfo.DeviceTypeNum.YECDV_MECHATROLINK3)
+                        ComponentInfo.DeviceTypeNum.DEVICE_USB)
                     {
-                        // Runs only for MECHATROLINK3 device types, after both reset steps have
-                        // succeeded.
+                        // Runs only for a drive reached over USB, after both reset steps have
+                        // succeeded: the restarted drive is looked up on USB again.
                         _functionServo.YeConnectUSBDeviceUpdateIF((ushort)0); // USB or eScope
                     }
                     ret = true;
@@ -681,7 +682,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             ushort fcb_offset = (ushort)_componentService.GetComponent(compIds[0]).GetAxisIndex();
 
             // 「MPリンクリセットシーケンス」ファンクションがサポートされているかどうかを取得する
-            if (_functionCompatible.IsFunctionSupportIF(fcb_offset, SigmaFuncExecuteID.IDM_SIGMA_CONNECT) == true)
+            if (_functionCompatible.IsFunctionSupportIF(fcb_offset, SigmaFuncExecuteID.CONNECT) == true)
             {
                 // 「封止モード書き込みシーケンス」実行の必要性の判定に進む
                 retBln = CheckMPWriteAutoParamNecessary(servoCompId);
@@ -703,14 +704,14 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
             // 通信周期で分岐
             if (_componentService.GetComponentDeviceType(servoCompId) ==
-                ComponentInfo.DeviceTypeNum.YECDV_MECHATROLINK3_MP)
+                ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 switch (_componentService.GetComponentCMDeviceType(servoCompId))
                 {
-                    case ComponentInfo.CMDeviceTypeNum.YECDV_CM_MECHATROLDEC:
-                    case ComponentInfo.CMDeviceTypeNum.YECDV_CM_RAPIDCONNECT:
-                    case ComponentInfo.CMDeviceTypeNum.YECDV_CM_MECHATROL_NETCYCLE:
-                    case ComponentInfo.CMDeviceTypeNum.YECDV_CM_EESPRESSO:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX:
                         retBln = true;
                         break;
 
@@ -787,18 +788,18 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                         return retBln;
                     switch (exeState)
                     {
-                        case (uint)ExcutiveStatus.YECMN_EXEC_COMPLETE:
+                        case (uint)ExcutiveStatus.COMPLETION:
                             retBln = true;
                             break;
                         // UNUSED and RUN mean still in progress, so polling continues.
-                        case (uint)ExcutiveStatus.YECMN_EXEC_UNUSED:
+                        case (uint)ExcutiveStatus.WAIT:
                             error_break = false;
                             break;
-                        case (uint)ExcutiveStatus.YECMN_EXEC_RUN:
+                        case (uint)ExcutiveStatus.EXECUTION:
                             error_break = false;
                             break;
-                        case (uint)ExcutiveStatus.YECMN_EXEC_ERROR:
-                        case (uint)ExcutiveStatus.YECMN_EXEC_SYSBUSY:
+                        case (uint)ExcutiveStatus.ERROR:
+                        case (uint)ExcutiveStatus.Busy:
                         case (uint)ExcutiveStatus.YECMN_EXEC_NOT_SUPPORTED:
                         case (uint)ExcutiveStatus.YECMN_EXEC_NO_MXCMD:
                         // Any other status, including unknown values, ends the loop as a failure.
@@ -1137,13 +1138,13 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                 // モニタ関数
                 _functionServo.YeAnomalyDetectionTransferSpecimenDataMonitorIF(compId, ref monstatus);
 
-                if (monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_COMPLETE)
+                if (monstatus.execute_status == (uint)ExcutiveStatus.COMPLETION)
                 {
                     bRet = true;
                     break;
                 }
-                else if (monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_RUN ||
-                            monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_UNUSED)
+                else if (monstatus.execute_status == (uint)ExcutiveStatus.EXECUTION ||
+                            monstatus.execute_status == (uint)ExcutiveStatus.WAIT)
                     continue;
 
                 break;
@@ -1399,13 +1400,13 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                 // including an error.
                 status = monstatus.execute_status;
 
-                if (monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_COMPLETE)
+                if (monstatus.execute_status == (uint)ExcutiveStatus.COMPLETION)
                 {
                     bRet = true;
                     break;
                 }
-                else if (monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_RUN ||
-                            monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_UNUSED)
+                else if (monstatus.execute_status == (uint)ExcutiveStatus.EXECUTION ||
+                            monstatus.execute_status == (uint)ExcutiveStatus.WAIT)
                     continue;
                 break;
             } while (true);
@@ -1434,7 +1435,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             {
                 // モニタ関数
                 _functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus);
-            } while (monstatus.execute_status == (uint)ExcutiveStatus.YECMN_EXEC_RUN);
+            } while (monstatus.execute_status == (uint)ExcutiveStatus.EXECUTION);
 
             bRet = true;
             return bRet;
@@ -1738,7 +1739,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             int Cnt = 0;
             int resCnt = 0;
             ushort IsProcessingBatch = 1;   // リクエストリストバッチ処理の処理状態 (初期値：進行中)
-            ushort processingState = (ushort)ExcutiveStatus.YECMN_EXEC_UNUSED;    // リクエストリストバッチ処理と取得関数の実行状態
+            ushort processingState = (ushort)ExcutiveStatus.WAIT;    // リクエストリストバッチ処理と取得関数の実行状態
             uint[] AP_ParamIDList;                 // パラメータID配列
             IntPtr AP_OldValue = new IntPtr();     // 変更前設定値
             IntPtr AP_NewValue = new IntPtr();     // 変更後設定値
@@ -1794,14 +1795,14 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
                 switch (monStatus.execute_status)
                 {
-                    case (ushort)ExcutiveStatus.YECMN_EXEC_UNUSED:
-                    case (ushort)ExcutiveStatus.YECMN_EXEC_RUN:
+                    case (ushort)ExcutiveStatus.WAIT:
+                    case (ushort)ExcutiveStatus.EXECUTION:
                         IsProcessingBatch = 1;
                         break;
-                    case (ushort)ExcutiveStatus.YECMN_EXEC_COMPLETE:
+                    case (ushort)ExcutiveStatus.COMPLETION:
                         IsProcessingBatch = 0; // 読み取り完了
                         break;
-                    case (ushort)ExcutiveStatus.YECMN_EXEC_ERROR:
+                    case (ushort)ExcutiveStatus.ERROR:
                     default:
                         IsProcessingBatch = 0;
                         bFailed = true;
@@ -1822,7 +1823,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
                 // 戻り値取得回数算出
                 resCnt = 0;
-                if (monStatus.execute_status == (ushort)ExcutiveStatus.YECMN_EXEC_COMPLETE)
+                if (monStatus.execute_status == (ushort)ExcutiveStatus.COMPLETION)
                 {
                     // A complete batch returns one value per requested ParamID, in request order.
                     resCnt = Cnt;
@@ -1871,7 +1872,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             uint[] AP_ParamIDList;
             ushort cnt = 0;
             ushort IsProcessingBatch = 1;   // リクエストリストバッチ処理の処理状態（初期値：進行中)
-            ushort processingState = (ushort)ExcutiveStatus.YECMN_EXEC_UNUSED;    // リクエストリストバッチ処理と取得関数の実行状態
+            ushort processingState = (ushort)ExcutiveStatus.WAIT;    // リクエストリストバッチ処理と取得関数の実行状態
             ushort processingData = 0;
             IntPtr AP_OldValue = new IntPtr(); // 変更前設定値
             IntPtr AP_NewValue = new IntPtr(); // 変更後設定値
@@ -1933,14 +1934,14 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
                     switch (monStatus.execute_status)
                     {
-                        case (ushort)ExcutiveStatus.YECMN_EXEC_UNUSED:
-                        case (ushort)ExcutiveStatus.YECMN_EXEC_RUN:
+                        case (ushort)ExcutiveStatus.WAIT:
+                        case (ushort)ExcutiveStatus.EXECUTION:
                             IsProcessingBatch = 1;
                             break;
-                        case (ushort)ExcutiveStatus.YECMN_EXEC_COMPLETE:
+                        case (ushort)ExcutiveStatus.COMPLETION:
                             IsProcessingBatch = 0; // 読み取り完了
                             break;
-                        case (ushort)ExcutiveStatus.YECMN_EXEC_ERROR:
+                        case (ushort)ExcutiveStatus.ERROR:
                         default:
                             IsProcessingBatch = 0;
                             bFailed = true;
@@ -2117,8 +2118,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             uint iAlarmFlg = monstatus.execute_status;
             // The alarm number is taken only while the monitor reports RUN or COMPLETE. Otherwise
             // it stays 0 and no alarm info is fetched.
-            if ((iAlarmFlg == (uint)ExcutiveStatus.YECMN_EXEC_RUN) ||
-                (iAlarmFlg == (uint)ExcutiveStatus.YECMN_EXEC_COMPLETE))
+            if ((iAlarmFlg == (uint)ExcutiveStatus.EXECUTION) ||
+                (iAlarmFlg == (uint)ExcutiveStatus.COMPLETION))
             {
                 alarm = monstatus.data;
             }
@@ -2390,7 +2391,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             bool retflg = false;
             // A result other than 1 returns true; a result of 1 returns false. Callers get the
             // inverse of the interface's success code.
-            if (_functionServo.YeGetProductValueIF(m_AxisCompID, (uint)Producttype.EVLAVAN_PPCLI_PRODUCT_SOFTVERSION, ref softver) != 1)
+            if (_functionServo.YeGetProductValueIF(m_AxisCompID, (uint)ProductTypeId.GPV_SVVERSION, ref softver) != 1)
             {
                 retflg = true;
                 return retflg;

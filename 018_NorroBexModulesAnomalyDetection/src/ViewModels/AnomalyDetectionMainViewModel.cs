@@ -13,7 +13,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.AnomalyDetection.Controls;
 using NorroBex.Modules.AnomalyDetection.DataItem;
@@ -1459,7 +1459,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         private void ClickAnomalyDetection()
         {
             string logmessage = string.Empty;
-            // checkStartAnomalyDection always resets this to false before any use.
+            // checkStartAnomalyDection sets this from the drive's connection before any use.
             bool bMLinkReset = true;
             if (m_RunFlag)
             {
@@ -1548,7 +1548,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             bool bRet = false;
             string logmessage = string.Empty;
 
-            if (writeAnomalyDetectionSwitch((uint)AnomalyDetectionExecSwitch.Switch_ON))
+            if (writeAnomalyDetectionSwitch((uint)AnomalyDetectionTraceExecuteSwitch.Run) &&
+                m_DataModel.ExecuteSReset(m_ServoCompID, m_SelectAxisCompID, bMLinkReset))
             {
                 // 実行中にする
                 m_execStatus = 1;
@@ -1574,7 +1575,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             bool bRet = false;
             string message = string.Empty;
 
-            bMLinkReset = false;
+            // ドライバリセット後のMPリンク再確立の要否
+            bMLinkReset = m_DataModel.CheckMpMlinkResetNecessary(m_ServoCompID);
 
             // 実行開始
             if (!m_RunFlag)
@@ -1661,7 +1663,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
             string logmessage = string.Empty;
 
-            if (writeAnomalyDetectionSwitch((uint)AnomalyDetectionExecSwitch.Switch_OFF))
+            if (writeAnomalyDetectionSwitch((uint)AnomalyDetectionTraceExecuteSwitch.Stop) &&
+                m_DataModel.ExecuteSReset(m_ServoCompID, m_SelectAxisCompID, bMLinkReset))
             {
                 // 未実行にする
                 m_execStatus = 0;
@@ -1967,7 +1970,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 }
 
                 // ファイルヘッダ情報参照成功の場合は指定したアラームの値の時刻を通知
-                if (info.alarm_number == (ushort)AnomalyDetectionCommon.MconAlarmCode.AnomalyDetection)
+                if (info.alarm_number == AnomalyDetectionCommon.DISP_ALARM_ID)
                 {
                     WarningTime = AnomalyDetectionCommon.CREATE_OperationTime(info.timestampL, info.timestampH);
                 }

@@ -12,7 +12,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.AnomalyDetection.Controls;
 using NorroBex.Modules.AnomalyDetection.DataItem;
@@ -606,7 +606,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             {
                 // The progress window is shown only for user-started reads. GetSpecimenInfo closes
                 // it regardless.
-                _progressWindowService.CreateProgressWindow(ProgressType.DUALBAR, "", false, false, false);
+                _progressWindowService.CreateProgressWindow(ProgressType.SERVO_TO_PC, "", false, false, false);
                 _progressWindowService.ShowProgressWindow();
             }
 
@@ -1161,7 +1161,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                 m_EditSettingData = EditData;
 
-                _progressWindowService.CreateProgressWindow(ProgressType.DUALBAR, "", false, false, false);
+                _progressWindowService.CreateProgressWindow(ProgressType.SERVO_TO_PC, "", false, false, false);
                 _progressWindowService.ShowProgressWindow();
                 // 特固データを参照して内容を表示します
                 m_DataModel.GetMaxTrqcOsvelccMaxCur(ref m_lMAXTRQC, ref m_lOSVELCC, ref m_lMAXCUR);
@@ -1197,7 +1197,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                 DispTraceRegistConfig = _resourceService.GetResourceString(_resxName, "TXT_TRACE_EXECUTE_CONFIG_STOP");
 
-                if (EditData.TraceRegistSetting == (int)AnomalyDetectionCommon.EVLAVAN_OTHER.EVLAVAN_TRACE_ON)
+                if (EditData.TraceRegistSetting == (int)AnomalyDetectionTraceExecuteSwitch.Run)
                 {
                     DispTraceRegistConfig = _resourceService.GetResourceString(_resxName, "TXT_TRACE_EXECUTE_CONFIG_RUN");
                 }

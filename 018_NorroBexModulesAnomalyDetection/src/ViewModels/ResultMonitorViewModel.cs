@@ -2270,7 +2270,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                                 // The circular progress window opened here is closed by
                                 // TranceEnd's finally block, which runs after this method returns.
-                                _progressWindowService.CreateProgressWindow(ProgressType.Circular, "", false, false, false);
+                                _progressWindowService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false, false);
                                 _progressWindowService.ShowProgressWindow();
                                 IsEnabledReaultSave = true;   //保存可能
 

@@ -712,7 +712,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         {
             // Replies for other axes or other pages share this event and are ignored. In that case
             // the progress window is left open for the subscriber that owns the request.
-            if (arg.AxisCompID != this.m_AxisCompID || arg.PageID != (uint)AnomalyDetectionCommon.SPECIMEN_PAGE.PAGE_MAIN)
+            if (arg.AxisCompID != this.m_AxisCompID || arg.PageID != AnomalyDetectionCommon.PAGE_ID_MAIN)
             {
                 return;
             }
@@ -1864,7 +1864,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 m_EditSettingData = EditData;
 
                 // モーダルでプログレス表示
-                _progressWindowService.CreateProgressWindow(ProgressType.Percentage);
+                _progressWindowService.CreateProgressWindow(ProgressType.SERVO_TO_PC);
                 _progressWindowService.ShowProgressWindow();
 
 
@@ -2310,10 +2310,10 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             // flash読み出しを行う
             m_DataModel.ReadFlashSpecimenInfo(m_AxisCompID, (ushort)m_SpecimenNo);
             // モーダルでプログレス表示
-            _progressWindowService.CreateProgressWindow(ProgressType.Percentage);
+            _progressWindowService.CreateProgressWindow(ProgressType.SERVO_TO_PC);
             _progressWindowService.ShowProgressWindow();
 
-            m_DataModel.GetSpecimenInfoAsync((int)AnomalyDetectionCommon.SPECIMEN_PAGE.PAGE_MAIN, m_AxisCompID, (ushort)m_SpecimenNo);
+            m_DataModel.GetSpecimenInfoAsync(AnomalyDetectionCommon.PAGE_ID_MAIN, m_AxisCompID, (ushort)m_SpecimenNo);
         }
 
         #endregion

@@ -1,7 +1,5 @@
 #region using
 
-using NorroBex.Infrastructure.HMI.ProgressWindow;
-using NorroBex.Infrastructure.HMI.Progresswindow.ViewModel;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.AnomalyDetection.Controls;
 using NorroBex.Modules.AnomalyDetection.DataItem;
@@ -592,7 +590,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             m_AxisCompID = axisCompID;
 
             m_DataModel = dataModel;
-            m_STDFile = new StdFileAccessModel();
+            m_STDFile = _container.Resolve<IStdFileAccessModel>();
 
             // One ItemMajorUnit per data axis: index 0 for Data1 and index 1 for Data2. InitChart
             // indexes these, so they must exist before it is called.
@@ -754,7 +752,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             {
                 // The progress window is always closed in finally, even when loading returns
                 // early.
-                _progressWindowService.CreateProgressWindow(ProgressType.Indeterminate);
+                _progressWindowService.CreateProgressWindow(ProgressType.APPLICATION);
                 _progressWindowService.ShowProgressWindow();
 
                 m_DiffTraceDataFlg = false;
@@ -780,7 +778,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             }
             finally
             {
-                _progressWindowService.CloseProgressWindow((uint)DialogResultID.OK);
+                _progressWindowService.CloseProgressWindow((int)System.Windows.Forms.DialogResult.OK);
             }
         }
 
@@ -2156,7 +2154,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                 // The progress window is closed before the modal popup so that it does not stay
                 // over the message.
-                _progressWindowService.CloseProgressWindow((uint)DialogResultID.OK);
+                _progressWindowService.CloseProgressWindow((int)System.Windows.Forms.DialogResult.OK);
 
                 // ダイアログを表示する
                 popUpWindow.ShowDialog();
@@ -2174,7 +2172,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 popUpWindow.Owner = ParentPopWindow;
                 popUpWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
-                _progressWindowService.CloseProgressWindow((uint)DialogResultID.OK);
+                _progressWindowService.CloseProgressWindow((int)System.Windows.Forms.DialogResult.OK);
 
                 // ダイアログを表示する
                 popUpWindow.ShowDialog();
@@ -3152,7 +3150,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             // count.
             if(_functionServo.YeGetNibbleSwitchInfoIF(m_AxisCompID, nibbleSwFuncId, ref nibbleSwInfo) == 0x0001
                 && _functionServo.YeGetPrmInfoIF(m_AxisCompID, nibbleSwInfo.prm_id, ref prmInfo) == 0x0001
-                && _functionServo.YeGetPrmNibbleInfoNumIF(m_AxisCompID, prmInfo.nibble_id, ref nibblenum) == 0x0001)
+                && _functionServo.YeGetPrmNibbleInfoNumIF(m_AxisCompID, (uint)prmInfo.nibble_id, ref nibblenum) == 0x0001)
             {
                 nibbleinfo = new EvlavanServoNIBBLE_EX_INFO[nibblenum];
                 for (int i = 0; i < nibblenum; i++)
@@ -3160,7 +3158,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     nibbleinfo[i] = new EvlavanServoNIBBLE_EX_INFO();
                 }
 
-                if(_functionServo.YeGetPrmNibbleInfoBaseIF(m_AxisCompID, prmInfo.nibble_id, ref nibbleinfo) == 0x0001)
+                if(_functionServo.YeGetPrmNibbleInfoBaseIF(m_AxisCompID, (uint)prmInfo.nibble_id, ref nibbleinfo) == 0x0001)
                 {
                     for(int ibfCnt = 0; ibfCnt < nibblenum; ibfCnt++)
                     {
@@ -3174,7 +3172,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                         }
                     }
 
-                    if(_functionServo.YeGetPrmNibbleInfoIF(m_AxisCompID, prmInfo.nibble_id, ref nibbleinfo) == 0x0001)
+                    if(_functionServo.YeGetPrmNibbleInfoIF(m_AxisCompID, (uint)prmInfo.nibble_id, ref nibbleinfo) == 0x0001)
                     {
                         isGetInfo = true;
                     }

@@ -793,8 +793,8 @@ namespace NorroBex.Modules.Function.ViewModels
                 GetSelectAxisIdList(ref axisIdList);
             }
 
-            // パックセットアップのとき
-            if (uFuncID == SigmaFuncExecuteID.PACKET_SETUP)
+            // パックセットアップ、異常検出のとき
+            if (uFuncID == SigmaFuncExecuteID.PACKET_SETUP || uFuncID == SigmaFuncExecuteID.AnomalyDetection)
             {
                 List<uint> SelectAxisIdList = null;
                 GetSelectAxisIdList(ref SelectAxisIdList);

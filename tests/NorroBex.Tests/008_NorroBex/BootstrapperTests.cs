@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
@@ -11,7 +13,7 @@ namespace NorroBex.Tests
     public class BootstrapperTests
     {
         /// <summary>The shared services the parts resolve from the container.</summary>
-        public static readonly TheoryData<Type> Services = new TheoryData<Type>
+        private static readonly Type[] Services =
         {
             typeof(IResourceService), typeof(IApplicationInfoService), typeof(IMessageBoxService), typeof(IErrorService),
             typeof(IProductInfoService), typeof(IProgressWindowService), typeof(ILaunchService), typeof(IExclusiveControlService),
@@ -21,30 +23,28 @@ namespace NorroBex.Tests
             typeof(IConnectService), typeof(IFunctionServo), typeof(IFunctionCompatible), typeof(IFunctionConnect),
         };
 
-        /// <summary>A container as Prism's UnityBootstrapper leaves it (event aggregator, region manager), then the Bootstrapper's services.</summary>
-        private static IUnityContainer Configure()
+        [Fact]
+        public void EveryServiceIsRegisteredAndResolvesToOneSharedInstance()
         {
+            // The container as Prism's UnityBootstrapper leaves it (event aggregator, region manager), then the Bootstrapper's services.
             IUnityContainer container = new UnityContainer();
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             container.RegisterInstance(new RecordingService<IRegionManager>().Object);
             Bootstrapper.RegisterServices(container);
-            return container;
-        }
+            foreach (Type service in Services)
+            {
+                Assert.True(container.IsRegistered(service), service.Name);
+            }
 
-        [Theory]
-        [MemberData(nameof(Services))]
-        public void EveryServiceResolvesToOneSharedInstance(Type service)
-        {
-            IUnityContainer container = Configure();
-            object first = container.Resolve(service);
-            Assert.IsAssignableFrom(service, first);
-            Assert.Same(first, container.Resolve(service));
-        }
-
-        [Fact]
-        public void TheFunctionServiceInterfacesShareOneFuncCallService()
-        {
-            IUnityContainer container = Configure();
+            // These two name WPF types, which Mono cannot load: the services that hold them get none.
+            container.RegisterInstance<IMessageBoxService>(null);
+            container.RegisterInstance<IProgressWindowService>(null);
+            foreach (Type service in Services.Where(s => s != typeof(IMessageBoxService) && s != typeof(IProgressWindowService)))
+            {
+                object instance = container.Resolve(service);
+                Assert.IsAssignableFrom(service, instance);
+                Assert.Same(instance, container.Resolve(service));
+            }
             object funcCall = container.Resolve<IFunctionService>();
             Assert.Same(funcCall, container.Resolve<ICloseService>());
             Assert.Same(funcCall, container.Resolve<ISaveProjectService>());
@@ -56,7 +56,7 @@ namespace NorroBex.Tests
         {
             foreach (string typeName in Bootstrapper.ModuleTypeNames)
             {
-                Assert.True(typeof(Microsoft.Practices.Prism.Modularity.IModule).IsAssignableFrom(Type.GetType(typeName, true)), typeName);
+                Assert.True(typeof(IModule).IsAssignableFrom(Type.GetType(typeName, true)), typeName);
             }
         }
     }

@@ -52,6 +52,10 @@ namespace NorroBex.Tests
             }
         }
 
+        /// <summary>
+        /// MenuStart itself names WPF's MessageBox (for an unknown id), which Mono cannot load, so
+        /// the route it takes is followed here: GetMenuType, then the handler of that route.
+        /// </summary>
         [Fact]
         public void MenuEntriesPublishTheirEventOrCallTheirService()
         {
@@ -61,15 +65,27 @@ namespace NorroBex.Tests
             _events.GetEvent<StartEvents>().Subscribe(started.Add, true);
             _events.GetEvent<SaveEvents>().Subscribe(saved.Add, true);
             _events.GetEvent<AddInEvents>().Subscribe(added.Add, true);
+            var routes = new Dictionary<eMenuType, Action<string>>
+            {
+                { eMenuType.HomeEventStartType, _menu.MenuStart_HomeEventStartType },
+                { eMenuType.HomeEventSaveType, _menu.MenuStart_HomeEventSaveType },
+                { eMenuType.HomeEventAddInType, _menu.MenuStart_HomeEventAddInType },
+                { eMenuType.FunctionService, _menu.MenuStart_FunctionService },
+                { eMenuType.HomeEventSupportModel, _menu.MenuStart_FunctionService },
+                { eMenuType.LaunchService, _menu.MenuStart_LaunchService },
+            };
 
+            eMenuType type = eMenuType.Unknown;
             foreach (string id in new[] { "Online", "OpenProjectFile", "UserDataSetting", "SaveAs", "SWDAdd", "Version", "SupportModel", "Help" })
             {
-                _menu.MenuStart(id);
+                Assert.True(_menu.GetMenuType(id, ref type), id);
+                routes[type](id);
             }
+            Assert.False(_menu.GetMenuType("ServoManual", ref type));
 
-            Assert.Equal(new[] { StartType.Online, StartType.OpenProjectFile, StartType.UserDataSetting }, started);
-            Assert.Equal(new[] { SaveType.SaveAs }, saved);
-            Assert.Equal(new[] { AddInType.SWDAdd }, added);
+            Assert.Equal(new[] { StartType.Online, StartType.OpenProjectFile, StartType.UserDataSetting }, started.ToArray());
+            Assert.Equal(new[] { SaveType.SaveAs }, saved.ToArray());
+            Assert.Equal(new[] { AddInType.SWDAdd }, added.ToArray());
             Assert.Equal(new[] { "FuncExecute(Version,System.Collections.Generic.List`1[System.UInt32])", "FuncExecute(SupportModel,System.Collections.Generic.List`1[System.UInt32])" }, _funcCall.Calls);
             Assert.Equal(new[] { "HelpExecute(,)" }, _launch.Calls);
         }

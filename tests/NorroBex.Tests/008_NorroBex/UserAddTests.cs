@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
@@ -11,19 +12,20 @@ namespace NorroBex.Tests
     /// <summary>008 users: the ID/password rules of UserAddViewModel (4 to 16 printable ASCII characters, no space).</summary>
     public class UserAddTests
     {
-        private const string RuleMessage = "UserAddUserIdOrPasswordCharacterLimitUsed";
-
-        /// <summary>The message the OK button shows: the message box gets the resource key as its text.</summary>
+        /// <summary>
+        /// The message the OK button shows, known by its resource key. The message box is WPF, which
+        /// Mono cannot load, so there is none: the OK handler stops where it would show it.
+        /// </summary>
         private static string AddUser(string userId, string password)
         {
-            var messages = new List<string>();
+            var resources = new RecordingService<IResourceService>((name, args) => args[1]);
             IUnityContainer container = new UnityContainer();
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
-            container.RegisterInstance(new RecordingService<IResourceService>((name, args) => args[1]).Object);
-            container.RegisterInstance(new RecordingService<IMessageBoxService>((name, args) => { messages.Add((string)args[0]); return null; }).Object);
+            container.RegisterInstance(resources.Object);
+            container.RegisterInstance<IMessageBoxService>(null);
             var viewModel = new UserAddViewModel(container) { UserId = userId, Password = password };
-            ((DelegateCommand)viewModel.OkClickCommand).Execute();
-            return Assert.Single(messages);
+            Assert.Throws<NullReferenceException>(() => ((DelegateCommand)viewModel.OkClickCommand).Execute());
+            return Assert.Single(resources.Calls);
         }
 
         [Theory]
@@ -33,14 +35,14 @@ namespace NorroBex.Tests
         [InlineData("user", "pässword")]
         public void AnIdOrPasswordBreakingTheRulesIsRefused(string userId, string password)
         {
-            Assert.Equal(RuleMessage, AddUser(userId, password));
+            Assert.Equal("GetResourceString(NorroBex.Properties.Resources,UserAddUserIdOrPasswordCharacterLimitUsed)", AddUser(userId, password));
         }
 
         [Fact]
         public void AValidIdAndPasswordGoOnToTheUserDatabase()
         {
             // No userinfo.mdb here: the add stops at the database check that follows the rules.
-            Assert.Equal("UserSettingAddDeleteFailure", AddUser("user", "0123456789abcdef"));
+            Assert.Equal("GetResourceString(NorroBex.Properties.Resources,UserSettingAddDeleteFailure)", AddUser("user", "0123456789abcdef"));
         }
     }
 }
