@@ -38,6 +38,9 @@ namespace NorroBex
             "NorroBex.Modules.CDOMonitor.CDOMonitorModule, NorroBex.Modules.CDOMonitor",
             "NorroBex.Modules.ProductInfo.ProductInfoModule, NorroBex.Modules.ProductInfo",
             "NorroBex.Modules.AnomalyDetection.AnomalyDetectionModule, NorroBex.Modules.AnomalyDetection",
+            "NorroBex.Modules.SafetyRelated.SafetyRelatedModule, NorroBex.Modules.SafetyRelated",
+            "NorroBex.Modules.Monitor.MonitorModule, NorroBex.Modules.Monitor",
+            "NorroBex.Modules.Tuning.TuningModule, NorroBex.Modules.Tuning",
         };
 
         /// <summary>

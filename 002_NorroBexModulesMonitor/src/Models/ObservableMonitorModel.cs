@@ -2,7 +2,6 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Modularity;
 using NorroBex.Modules.Monitor.DataItem;
 using NorroBex.Modules.Monitor.Events;
 using NorroBex.Modules.Monitor.Interface;

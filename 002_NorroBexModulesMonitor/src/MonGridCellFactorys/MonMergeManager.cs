@@ -1,8 +1,6 @@
 using System;
 using C1.WPF.FlexGrid;
 
-using NorroBex.Modules.Monitor.Helpers;
-using NorroBex.Modules.Monitor.Presenter;
 using NorroBex.Modules.Monitor.Views;
 using NorroBex.Modules.Monitor.Models;
 

@@ -6,8 +6,6 @@ using System.Windows.Data;
 using C1.WPF.FlexGrid;
 
 using NorroBex.Modules.Monitor.DataItem;
-using NorroBex.Modules.Monitor.Helpers;
-using NorroBex.Modules.Monitor.Presenter;
 using NorroBex.Modules.Monitor.Views;
 using NorroBex.Modules.Monitor.Models;
 

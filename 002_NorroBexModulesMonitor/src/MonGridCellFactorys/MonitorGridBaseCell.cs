@@ -11,11 +11,9 @@ using System.Threading;
 using C1.WPF.FlexGrid;
 using C1.WPF.FlexGrid.Primitives;
 
-using NorroBex.Modules.Monitor.Helpers;
 using NorroBex.Modules.Monitor.Properties;
 using NorroBex.Modules.Monitor.DataItem;
 using NorroBex.Modules.Monitor.Models;
-using NorroBex.Modules.Monitor.Presenter;
 using NorroBex.Modules.Monitor.Views;
 
 namespace NorroBex.Modules.Monitor.MonGridCellFactorys

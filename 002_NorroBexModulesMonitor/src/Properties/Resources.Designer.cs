@@ -129,6 +129,12 @@ namespace NorroBex.Modules.Monitor.Properties {
             }
         }
 
+        internal static string FORMAT_AXISNAME {
+            get {
+                return ResourceManager.GetString("FORMAT_AXISNAME", resourceCulture);
+            }
+        }
+
         internal static string IF_FILTER_ANALOG_PULSE {
             get {
                 return ResourceManager.GetString("IF_FILTER_ANALOG_PULSE", resourceCulture);

@@ -1,7 +1,6 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models.Start;
 using NorroBex.Modules.Monitor.Interface;
 using System;
 

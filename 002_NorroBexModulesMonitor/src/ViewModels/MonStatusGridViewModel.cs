@@ -2,7 +2,6 @@ using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models.Start;
 using NorroBex.Modules.Monitor.Interface;
 using System;
 

@@ -4,8 +4,8 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Monitor.Interface;
 using NorroBex.Modules.Monitor.Views;
@@ -413,11 +413,11 @@ namespace NorroBex.Modules.Monitor.ViewModels
             // created before the capacity check, so they stay even if that first add is refused.
             if (_pMotionGridView == null)
             {
-                _pMotionGridView = new MonMotionGrid(_resourceService, _unityContainer);
+                _pMotionGridView = _unityContainer.Resolve<MonMotionGrid>();
                 _pMotionGridView.MotionGridViewModel = _monMotionGridViewModel;
-                _pStatusGridView = new MonStatusGrid(_resourceService, _unityContainer);
+                _pStatusGridView = _unityContainer.Resolve<MonStatusGrid>();
                 _pStatusGridView.StatusGridViewModel = _monStatusGridViewModel;
-                _pIOGridView = new MonIOGrid(_resourceService, _unityContainer);
+                _pIOGridView = _unityContainer.Resolve<MonIOGrid>();
                 _pIOGridView.IOGridViewModel = _monIOGridViewModel;
                 this.Anchorables.Insert(0, _pMotionGridView);
                 this.Anchorables.Insert(1, _pStatusGridView);

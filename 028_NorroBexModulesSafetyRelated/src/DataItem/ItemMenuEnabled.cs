@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Constants;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Modules.SafetyRelated.DataItem

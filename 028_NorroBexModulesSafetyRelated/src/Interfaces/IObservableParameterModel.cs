@@ -178,6 +178,11 @@ namespace NorroBex.Modules.SafetyRelated.Interfaces
         void SetConnectServoEnd(uint axisCmpId);
 
         /// <summary>
+        /// 編集値の検証（iErr 2:形式不正 3:範囲外 4:値不正 5:コンテンツNG）
+        /// </summary>
+        bool CheckEditData(string sCheckVal, ItemParameterEditValue info, bool bRefUnitSelectedFlg, out int iErr);
+
+        /// <summary>
         ///ファイルデータの編集
         /// </summary>
         /// <param name="parameterData">設定データ</param>

@@ -138,6 +138,11 @@ namespace NorroBex.Modules.SafetyRelated.Interfaces
         void SetConnectServoEnd(uint axisCmpId);
 
         /// <summary>
+        /// 編集値の検証
+        /// </summary>
+        void CheckEditData(string sCheckVal, ItemParameterEditValue info, bool bRefUnitSelectedFlg, out int iErr);
+
+        /// <summary>
         ///ファイルデータの編集
         /// </summary>
         /// <param name="parameterData">設定データ</param>

@@ -6,6 +6,7 @@ using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using static NorroBex.Modules.SafetyRelated.Models.EditParameterModels.WriteParameterModel;
 
@@ -153,7 +154,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
 
             // Begin and End bracket the list setup, and End is called even when the servo
             // connection check fails.
-            _ObservableParamModel.ParameterBegin(list, SigmaFuncExecuteID.PARAMETER_UPLOAD);
+            _ObservableParamModel.ParameterBegin(list, SigmaFuncExecuteID.SafetyRelatedParam);
             _ObservableParamModel.CategoryInit(list);
 
             //軸親となるコンポーネントIDを取得
@@ -220,7 +221,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             }
 
             //パラメータアップロードを開始
-            _FunctionServo.YeParameterDownloadUploadBeginIF(ParameterTargetEnum.Encoder);
+            _FunctionServo.YeParameterDownloadUploadBeginIF(ParameterTargetEnum.PARAMETER_DOWNLOAD_UPLOAD_UPLOAD);
 
             //ファイルサイズをサーボから取得
             //YeメソッドIFの仕様でファイルサイズが参照形式になっている
@@ -271,7 +272,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             ResParameterUpload = new YeRequestParameterUploadResponse();
 
             ushort pPercentage = 0;
-            ret = _FunctionServo.YeParameterUploadIF(axisNumber, device, (ushort)ParameterFileType.USER_FILE, ref fileSize, ref fileName, password, ref ResParameterUpload, ref bytes, ref pPercentage);
+            ret = _FunctionServo.YeParameterUploadIF(axisNumber, device, (ushort)ParameterFileType.Usr, ref fileSize, ref fileName, password, ref ResParameterUpload, ref bytes, ref pPercentage);
             // A return value of 0 means failure here, unlike the status check in CreateParamList,
             // where 0 means success.
             if (ret == 0)

@@ -1,11 +1,8 @@
 using System;
 using System.IO;
-using NorroBex.Infrastructure.EnumTypes;
 using NorroBex.Infrastructure.Interfaces;
-using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Localize;
 using NorroBex.Infrastructure.Logging;
-using NorroBex.Infrastructure.Services;
+using Microsoft.Practices.Unity;
 
 namespace NorroBex.Modules.SafetyRelated.Models
 {

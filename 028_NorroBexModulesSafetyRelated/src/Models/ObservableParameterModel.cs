@@ -187,7 +187,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
 		{
 			foreach(uint componentId in list)
 			{
-				List<ItemParameterCategory> listCategory = _parameterDataModel.GetCategorylist(componentId);
+				IList<ItemParameterCategory> listCategory = _parameterDataModel.GetCategorylist(componentId);
 				foreach(var item in listCategory)
 				{
 					// The first category seen for an id is kept, and later components cannot
@@ -216,7 +216,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
 		/// </summary>
 		private void CreateFixedItems()
 		{
-			List<ItemParameterDispFixed> listDispFixed = _parameterDataModel.GetParameterDispFixedlist();
+			IList<ItemParameterDispFixed> listDispFixed = _parameterDataModel.GetParameterDispFixedlist();
 			foreach(var item in listDispFixed)
 			{
 				ItemParameterDisp itemDisp = new ItemParameterDisp(item);
@@ -229,7 +229,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
 					// after it, so each class row is followed by its details.
 					if(item.ClassFlg && item.NibbleDataId > 0)
 					{
-						List<ItemParameterNibble> listNibble =
+						IList<ItemParameterNibble> listNibble =
 							_parameterDataModel.GetParameterNibblelist(item.ParameterId);
 						foreach(var nibble in listNibble)
 						{
@@ -549,6 +549,15 @@ namespace NorroBex.Modules.SafetyRelated.Models
 			_parameterDataModel.SetConnectServoEnd(axisCmpId);
 		}
 		#endregion
+		/// <summary>
+		/// 編集値の検証
+		/// </summary>
+		public bool CheckEditData(string sCheckVal, ItemParameterEditValue info, bool bRefUnitSelectedFlg, out int iErr)
+		{
+			_parameterDataModel.CheckEditData(sCheckVal, info, bRefUnitSelectedFlg, out iErr);
+			return iErr == 0;
+		}
+
 		/// <summary>
 		/// ファイルインポート適用処理
 		/// </summary>

@@ -1362,8 +1362,8 @@ namespace NorroBex.Modules.SafetyRelated.Models
                         }
                         switch (excuteStatus.execute_status)
                         {
-                            case (uint)ExcutiveStatus.Executing:			//パラメータバッチアクセス処理終了待ち
-                            case (uint)ExcutiveStatus.End_Normal:			//正常に処理完了
+                            case (uint)ExcutiveStatus.WAIT:			//パラメータバッチアクセス処理終了待ち
+                            case (uint)ExcutiveStatus.EXECUTION:			//パラメータバッチアクセス処理中
                                 // pasTimePrmIdPos counts processed parameters. It is checked
                                 // against the list length before being used as an index for the
                                 // next name.
@@ -1381,18 +1381,18 @@ namespace NorroBex.Modules.SafetyRelated.Models
                                 // or a failed call sets readSign to 0.
                                 readSign = 1;
                                 break;
-                            case (uint)ExcutiveStatus.End_Stop:			//処理が中止されて終了
+                            case (uint)ExcutiveStatus.COMPLETION:			//処理完了
                                 if (0 < pasTimePrmIdPos)
                                 {
                                     _pwService.ParamCountValue(pasTimePrmIdPos);
                                 }
                                 readSign = 0;
                                 break;
-                            case (uint)ExcutiveStatus.End_Error:			//異常終了
+                            case (uint)ExcutiveStatus.ERROR:			//異常終了
                             default://正当性チェック用 
                                 readSign = 0;
                                 ret = -1;
-                                // Any unrecognised status is treated like End_Error.
+                                // Any unrecognised status is treated like ERROR.
                                 _errorService.SetCommStatusError(componentId, (ExcutiveStatus)excuteStatus.execute_status);
                                 break;
                         }
@@ -1408,9 +1408,9 @@ namespace NorroBex.Modules.SafetyRelated.Models
 
             //ポインタを補正
             readCount = 0;
-            // After End_Stop, every requested entry is returned. In all other cases the reported
+            // After COMPLETION, every requested entry is returned. In all other cases the reported
             // data ID limits the result.
-            if (excuteStatus.execute_status == (uint)ExcutiveStatus.End_Stop)
+            if (excuteStatus.execute_status == (uint)ExcutiveStatus.COMPLETION)
             {
                 //読出し不可能でキャンセルされた場合
                 readCount = paramCount;
@@ -2065,7 +2065,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
         /// <para>4:値不正</para>
         /// <para>5:コンテンツNG</para>
         /// </param>
-        private void CheckEditData(string sCheckVal, ItemParameterEditValue info, bool bRefUnitSelectedFlg, out int iErr)
+        public void CheckEditData(string sCheckVal, ItemParameterEditValue info, bool bRefUnitSelectedFlg, out int iErr)
         {
             bool ret = false;
             int iError = -1;

@@ -1,10 +1,6 @@
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.AdditionalEventArgs;
-using NorroBex.Infrastructure.EnumTypes;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Localize;
 using NorroBex.Infrastructure.Logging;
-using NorroBex.Infrastructure.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -171,7 +167,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             // header and stopping before the trailing CRC.
             crc = bytes.Skip(ParameterInfomationHeader.Size()).Take(arrayLength).ToArray();
 
-            _CRC32 = _functionServo.YeCalculateCrc32IF(ref crc, (uint)crc.Length, 0x00000000, (ushort)FunctionServo.FormatEnum.FORMAT0);
+            _CRC32 = _functionServo.YeCalculateCrc32IF(ref crc, (uint)crc.Length, 0x00000000, 0);
 
             // 安全機能パラメータCRC
             crc = BitConverter.GetBytes(_CRC32);
@@ -225,7 +221,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                         lCrcloop = (uint)(bytes.Length - ParameterInfomationHeader.Size() - 4);
                         tmpbyte1 = new byte[lCrcloop];
                         Array.Copy(bytes, ParameterInfomationHeader.Size(), tmpbyte1, 0, lCrcloop);
-                        uint swCRC32 = _functionServo.YeCalculateCrc32IF(ref tmpbyte1, lCrcloop, 0x00000000, (ushort)FunctionServo.FormatEnum.FORMAT0);
+                        uint swCRC32 = _functionServo.YeCalculateCrc32IF(ref tmpbyte1, lCrcloop, 0x00000000, 0);
 
                         if (_CRC32 == swCRC32)
                         {

@@ -1,9 +1,6 @@
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.EnumTypes;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Localize;
 using NorroBex.Infrastructure.Logging;
-using NorroBex.Infrastructure.Services;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,6 +14,16 @@ namespace NorroBex.Modules.SafetyRelated.Models
     /// </summary>
     public class ParameterInfomationDataItem
     {
+        /// <summary>
+        /// 値のバイト幅
+        /// </summary>
+        public enum Size_StructType
+        {
+            UINT8 = 1,
+            UINT16 = 2,
+            UINT32 = 4,
+        }
+
         public UInt16 ID;
         public int Size;
         public string Name;
@@ -125,7 +132,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                 }
             }
 
-            return _FunctionServo.YeCalculateCrc32IF(ref tmp, (uint)size, 0x00000000, (ushort)FunctionServo.FormatEnum.FORMAT0);
+            return _FunctionServo.YeCalculateCrc32IF(ref tmp, (uint)size, 0x00000000, 0);
         }
 
         /// <summary>

@@ -1,10 +1,6 @@
-using NorroBex.Infrastructure.EnumTypes;
 using System;
 using System.Linq;
 using System.Text;
-using NorroBex.Infrastructure.Localize;
-using NorroBex.Infrastructure.Logging;
-using NorroBex.Infrastructure.Services;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Unity;
 

@@ -1,16 +1,8 @@
 using System.Windows.Forms;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Services;
 using NorroBex.Infrastructure.Controls;
 using System.Windows;
-using NorroBex.Infrastructure.EnumTypes;
-using NorroBex.Infrastructure.DataSaveObject.ValueObject;
-using NorroBex.Infrastructure.GlobalStringTables;
-using NorroBex.Infrastructure.Logging;
-using NorroBex.Infrastructure.Localize;
-using NorroBex.Infrastructure.AdditionalEventArgs;
-using NorroBex.Infrastructure.DataSaveObject.SaveObject;
 
 namespace NorroBex.Modules.SafetyRelated.Models
 {

@@ -351,10 +351,10 @@ namespace NorroBex.Modules.SafetyRelated.Models {
 
             // The two conditions are joined by OR, so a row stays visible when its ParameterId is
             // below 0x1BE1 or at least 0x1C16. Rows from 0x1BE1 through 0x1C15 are hidden.
-            cond1.Parameter = (uint)ParamID.Pc089;
-            cond1.Operator = ConditionOperator.LessThan;
-            cond2.Parameter = (uint)ParamID.Pc0BE;
-            cond2.Operator = ConditionOperator.GreaterThanOrEqual;
+            cond1.Value = (uint)ParamID.Pc089;
+            cond1.Operator = C1.WPF.FlexGrid.Operator.LessThan;
+            cond2.Value = (uint)ParamID.Pc0BE;
+            cond2.Operator = C1.WPF.FlexGrid.Operator.GreaterThanOrEqual;
 
             // With AND, no value could be both below Pc089 and at or above Pc0BE, so every row
             // would be hidden.

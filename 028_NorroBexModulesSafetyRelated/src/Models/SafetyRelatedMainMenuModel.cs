@@ -1,10 +1,11 @@
 using Microsoft.Practices.Unity;
 using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Models;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelInterfaces;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
+#if SIGMALINKII
 using NorroBex.Modules.SigmaLinkII.Models;
+#endif
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -27,7 +28,9 @@ namespace NorroBex.Modules.SafetyRelated.Models
         private readonly IFunctionServo _FunctionServo;
         private readonly IProductInfoService _ProductInfoService;
         private readonly IInterprocessComService _InterprocComService;
+#if SIGMALINKII
         private readonly SigmaLinkIIDataModel _SigmaLinkIIDataModel;
+#endif
 
         /// <summary>
         /// Recreated on every GetSafeMode call for the current axis; no other member reads it.
@@ -137,7 +140,9 @@ namespace NorroBex.Modules.SafetyRelated.Models
             _InterprocComService = container.Resolve<IInterprocessComService>();
             // This data model gets its own instance per menu model, created for the same component
             // ID.
+#if SIGMALINKII
             _SigmaLinkIIDataModel = new SigmaLinkIIDataModel(container, componentId);
+#endif
         }
         #endregion
 
@@ -461,7 +466,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
         private uint GetAxisByComponent(uint componentID)
         {
             // Throws if GetComponent returns null; callers in this class do not check for that.
-            IComponent component = _ComponentService.GetComponent(componentID);
+            NorroBex.Infrastructure.Interfaces.IComponent component = _ComponentService.GetComponent(componentID);
 
             return component.GetAxisIndex();
         }

@@ -8,6 +8,15 @@ namespace NorroBex.Modules.SafetyRelated.Models
     class SafetyRelatedParamEditableTable
     {
         /// <summary>
+        /// PC068 のクラスポジション
+        /// </summary>
+        public enum PC068_classpos
+        {
+            // PC08B～PC094（CPU異常時安全機能）の設定桁
+            PC08B_CPU_ErrorSafety = 1,
+        }
+
+        /// <summary>
         /// This class holds the fixed editable table keyed by (parameter ID, correction flag), the
         /// read-only shift for EditType, and the exclusion check for key pattern IDs. For EditType,
         /// a value at or below 1000 is treated as editable and anything above 1000 as read-only.

@@ -9,7 +9,7 @@ using Microsoft.Practices.Prism.Regions;
 
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Views;
 using NorroBex.Modules.SafetyRelated.Models;
@@ -189,7 +189,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 
             // ParameterBegin and CategoryInit must run before ParameterEditInit, and SetAxisCol
             // after it.
-            this._OparameterModel.ParameterBegin(cmplist, SigmaFuncExecuteID.SafetyRelatedDeviceSettingID);
+            this._OparameterModel.ParameterBegin(cmplist, SigmaFuncExecuteID.SafetyRelated);
             this._OparameterModel.CategoryInit(cmplist);
             uint _conn_flag_ret = 0;
             // The connection is checked once, on the parent axis of the first component only.
@@ -224,7 +224,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 
             if (_InterprocComService.AppExecMode == AppExecMode.Online)
             {
-                YspspComponentId cmp = _ComponentService.GetComponent(idlist[0]);
+                IComponent cmp = _ComponentService.GetComponent(idlist[0]);
                 cmp.GetIsOnline();
                 foreach ( uint cmpid in cmplist)
                 {

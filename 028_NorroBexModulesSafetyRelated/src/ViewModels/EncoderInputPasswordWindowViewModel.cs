@@ -4,7 +4,6 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Event;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
@@ -15,14 +14,10 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using System.ComponentModel;
 using System.Windows;
-using NorroBex.Infrastructure.Interfaces.Controllers;
-using NorroBex.Infrastructure.Interfaces.Parameters;
-using System.Web.UI;
 using NorroBex.Functions.Jaltavia;
 using System.Runtime.CompilerServices;
 using System.Windows.Threading;
 using System.Windows.Media.TextFormatting;
-using NorroBex.Infrastructure.Models.EventModels;
 using System.Windows.Forms;
 using NorroBex.Modules.SafetyRelated.Views;
 
@@ -31,8 +26,6 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 {
     /* インジェクション方法 === ここから */
 
-    using model = EncoderModel;
-    using ViewModel = EncoderViewModel;
     using static NorroBex.Modules.SafetyRelated.Views.EncoderInputPasswordWindow;
 
     /// <summary>

@@ -4,7 +4,6 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.DataItem;
-using NorroBex.Modules.SafetyRelated.Functions;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.ParaGridCellFactorys;
 using System;
@@ -537,7 +536,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                 }
 
                 //　PWオープン
-                _pwService.CreateProgressWindow(ProgressType.Simple, "", false, false, false);
+                _pwService.CreateProgressWindow(ProgressType.PC, "", false, false, false);
                 _pwService.ShowProgressWindow();
 
                 // The target column is read from the current selection. Both callers pass that

@@ -15,8 +15,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Data;
-using NorroBex.Modules.SigmaLinkII.Services;
-using SigmaLinkII.Component.DataManager.data_define;
 
 namespace NorroBex.Modules.SafetyRelated.ViewModels
 {
@@ -108,7 +106,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             if (createCount > 0)
             {
                 string strTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                this._pwService.CreateProgressWindow(NorroBex.Infrastructure.Interfaces.ProgressType.Config, strTitle, true, true, false);
+                this._pwService.CreateProgressWindow(NorroBex.Infrastructure.Interfaces.ProgressType.SERVO_TO_PC, strTitle, true, true, false);
                 this._pwService.SetMaxCount(1, createCount, 1);
             }
 

@@ -2,14 +2,12 @@ using C1.WPF.FlexGrid;
 using NorroBex.Modules.SafetyRelated.DataItem;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using Microsoft.Practices.Prism.Mvvm;
-using NorroBex.Infrastructure.Const;
 using NorroBex.Infrastructure.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using NorroBex.Modules.SafetyRelated.Common;
 using NorroBex.Modules.SafetyRelated.Models;
 using NorroBex.Modules.SafetyRelated.ParaGridCellFactorys;
 using System.Windows.Forms;
@@ -130,7 +128,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                         grid[e.Row, e.Column] = editor.EditValue;
                                         // Unique display values are stored as they are typed, with
                                         // no reference-unit scaling.
-                                        if (editVal.DispType == (int)ParameterCommon.DispValType.Unique)
+                                        if (editVal.DispType == ParameterCommon.DISP_TYPE_NIBBLE)
                                         {
                                             editVal.AxisVal = ParameterCommon.Convert_AxisVal(editor.EditValue, editVal.DispType);
                                         }
@@ -145,7 +143,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                                     uint pv_int;
                                                     switch (editVal.DispType)
                                                     {
-                                                        case (int)ParameterCommon.DispValType.Signed:
+                                                        case ParameterCommon.DISP_TYPE_SIGN:
                                                             // The typed value in reference units is scaled by
                                                             // Formula and rounded into the raw value. For
                                                             // example, 1.5 with Formula 10 gives 15. Converting
@@ -166,7 +164,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                                             }
                                                             pv = pv_lonv.ToString();
                                                             break;
-                                                        case (int)ParameterCommon.DispValType.Unsigned:
+                                                        case ParameterCommon.DISP_TYPE_UNSIGN:
                                                             // Unsigned values are scaled the same way, and
                                                             // 2-byte values are read back through ushort before
                                                             // converting for display.
@@ -248,12 +246,12 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                                 grid[e.Row, e.Column] = edit_val.PadLeft(currentVal.Size, '0');
                                             }
                                             currentVal.AxisVal = convVal;
-                                            // Rows of the same category are visited in SerialNo
+                                            // Rows of the same category are visited in ClassPos
                                             // order. For each sub-field row, its part of the new
                                             // header value is re-extracted at its ClassPos. Only
                                             // rows whose value changes are flagged as edited and
                                             // redrawn.
-                                            var editGetAll = valCollection.Where(p => p.CategoryNameId == currentVal.CategoryNameId).OrderBy(p => p.SerialNo);
+                                            var editGetAll = valCollection.Where(p => p.CategoryNameId == currentVal.CategoryNameId).OrderBy(p => p.ClassPos);
                                             foreach (var iv in editGetAll)
                                             {
                                                 int rowNo;
@@ -396,7 +394,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                             _ParameterCommitModel.SetChangedParameter(_selectItem.CategoryId, ref _CheckMemoryAxisData, valCollection);
                             // A change to the PC08B CPU error field of PC068 is also copied on to
                             // PC094.
-                            if ((editVal.ParameterId == PC068_PARAMETER_ID) && (editVal.ClassPos == (int)SafetyRelatedParamEditTable.PC068_classpos.PC08B_CPU_ErrorSafety))
+                            if ((editVal.ParameterId == PC068_PARAMETER_ID) && (editVal.ClassPos == (int)SafetyRelatedParamEditableTable.PC068_classpos.PC08B_CPU_ErrorSafety))
                             {
                                 _ParameterCommitModel.CopyValuePc08BtoPc094(ref _CheckMemoryAxisData, valCollection);
                             }

@@ -4,6 +4,7 @@ using System.Linq;
 using Microsoft.Practices.Unity;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using System.Collections.Generic;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Modules.SafetyRelated.ParaGridCellFactorys;
@@ -953,7 +954,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 
                     // The end notification is sent only after a successful upload and after the
                     // displayed values have been refreshed.
-                    _functionServo.YeParameterDownloadUploadEndIF(ParameterTargetEnum.Read);
+                    _functionServo.YeParameterDownloadUploadEndIF(ParameterTargetEnum.PARAMETER_DOWNLOAD_UPLOAD_UPLOAD);
 
                     // カテゴリ選択状態を払拭する
                     ObservableCollection<ItemParameterCategory> categoryList = _observableParameterModel.GetCategoryList();

@@ -12,7 +12,7 @@ using System.IO;
 using System.Windows.Forms;
 using NorroBex.Modules.SafetyRelated.Models;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
-using NorroBex.Modules.SafetyRelated.Models.EditParameterModels.WriteParameterModelContainer;
+using static NorroBex.Modules.SafetyRelated.Models.EditParameterModels.WriteParameterModelContainer;
 using NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels;
 using NorroBex.Modules.SafetyRelated.Views.EditParameterViews;
 using C1.WPF.FlexGrid;
@@ -318,7 +318,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 		{
 			bool ret = false;
 			string errMsg;
-			List<ItemParameterEditValue> parameterEditList = null;
+			IList<ItemParameterEditValue> parameterEditList = null;
 			/*---Memory matching check---*/
 			parameterEditList = GetParamEditValList();
 			// This check runs before the save dialog opens, so a mismatch never prompts for a

@@ -5,8 +5,8 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.InterprocessComEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.InterprocessComEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.Constants;
 using NorroBex.Modules.SafetyRelated.DataItem;
@@ -14,11 +14,7 @@ using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Models;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
 using NorroBex.Modules.SafetyRelated.ParaGridCellFactorys;
-using NorroBex.Modules.SafetyRelated.Utils;
-using NorroBex.Modules.SafetyRelated.IF;
-using NorroBex.Modules.SafetyRelated.ViewModels.SafetyFuncAccess;
 using NorroBex.Modules.SafetyRelated.Views.EditParameterViews;
-using NorroBex.Modules.SafetyRelated.Views.ParameterSummary.PdfConvert;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -32,7 +28,6 @@ using System.Windows.Threading;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using System.Collections;
-using NorroBex.Modules.SafetyRelated.Models.ParameterSummary;
 
 namespace NorroBex.Modules.SafetyRelated.ViewModels
 {
@@ -719,7 +714,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
     private void ChangeCautionVisible(ItemParameterCategory itemParamCategory)
     {
       //入力チェック確認メッセージ
-      switch (itemParamCategory.CategoryId)
+      switch ((uint)itemParamCategory.CategoryId)
       {
         //指令単位ディメンション
         case (uint)CategoryNameId.OpeSpec_UserUnit://1504

@@ -3,7 +3,7 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Models;
@@ -711,7 +711,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             // The menu is asked to close before the function is launched. Unlike the other
             // buttons, no dialog is opened from here.
             this.CloseWindow = true;
-            _funcCallService.FuncExecute((SigmaFuncExecuteID)SigmaFuncExecuteID.AxesEnableCommand, List);
+            _funcCallService.FuncExecute((SigmaFuncExecuteID)SigmaFuncExecuteID.SafetyRelated, List);
 
             return;
         }

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Models;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 
 namespace NorroBex.Modules.SafetyRelated.ViewModels
 {

@@ -4,8 +4,6 @@ namespace NorroBex.Modules.Tuning.Controls
     using NorroBex.Infrastructure.Interfaces;
     using NorroBex.Modules.Tuning.DataItem;
     using NorroBex.Modules.Tuning.Properties;
-    using NorroBex.Modules.Tuning.Enum;
-    using NorroBex.Modules.Tuning.ModuleLib;
     using Microsoft.Practices.Unity;
     using Microsoft.Practices.Prism.Mvvm;
     using System;

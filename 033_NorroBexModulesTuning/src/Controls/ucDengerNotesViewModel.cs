@@ -20,10 +20,7 @@ namespace NorroBex.Modules.Tuning.Controls
 
 
     using NorroBex.Modules.Tuning.DataItem;
-    using NorroBex.Modules.Tuning.Enum;
     using NorroBex.Modules.Tuning.Interface;
-    using NorroBex.Modules.Tuning.ModuleLib;
-    using NorroBex.Modules.Tuning.U3PELib;
  
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Mvvm;

@@ -2,7 +2,6 @@ namespace NorroBex.Modules.Tuning.Controls
 {
     using System.Windows.Controls;
 
-    using NorroBex.Modules.Tuning.ModuleLib;
     using System.Windows;
 
     public partial class ucDetailDescriptionView : UserControl

@@ -9,7 +9,6 @@ namespace NorroBex.Modules.Tuning.Controls
 	
 	using NorroBex.Modules.Tuning.Interface;
 	using NorroBex.Modules.Tuning.DataItem;
-    using NorroBex.Modules.Tuning.ModuleLib;
 
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Mvvm;
@@ -61,10 +60,12 @@ namespace NorroBex.Modules.Tuning.Controls
         #endregion
 
         /// <summary>
-        /// Nothing to release; always returns false, like the notice dialog.
+        /// Reports this description's ID so the detail page drops it from its open-window list;
+        /// always returns false, like the notice dialog.
         /// </summary>
         public bool PopupClose()
         {
+            IC.m_delDescrptId = DescriptionId;
             return false;
         }
     }

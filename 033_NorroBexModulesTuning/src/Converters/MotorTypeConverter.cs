@@ -1,4 +1,4 @@
-using NorroBex.Infrastructure.Service.ProductInfoService;
+using static NorroBex.Infrastructure.Service.ProductInfoService;
 using System;
 using System.Windows.Data;
 
@@ -63,7 +63,7 @@ namespace NorroBex.Modules.Tuning.Converters
                 switch (motorType)
                 {
                     // 回転
-                    case MotorType.ROTATION:
+                    case MotorType.Rotation:
                         ret = this.RotationText;
                         break;
                     // DD
@@ -71,7 +71,7 @@ namespace NorroBex.Modules.Tuning.Converters
                         ret = this.DDText;
                         break;
                     // リニア
-                    case MotorType.LINEAR:
+                    case MotorType.Linear:
                         ret = this.LinearText;
                         break;
                     // 未設定

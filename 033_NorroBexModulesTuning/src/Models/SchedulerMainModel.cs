@@ -1,10 +1,13 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Threading;
 
 using Microsoft.Practices.Unity;
 
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning.DataItem;
+using NorroBex.Modules.Tuning.DataItem.SettingFileXML;
+using NorroBex.Modules.Tuning.Models.AutoAdjust;
 
 
 namespace NorroBex.Modules.Tuning.Models
@@ -110,7 +113,7 @@ namespace NorroBex.Modules.Tuning.Models
                     {
                         // コンポーネントIDのアクセスレベルチェック
                         if (axisCompIDList.Exists(x => x == axisCompId)
-                        || _funcCallService.CanFuncExecute(SigmaFuncExecuteID.AxisRenew, axisCompId) == 0u)
+                        || _funcCallService.CanFuncExecute(SigmaFuncExecuteID.AxisRepalce, axisCompId) == 0u)
                         {
                             // 関数実行可
                             axisCompIdList.Add(axisCompId);
@@ -186,7 +189,7 @@ namespace NorroBex.Modules.Tuning.Models
                 {
                     // コンポーネントIDのアクセスレベルチェック
                     if (axisCompIDList.Exists(x => x == axisCompId)
-                    || _funcCallService.CanFuncExecute(SigmaFuncExecuteID.AxisRenew, axisCompId) == 0u)
+                    || _funcCallService.CanFuncExecute(SigmaFuncExecuteID.AxisRepalce, axisCompId) == 0u)
                     {
                         // 関数実行可
                         axisCompIdList.Add(axisCompId);
@@ -222,6 +225,70 @@ namespace NorroBex.Modules.Tuning.Models
 
             return (allAxisInfoList);
         }
+
+        #region 自動調整（指令入力なし）実行
+        /// <summary>
+        /// 設定ファイルの条件で自動調整（アドバンストチューニングⅡ）を実行し、結果を保存する
+        /// </summary>
+        /// <param name="axisCompId">対象軸コンポーネントID</param>
+        /// <param name="setting">設定ファイルの内容</param>
+        /// <returns>true:調整完了</returns>
+        public bool RunAutoAdjustWithout(uint axisCompId, SettingFileAutoAdjustWithout setting)
+        {
+            bool result = false;
+            uint monitor = 0;
+            AutoAdjustWizardModel model = new AutoAdjustWizardModel(_container);
+            model.SetAxisCompID(axisCompId);
+
+            if (!model.BeginAdvTune())
+            {
+                model.EndAdvTune();
+                return result;
+            }
+            try
+            {
+                EvlavanServoADVTUNE2_CONDITION condition = new EvlavanServoADVTUNE2_CONDITION
+                {
+                    mode = setting.Mode,
+                    level = setting.Level,
+                    move = setting.Move,
+                    filtertype = setting.Filtertype,
+                };
+                if (!model.WriteSvSelectData(condition) || !model.AdvTuneServoOn(axisCompId, ref monitor)
+                    || !model.AdvTune2Execute(axisCompId, (uint)setting.Move))
+                {
+                    return result;
+                }
+
+                // 完了監視（最大60秒）
+                EvlavanServoMONITOR_STATUS status = new EvlavanServoMONITOR_STATUS();
+                ushort[] notch = new ushort[2];
+                for (int i = 0; i < 600; i++)
+                {
+                    if (!model.AdvTune2ExecuteComplete(axisCompId, ref status, ref notch)
+                        || status.execute_status != (uint)MonitorStatusInfo.EXECUTE_STATUS.EXECUTING)
+                    {
+                        break;
+                    }
+                    Thread.Sleep(100);
+                }
+                if (status.execute_status == (uint)MonitorStatusInfo.EXECUTE_STATUS.EXECUTED)
+                {
+                    result = model.AdvTune2SaveAndCompleteIF(axisCompId, (ushort)SaveAndCompleteServoParameter.SAVE);
+                }
+                else
+                {
+                    model.AdvTune2Abort(axisCompId);
+                }
+                model.AdvTune2ServoOff(axisCompId, ref monitor);
+            }
+            finally
+            {
+                model.EndAdvTune();
+            }
+            return result;
+        }
+        #endregion
 
         #region サーボ名取得
         /// <summary>

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Microsoft.Practices.Unity;
 
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Commands;
 using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.Controls;
 
@@ -96,7 +95,7 @@ namespace NorroBex.Modules.Tuning.Models
                     prmWin.ParamChangeWindowModel = new ucParamChangeWindowViewModel(_container, m_AxisCompID);
 
                     // 警告パラメータ異常チェックの場合
-                    if (!prmWin.ParamChangeWindowModel.checkParamChangeView((uint)AutoAdjustAlarm.DicCheckType.DIC_CHKMODE_AUTO_GAIN_WARNING))
+                    if (!prmWin.ParamChangeWindowModel.checkParamChangeView((ushort)AutoAdjustAlarm.DicCheckType.DIC_CHKMODE_AUTO_GAIN_WARNING))
                     {
                         // タイトルセット
                         prmWin.ParamChangeWindowModel.WindowTitle = strServo;
@@ -158,7 +157,7 @@ namespace NorroBex.Modules.Tuning.Models
                     prmWin.ParamChangeWindowModel = new ucParamChangeWindowViewModel(_container, m_AxisCompID);
 
                     // 警告パラメータ異常チェックの場合
-                    if (!prmWin.ParamChangeWindowModel.checkParamChangeView((uint)AutoAdjustAlarm.DicCheckType.DIC_CHKMODE_OPERATION_TUNING_WARNING))
+                    if (!prmWin.ParamChangeWindowModel.checkParamChangeView((ushort)AutoAdjustAlarm.DicCheckType.DIC_CHKMODE_OPERATION_TUNING_WARNING))
                     {
                         // タイトルセット
                         prmWin.ParamChangeWindowModel.WindowTitle = strServo;

@@ -19,11 +19,10 @@ using System.Xml.Serialization;
 using System.Xml.XPath;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Common;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Modules.Tuning.Models;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.Events.SchedulerEvents;
+using static NorroBex.Modules.Tuning.Events.SchedulerEvents;
 using NorroBex.Modules.Tuning.DataItem.SettingFileXML;
 
 namespace NorroBex.Modules.Tuning.ViewModels
@@ -750,8 +749,8 @@ namespace NorroBex.Modules.Tuning.ViewModels
 
 		#region 自動調整（分解能なし）実行
 		/// <summary>
-		/// Success here means only that the file deserialized into SettingFileAutoAdjustWithout. A
-		/// malformed file throws, and the caller then records a failure.
+		/// Reads the row's .adtc file into SettingFileAutoAdjustWithout and runs the tuning on the
+		/// row's motor with it. A malformed file throws, and the caller then records a failure.
 		/// </summary>
 		private bool SettingAutoAdjustWithout(ItemSchedulerSetting item, string sFilePath)
 		{
@@ -768,10 +767,10 @@ namespace NorroBex.Modules.Tuning.ViewModels
 				//オブジェクトにデシリアライズ
 				selSettings = serializer.Deserialize(xr) as SettingFileAutoAdjustWithout;
 			}
-			if (selSettings != null)
+			if (selSettings != null && item.SelectMotor != null)
 			{
 				//実行
-				bRet = true;
+				bRet = m_DataM.RunAutoAdjustWithout(item.SelectMotor.AxisComponentId, selSettings);
 			}
 
 			return bRet;

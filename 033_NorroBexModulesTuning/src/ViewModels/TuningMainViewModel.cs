@@ -9,11 +9,11 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning.Controls;
 using NorroBex.Modules.Tuning.Events;
-using NorroBex.Modules.Tuning.Events.SchedulerEvents;
+using static NorroBex.Modules.Tuning.Events.SchedulerEvents;
 using NorroBex.Modules.Tuning.Interface;
 using NorroBex.Modules.Tuning.Models;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
@@ -298,7 +298,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
                 //出力波形モニタロック
                 //チューニング条件切替時に出力波形モニタを一度更新するため
                 //初期の時のみ呼ぶ
-                _funcCallService.FunctionLock(SigmaFuncExecuteID.MOUTMONITOR_IM, nAxisCompID);
+                _funcCallService.FunctionLock(SigmaFuncExecuteID.ADJ_MONITOR, nAxisCompID);
             }
             else
             {
@@ -346,7 +346,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
             // SWリセットIFのサポート状況を確認
             // 渡す軸インデックスはComponentIDから取得する
             axisIndex = axis;
-            return _functionCompatible.IsFunctionSupportIF(axis, SigmaFuncExecuteID.CHECK_ALL);
+            return _functionCompatible.IsFunctionSupportIF(axis, SigmaFuncExecuteID.SRESET);
         }
 
         /// <summary>
@@ -360,7 +360,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
             var vm = new ucParamChangeWindowViewModel(_container, axisCompID);
 
             // パラメータの変更確認
-            vm.checkParamChangeView(ParamLoadedType.TUNE_RESS);
+            vm.checkParamChangeView((ushort)ParamLoadedType.TUNE_RESS);
 
             // メッセージ作成
             string message = vm.GetChangedTuneRessMessage(0);
@@ -383,7 +383,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
             var component = _componentService.GetComponent(axisCompID);
             var axisIndex = (ushort)component.GetAxisIndex();
 
-            if (_functionCompatible.IsFunctionSupportIF(axisIndex, SigmaFuncExecuteID.CHECK_ALL))
+            if (_functionCompatible.IsFunctionSupportIF(axisIndex, SigmaFuncExecuteID.SRESET))
             {
                 if (SwResetProcStart(axisIndex, axisCompID) == false)
                 {
@@ -444,7 +444,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
 
                     // The progress window is opened only after the user confirms. The finally
                     // block closes it on every path, including cancel.
-                    _pwService.CreateProgressWindow(ProgressType.AnimationProgressBar, message_doing, false, false, false);
+                    _pwService.CreateProgressWindow(ProgressType.PROGBAR_ONLY, message_doing, false, false, false);
                     _pwService.ShowProgressWindow();
                     // isExec means a reset was started. It is cleared only if SwResetStart fails,
                     // so a failing MPLinkReset still gets the warning dialog.
@@ -467,7 +467,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
                             }
                         }
                         //カスタム処理用
-                        if(_componentService.GetComponentDeviceType((uint)axisIndex) == ComponentInfo.DeviceTypeNum.CAPTAIN_YE)
+                        if(_componentService.GetComponentDeviceType((uint)axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                         {
                             _functionServo.YeConnectUSBDeviceUpdateIF(0);
                         }
@@ -550,14 +550,14 @@ namespace NorroBex.Modules.Tuning.ViewModels
             var bRet = false;
 
             // CONNECTされているコンポーネントのデバイスタイプがMPである場合
-            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.MP01)
+            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 // CONNECTされているコンポーネントのCMﾃﾞﾊﾞｲｽﾀｲﾌﾟを取得 
                 switch (_componentService.GetComponentCMDeviceType(ServoCompId))
                 {
-                    case ComponentInfo.CMDeviceTypeNum.MP2P: // IO366 P2軸構成タイプ
-                    case ComponentInfo.CMDeviceTypeNum.MP2S: // IO366 2軸構成タイプ
-                    case ComponentInfo.CMDeviceTypeNum.MP1S: // IO366 1軸構成タイプ
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER: // IO366 P2軸構成タイプ
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI: // IO366 2軸構成タイプ
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX: // IO366 1軸構成タイプ
                         bRet = true;
                         break;
                     default:
@@ -609,7 +609,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
                 item.AjstAxisView.Dispose();
 
                 //出力波形モニタアンロック
-                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.MOUTMONITOR_IM, axisID);
+                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.ADJ_MONITOR, axisID);
 
                 //削除対象ビューがなくなったら、画面を閉じる
                 if (AxisViewList.Count == 0)

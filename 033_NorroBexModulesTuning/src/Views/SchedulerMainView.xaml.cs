@@ -4,10 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Unity;
 using NorroBex.Modules.Tuning.ViewModels;
-using NorroBex.Modules.Tuning.Controls.StretchScaler;
-using NorroBex.Modules.Tuning.DataClass;
 using NorroBex.Modules.Tuning.Converters;
-using NorroBex.Modules.Tuning.Extensions;
 using NorroBex.Modules.Tuning.Models;
 
 namespace NorroBex.Modules.Tuning.Views

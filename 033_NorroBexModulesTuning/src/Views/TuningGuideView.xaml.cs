@@ -2,12 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Microsoft.Practices.Unity;
-using SwControls;
-using NorroBex.Infrastructure.DataClass;
-using NorroBex.Infrastructure.Logger;
 using NorroBex.Modules.Tuning.ViewModels;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.Controls.StretchScaler;
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;
 
 namespace NorroBex.Modules.Tuning.Views

@@ -4,14 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Microsoft.Practices.Unity;
-using SwControls;
-using NorroBex.Infrastructure.DataClass;
-using NorroBex.Infrastructure.Logger;
-using NorroBex.Modules.Tuning.Common;
 using NorroBex.Modules.Tuning.ViewModels;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.Controls.StretchScaler;
-using NorroBex.Modules.Tuning.DataClass;
 
 namespace NorroBex.Modules.Tuning.Views
 {

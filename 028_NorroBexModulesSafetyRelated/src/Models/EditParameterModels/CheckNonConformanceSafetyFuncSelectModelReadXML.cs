@@ -6,9 +6,7 @@ using NorroBex.Modules.SafetyRelated.DataItem;
 using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelInterfaces;
 using NorroBex.Components.Asmx;
-using NorroBex.Infrastructure.Services;
 using System.Security.Cryptography;
-using NorroBex.Infrastructure.Utilities;
 
 namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
 {

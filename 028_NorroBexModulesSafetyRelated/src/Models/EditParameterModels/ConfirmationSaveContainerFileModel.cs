@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using NorroBex.Modules.SafetyRelated.DataItem;
 using System.Collections.ObjectModel;
-using NorroBex.Infrastructure.Services;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelInterfaces;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Asmx;
 using System.Security.Cryptography;
-using NorroBex.Infrastructure.Utilities;
 using Microsoft.Practices.Prism.PubSubEvents;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Constants;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelInterfaces;
 
 namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels

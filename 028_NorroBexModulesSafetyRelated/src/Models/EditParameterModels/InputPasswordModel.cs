@@ -1,4 +1,3 @@
-using NorroBex.Infrastructure.Services;
 using System.Security.Cryptography;
 
 namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels

@@ -1,7 +1,6 @@
 using System;
 using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Metadata;
 using NorroBex.Modules.SafetyRelated.DataItem;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelInterfaces;
 

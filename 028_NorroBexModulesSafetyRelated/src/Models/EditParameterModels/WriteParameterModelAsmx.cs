@@ -1,3 +1,4 @@
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
@@ -53,7 +54,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             // Opens a download/upload session on the MECHATROLINK bus. It must come before the
             // download and the read-back.
             uint resultOfParameterDownloadUploadBegin =
-                _FunctionServo.YeParameterDownloadUploadBeginIF(ParameterTargetEnum.MECHATROLINK_BUS);
+                _FunctionServo.YeParameterDownloadUploadBeginIF(ParameterTargetEnum.PARAMETER_DOWNLOAD_UPLOAD_BOTH);
 
             // The failure code is read here but neither logged nor returned.
             if (resultOfParameterDownloadUploadBegin == WriteParameterModel.YE_FAILURE)

@@ -101,7 +101,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                         // upper bytes zero, so it is never sign-extended. Sizes above 4 leave
                         // bytes unread past the four kept, and sizes below 2 give a short array
                         // that ToInt32 rejects with ArgumentException.
-                        var parmeterValue = BitConverter.ToInt32(binaryReaderData.ReadBytes(parmeterSize).Concat(new byte[2]).Take(4).ToArray(), 0);
+                        var parmeterValue = BitConverter.ToInt32(binaryReaderData.ReadBytes(parmeterSize).Concat(new byte[4]).Take(4).ToArray(), 0);
 
                         dataSettings.Add(new WriteParameterContainerDataSetting
                         {

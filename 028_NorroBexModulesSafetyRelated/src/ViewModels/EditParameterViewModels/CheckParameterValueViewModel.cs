@@ -17,7 +17,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Modules.SafetyRelated.Models;
 using Xceed.Wpf.AvalonDock.Layout;
 

@@ -5,8 +5,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
 using NorroBex.Modules.SafetyRelated.DataItem;
-using NorroBex.Infrastructure.Events.SafetyRelated;
-using NorroBex.Infrastructure.Helpers;
 
 namespace NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels
 {

@@ -409,7 +409,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels
         private void SaveBtnClicked()
         {
             // ログファイル出力
-            if ((_Model.SaveLogFile(SaveFilePath, Comment) != ExecutionResult.OK))
+            if ((_Model.SaveLogFile(SaveFilePath, Comment) != Models.EditParameterModels.OutputLogModel.OutputLogResult.OK))
             {
                 // On failure the window stays open and both flags stay unchanged, so the user can
                 // pick another path and save again.

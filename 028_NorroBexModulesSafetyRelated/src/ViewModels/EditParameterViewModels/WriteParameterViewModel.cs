@@ -1,4 +1,5 @@
 using System;
+using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ViewModelsInterfaces;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,15 +11,11 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Infrastructure.Interfaces;
 
-using NorroBex.Modules.SafetyRelated.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ViewModelsInterfaces;
-using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ViewModelsInterfaces;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
 
-using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelsInterfaces;
-using NorroBex.Modules.SafetyRelated.Models.EditParameterModels.WriteParameterModelContainer;
+using static NorroBex.Modules.SafetyRelated.Models.EditParameterModels.WriteParameterModelContainer;
 using System.Windows.Forms;
 using NorroBex.Modules.SafetyRelated.Properties;
-using NorroBex.Modules.SafetyRelated.Models.EditParameterModels.WriteParameterModelContainer.RegisterParameter.ResolutionModeParameters;
 using System.Linq.Expressions;
 using NorroBex.Modules.SafetyRelated.Views;
 using NorroBex.Modules.SafetyRelated.Views.EditParameterViews;
@@ -29,10 +26,8 @@ using static NorroBex.Modules.SafetyRelated.Models.EditParameterModels.CheckPara
 using static NorroBex.Modules.SafetyRelated.Models.EditParameterModels.OutputLogModel;
 using System.Security.Cryptography;
 
-using NorroBex.Infrastructure.Asset.Interfaces;
 using NorroBex.Infrastructure.Entity.UserManager;
 using NorroBex.Functions.Jaltavia;
-using NorroBex.Infrastructure.Constants;
 
 namespace NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using Microsoft.Practices.Unity;
-using NorroBex.Modules.SafetyRelated.Interfaces.CommonInterfaces;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces;
 using NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels;
 using NorroBex.Infrastructure.Interfaces;

@@ -7,11 +7,8 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using System.Xml.Serialization;
 using NorroBex.Infrastructure;
-using NorroBex.Infrastructure.Control.WindowService;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Interfaces.Common;
-using NorroBex.Infrastructure.Utils;
 
 namespace NorroBex.Modules.Tuning.Controls.Inertia
 {

@@ -1,6 +1,6 @@
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service.ProductInfoService;
+using static NorroBex.Infrastructure.Service.ProductInfoService;
 using NorroBex.Modules.Tuning.Models.MultiTuning;
 
 namespace NorroBex.Modules.Tuning.DataItem.MultiTuning
@@ -26,7 +26,7 @@ namespace NorroBex.Modules.Tuning.DataItem.MultiTuning
         private MultiTuningCommon.MultiParamWriteStatus _paramWrtStatus;
         private bool                _showResult;
         private bool                _isCreatedResult;
-        private MotorType           _motorType = MotorType.Other;
+        private MotorType           _motorType = MotorType.Non;
         private bool                _isDirectiveInput;
         private bool                _canSetTuningMode;
         #endregion

@@ -304,7 +304,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool blRtn = false;
             // The lock is taken before Begin and is released only by a successful EndAatex. If
             // Begin fails, the lock stays taken.
-            this._funcCallService.FunctionLock(SigmaFuncExecuteID.ADVANCED_EXECFUNC_ID_AATEX, this.m_AxisCompID);
+            this._funcCallService.FunctionLock(SigmaFuncExecuteID.SwAATEX, this.m_AxisCompID);
             if ( this._functionServo.YeAATExBeginIF(this.m_AxisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS )
             {
                 uint status = 0;
@@ -345,7 +345,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             {
                 // The unlock and the flag reset happen only on success. After a failed End, the
                 // lock is still held and EndAatex can be called again.
-                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.ADVANCED_EXECFUNC_ID_AATEX, this.m_AxisCompID);
+                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.SwAATEX, this.m_AxisCompID);
                 beginAatexFlg = false;
                 blRtn = true;
             }
@@ -517,7 +517,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool blRtn = false;
             // As with AATEX, the lock is released only by a successful EndAdvTune, and the flag is
             // set even when Begin fails.
-            this._funcCallService.FunctionLock(SigmaFuncExecuteID.ADVANCED_EXECFUNC_ID_ADV_TUNE2, this.m_AxisCompID);
+            this._funcCallService.FunctionLock(SigmaFuncExecuteID.SwAdvTune2, this.m_AxisCompID);
             if ( this._functionServo.YeAdvTune2BeginIF(this.m_AxisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS )
             {
                 uint status = 0;
@@ -553,7 +553,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             {
                 // After a failed End, the lock and the flag both remain set, so EndAdvTune can be
                 // called again.
-                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.ADVANCED_EXECFUNC_ID_ADV_TUNE2, this.m_AxisCompID);
+                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.SwAdvTune2, this.m_AxisCompID);
                 beginAdv2Flg = false;
                 blRtn = true;
             }
@@ -858,7 +858,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             // 500.0 becomes "500" and 12.45 becomes "12.5".
             strMoveLengthCalc = dMoveLength.ToString("0.#");
             // Linear
-            if (iMotorType == (int)EvlavanMotorType.MOTORTYPE_LINEAR)
+            if (iMotorType == (int)MOTORTYPE.LINEAR)
             {
                 strRotationCount = dRotationCount.ToString("0.00");
             }

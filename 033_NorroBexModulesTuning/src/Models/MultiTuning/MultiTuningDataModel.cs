@@ -403,12 +403,12 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
         /// <returns></returns>
         private MotorType GetMotorType(uint axisComponentID)
         {
-            MotorType motorType = MotorType.NEITHER;
+            MotorType motorType = MotorType.Non;
 
             // An encoder value of 65535 yields NEITHER without querying the motor category.
             if (this._componentService.GetComponentAxisInfo(axisComponentID).encoder == 65535)
             {
-                return MotorType.NEITHER;
+                return MotorType.Non;
             }
 
             this._productInfoService.GetMotorCategory(axisComponentID, ref motorType);
@@ -751,7 +751,7 @@ EXIT:
 
             return _functionCompatible.IsFunctionSupportIF(
                 axisIndex,
-                SigmaFuncExecuteID.SF_SIGMA_WIN_PLUS_FUNC_ID_SWRESET);
+                SigmaFuncExecuteID.SRESET);
         }
 
         /// <summary>演算調整条件の変更完了のメッセージ</summary>
@@ -849,7 +849,7 @@ EXIT:
                     // break.
                     string progressMsg = this._resourceService.GetResourceString("NorroBex.Infrastructure.Properties.Resources", "MSG_SWRESET_EXECUTION");
 
-                    this._pwService.CreateProgressWindow(ProgressType.NonIndeterminate,
+                    this._pwService.CreateProgressWindow(ProgressType.PROGBAR_ONLY,
                                                 progressMsg,
                                                 false,
                                                 false,
@@ -900,7 +900,7 @@ EXIT:
 
                             // The device type lookup is done with the axis index, not the
                             // component ID. A USB-connected device is reconnected after its reset.
-                            if (this._componentService.GetComponentDeviceType(axisIndex[i]) == ComponentInfo.DeviceTypeNum.DEV_COMPONENT_TYPE_USB)
+                            if (this._componentService.GetComponentDeviceType(axisIndex[i]) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                             {
                                 this._functionServo.YeConnectUSBDeviceUpdateIF(0);
                             }
@@ -1027,14 +1027,14 @@ EXIT:
             EvlavanMONITOR_STATUS Monitor_status = new EvlavanMONITOR_STATUS();
             // An MLINK task reset is needed only on an MP_TEST2 connection whose CM device type is
             // SGD7S AC, DC or EB.
-            if (this._componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEV_COMPONENT_TYPE_MP_TEST2)
+            if (this._componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ComponentInfo.CMDeviceTypeNum sID = this._componentService.GetComponentCMDeviceType(ServoCompId);
-                if (sID == ComponentInfo.CMDeviceTypeNum.DEV_COMPONENT_TYPE_SGD7S_AC_CM
+                if (sID == ComponentInfo.CMDeviceTypeNum.SGDV_CM
                     ||
-                    sID == ComponentInfo.CMDeviceTypeNum.DEV_COMPONENT_TYPE_SGD7S_DC_CM
+                    sID == ComponentInfo.CMDeviceTypeNum.SGDV_CM_485
                     ||
-                    sID == ComponentInfo.CMDeviceTypeNum.DEV_COMPONENT_TYPE_SGD7S_EB_CM)
+                    sID == ComponentInfo.CMDeviceTypeNum.SGDV_CM_422)
                 {
                     bRetVal = true;
                 }
@@ -1055,9 +1055,9 @@ EXIT:
             this.Mode = changeValue;
 
             // 高度チューニングでは指令の次数は指令のみになる
-            if (this.Mode == MultiTuningMode.TUNING)
+            if (this.Mode == MultiTuningMode.Pattern1)
             {
-                // In TUNING mode, the directive is always overwritten with Directive, whatever was
+                // In Pattern1 mode, the directive is always overwritten with Directive, whatever was
                 // set before.
                 this.Directive = DirectiveMode.Directive;
             }

@@ -1,5 +1,4 @@
 using System;
-using NorroBex.Modules.Tuning.Enums;
 using NorroBex.Modules.Tuning.Interface.MultiTuning;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning.DataItem;

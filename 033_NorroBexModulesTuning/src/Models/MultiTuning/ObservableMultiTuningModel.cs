@@ -8,7 +8,6 @@ using Microsoft.Practices.Prism.PubSubEvents;
 
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;
 using NorroBex.Modules.Tuning.Interface.MultiTuning;
-using NorroBex.Modules.Tuning.Enums;
 
 namespace NorroBex.Modules.Tuning.Models.MultiTuning
 {

@@ -5,7 +5,6 @@ using Microsoft.Practices.Prism;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
-using NorroBex.Infrastructure.DataItem;
 using Microsoft.Practices.Prism.Commands;
 
 namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust

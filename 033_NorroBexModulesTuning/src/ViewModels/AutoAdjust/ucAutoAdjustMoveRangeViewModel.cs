@@ -5,17 +5,10 @@ using Microsoft.Practices.Unity;
 
 using System.Windows;
 
-using NorroBex.Infrastructure.Constants;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models.AutoAdjust;
-using NorroBex.Infrastructure.Models.Common;
-using NorroBex.Infrastructure.Models.FunctionServo;
-using NorroBex.Modules.Tuning.Common;
 using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
-using NorroBex.Modules.Tuning.Models.Common;
-using NorroBex.Modules.Tuning.Models.FunctionServo;
 using NorroBex.Modules.Tuning.Views.AutoAdjust;
 
 namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust

@@ -2,7 +2,6 @@ using C1.WPF.C1Chart;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Tuning.Constant;
 using NorroBex.Modules.Tuning.Controls;
 using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.Interface;

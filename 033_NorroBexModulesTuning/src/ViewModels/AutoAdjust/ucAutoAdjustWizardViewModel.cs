@@ -13,19 +13,13 @@ using NorroBex.Modules.Tuning.Views.AutoAdjust;
 
 using NorroBex.Modules.Tuning.Properties;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Controls.ChartControl;
 using NorroBex.Modules.Tuning.Controls;
-using NorroBex.Infrastructure.Controls.OscWindow;
 using C1.WPF.C1Chart;
-using NorroBex.Infrastructure.Controls.Generic;
 using System.Windows.Controls.Primitives;
 using NorroBex.Modules.Tuning.Models;
-using static NorroBex.Modules.Tuning.Controls.ParamPropertyChecker;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Modules.Tuning.Controls.ModelDialogWindow;
-using static NorroBex.Infrastructure.Interfaces.UnitConversionInfo;
 using System.Runtime.CompilerServices;
 using System.Windows.Resources;
 using System.Windows.Threading;
@@ -395,6 +389,30 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             m_WizardViewList.Add((int)ControlState.Nashi_pattern, uc);
         }
         /// <summary>
+        /// 調整モードを開始して条件画面（1ページ目）を表示する
+        /// </summary>
+        /// <param name="AjstMenuID">（I-)メニューID 21:指令入力あり 22:指令入力なし 23:プログラムJOG</param>
+        public void SetAjstMode(int AjstMenuID)
+        {
+            // The mode already running is left as it is (pages, results). Another mode must be
+            // ended first through CanClose, which also asks about unapplied edits and results.
+            int orderCommViewNo = (AjstMenuID == TuningCommon.MENU_ID_AUTOADJUST_WITH) ? (int)ControlState.Ari_Comm
+                                : (AjstMenuID == TuningCommon.MENU_ID_AUTOADJUST_WITHOUT) ? (int)ControlState.Nashi_Comm : (int)ControlState.Inertia_Edit;
+            if ((IC.m_BeginAdv2Flg || IC.m_BeginAatexFlg) && VMAutoAdjustCondCommWithout.m_OrderCommViewNo == orderCommViewNo)
+            {
+                return;
+            }
+            IC.m_CloseFlg = false;
+            m_ViewNo = (AjstMenuID == TuningCommon.MENU_ID_AUTOADJUST_WITHOUT) ? (int)ControlState.Nashi_Comm : (int)ControlState.Ari_Comm;
+            m_PageNo = (int)PageState.Page1;
+            IC.m_execStatus = EXEC_STATUS_NOT_RUN;
+            IC.m_execPrgJogStatus = PRGJOG_STATUS_NOT_RUN;
+            WizardView = m_WizardViewList[m_ViewNo];
+            VMAutoAdjustCondCommWithout.SetInit(AjstMenuID, (ucAutoAdjustCondCommWithout)WizardView);
+            VMAutoAdjustAutomatic.SetViewInit();
+        }
+
+        /// <summary>
         /// AatEx終了
         /// </summary>
         public void EndAatex()
@@ -761,11 +779,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 
             bool ret = false;
             // MP Mlinkの判定
-            if (m_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.SERVO)
+            if (m_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ComponentInfo.CMDeviceTypeNum cmDeviceTypeNum = m_componentService.GetComponentCMDeviceType(ServoCompId);
-                if (cmDeviceTypeNum == ComponentInfo.CMDeviceTypeNum.SIGMA_V_MP || cmDeviceTypeNum == ComponentInfo.CMDeviceTypeNum.SIGMA_V_MP_S
-                    || cmDeviceTypeNum == ComponentInfo.CMDeviceTypeNum.SIGMA_7)
+                if (cmDeviceTypeNum == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER || cmDeviceTypeNum == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI
+                    || cmDeviceTypeNum == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
                     ret = true;
                 }
@@ -782,8 +800,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
         {
             bool ret = false;
             // MPの判定
-            if (m_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.SERVO &&
-                (m_componentService.GetComponentCMDeviceType(ServoCompId) == ComponentInfo.CMDeviceTypeNum.SIGMA_V_MP))
+            if (m_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP &&
+                (m_componentService.GetComponentCMDeviceType(ServoCompId) == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER))
             {
                 ret = true;
             }
@@ -923,7 +941,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                     // The flag is cleared only once the dispatcher is idle, so a second Back click
                     // queued in the same burst of input finds it set and is ignored. One
                     // navigation step runs per burst of clicks.
-                    Application.Current.Dispatcher.BeginInvoke((Action)delegate { m_btnBack = false; }, DispatcherPriority.ApplicationIdle);
+                    Application.Current.Dispatcher.BeginInvoke((System.Action)delegate { m_btnBack = false; }, DispatcherPriority.ApplicationIdle);
                     // リストを切り替える
                     wizardList = m_NashiWizardList;
 
@@ -1173,7 +1191,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 m_btnNext = true;
                 // Same guard as in OnBack. The reset runs at ApplicationIdle priority, so repeated
                 // Next clicks processed before the UI goes idle do nothing and return null.
-                Application.Current.Dispatcher.BeginInvoke((Action)delegate { m_btnNext = false; }, DispatcherPriority.ApplicationIdle);
+                Application.Current.Dispatcher.BeginInvoke((System.Action)delegate { m_btnNext = false; }, DispatcherPriority.ApplicationIdle);
                 // リストを切り替える
                 wizardList = m_NashiWizardList;
                 if (VMAutoAdjustCondCommWithout.m_OrderCommViewNo == (int)ControlState.Ari_Comm)
@@ -1244,7 +1262,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 m_btnApply = true;
                 // Same idle-reset guard: repeated Apply clicks before the dispatcher goes idle do
                 // not save twice.
-                Application.Current.Dispatcher.BeginInvoke((Action)delegate { m_btnApply = false; }, DispatcherPriority.ApplicationIdle);
+                Application.Current.Dispatcher.BeginInvoke((System.Action)delegate { m_btnApply = false; }, DispatcherPriority.ApplicationIdle);
                 switch (m_PageNo)
                 {
                     case (int)PageState.Page2:
@@ -1257,15 +1275,15 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                             {
                                 // Saves the parameters through the interface matching the mode,
                                 // then marks the tuning finished.
-                                m_DataModel.AdvTune2SaveAndCompleteIF(m_AxisCompID, (uint)SaveAndCompleteServoParameter.SAVE);
+                                m_DataModel.AdvTune2SaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE);
                                 IC.m_execStatus = EXEC_STATUS_NOT_RUN;
-                                IC.m_progressStatus = (int)Progress_Status.PROGRESS_END;
+                                IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                             }
                             else
                             {
-                                m_DataModel.AATExSaveAndCompleteIF(m_AxisCompID, (uint)SaveAndCompleteServoParameter.SAVE);
+                                m_DataModel.AATExSaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE);
                                 IC.m_execStatus = EXEC_STATUS_NOT_RUN;
-                                IC.m_progressStatus = (int)Progress_Status.PROGRESS_END;
+                                IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                                 // MP接続先の場合の確認
                                 uint uint_ParentId = m_componentService.GetComponentParentID(m_AxisCompID);
 
@@ -1412,14 +1430,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                                     }
                                     // The cancel is complete once the servo-off is done or the
                                     // servo was already off.
-                                    IC.m_progressStatus = (int)Progress_Status.PROGRESS_END;
+                                    IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                                 }
 
                             }
                             else if (viewNo == (int)ControlState.Ari_Comm)
                             {
                                 //状況確認に保存
-                                IC.m_progressStatus = (int)Progress_Status.PROGRESS_END;
+                                IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                             }
                             else if (viewNo == (int)ControlState.Inertia_Edit)
                             {
@@ -1456,7 +1474,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             m_btnCancel = true;
             // Same idle-reset guard: a second cancel before the dispatcher goes idle returns at
             // once, so the end sequence runs only once per burst.
-            Application.Current.Dispatcher.BeginInvoke((Action)delegate { m_btnCancel = false; }, DispatcherPriority.ApplicationIdle);
+            Application.Current.Dispatcher.BeginInvoke((System.Action)delegate { m_btnCancel = false; }, DispatcherPriority.ApplicationIdle);
 
             // Picks the end routine for the mode chosen on the condition page. Each one resets the
             // wizard to page 1 and clears the stored conditions.
@@ -1596,14 +1614,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                                         }
 
                                     }
-                                    IC.m_progressStatus = (int)Progress_Status.PROGRESS_END;
+                                    IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                                 }
 
                             }
                             else if (viewNo == (int)ControlState.Ari_Comm)
                             {
                                 //状況確認に保存
-                                IC.m_progressStatus = (int)Progress_Status.PROGRESS_END;
+                                IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                             }
                             else if (viewNo == (int)ControlState.Inertia_Edit)
                             {
@@ -1780,7 +1798,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             if (m_functionCompatible.IsFunctionSupportIF((ushort)axisIndex, (SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID))
             {
                 //SWリセット、前提ロック解除チェック
-                if (m_functionService.CanFuncExecute((SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID, m_AxisCompID) != (uint)FuncExecuteInfo.Executable)
+                if (m_functionService.CanFuncExecute((SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID, m_AxisCompID) != (uint)SigmaReturnCode.SUCCESS)
                 {
                     //SWリセット実行不可メッセージ
                     string MsgResxName = m_resourceService.GetResourceString(_resxName, "MSG_ADVT2_NOT_SWRESET");
@@ -1838,7 +1856,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                     Cursor.Current = Cursors.WaitCursor;
                     //SWリセット実行ステータス表示
                     string ResxName = m_resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION");
-                    m_pwService.CreateProgressWindow(ProgressType.CLOCK, ResxName);
+                    m_pwService.CreateProgressWindow(ProgressType.SERVO, ResxName);
                     m_pwService.ShowProgressWindow();
                     progFlg = true;
 
@@ -1861,7 +1879,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         }
 
                         // USBの更新をする
-                        if (m_componentService.GetComponentDeviceType(axisIndex) == ComponentInfo.DeviceTypeNum.YENET)
+                        if (m_componentService.GetComponentDeviceType(axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                         {
                             // Refreshes the USB device list after a reset on YENET devices, since
                             // the device reconnects.
@@ -1880,7 +1898,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 // Runs on every exit path, including the early return after a failed MPLinkReset
                 // and the case where the user declined the reset. The close is requested even when
                 // no progress window was created.
-                m_pwService.CloseProgressWindow(ProgressStatus.COMPLETION);
+                m_pwService.CloseProgressWindow();
                 // progFlg is true only when the user confirmed and SwResetStart succeeded. A
                 // declined dialog or a failed reset skips the warning message.
                 if (progFlg)
@@ -1954,7 +1972,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                     Cursor.Current = Cursors.WaitCursor;
                     //SWリセット実行ステータス表示
                     string ResxName = m_resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION");
-                    m_pwService.CreateProgressWindow(ProgressType.CLOCK, ResxName);
+                    m_pwService.CreateProgressWindow(ProgressType.SERVO, ResxName);
                     m_pwService.ShowProgressWindow();
                     progFlg = true;
 
@@ -1977,7 +1995,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         }
 
                         // USBの更新をする
-                        if (m_componentService.GetComponentDeviceType(axisIndex) == ComponentInfo.DeviceTypeNum.YENET)
+                        if (m_componentService.GetComponentDeviceType(axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                         {
                             // After a reset on YENET devices, the USB device list is refreshed.
                             m_functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -1993,7 +2011,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             {
                 // As in SwResetProcStart: always asks to close the progress window, whichever path
                 // was taken through the try block.
-                m_pwService.CloseProgressWindow(ProgressStatus.COMPLETION);
+                m_pwService.CloseProgressWindow();
                 // True only after confirmation plus a successful SwResetStart.
                 if (progFlg)
                 {

@@ -1,7 +1,7 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
 using NorroBex.Modules.Tuning.Views.AutoAdjust;
@@ -18,8 +18,6 @@ using Xceed.Wpf.AvalonDock.Controls;
 using Xceed.Wpf.AvalonDock.Layout;
 using NorroBex.Modules.Tuning.Interface;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.Resources;
-using NorroBex.Modules.Tuning.Common;
 using System.Windows.Threading;
 using Xceed.Wpf.AvalonDock;
 
@@ -149,14 +147,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 
             // FCID_AXIS_CUSTOM_TUNE is only the fallback for a menu ID that matches neither Custom
             // nor GainSw.
-            SigmaFuncExecuteID cmd = SigmaFuncExecuteID.FCID_AXIS_CUSTOM_TUNE;
+            SigmaFuncExecuteID cmd = SigmaFuncExecuteID.POPUP_SERVO_CUST_FUNC_ID;
             if (MenuID == (int)MenuType.Custom)
             {
-                cmd = SigmaFuncExecuteID.FCID_AXIS_CUSTOM_TUNE_MOTION_ADJ;
+                cmd = SigmaFuncExecuteID.ONE_PARA;
             }
             else if (MenuID == (int)MenuType.GainSw)
             {
-                cmd = SigmaFuncExecuteID.FCID_AXIS_CUSTOM_TUNE_GAIN_SW;
+                cmd = SigmaFuncExecuteID.GAIN_SW;
             }
             // The call-side ID is set for the same command and axis before execution, so the two
             // calls must stay in this order.

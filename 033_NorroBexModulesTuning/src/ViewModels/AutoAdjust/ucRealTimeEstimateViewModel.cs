@@ -1,7 +1,7 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
 using NorroBex.Modules.Tuning.Views.AutoAdjust;
@@ -19,13 +19,10 @@ using Xceed.Wpf.AvalonDock.Controls;
 using Xceed.Wpf.AvalonDock.Layout;
 using NorroBex.Modules.Tuning.Interface;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.Resources;
-using NorroBex.Modules.Tuning.Common;
 using System.Windows.Threading;
 using Xceed.Wpf.AvalonDock;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Logging;
-using NorroBex.Modules.Tuning.Views.AdjMonitors;
 
 namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 {

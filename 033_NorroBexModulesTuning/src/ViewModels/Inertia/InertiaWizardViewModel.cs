@@ -21,7 +21,8 @@ using NorroBex.Infrastructure.Interfaces;
 namespace NorroBex.Modules.Tuning.ViewModels.Inertia
 {
     /// <summary>
-    /// Single-page wizard host for the load-inertia screen; all Can* checks always return true.
+    /// Wizard host for the load-inertia screen: the mode page and the inertia value page; all Can*
+    /// checks always return true.
     /// </summary>
     public class InertiaWizardViewModel : InertiaBaseViewModel, IWizardView, IDisposable
     {
@@ -30,7 +31,18 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
         private List<ItemWizardView> m_WizardList = null;
 
         ucInertiaMainViewModel _VMInertiaMain;
+        ucInertiaEditViewModel _VMInertiaEdit;
         UserControl _WizardView;
+
+        /// <summary>
+        /// 表示中のページ（1:メイン、2:イナーシャ値設定）
+        /// </summary>
+        int m_PageNo = 1;
+
+        /// <summary>
+        /// イナーシャ同定の実行に使う自動調整モデル
+        /// </summary>
+        Models.AutoAdjust.AutoAdjustWizardModel m_AutoAdjustModel;
 
         /// <summary>
         /// One ItemCom is shared with the child view model so both work on the same axis state.
@@ -56,6 +68,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
             this.m_functionCompatible = container.Resolve<IFunctionCompatible>();
 
             m_AxisCompID = axisCompID;
+            m_DataModel = new Models.Inertia.InertiaWizardModel(container);
+            m_DataModel.SetAxisCompID(axisCompID);
+            m_AutoAdjustModel = new Models.AutoAdjust.AutoAdjustWizardModel(container);
+            m_AutoAdjustModel.SetAxisCompID(axisCompID);
 
             CreateVM();
 
@@ -74,9 +90,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
         /// </summary>
         private void CreateVM()
         {
-            // m_DataModel is never assigned in this class, so the child view model gets whatever
-            // the base field holds, which is null unless set elsewhere.
+            // Both child view models share the data model created in the constructor.
             this.VMInertiaMain = new ucInertiaMainViewModel(this.m_container, this.m_AxisCompID, m_DataModel, IC);
+            this.VMInertiaEdit = new ucInertiaEditViewModel(this.m_container, this.m_AxisCompID, m_DataModel, IC);
         }
 
         /// <summary>
@@ -104,6 +120,21 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
                 }
             });
             this.m_WizardViewList.Add(0, oneview);
+
+            // イナーシャ値設定画面（同定結果または現在値を編集して適用する）
+            oneview = new ucInertiaEdit(this.VMInertiaEdit);
+            this.m_WizardList.Add(new ItemWizardView()
+            {
+                PageNo = 2,
+                ViewNo = 28,
+                WizardBtnState = new ItemWizardBtnState()
+                {
+                    VisibilityBack = Visibility.Visible,
+                    VisibilityApply = Visibility.Visible,
+                    BtnApplyName = m_resourceService.GetResourceString("NorroBex.Modules.Tuning.Properties.Resources", "BTN_APPLY"),
+                }
+            });
+            this.m_WizardViewList.Add(1, oneview);
 
         }
 
@@ -187,24 +218,30 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
         {
             ItemWizardBtnState state = null;
 
-            state = new ItemWizardBtnState()
-            {
-                VisibilityNext = Visibility.Visible,
-            };
+            // 表示中ページのボタン状態
+            state = m_WizardList[m_PageNo - 1].WizardBtnState;
             return state;
         }
         void IWizardView.OnApply()
         {
+            // イナーシャ値を書き込む
+            if (m_PageNo == 2 && this.VMInertiaEdit.SetInertiaValue())
+            {
+                ShowPage(1);
+            }
         }
 
         /// <summary>
-        /// Returning null from OnBack and OnNext leaves the button state unchanged for this
-        /// single-page wizard.
+        /// Returning null leaves the button state unchanged; only the value page goes back.
         /// </summary>
         ItemWizardBtnState IWizardView.OnBack()
         {
             ItemWizardBtnState state = null;
 
+            if (m_PageNo == 2)
+            {
+                state = ShowPage(1);
+            }
             return state;
         }
 
@@ -217,11 +254,41 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
         {
         }
 
+        /// <summary>
+        /// The identification and direct edit modes open the value page; identification first
+        /// reads the identified inertia from the drive. The other modes stay on the main page.
+        /// </summary>
         ItemWizardBtnState IWizardView.OnNext()
         {
             ItemWizardBtnState state = null;
+            uint inertia = 0;
 
+            if (m_PageNo == 1 && (this.VMInertiaMain.IsInertiaFunc || this.VMInertiaMain.IsDirectEdit))
+            {
+                this.VMInertiaEdit.SetInit();
+                if (this.VMInertiaMain.IsInertiaFunc)
+                {
+                    // イナーシャ同定
+                    if (!m_AutoAdjustModel.GetInertiaIdentifiedInertiaIF(m_AxisCompID, ref inertia))
+                    {
+                        return state;
+                    }
+                    this.VMInertiaEdit.InertiaValue = (int)inertia;
+                }
+                state = ShowPage(2);
+                this.VMInertiaEdit.SetInertiaTextProperty((ucInertiaEdit)this.WizardView);
+            }
             return state;
+        }
+
+        /// <summary>
+        /// ページを表示する
+        /// </summary>
+        private ItemWizardBtnState ShowPage(int pageNo)
+        {
+            m_PageNo = pageNo;
+            this.WizardView = m_WizardViewList[pageNo - 1];
+            return m_WizardList[pageNo - 1].WizardBtnState;
         }
 
 
@@ -233,6 +300,12 @@ namespace NorroBex.Modules.Tuning.ViewModels.Inertia
         {
             get { return _VMInertiaMain; }
             set { SetProperty(ref _VMInertiaMain, value); }
+        }
+
+        public ucInertiaEditViewModel VMInertiaEdit
+        {
+            get { return _VMInertiaEdit; }
+            set { SetProperty(ref _VMInertiaEdit, value); }
         }
 
         public UserControl WizardView

@@ -4,23 +4,12 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 
-using NorroBex.Infrastructure.Components.ViewModels;
-using NorroBex.Infrastructure.CommonClass;
 
 using NorroBex.Modules.Tuning.Views.Inertia;
 using NorroBex.Modules.Tuning.Models.Inertia;
-using NorroBex.Modules.Tuning.HTTPAPIUtil;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.AppCommon;
-using NorroBex.Modules.Tuning.TuningUtil;
-using NorroBex.Modules.Tuning.TuningFunction;
-using NorroBex.Modules.Tuning.Utility;
-using NorroBex.Modules.Tuning.TuningSweep;
 
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.UIComponent.Chart;
-using NorroBex.UIComponent.Graph;
-using NorroBex.UIComponent.FlexGrid;
 
 
 namespace NorroBex.Modules.Tuning.ViewModels.Inertia

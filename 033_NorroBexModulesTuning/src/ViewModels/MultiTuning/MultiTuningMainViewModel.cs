@@ -16,20 +16,17 @@ using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Monitoring;
 
 using NorroBex.Modules.Tuning.Controls;
 using NorroBex.Modules.Tuning.Controls.MultiTuning;
 using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;
-using NorroBex.Modules.Tuning.DataItem.Graph;
 using NorroBex.Modules.Tuning.Interface;
 using NorroBex.Modules.Tuning.Interface.MultiTuning;
 using NorroBex.Modules.Tuning.Models;
 using NorroBex.Modules.Tuning.Models.MultiTuning;
 using NorroBex.Modules.Tuning.Views;
 using NorroBex.Modules.Tuning.Views.MultiTuning;
-using NorroBex.Modules.Tuning.Views.Setup.MultiTuning;
 
 
 namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
@@ -390,7 +387,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             // 軸のファンクション実行停止
             foreach (MultiTuningAxisSetting axis in this._observableMultiTuningModel.AxisSettings)
             {
-                this._funcCallService.FunctionLock(SigmaFuncExecuteID.Function_Tuning_MultiTuning_Category, axis.AxisID);
+                this._funcCallService.FunctionLock(SigmaFuncExecuteID.MultiTuning, axis.AxisID);
             }
 
             // 選択軸選択画面
@@ -438,7 +435,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 // 軸のファンクション実行停止
                 foreach (MultiTuningAxisSetting axis in this._observableMultiTuningModel.AxisSettings)
                 {
-                    this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.Function_Tuning_MultiTuning_Category, axis.AxisID);
+                    this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.MultiTuning, axis.AxisID);
                 }
             }
         }
@@ -747,7 +744,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 // 軸のファンクション実行停止
                 foreach (MultiTuningAxisSetting axis in this._observableMultiTuningModel.AxisSettings)
                 {
-                    this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.Function_Tuning_MultiTuning_Category, axis.AxisID);
+                    this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.MultiTuning, axis.AxisID);
                 }
 
                 // エラーした場合

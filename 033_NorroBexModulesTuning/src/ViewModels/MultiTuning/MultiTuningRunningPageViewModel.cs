@@ -1167,11 +1167,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 ushort funcId = 0;
                 if(_observableModel.Directive == DirectiveMode.Directive)
                 {
-                    funcId = (ushort)SigmaFuncExecuteID._36212;
+                    funcId = (ushort)SigmaFuncExecuteID.AATEX;
                 }
                 else
                 {
-                    funcId = (ushort)SigmaFuncExecuteID._36205;
+                    funcId = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
                 }
 
                 foreach (var e in _axisInformation)
@@ -1232,11 +1232,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 ushort funcId = 0;
                 if(_observableModel.Directive == DirectiveMode.Directive)
                 {
-                    funcId = (ushort)SigmaFuncExecuteID._36212;
+                    funcId = (ushort)SigmaFuncExecuteID.AATEX;
                 }
                 else
                 {
-                    funcId = (ushort)SigmaFuncExecuteID._36205;
+                    funcId = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
                 }
 
                 foreach (var e in _axisInformation)
@@ -1434,7 +1434,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
         {
             bool bChange = true;
             // Start stays disabled once the run has completed, and also while any axis is writing.
-            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.COMPLETE)
+            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.END)
             {
                 bChange = false;
             }
@@ -1654,7 +1654,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                         if(_observableModel.Mode == MultiTuningMode.Pattern1)
                         {
                             // パターン1はデジタル指令モードで入力された軸は機能別PGを起動する為、Func_ID36201がLaunchされているかチェックしてから開始する
-                            var funcId = SigmaFuncExecuteID._36201;
+                            var funcId = SigmaFuncExecuteID.PRG_JOG;
                             if (m_funcCallService.IsLaunchFunc(funcId, e.AxisID))
                             {                                
                                 m_msgboxService.ShowMsg(m_resourceService.GetResourceString(_resxName, "MSG_PRGJOG_WORKING_ERR"),
@@ -1738,7 +1738,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 RunOrderCommManager(cancelToken);
             }, cancelToken);
 
-            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.COMPLETE)
+            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.END)
             {
                 IsStartAjst = false;
 
@@ -1927,7 +1927,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
                 if (bAllEnd)
                 {
-                    SetProgressStatus(bError ? TuningCommon.ADVTUNE_EXEC.ERROR : TuningCommon.ADVTUNE_EXEC.COMPLETE);
+                    SetProgressStatus(bError ? TuningCommon.ADVTUNE_EXEC.ERROR : TuningCommon.ADVTUNE_EXEC.END);
                     break;
                 }
 
@@ -1984,7 +1984,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             }
 
             // リンク調整ではゲイン探索はしない
-            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.COMPLETE && _observableModel.Mode != MultiTuningMode.Pattern3)
+            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.END && _observableModel.Mode != MultiTuningMode.Pattern3)
             {
                 if (SearchGain())
                 {
@@ -2363,7 +2363,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             // that is not directive input. Only that one axis receives the copy.
             var axis = _axisInformation.AsEnumerable<MultiTuningAxisSetting>().FirstOrDefault(e => !e.IsDirectiveInput && e.IsTarget);
 
-            result = _dataModel.WriteServoValue(axis.AxisID, prmVal, (ushort)PrmIDList.Count, PrmIDList.ToArray(), (ushort)SigmaFuncExecuteID._36212, (ushort)SigmaBoolean.TRUE);
+            result = _dataModel.WriteServoValue(axis.AxisID, prmVal, (ushort)PrmIDList.Count, PrmIDList.ToArray(), (ushort)SigmaFuncExecuteID.AATEX, (ushort)SigmaBoolean.TRUE);
 
             if (!result)
             {
@@ -2526,11 +2526,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 ushort funcId = 0;
                 if(_observableModel.Directive == DirectiveMode.Directive)
                 {
-                    funcId = (ushort)SigmaFuncExecuteID._36212;
+                    funcId = (ushort)SigmaFuncExecuteID.AATEX;
                 }
                 else
                 {
-                    funcId = (ushort)SigmaFuncExecuteID._36205;
+                    funcId = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
                 }
 
                 // result is overwritten on each axis, so only the write to the last target axis
@@ -2815,7 +2815,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 {
                     return false;
                 }
-                funcId = (ushort)SigmaFuncExecuteID._36212;
+                funcId = (ushort)SigmaFuncExecuteID.AATEX;
             }
             else
             {
@@ -2824,7 +2824,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 {
                     return false;
                 }
-                funcId = (ushort)SigmaFuncExecuteID._36205;
+                funcId = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
             }
 
             ParamValueInfo = new EvlavanServoPRMVALUEINFO[uiPrmNum];
@@ -3108,11 +3108,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             if(_observableModel.Directive == DirectiveMode.Directive)
             {
-                funcID = (ushort)SigmaFuncExecuteID._36212; 
+                funcID = (ushort)SigmaFuncExecuteID.AATEX; 
             }
             else
             {
-                funcID = (ushort)SigmaFuncExecuteID._36205;
+                funcID = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
             }
             //Gain情報取得
             if (m_functionServo.YeGetPrmValueBatchIF(compId, funcID, 0, 0, (ushort)PrmIDListCt, ref paramIDs, ref iAdrOfNum, ref iAdrOfParamValueInfo) != 1)
@@ -3354,11 +3354,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 bool isParamWrite;
                 if (_observableModel.Directive == DirectiveMode.Directive)
                 {
-                    isParamWrite = _dataModel.AATExSaveAndCompleteIF(uiAxisCompID, (uint)SigmaBoolean.TRUE);
+                    isParamWrite = _dataModel.AATExSaveAndCompleteIF(uiAxisCompID, (ushort)SigmaBoolean.TRUE);
                 }
                 else
                 {
-                    isParamWrite = _dataModel.AdvTune2SaveAndCompleteIF(uiAxisCompID, (uint)SigmaBoolean.TRUE);
+                    isParamWrite = _dataModel.AdvTune2SaveAndCompleteIF(uiAxisCompID, (ushort)SigmaBoolean.TRUE);
                 }
                 tmpInfo.ParamWrtStatus = (isParamWrite) ? MultiTuningCommon.MultiParamWriteStatus.Complete : MultiTuningCommon.MultiParamWriteStatus.Fail;
                 System.Windows.Forms.Application.DoEvents();    //ブロッキングしてる期間も表示を更新するためにUIスレッドの処理を挟む
@@ -3408,8 +3408,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             // The device checks use the axis index, not the component ID passed in.
             ushort axisId = (ushort)m_componentService.GetComponent(ServoCompId).GetAxisIndex();
 
-            if (m_componentService.GetComponentDeviceType((uint)axisId) == DeviceTypeNum.INTERPOLATION &&
-                m_componentService.GetComponentCMDeviceType((uint)axisId) == CMDeviceTypeNum.MP)
+            if (m_componentService.GetComponentDeviceType((uint)axisId) == DeviceTypeNum.DEVICE_MP &&
+                m_componentService.GetComponentCMDeviceType((uint)axisId) == CMDeviceTypeNum.DEVICE_MPCONTROLLER)
             {
                 ret = true;
             }
@@ -3700,7 +3700,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             return _dataModel.WriteServoValue(
                 axisCompID, prmVal,
                 (ushort)PrmIDList.Count, PrmIDList.ToArray(),
-               (ushort)SigmaFuncExecuteID._36212, (ushort)SigmaBoolean.FALSE);
+               (ushort)SigmaFuncExecuteID.AATEX, (ushort)SigmaBoolean.FALSE);
 
         }
 
@@ -3744,11 +3744,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             ushort funcId = 0;
             if (_observableModel.Directive == DirectiveMode.Directive)
             {
-                funcId = (ushort)SigmaFuncExecuteID._36212;
+                funcId = (ushort)SigmaFuncExecuteID.AATEX;
             }
             else
             {
-                funcId = (ushort)SigmaFuncExecuteID._36205;
+                funcId = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
             }
 
             return _dataModel.WriteServoValue(

@@ -2,8 +2,6 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Tuning.ActMessage.Common;
-using NorroBex.Modules.Tuning.Base;
 using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.Controls;
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;

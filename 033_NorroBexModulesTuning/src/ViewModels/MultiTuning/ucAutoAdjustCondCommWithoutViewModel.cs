@@ -6,7 +6,6 @@ using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;
 using NorroBex.Modules.Tuning.Interface;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
-using NorroBex.Modules.Tuning.Util;
 using NorroBex.Modules.Tuning.ViewModels.AutoAdjust;
 using NorroBex.Modules.Tuning.Views.MultiTuning;
 using System;
@@ -447,7 +446,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 // int.Parse throws on empty or non-numeric text, so the bound input must already
                 // be an integer string. When the conversion reports failure, the previous
                 // MoveLengthCalc and RotationCount are kept.
-                if (!m_DataModel.MoveDistanceRelationCalc(int.Parse(MoveDistance), IC.m_MoveInfo.unit_multiplex, IC.m_intMotorType, out strMoveLengthCalc, out strRotationCount))
+                if (!m_DataModel.MoveDistanceRelationCalc(int.Parse(MoveDistance), IC.m_MoveInfo.unit_multiplex, IC.m_intMotorType, ref strMoveLengthCalc, ref strRotationCount))
                 {
                     return;
                 }
@@ -1964,7 +1963,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                         {
                             // When automatic estimation is available, SetAdvTuneCondition forces
                             // the inertia selection to the AUTO mode.
-                            InertiaSelectionItems = m_DataModel.GetInertiaList(out blInertiaEstimat);
+                            InertiaSelectionItems = m_DataModel.GetInertiaList(ref blInertiaEstimat);
                             m_blINertiaEstimat = blInertiaEstimat;
                             ModeSelectionItems = m_DataModel.GetModeList(blUsrClbInertia);
 
@@ -2047,7 +2046,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 // The current move distance is passed in, and the call returns the user-unit
                 // range, the config-unit range and the rotation count. On failure nothing on the
                 // axis is changed.
-                if (!m_DataModel.GetAdjustCondMove(settingData.IC.m_condition.move, out MoveInfo, out intRangeMax, out intRangeMin, out dblRotationCount))
+                if (!m_DataModel.GetAdjustCondMove(settingData.IC.m_condition.move, ref MoveInfo, ref intRangeMax, ref intRangeMin, ref dblRotationCount))
                 {
                     return;
                 }
@@ -2092,7 +2091,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 MoveLengthCalc = dblMoveLengthCalc.ToString("0.#");
 
                 //回転数
-                if (settingData.IC.m_intMotorType == (int)MotorType.TYPE_ROTARY_DD)
+                if (settingData.IC.m_intMotorType == (int)MOTORTYPE.ROTARY_TABLE)
                 {
                     RotationCount = dblRotationCount.ToString("0.00");
                 }
@@ -2102,7 +2101,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 }
 
                 //回転量単位
-                if (settingData.IC.m_intMotorType == (int)MotorType.TYPE_LINEAR)
+                if (settingData.IC.m_intMotorType == (int)MOTORTYPE.LINEAR)
                 {
                     RotationUnit = m_resourceService.GetResourceString(_resxName, "LABEL_LINEAR_UNIT");
                 }
@@ -2150,14 +2149,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             settingData.IC.m_condition = new EvlavanServoADVTUNE2_CONDITION();
 
             // 高機能チューニング情報取得
-            if (m_DataModel.GetAdvTuneCondition(out condition))
+            if (m_DataModel.GetAdvTuneCondition(ref condition))
             {
                 settingData.IC.m_condition = condition;
                 // When estimation is available, AUTO is selected regardless of the stored mode.
                 if (m_blINertiaEstimat)
                 {
                     // 慣性値
-                    InertiaSelected = (uint)ConstTune2.TUN2_CONDCOM_MODE_AUTO;
+                    InertiaSelected = (uint)ForEngProcId.PROCID_ADVANCED_TUNE2_MEIST_1;
                 }
                 else
                 {
@@ -2211,7 +2210,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             settingData.IC.m_conditionAatex = new EvlavanServoAATEX_CONDITION();
 
             // AATEX情報取得
-            if (settingData.autoAdjustModel.GetAdvTuneConditionAatex(out condAatex))
+            if (settingData.autoAdjustModel.GetAdvTuneConditionAatex(ref condAatex))
             {
                 settingData.IC.m_conditionAatex = condAatex;
 
@@ -2281,11 +2280,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                         {
                             // The message wording depends on the motor type: linear, direct drive,
                             // or rotary for any other type.
-                            if (IC.m_intMotorType == (int)MotorType.TYPE_LINEAR)
+                            if (IC.m_intMotorType == (int)MOTORTYPE.LINEAR)
                             {
                                 strMsg = m_resourceService.GetResourceString(_resxName, "MSG_RANGE_ERR_LINEAR");
                             }
-                            else if (IC.m_intMotorType == (int)MotorType.TYPE_ROTARY_DD)
+                            else if (IC.m_intMotorType == (int)MOTORTYPE.ROTARY_TABLE)
                             {
                                 strMsg = m_resourceService.GetResourceString(_resxName, "MSG_RANGE_ERR_DD");
                             }
@@ -2332,11 +2331,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             // 速度指令フィルタ(第1)のパラメータ情報と値を取得
             prmInfo = new EvlavanServoPRMINFO();
-            m_DataModel.GetPrmInfo(m_AxisCompID, (uint)ParamID.SERVOPRM_ID_1344_GAIN_LIMIT, out prmInfo);
+            m_DataModel.GetPrmInfo(m_AxisCompID, (uint)ParamID.SERVOPRM_ID_1344_GAIN_LIMIT, ref prmInfo);
             GainLimitUnit = "[" + prmInfo.unit_name + "]";
             GainLimitMax = prmInfo.max;
             GainLimitMin = prmInfo.min;
-            m_DataModel.GetPrmInfoValue(prmInfo.id, out ulCurrentValue);
+            m_DataModel.GetPrmInfoValue(prmInfo.id, ref ulCurrentValue);
             // The current value is read through prmInfo.id, so GetPrmInfo must run first.
             GainLimitVal = (int)ulCurrentValue;
 
@@ -2345,10 +2344,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             // フィードフォワードのパラメータ情報と値を取得
             prmInfo = new EvlavanServoPRMINFO();
-            m_DataModel.GetPrmInfo(m_AxisCompID, (uint)ParamID.SERVOPRM_ID_1377_OVERSHOOT_FILT_ORDER, out prmInfo);
+            m_DataModel.GetPrmInfo(m_AxisCompID, (uint)ParamID.SERVOPRM_ID_1377_OVERSHOOT_FILT_ORDER, ref prmInfo);
             OverShootUnit = "[" + prmInfo.unit_name + "]";
 
-            m_DataModel.GetPrmInfoValue(prmInfo.id, out ulCurrentValue);
+            m_DataModel.GetPrmInfoValue(prmInfo.id, ref ulCurrentValue);
             OverShootVal = (int)ulCurrentValue;
             OverShootMax = prmInfo.max;
             OverShootMin = prmInfo.min;
@@ -2358,9 +2357,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             // IP制御のパラメータ情報と値を取得
             prmInfo = new EvlavanServoPRMINFO();
-            m_DataModel.GetPrmInfo(m_AxisCompID, (uint)ParamID.SERVOPRM_ID_267_POS_PROC, out prmInfo);
+            m_DataModel.GetPrmInfo(m_AxisCompID, (uint)ParamID.SERVOPRM_ID_267_POS_PROC, ref prmInfo);
             // デフォルトはOFF
-            m_DataModel.GetPrmInfoValue(prmInfo.id, out ulCurrentValue);
+            m_DataModel.GetPrmInfoValue(prmInfo.id, ref ulCurrentValue);
             // Any non-zero parameter value shows IP control as on. Only 0 shows it as off.
             IsCheckedIPControl = true;
             if (ulCurrentValue == 0u)
@@ -2552,7 +2551,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             // The result is stored in IC.m_prmInfo, which CheckShipmentInertia reads, so this must
             // be called first.
             IC.m_prmInfo = new EvlavanServoPRMINFO();
-            return m_DataModel.GetInertiaPrmInfo(out IC.m_prmInfo);
+            return m_DataModel.GetInertiaPrmInfo(ref IC.m_prmInfo);
         }
 
         /// <summary>
@@ -2623,19 +2622,19 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             m_NibblePrmNotch1 = new EvlavanServoNIBBLEPRM_INFO();
             // The three nibble infos must be read before ReadPrmValueSetInertiaValue, which uses
             // them to merge initial values into shared parameters.
-            if (!settingData.autoAdjustModel.GetNibbleSwitchInfo(settingData.axisID, (uint)ServoPRMIDSlotNibble.Notch1, out m_NibblePrmNotch1))
+            if (!settingData.autoAdjustModel.GetNibbleSwitchInfo(settingData.axisID, TuningCommon.NBSW_FUNCID_NOTCH1, ref m_NibblePrmNotch1))
             {
                 return;
             }
 
             m_NibblePrmNotch2 = new EvlavanServoNIBBLEPRM_INFO();
-            if (!settingData.autoAdjustModel.GetNibbleSwitchInfo(settingData.axisID, (uint)ServoPRMIDSlotNibble.Notch2, out m_NibblePrmNotch2))
+            if (!settingData.autoAdjustModel.GetNibbleSwitchInfo(settingData.axisID, TuningCommon.NBSW_FUNCID_NOTCH2, ref m_NibblePrmNotch2))
             {
                 return;
             }
 
             m_NibblePrmFriction = new EvlavanServoNIBBLEPRM_INFO();
-            if (!settingData.autoAdjustModel.GetNibbleSwitchInfo(settingData.axisID, (uint)ServoPRMIDSlotNibble.Friction, out m_NibblePrmFriction))
+            if (!settingData.autoAdjustModel.GetNibbleSwitchInfo(settingData.axisID, TuningCommon.NBSW_FUNCID_FRICTION, ref m_NibblePrmFriction))
             {
                 return;
             }
@@ -2645,14 +2644,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             if (m_OrderCommViewNo == (int)AutoAdjustBaseViewModel.OrderCommViewNo.onLine_AllCommand)
             {
                 // 使用するパラメータの最大値を取得
-                if (!m_DataModel.GetAdvTunePrmIDNumber(m_AxisCompID, IC.m_condition.level, out usPrmNum))
+                if (!m_DataModel.GetAdvTunePrmIDNumber(m_AxisCompID, IC.m_condition.level, ref usPrmNum))
                 {
                     return;
                 }
 
                 PrmIdList = new uint[usPrmNum];
                 // 使用するパラメータリストを取得
-                if (!m_DataModel.GetAdvTunePrmIDList(m_AxisCompID, IC.m_condition.level, out PrmIdList))
+                if (!m_DataModel.GetAdvTunePrmIDList(m_AxisCompID, IC.m_condition.level, ref PrmIdList))
                 {
                     return;
                 }
@@ -2660,14 +2659,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             else
             {
                 // 使用するパラメータの最大値を取得
-                if (!settingData.autoAdjustModel.GetAATEXPrmIDNumber(settingData.axisID, settingData.IC.m_conditionAatex.level, out usPrmNum))
+                if (!settingData.autoAdjustModel.GetAATEXPrmIDNumber(settingData.axisID, settingData.IC.m_conditionAatex.level, ref usPrmNum))
                 {
                     return;
                 }
 
                 PrmIdList = new uint[usPrmNum];
                 // 使用するパラメータリストを取得
-                if (!settingData.autoAdjustModel.GetAATEXPrmIDList(settingData.axisID, settingData.IC.m_conditionAatex.level, out PrmIdList))
+                if (!settingData.autoAdjustModel.GetAATEXPrmIDList(settingData.axisID, settingData.IC.m_conditionAatex.level, ref PrmIdList))
                 {
                     return;
                 }
@@ -2683,7 +2682,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             for (uint ii = 0; ii < usPrmNum; ii++)
             {
                 prminfo = new EvlavanServoPRMINFO();
-                if (!settingData.autoAdjustModel.GetPrmInfo(settingData.axisID, PrmIdList[ii], out prminfo))
+                if (!settingData.autoAdjustModel.GetPrmInfo(settingData.axisID, PrmIdList[ii], ref prminfo))
                 {
                     return;
                 }
@@ -2703,7 +2702,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             }
 
             // 慣性初期値を取得する
-            if (!settingData.autoAdjustModel.GetInertiaPrmInfo(out prminfo))
+            if (!settingData.autoAdjustModel.GetInertiaPrmInfo(ref prminfo))
             {
                 return;
             }
@@ -2806,7 +2805,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             }
 
             // パラメータ値取得通知
-            if (settingData.autoAdjustModel.GetPrmValueBatch(settingData.axisID, targetId, 0, 0, iPrmNum, ref PrmIdList, out pPara[0], out pParaValue[0]))
+            if (settingData.autoAdjustModel.GetPrmValueBatch(settingData.axisID, targetId, 0, 0, iPrmNum, ref PrmIdList, ref pPara[0], ref pParaValue[0]))
             {
                 // Polling goes on while the status is None or Execute. CompNormal ends it. Any
                 // other status also ends it and records a communication error for the axis. A poll
@@ -2815,21 +2814,21 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 {
                     exec_status = null;
                     exec_status = new EvlavanServoMONITOR_STATUS();
-                    if (settingData.autoAdjustModel.GetPrmValueBatchComplete(settingData.axisID, targetId, out exec_status, out usWaitCount) == 1)
+                    if (settingData.autoAdjustModel.GetPrmValueBatchComplete(settingData.axisID, targetId, ref exec_status, ref usWaitCount) == 1)
                     {
                         switch (exec_status.execute_status)
                         {
-                            case (ushort)ExcutiveStatus.None:
+                            case (ushort)ExcutiveStatus.WAIT:
                             case (ushort)ExcutiveStatus.Execute:
                                 status = (ushort)ExcutiveStatus.Execute;
                                 break;
 
-                            case (ushort)ExcutiveStatus.CompNormal:
-                                status = (ushort)ExcutiveStatus.None;
+                            case (ushort)ExcutiveStatus.COMPLETION:
+                                status = (ushort)ExcutiveStatus.WAIT;
                                 break;
 
                             default:
-                                status = (ushort)ExcutiveStatus.None;
+                                status = (ushort)ExcutiveStatus.WAIT;
                                 m_errorService.SetCommStatusError(settingData.axisID, (ExcutiveStatus)exec_status.execute_status);
                                 break;
                         }
@@ -2838,11 +2837,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     {
                         break;
                     }
-                } while (status != (ushort)ExcutiveStatus.None);
+                } while (status != (ushort)ExcutiveStatus.WAIT);
             }
 
             // 通知結果の配信用メモリ領域からパラメータのリストを取得
-            if (!settingData.autoAdjustModel.GetPrmValueBatchCopy(pPara[0], pParaValue[0], out paramValueInfo))
+            if (!settingData.autoAdjustModel.GetPrmValueBatchCopy(pPara[0], pParaValue[0], ref paramValueInfo))
             {
                 return blRet;
             }
@@ -3021,7 +3020,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             // Stores the value as text because InertiaValue and the revert in
             // OnSettingConditionWith both use strings.
-            bool blRet = m_DataModel.GetInertiaPrmInfoForMultiTuning(out m_InertiaPrmInfo, out uiReadVal);
+            bool blRet = m_DataModel.GetInertiaPrmInfoForMultiTuning(ref m_InertiaPrmInfo, ref uiReadVal);
             m_inertiaValue = uiReadVal.ToString();
 
             return blRet;
@@ -3061,7 +3060,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             // Reads the program JOG parameter list for the dialog's own axis. Any failure returns
             // early and leaves earlier entries filled and later ones blank. The scale coefficient
             // is applied only when all entries succeed.
-            if (!m_DataModel.GetPrgJogGetPrmListNumber(m_AxisCompID, out m_prmPrgJogNum))
+            if (!m_DataModel.GetPrgJogGetPrmListNumber(m_AxisCompID, ref m_prmPrgJogNum))
             {
                 return;
             }
@@ -3074,7 +3073,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 m_SvPacPrgJogPrmList[ii] = new ItemSvPackPrgJogPrm();
             }
 
-            if (!m_DataModel.GetPrgJogGetPrmList(m_AxisCompID, m_prmPrgJogNum, out m_PrgJogPrmInfo))
+            if (!m_DataModel.GetPrgJogGetPrmList(m_AxisCompID, m_prmPrgJogNum, ref m_PrgJogPrmInfo))
             {
                 return;
             }
@@ -3122,13 +3121,13 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             ushort usPrNibbleNum = 0;
 
             PrmInfo = new EvlavanServoPRMINFO();
-            if (!m_DataModel.GetPrmInfo(axisCompID, PrgJogPrmInfo.paramID, out PrmInfo))
+            if (!m_DataModel.GetPrmInfo(axisCompID, PrgJogPrmInfo.paramID, ref PrmInfo))
             {
                 return blRet;
             }
 
             // パラメータ値設定値を取得
-            if (m_functionServo.YeGetPrmValueIF(axisCompID, 0, PrgJogPrmInfo.paramID, out ulCurrentValue) != 1)
+            if (m_functionServo.YeGetPrmValueIF(axisCompID, 0, PrgJogPrmInfo.paramID, ref ulCurrentValue) != 1)
             {
                 return blRet;
             }
@@ -3140,7 +3139,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 m_pn530NibbleID = PrmInfo.nibble_id;
 
                 // ニブル項目か個数取得
-                if (m_functionServo.YeGetPrmNibbleInfoNumIF(axisCompID, (uint)m_pn530NibbleID, out usPrNibbleNum) != 1)
+                if (m_functionServo.YeGetPrmNibbleInfoNumIF(axisCompID, (uint)m_pn530NibbleID, ref usPrNibbleNum) != 1)
                 {
                     return blRet;
                 }
@@ -3153,7 +3152,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 }
 
                 // ニブル項目情報を取得
-                if (m_functionServo.YeGetPrmNibbleInfoBaseIF(axisCompID, (uint)m_pn530NibbleID, out nibbleInfo) != 1)
+                if (m_functionServo.YeGetPrmNibbleInfoBaseIF(axisCompID, (uint)m_pn530NibbleID, ref nibbleInfo) != 1)
                 {
                     return blRet;
                 }
@@ -3202,12 +3201,12 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             // Reads use m_AxisCompID, not the axisCompID argument. The caller passes the same
             // value.
-            if (m_functionServo.YeGetMonitorInfoIF(m_AxisCompID, PrgJogPrmInfo.paramID, out MonInfo) != 1)
+            if (m_functionServo.YeGetMonitorInfoIF(m_AxisCompID, PrgJogPrmInfo.paramID, ref MonInfo) != 1)
             {
                 return blRet;
             }
 
-            if (m_functionServo.YeGetMonValueIF(m_AxisCompID, PrgJogPrmInfo.paramID, out ulCurrentValue) != 1)
+            if (m_functionServo.YeGetMonValueIF(m_AxisCompID, PrgJogPrmInfo.paramID, ref ulCurrentValue) != 1)
             {
                 return blRet;
             }
@@ -3375,7 +3374,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             ushort usNibbleNum = 0;
 
             // ニブル情報項目数
-            if (m_functionServo.YeGetPrmNibbleInfoNumIF(m_AxisCompID, (uint)m_pn530NibbleID, out usNibbleNum) == 1)
+            if (m_functionServo.YeGetPrmNibbleInfoNumIF(m_AxisCompID, (uint)m_pn530NibbleID, ref usNibbleNum) == 1)
             {
                 EvlavanServoNIBBLE_EX_INFO[] nibble_base = null;
                 nibble_base = new EvlavanServoNIBBLE_EX_INFO[usNibbleNum];
@@ -3385,7 +3384,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 }
 
                 // ニブル情報項目取得
-                if (m_functionServo.YeGetPrmNibbleInfoBaseIF(m_AxisCompID, (uint)m_pn530NibbleID, out nibble_base) == 1)
+                if (m_functionServo.YeGetPrmNibbleInfoBaseIF(m_AxisCompID, (uint)m_pn530NibbleID, ref nibble_base) == 1)
                 {
                     for (int ii = 0; ii < usNibbleNum; ii++)
                     {
@@ -3398,7 +3397,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     }
 
                     // ニブル情報取得
-                    if (m_functionServo.YeGetPrmNibbleInfoIF(m_AxisCompID, (uint)m_pn530NibbleID, out nibble_base) == 1)
+                    if (m_functionServo.YeGetPrmNibbleInfoIF(m_AxisCompID, (uint)m_pn530NibbleID, ref nibble_base) == 1)
                     {
                         nibbleInfo = nibble_base;
                         blRet = true;
@@ -3497,7 +3496,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             {
                 usAxisIndex = (ushort)m_componentService.GetComponent(_set.axisID).GetAxisIndex();
 
-                if (m_functionCompatible.IsFunctionSupportIF(usAxisIndex, SigmaFuncExecuteID.SVPRM_WRITE_RESTART))
+                if (m_functionCompatible.IsFunctionSupportIF(usAxisIndex, SigmaFuncExecuteID.SRESET))
                 {
                     if (!SwResetProcStartIPControl(usAxisIndex, _set))
                     {
@@ -3554,7 +3553,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
                     // Progressiveプログレス表示
                     string _comment = m_resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION");
-                    m_pwService.CreateProgressWindow(ProgressType.Progressive, _comment, false, false, false);
+                    m_pwService.CreateProgressWindow(ProgressType.PROGBAR_ONLY, _comment, false, false, false);
                     m_pwService.ShowProgressWindow();
 
                     // Set before the reset so that the completion warning is shown even if a later
@@ -3578,7 +3577,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                             }
                         }
                         //USB接続時のみ
-                        if (m_componentService.GetComponentDeviceType((uint)axisIndex) == ComponentInfo.DeviceTypeNum.TYPE_USBDEV)
+                        if (m_componentService.GetComponentDeviceType((uint)axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                         {
                             m_functionServo.YeConnectUSBDeviceUpdateIF(0);
                         }
@@ -3616,11 +3615,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             bool blRslt;
 
             // MPLINK接続か
-            if (m_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.TYPE_MPLINK)
+            if (m_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ComponentInfo.CMDeviceTypeNum eCmDeviceType = m_componentService.GetComponentCMDeviceType(ServoCompId);
-                if ((eCmDeviceType == ComponentInfo.CMDeviceTypeNum.TYPE_MP2300) || (eCmDeviceType == ComponentInfo.CMDeviceTypeNum.TYPE_MP3300)
-                    || (eCmDeviceType == ComponentInfo.CMDeviceTypeNum.TYPE_MP2310))
+                if ((eCmDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER) || (eCmDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI)
+                    || (eCmDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX))
                 {
                     blRslt = true;
                 }
@@ -3870,7 +3869,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     }
                     else
                     {
-                        blRet = _set.autoAdjustModel.WriteSvSelectData(_set.IC.m_condition, EvlavanServoADVTUNE2_CONDITION_WRITE_PATTERN.YS_MOVE);
+                        blRet = _set.autoAdjustModel.WriteSvSelectData(_set.IC.m_condition, EvlavanServoADVTUNE2_CONDITION_WRITE_PATTERN.NOTMOVE);
                     }
 
                     // Every axis records the dialog's selection. Only the last axis's write result

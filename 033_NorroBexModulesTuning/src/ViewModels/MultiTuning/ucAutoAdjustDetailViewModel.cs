@@ -1,7 +1,6 @@
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Tuning.Common.FunctionCommands;
 using NorroBex.Modules.Tuning.Controls;
 using NorroBex.Modules.Tuning.DataItem;
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;

@@ -608,7 +608,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     // hidden if a later write succeeds.
                     setflg = sd.autoAdjustModel.WriteSvSelectData(
                         sd.IC.m_condition,
-                        EvlavanServoADVTUNE2_CONDITION_WRITE_PATTERN.APPLICATION);
+                        EvlavanServoADVTUNE2_CONDITION_WRITE_PATTERN.MOVEONLY);
 
                     // m_SvRegisterCondition.Move must already exist on each axis; only the shared
                     // IC has it created in MoveDataSetInit.

@@ -3,16 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
-using SwControls;
-using NorroBex.Infrastructure.DataClass;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Logger;
-using NorroBex.Modules.Tuning.DataClass;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.DataModels;
 using NorroBex.Modules.Tuning.Events;
 using NorroBex.Modules.Tuning.Interface.MultiTuning;
-using NorroBex.Modules.Tuning.Localization;
 using NorroBex.Modules.Tuning.ViewModels.MultiTuning;
 
 namespace NorroBex.Modules.Tuning.Views.MultiTuning

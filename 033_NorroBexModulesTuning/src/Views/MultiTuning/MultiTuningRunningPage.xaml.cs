@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using NorroBex.Infrastructure.Logger;
 using NorroBex.Modules.Tuning.ViewModels.MultiTuning;
 using NorroBex.Modules.Tuning.DataItem.MultiTuning;
 

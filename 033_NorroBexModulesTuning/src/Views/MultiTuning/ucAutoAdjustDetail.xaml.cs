@@ -1,11 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using NorroBex.Infrastructure.DataClass;
-using NorroBex.Infrastructure.Logger;
-using NorroBex.Modules.Tuning.Common;
-using NorroBex.Modules.Tuning.DataClass;
 using NorroBex.Modules.Tuning.DataItem;
-using NorroBex.Modules.Tuning.DataModels;
 using NorroBex.Modules.Tuning.Events;
 using NorroBex.Modules.Tuning.Interface.MultiTuning;
 using NorroBex.Modules.Tuning.ViewModels.MultiTuning;

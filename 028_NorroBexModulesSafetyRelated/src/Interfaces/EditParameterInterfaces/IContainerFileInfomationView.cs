@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces
+{
+    /// <summary>
+    /// 編集ファイル情報表示画面
+    /// </summary>
+    public interface IContainerFileInfomationView
+    {
+    }
+}

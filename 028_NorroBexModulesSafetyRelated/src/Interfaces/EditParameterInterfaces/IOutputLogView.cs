@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces
+{
+    /// <summary>
+    /// ログ出力画面
+    /// </summary>
+    public interface IOutputLogView
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces
+{
+    /// <summary>
+    /// パラメータメニュー画面
+    /// </summary>
+    public interface IEditParameterMenuView
+    {
+    }
+}

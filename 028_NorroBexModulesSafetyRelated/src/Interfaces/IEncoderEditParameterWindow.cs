@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces
+{
+    /// <summary>
+    /// エンコーダパラメータ編集ウィンドウ
+    /// </summary>
+    public interface IEncoderEditParameterWindow
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces
+{
+    /// <summary>
+    /// エンコーダリセットウィンドウ
+    /// </summary>
+    public interface IEncoderResetWindow
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces
+{
+    /// <summary>
+    /// 特権コード入力ウィンドウ
+    /// </summary>
+    public interface IInputPasswordWindow
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorroBex.Modules.SafetyRelated.Interfaces
+{
+    /// <summary>
+    /// 位置リセットウィンドウ
+    /// </summary>
+    public interface IResetPositionWindow
+    {
+    }
+}

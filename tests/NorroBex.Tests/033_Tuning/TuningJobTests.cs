@@ -1,0 +1,180 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Modules.Tuning;
+using NorroBex.Modules.Tuning.Controls;
+using NorroBex.Modules.Tuning.DataItem;
+using NorroBex.Modules.Tuning.Interface.MultiTuning;
+using NorroBex.Modules.Tuning.Models;
+using NorroBex.Modules.Tuning.Models.AutoAdjust;
+using NorroBex.Modules.Tuning.Models.Inertia;
+using NorroBex.Modules.Tuning.Models.MultiTuning;
+using NorroBex.Modules.Tuning.ViewModels;
+using NorroBex.Modules.Tuning.ViewModels.AutoAdjust;
+using Xunit;
+
+namespace NorroBex.Tests
+{
+    /// <summary>
+    /// The tuning module's jobs through its models and the view models that hold no WPF type, over
+    /// the drive stand-in: a unit with two online axes of a series 13 drive (two-axis tuning needs
+    /// that series).
+    /// </summary>
+    [Collection("Drive")]
+    public class TuningJobTests
+    {
+        private readonly FunctionDrive _drive = new FunctionDrive();
+        private readonly uint _axis2;
+        private readonly SimAxis _drive2;
+
+        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
+        private class Texts : IResourceService
+        {
+            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
+            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
+            public void ChangeUICulture(string culture, bool autoReflection) { }
+            public string GetResourceString(string resxName, string key) { return key; }
+            public Icon GetResourceIcon(string resxName, string key) { return null; }
+            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
+            public string GetCultureFolderName() { return string.Empty; }
+            public int GetSelectLanguage() { return 0; }
+            public void SetSelectLanguage(int lcid) { }
+        }
+
+        public TuningJobTests()
+        {
+            _drive.Container.RegisterInstance<IResourceService>(new Texts());
+            _drive.Container.RegisterInstance<IProgressWindowService>(null);
+            _axis2 = _drive.Components.AddComponent(_drive.Unit);
+            _drive2 = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
+            _drive.Components.SetComponentAxisIndex(_axis2, SimDrive.Attach((ushort)(ushort.MaxValue - 1), _drive2));
+            _drive.Components.SetComponentAxisInfo(_drive.Unit, new EvlavanServoAXIS_INFO { lSeriesID = 13 });
+        }
+
+        private AutoAdjustWizardModel Model(uint axis)
+        {
+            var model = new AutoAdjustWizardModel(_drive.Container);
+            model.SetAxisCompID(axis);
+            return model;
+        }
+
+        [Fact]
+        public void ParameterCheckFindsTheSwitchAndTheChangeIsWrittenToTheDrive()
+        {
+            // TuningMainViewModel.AddServo -> TuningDataModel.CheckParamValue: the check, then the write
+            var vm = new ucParamChangeWindowViewModel(_drive.Container, _drive.Axis);
+            Assert.True(vm.checkParamChangeView((ushort)AutoAdjustAlarm.DicCheckType.DIC_CHKMODE_AUTO_GAIN_WARNING));
+            Assert.Equal(0x000u, vm.m_prmInfo.id);
+
+            vm.m_nibbleSwInfo.value = 2;
+            Assert.True(Model(_drive.Axis).ChangeParamValue(vm.m_prmInfo, vm.m_nibbleSwInfo));
+            Assert.Equal(0x0020, _drive.Drive.Prm(0x000u).Value);
+        }
+
+        [Fact]
+        public void AutoTuningWithoutReferenceRunsToTheResultAndCanBeUndone()
+        {
+            var model = Model(_drive.Axis);
+            var ic = new ItemCom { m_SvSettingCondition = new ItemAdvTuneSetteingData(1) };
+            uint[] ids = { 0x100u, 0x102u };
+            ic.m_PrmIdList = ids;
+            ic.m_prmNum = 2;
+            ic.m_SvPacPrmList = ids.Select(id => new ItemSvPackPrm { id = (int)id, old_data = _drive.Drive.Prm(id).Value }).ToArray();
+            Assert.True(model.BeginAdvTune());
+
+            var vm = new ucAutoAdjustAutomaticViewModel(_drive.Container, _drive.Axis, model, ic, null);
+            vm.SetInit((int)ControlState.Nashi_Comm);
+            Assert.False(vm.EnabledStartAjst);
+            vm.CommandServoOn.Execute(null);
+            Assert.True(vm.IsServoOn && vm.EnabledStartAjst);
+
+            Assert.True(vm.StartAjst());
+            int result;
+            while ((result = vm.CheckAjstComplete()) == 2) { }
+            Assert.Equal(3, result);
+            Assert.Equal(3, ic.m_execStatus);
+            Assert.NotEqual(400, _drive.Drive.Prm(0x100u).Value);
+
+            Assert.True(vm.ReturnParamValue(false));
+            Assert.Equal(400, _drive.Drive.Prm(0x100u).Value);
+            Assert.True(vm.ReturnParamValue(true));
+        }
+
+        [Fact]
+        public void AutoTuningWithReferenceNeedsAnOpenSession()
+        {
+            var model = Model(_drive.Axis);
+            var vm = new ucAutoAdjustAutomaticViewModel(_drive.Container, _drive.Axis, model, new ItemCom(), null);
+            vm.SetInit((int)ControlState.Ari_Comm);
+            Assert.True(vm.EnabledStartAjst);
+            Assert.False(vm.StartAjst());
+
+            Assert.True(model.BeginAatex());
+            Assert.True(vm.StartAjst());
+            Assert.Equal(2, vm.CheckAjstComplete());
+        }
+
+        [Fact]
+        public void TwoAxisTuningListsTheAxesOfTheSeries13Unit()
+        {
+            IObservableMultiTuningModel model = new ObservableMultiTuningModel(_drive.Container);
+            Assert.True(model.InitializeData(_drive.Container, _drive.Axis));
+            Assert.Equal(new[] { _drive.Axis, _axis2 }, model.AxisSettings.Select(a => a.AxisID));
+            Assert.True(model.AxisSettings.All(a => a.CanSetTuningMode));
+        }
+
+        /// <summary>Runs the scheduler's one row with the .adtc text given; returns the row's end state.</summary>
+        private int RunSchedulerRow(string adtc)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "tuning-test" + TuningCommon.EXTENSION_AUTOADJUST_WITHOUT);
+            File.WriteAllText(file, adtc);
+            var vm = new SchedulerMainViewModel(_drive.Container, new List<uint> { _drive.Axis });
+            ItemSchedulerSetting row = vm.SettingList.Single();
+            Assert.Equal(22, row.SelectOPE.OperationID);
+            row.SettingFilePath = file;
+
+            vm.CommandStart.Execute(null);
+            for (int i = 0; i < 100 && row.StateID != TuningCommon.SC_STATEID_DONE && row.StateID != TuningCommon.SC_STATEID_FAIL; i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            return row.StateID;
+        }
+
+        [Fact]
+        public void SchedulerReadsTheRowsAdtcFileAndTunesTheMotor()
+        {
+            Assert.Equal(TuningCommon.SC_STATEID_DONE, RunSchedulerRow(
+                "<AutoAdjustWithoutSettingInfo><Mode>1</Mode><Level>3</Level><Move>1000</Move><Filtertype>1</Filtertype></AutoAdjustWithoutSettingInfo>"));
+            Assert.Equal(500, _drive.Drive.Prm(0x100u).Value);
+            Assert.False(_drive.Drive.ServoOn);
+        }
+
+        [Fact]
+        public void SchedulerRowWithAnUnreadableFileFailsAndLeavesTheMotor()
+        {
+            Assert.Equal(TuningCommon.SC_STATEID_FAIL, RunSchedulerRow("<OtherSettings />"));
+            Assert.Equal(400, _drive.Drive.Prm(0x100u).Value);
+        }
+
+        [Fact]
+        public void IdentifiedInertiaIsReadAndWrittenBack()
+        {
+            uint inertia = 0;
+            Assert.True(Model(_drive.Axis).GetInertiaIdentifiedInertiaIF(_drive.Axis, ref inertia));
+            Assert.Equal(100u, inertia);
+
+            var model = new InertiaWizardModel(_drive.Container);
+            model.SetAxisCompID(_drive.Axis);
+            var info = new EvlavanServoPRMINFO();
+            uint value = 0;
+            Assert.True(model.GetInertiaPrmInfo(ref info, ref value));
+            Assert.True(model.SetInertiaValue(info, inertia + 50));
+            Assert.Equal(150, _drive.Drive.Prm(0x103u).Value);
+        }
+    }
+}
