@@ -41,6 +41,7 @@ namespace NorroBex
             "NorroBex.Modules.SafetyRelated.SafetyRelatedModule, NorroBex.Modules.SafetyRelated",
             "NorroBex.Modules.Monitor.MonitorModule, NorroBex.Modules.Monitor",
             "NorroBex.Modules.Tuning.TuningModule, NorroBex.Modules.Tuning",
+            "NorroBex.Modules.Ripple.RippleModule, NorroBex.Modules.Ripple",
         };
 
         /// <summary>

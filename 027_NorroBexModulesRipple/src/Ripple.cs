@@ -148,6 +148,62 @@ namespace NorroBex.Modules.Ripple
     }
 
     /// <summary>
+    /// JOG方向 (RippleCommon.JOG_FORWARD / JOG_REVERSAL)</summary>
+    public enum JOG_STATUS : uint
+    {
+        /// <summary>正転</summary>
+        POSITIVE = RippleCommon.JOG_FORWARD,
+
+        /// <summary>逆転</summary>
+        NEGATIVE = RippleCommon.JOG_REVERSAL
+    }
+
+    /// <summary>
+    /// トレース表示の共通定義</summary>
+    public static class BaseData
+    {
+        /// <summary>
+        /// 記録シーケンス番号 (SetOnProgressLEDEventの値: TraceStatus / RippleCommon.LED_*)</summary>
+        public enum RECORD_SEQ_NO
+        {
+            /// <summary>初回処理(トレース待ち)</summary>
+            NONE = RippleCommon.LED_WAIT_TRACE,
+
+            /// <summary>トレーススタート(トリガ待機中)</summary>
+            TRACE_START = RippleCommon.LED_WAIT_TRIGGER,
+
+            /// <summary>計測処理開始(トリガ検出中)</summary>
+            MEAS_START = RippleCommon.LED_DETECT_TRIGGER,
+
+            /// <summary>計測処理停止(トレース実行終了)</summary>
+            MEAS_STOP = RippleCommon.LED_ENDOFEXECUTE_TRACE,
+
+            /// <summary>転送中</summary>
+            TRACE_CTOP = RippleCommon.LED_TRANS_DATA,
+
+            /// <summary>終了</summary>
+            ALL_COMPLETE = RippleCommon.LED_DONE_TRACE
+        }
+    }
+
+    /// <summary>
+    /// モータ種別 (YeGetMotorCategoryIF: 0 回転型, 1 リニア, 2 DD(トルク))</summary>
+    public enum MotorType
+    {
+        /// <summary>回転型</summary>
+        ROTARY = 0,
+
+        /// <summary>リニア</summary>
+        LINEAR,
+
+        /// <summary>DD(ダイレクトドライブ)</summary>
+        TORQUE,
+
+        /// <summary>適用外</summary>
+        NONE
+    }
+
+    /// <summary>
     /// 計測方向</summary>
     public enum StateArrow
     {

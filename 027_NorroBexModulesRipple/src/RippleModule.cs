@@ -1,12 +1,13 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using NorroBex.Modules.Ripple.Views;
 
 namespace NorroBex.Modules.Ripple
 {
     /// <summary>
-    /// Prism module entry; Initialize registers nothing, so the module adds no views or services
-    /// when loaded.
+    /// Prism module entry. The main view is opened by FuncCallService; the axis tabs, dialogs and
+    /// data models are built by the main view model.
     /// </summary>
     public class RippleModule : IModule
     {
@@ -21,6 +22,8 @@ namespace NorroBex.Modules.Ripple
 
         public void Initialize()
         {
+            // FuncCallServiceの機能テーブルの型名でメインビューを登録（開くたびに新規生成）
+            _container.RegisterType<object, RippleMainView>(typeof(RippleMainView).FullName);
         }
     }
 }

@@ -6,12 +6,10 @@ using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Commands;
-using NorroBex.Infrastructure.CommonClass;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.DataItem;
 using NorroBex.Modules.Ripple.DataItem;
 using NorroBex.Modules.Ripple.Events;
-using NorroBex.Modules.Ripple.Events.TraceEvents;
+using static NorroBex.Modules.Ripple.Events.TraceEvents;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Regions;
@@ -23,6 +21,7 @@ using System.Windows.Shapes;
 using System.Windows.Threading;
 
 using C1.WPF.C1Chart;
+using ItemMajorUnit = NorroBex.Modules.Trace.DataItem.ItemMajorUnit;
 
 namespace NorroBex.Modules.Ripple.Controls
 {

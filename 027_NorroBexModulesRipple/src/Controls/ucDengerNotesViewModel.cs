@@ -12,6 +12,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Brushes = System.Windows.Media.Brushes;
+using ItemDengerNote = NorroBex.Modules.Tuning.DataItem.ItemDengerNote;
 
 namespace NorroBex.Modules.Ripple.Controls
 {

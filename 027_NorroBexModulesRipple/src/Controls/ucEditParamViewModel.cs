@@ -27,7 +27,7 @@ namespace NorroBex.Modules.Ripple.Controls
         private readonly IResourceService _resourceService;
         private readonly IMessageBoxService _messageBoxService;
         private RippleDataModel m_DataM;
-        private ProductInfoService.MotorType m_MotorType = ProductInfoService.MotorType.None;
+        private MotorType m_MotorType = MotorType.NONE;
 
         private bool _CloseWindow;
         private string _WindowTitle = string.Empty;
@@ -142,7 +142,7 @@ namespace NorroBex.Modules.Ripple.Controls
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public ucEditParamViewModel(RippleDataModel dataM, IUnityContainer container, bool isTableRun, ProductInfoService.MotorType motorType, UInt32 nSamplingValue, bool calledMovableSetting, bool bJogSpeedExplanation = true)
+        public ucEditParamViewModel(RippleDataModel dataM, IUnityContainer container, bool isTableRun, MotorType motorType, UInt32 nSamplingValue, bool calledMovableSetting, bool bJogSpeedExplanation = true)
         {
             this._container = container;
             this._resourceService = container.Resolve<IResourceService>();
@@ -190,13 +190,13 @@ namespace NorroBex.Modules.Ripple.Controls
                 string unit = "min-1";
                 int mulNum = 100;
 
-                if (m_MotorType == ProductInfoService.MotorType.LinearMotor)
+                if (m_MotorType == MotorType.LINEAR)
                 {
                     excOriginDirSt = 33;
                     unit = "0.1min-1";
                     mulNum = 1000;
                 }
-                if (m_MotorType == ProductInfoService.MotorType.DDMotor)
+                if (m_MotorType == MotorType.TORQUE)
                 {
                     excOriginDirSt = 25;
                     unit = "mm/s";
@@ -274,13 +274,13 @@ namespace NorroBex.Modules.Ripple.Controls
 
             switch (this.m_MotorType)
             {
-                case ProductInfoService.MotorType.RotaryMotor:
+                case MotorType.ROTARY:
                     this.JogSpeedMax = 100;
                     break;
-                case ProductInfoService.MotorType.LinearMotor:
+                case MotorType.LINEAR:
                     this.JogSpeedMax = 1000;
                     break;
-                case ProductInfoService.MotorType.DDMotor:
+                case MotorType.TORQUE:
                     this.JogSpeedMax = prmInfo.max;
                     break;
                 default:

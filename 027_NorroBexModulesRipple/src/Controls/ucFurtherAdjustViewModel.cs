@@ -30,7 +30,7 @@ namespace NorroBex.Modules.Ripple.Controls
         private string _WindowTitle = string.Empty;
         public bool IsLinear = false;
 
-        private ProductInfoService.MotorType m_MotorType = ProductInfoService.MotorType.None;
+        private MotorType m_MotorType = MotorType.NONE;
 
         #endregion //Fields and Descriptions
 
@@ -151,7 +151,7 @@ namespace NorroBex.Modules.Ripple.Controls
                 UInt32 nEdEdge = 0;
                 // Compensation edges are used only for DD motors in high-precision mode. Otherwise
                 // both edges are 0.
-                if ((this.m_MotorType == ProductInfoService.MotorType.DDMotor)
+                if ((this.m_MotorType == MotorType.TORQUE)
                     && (m_DataM.m_HighPrecisionMode == true))
                 {
                     nStEdge = m_DataM.m_edge_start;
@@ -232,7 +232,7 @@ namespace NorroBex.Modules.Ripple.Controls
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public ucFurtherAdjustViewModel(IUnityContainer container, RippleDataModel dataM, bool isLinearMode, ProductInfoService.MotorType motor)
+        public ucFurtherAdjustViewModel(IUnityContainer container, RippleDataModel dataM, bool isLinearMode, MotorType motor)
         {
             this._container = container;
             this._resourceService = container.Resolve<IResourceService>();

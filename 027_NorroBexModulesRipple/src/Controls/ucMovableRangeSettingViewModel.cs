@@ -13,9 +13,8 @@ using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Service;
 using NorroBex.Modules.Ripple.DataItem;
 using NorroBex.Modules.Ripple.Events;
-using NorroBex.Modules.Ripple.Events.RippleDataEvents;
-using NorroBex.Modules.Ripple.Events.RippleEvents;
-using NorroBex.Modules.Ripple.Events.TraceEvents;
+using static NorroBex.Modules.Ripple.Events.RippleEvents;
+using static NorroBex.Modules.Ripple.Events.TraceEvents;
 using System.Threading;
 using NorroBex.Modules.Ripple.Models;
 using NorroBex.Modules.Ripple.ViewModels;
@@ -908,7 +907,7 @@ namespace NorroBex.Modules.Ripple.Controls
 		private void OnEditJogSpeed()
 		{
 			// The edit dialog is disposed on exit. Buttons are refreshed even if the user cancels.
-			using (var win = new ucEditParamWindow(new ucEditParamViewModel(m_DataM, _container,false,ProductInfoService.MotorType.ROTARY,0,true,false)))
+			using (var win = new ucEditParamWindow(new ucEditParamViewModel(m_DataM, _container,false,MotorType.ROTARY,0,true,false)))
 			{
 				win.Owner = OwnerWindow;
 				win.VM.SetJogSpeedPrmInfo(m_info);
@@ -976,7 +975,7 @@ namespace NorroBex.Modules.Ripple.Controls
 
 			// 動作速度入力画面起動
 			using(var win = new ucEditParamWindow(new ucEditParamViewModel(
-				m_DataM, _container, true, ProductInfoService.MotorType.ROTARY, item.TraceSetting.SamplingTimeVal, true,true)))
+				m_DataM, _container, true, MotorType.ROTARY, item.TraceSetting.SamplingTimeVal, true,true)))
 			{
 				win.Owner = OwnerWindow;
 				int intVl = 0;

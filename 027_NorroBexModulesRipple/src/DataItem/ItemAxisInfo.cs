@@ -1,6 +1,4 @@
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.Ripple.Controller;
-using NorroBex.Modules.Ripple.WindowAxisTable;
 using System;
 
 namespace NorroBex.Modules.Ripple.DataItem

@@ -1,6 +1,8 @@
 using NorroBex.Infrastructure.Interfaces;
 using System;
 using System.Collections.Generic;
+using UserPrmItem = NorroBex.Modules.Trace.DataItem.UserPrmItem;
+using TraceDataOptionData = NorroBex.Modules.Trace.DataItem.TraceDataOptionData;
 
 namespace NorroBex.Modules.Ripple.DataItem
 {

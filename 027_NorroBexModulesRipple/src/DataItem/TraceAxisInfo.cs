@@ -1,5 +1,6 @@
 using NorroBex.Infrastructure.Interfaces;
 using System.Collections.Generic;
+using UserPrmItem = NorroBex.Modules.Trace.DataItem.UserPrmItem;
 
 namespace NorroBex.Modules.Ripple.DataItem
 {

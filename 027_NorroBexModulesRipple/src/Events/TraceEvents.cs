@@ -1,6 +1,5 @@
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Modules.Ripple.DataItem;
-using NorroBex.Modules.Ripple.MainModel;
 using NorroBex.Infrastructure.Interfaces;
 
 namespace NorroBex.Modules.Ripple.Events

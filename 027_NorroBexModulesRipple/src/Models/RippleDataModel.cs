@@ -5,12 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service.ProductInfoService;
+using static NorroBex.Infrastructure.Service.ProductInfoService;
 using NorroBex.Modules.Ripple.DataItem;
 using NorroBex.Modules.Ripple.Events;
-using NorroBex.Modules.Ripple.Events.RippleEvents;
-using NorroBex.Modules.Ripple.Events.TraceEvents;
+using static NorroBex.Modules.Ripple.Events.RippleEvents;
+using static NorroBex.Modules.Ripple.Events.TraceEvents;
 using NorroBex.Modules.Ripple.Controls;
+using UserPrmItem = NorroBex.Modules.Trace.DataItem.UserPrmItem;
 
 namespace NorroBex.Modules.Ripple.Models
 {

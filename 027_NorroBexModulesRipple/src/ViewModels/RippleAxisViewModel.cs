@@ -5,7 +5,7 @@ using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Modules.Ripple.Enums;
-using NorroBex.Modules.Ripple.Events.TraceEvents;
+using static NorroBex.Modules.Ripple.Events.TraceEvents;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using System.Threading;
@@ -14,15 +14,15 @@ using NorroBex.Modules.Ripple.Controls;
 using Microsoft.Practices.Prism.Mvvm;
 using System.Windows;
 using System.Windows.Forms;
-using NorroBex.Infrastructure.Service.ProductInfoService;
+using static NorroBex.Infrastructure.Service.ProductInfoService;
 using NorroBex.Modules.Ripple.DataItem;
-using NorroBex.Modules.Ripple.Events.RippleEvents;
+using static NorroBex.Modules.Ripple.Events.RippleEvents;
 using NorroBex.Modules.Ripple.Events;
 using NorroBex.Modules.Ripple.Models;
 using NorroBex.Modules.Ripple.Interface;
 using NorroBex.Modules.Ripple.Views;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using Cursor = System.Windows.Input.Cursor;
 using Cursors = System.Windows.Input.Cursors;
 using Application = System.Windows.Application;
@@ -2227,16 +2227,15 @@ namespace NorroBex.Modules.Ripple.ViewModels
             switch (m_MotorType)
             {
                 // The default jog speed and unit depend on the motor type: 10 in min-1, or 33 in
-                // 0.1min-1 for ROTAXIS; linear axes use 25 mm/s, with a default move speed of 25
+                // 0.1min-1 for DD (TORQUE); linear axes use 25 mm/s, with a default move speed of 25
                 // and an acceleration time of 0.
-                case MotorType.ROLLAXIS:
-                case MotorType.ROTATING:
-                case MotorType.ROTAXIS:
+                case MotorType.ROTARY:
+                case MotorType.TORQUE:
                     FBPP_Unit = "min-1";//回転
                     defJogSpd = 10;
 
                     // ロータリーの場合は減速比によるから単位が違う
-                    if (m_MotorType == MotorType.ROTAXIS)
+                    if (m_MotorType == MotorType.TORQUE)
                     {
                         defJogSpd = 33;
                         FBPP_Unit = "0.1min-1";
@@ -3271,7 +3270,7 @@ namespace NorroBex.Modules.Ripple.ViewModels
         {
 
             // ソフトリセット画面のときのみ
-            if (arg.FuncID != (uint)ExistingFuncID.SOFT_RESET)
+            if (arg.FuncID != (uint)SigmaFuncExecuteID.SRESET)
             {
                 return;
             }

@@ -12,9 +12,8 @@ using Microsoft.Practices.Unity;
 
 using Xceed.Wpf.AvalonDock.Layout;
 
-using NorroBex.Infrastructure.Applibrary;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Ripple.Interface;
 using NorroBex.Modules.Ripple.Properties;
@@ -248,6 +247,19 @@ namespace NorroBex.Modules.Ripple.ViewModels
             }
             else
             {
+                // 推力調整パラメータの確認（変更したときはソフトリセット/自動パラメータ転送）
+                using (RippleDataModel dm = new RippleDataModel(_container, axisCompId))
+                {
+                    if (!CheckChangeParam(axisCompId, dm))
+                    {
+                        if (SelectAxisView == null)
+                        {
+                            CloseView();
+                        }
+                        return;
+                    }
+                }
+
                 // 機能ViewModel取得
                 m_AxisCompIDList.Add(axisCompId);
                 var info = new RippleAxisItem();
@@ -268,8 +280,43 @@ namespace NorroBex.Modules.Ripple.ViewModels
                 SelectAxisView = info;
 
                 // 機能のアイコン表示
-                _funcCallService.FunctionLock(SigmaFuncExecuteID.YT_FUNCID_RIPPLE_CMPNSTN, axisCompId);
+                _funcCallService.FunctionLock(SigmaFuncExecuteID.RIPPLECOMPENSATION, axisCompId);
             }
+        }
+
+        /// <summary>
+        /// 推力調整パラメータの確認と変更
+        /// </summary>
+        /// <param name="axisCompID">For target Servo axis</param>
+        /// <param name="dm">Model data</param>
+        /// <returns>True:続行 False:中断</returns>
+        private bool CheckChangeParam(uint axisCompID, RippleDataModel dm)
+        {
+            EvlavanServoNIBBLEPRM_INFO nibbleSwInfo = new EvlavanServoNIBBLEPRM_INFO();
+            EvlavanServoPRMINFO prmInfo = new EvlavanServoPRMINFO();
+            ucParamChangeViewModel pcVM = new ucParamChangeViewModel(_container);
+
+            // 変更不要
+            if (dm.CheckParam(pcVM, ref nibbleSwInfo, ref prmInfo))
+            {
+                return true;
+            }
+
+            // 変更内容の確認ダイアログを表示
+            using (ucParamChangeWindow win = new ucParamChangeWindow(pcVM))
+            {
+                win.Owner = OwnerWindow;
+                win.ShowDialog();
+            }
+
+            // 閉じる・変更しない場合は中断
+            if (!pcVM.OKFlg || pcVM.IscheckedChangeNg)
+            {
+                return false;
+            }
+
+            // パラメータ変更後、サーボへ反映
+            return dm.ChangeParamValue(prmInfo, nibbleSwInfo) && CheckChangeParamWrite(axisCompID, dm);
         }
 
         /// <summary>
@@ -284,7 +331,7 @@ namespace NorroBex.Modules.Ripple.ViewModels
 
             ushort axisIndex = (ushort)_componentService.GetComponent(axisCompID).GetAxisIndex();
 
-            if (_functionCompatible.IsFunctionSupportIF(axisIndex, SigmaFuncExecuteID.YT_FUNCID_SWRESET))
+            if (_functionCompatible.IsFunctionSupportIF(axisIndex, SigmaFuncExecuteID.SRESET))
             {
                 // 変化あり
                 if (SwResetProcStart(axisIndex, axisCompID, dm))
@@ -325,9 +372,7 @@ namespace NorroBex.Modules.Ripple.ViewModels
             {
                 // MLINKデバイスの確認
                 StrMsg = _resourceService.GetResourceString(_resxName,"MSG_STARTSOFTRESET_MLINK");
-                // The axis index is passed where the method expects a component ID; this decides
-                // which confirmation text is shown.
-                blnSWRstFlg = CheckMpMlinkResetNecessary(axisIndex);
+                blnSWRstFlg = CheckMpMlinkResetNecessary(axisCompID);
                 if (false == blnSWRstFlg)
                 {
                     // CANopenデバイスの場合はMLINKリセット不要
@@ -348,7 +393,7 @@ namespace NorroBex.Modules.Ripple.ViewModels
                 Mouse.OverrideCursor = Cursors.Wait;
 
                 StrMsg = _resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION");
-                _pwService.CreateProgressWindow(ProgressType.Professional, StrMsg, false, false, false);
+                _pwService.CreateProgressWindow(ProgressType.SERVO, StrMsg, false, false, false);
                 _pwService.ShowProgressWindow();
                 
                 //「SWリセット実行」メッセージ表示中「実行中ダイアログの非表示！」エラーが発生する対処
@@ -370,7 +415,7 @@ namespace NorroBex.Modules.Ripple.ViewModels
                         return retVal;
                     }
                 }
-                if (ComponentInfo.DeviceTypeNum.CPCOM_DEVICE_RS485USB == _componentService.GetComponentDeviceType(axisIndex))
+                if (ComponentInfo.DeviceTypeNum.DEVICE_USB == _componentService.GetComponentDeviceType(axisCompID))
                 {
                     // USBアダプターを再作成する。
                     _functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -452,12 +497,12 @@ namespace NorroBex.Modules.Ripple.ViewModels
             bool retVal = false;
             EvlavanMONITOR_STATUS dummyStatus = new EvlavanMONITOR_STATUS();
 
-            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.CPCOM_DEVICE_MECHATROLINKII_SUPPORT)
+            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ComponentInfo.CMDeviceTypeNum cmType = _componentService.GetComponentCMDeviceType(ServoCompId);
-                if (cmType == ComponentInfo.CMDeviceTypeNum.CMDEV_2CH
-                    || cmType == ComponentInfo.CMDeviceTypeNum.CMDEV_1CH
-                    || cmType == ComponentInfo.CMDeviceTypeNum.CMDEV_MOTION_1CH)
+                if (cmType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER
+                    || cmType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI
+                    || cmType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
                     retVal = true;
                 }
@@ -494,7 +539,7 @@ namespace NorroBex.Modules.Ripple.ViewModels
                 // Disposed after removal from the list, so the bound view stops showing it before
                 // it is torn down.
                 item.AxisView.Dispose();
-                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.YT_FUNCID_RIPPLE_CMPNSTN, compId);
+                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.RIPPLECOMPENSATION, compId);
 
                 if (AxisViewList.Count == 0)
                 {

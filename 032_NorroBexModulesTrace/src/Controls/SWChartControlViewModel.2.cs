@@ -11,12 +11,10 @@ using System.Windows.Threading;
 using C1.WPF.C1Chart;
 using NorroBex.Modules.Trace.DataItem;
 using NorroBex.Modules.Trace.Events;
-using NorroBex.Infra.Core;
 
 #region Prismの参照
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
-using NorroBex.Infra.Command;
 #endregion Prismの参照
 
 #region リソース参照

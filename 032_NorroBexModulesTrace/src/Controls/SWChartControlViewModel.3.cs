@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Trace.DataItem;
 using NorroBex.Modules.Trace.Properties;
-using NorroBex.Modules.Trace.Utility;
 
 namespace NorroBex.Modules.Trace.Controls
 {

@@ -2,9 +2,7 @@ using C1.WPF.C1Chart;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Modules.Trace.DataItem;
-using NorroBex.Modules.Trace.Helpers;
 using NorroBex.Modules.Trace.Properties;
-using NorroBex.Modules.Trace.Service.DataInfo;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -343,7 +341,7 @@ namespace NorroBex.Modules.Trace.Controls
                     CreateDispAxisList(null);
 
                     //チャート描画完了後の処理
-                    m_Chart.Dispatcher.BeginInvoke((Action)(() =>
+                    m_Chart.Dispatcher.BeginInvoke((System.Action)(() =>
                     {
                         //ゼロ目盛りの位置も変わるのでポジションを再設定
                         foreach(var posi in AxisMajorUnit)

@@ -1,8 +1,6 @@
 using C1.WPF.C1Chart;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.MessageModel;
-using NorroBex.Modules.Trace.Common;
 using NorroBex.Modules.Trace.DataItem;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,6 @@ using System.Data;
 using System.Diagnostics;
 using System.Windows.Controls.Primitives;
 using Microsoft.Practices.Prism.PubSubEvents;
-using NorroBex.Modules.Trace.DataView;
 
 namespace NorroBex.Modules.Trace.Controls
 {
@@ -510,7 +507,7 @@ namespace NorroBex.Modules.Trace.Controls
 					CreateDispAxisList(null);
 					// Axis tick positions and zero marks are reset at Loaded priority, which runs
 					// after the chart has laid out the new series.
-					m_Chart.Dispatcher.BeginInvoke(new Action(() =>
+					m_Chart.Dispatcher.BeginInvoke(new System.Action(() =>
 					{
 						foreach (var mUnit in AxisMajorUnit)
 						{

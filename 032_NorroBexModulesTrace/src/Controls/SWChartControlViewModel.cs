@@ -2,7 +2,6 @@ using C1.WPF.C1Chart;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Trace.DataItem;
-using NorroBex.Modules.Trace.Service.Models;
 using NorroBex.Modules.Trace.Views;
 using System;
 using System.Collections.Generic;

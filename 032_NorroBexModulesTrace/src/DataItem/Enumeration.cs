@@ -91,4 +91,46 @@ namespace NorroBex.Modules.Trace.DataItem
         LvOver,         //＋＝ 
         LvUnder         //－＝ 
     }
+    // トレース状態(トレースプログラムへ通知する値と同じ)
+    public enum MaTraceStatus : int
+    {
+        WAIT_TRACE = 1,             // トレース待ち
+        WAIT_TRIGGER = 2,           // トリガ待機中
+        DETECT_TRIGGER = 3,         // トリガ検出中
+        ENDOFEXECUTE_TRACE = 4,     // トレース実行終了
+        TRANS_DATA = 5,             // データ転送中
+        DONE_TRACE = 6,             // トレース完了
+        CONTINUOUS_TRACE = 10,      // 継続トレース
+        CANCEL_TRACE = 20,          // トレース中止
+        FAILURE_TRACE = 99,         // トレース失敗
+    }
+
+    // トレースの種類(トレースプログラムから渡される値と同じ)
+    public enum MaTraceType : int
+    {
+        OneTime = 0,    // 単発
+        Succession = 1, // 連続
+    }
+    // データ長(Both = Normal | High)
+    [System.Flags]
+    public enum TraceDataDataLength : uint
+    {
+        Non = 0,        // なし
+        Normal = 1,     // 通常
+        High = 2,       // 拡張
+        Both = 3        // 両方
+    }
+
+    // 表示カテゴリ
+    public enum DispDataType : int
+    {
+        ONLINE_SERVO = 0,   // オンラインサーボ
+        FILE_VIEW = 1,      // ファイル表示
+    }
+    // 記録オプション(トレースファイルのOption値)
+    public enum Option : ushort
+    {
+        NONE = 0,           // オプションなし
+        SETTING_TIME = 1,   // 整定時間
+    }
 }

@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 
 namespace NorroBex.Modules.Trace.DataItem
 {
-    [DataContract]
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaMeasureAxisItem
     {
         [DataMember]

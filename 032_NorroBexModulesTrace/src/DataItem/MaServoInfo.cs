@@ -7,7 +7,7 @@ namespace NorroBex.Modules.Trace.DataItem
 		/// Saved with DataContractSerializer. It does not run the constructor on load, so members
 		/// missing from the file stay null or zero instead of taking the defaults below.
 		/// </summary>
-		[System.Runtime.Serialization.DataContractAttribute()]
+		[System.Runtime.Serialization.DataContractAttribute(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaServoInfo
     {
 				/// <summary>

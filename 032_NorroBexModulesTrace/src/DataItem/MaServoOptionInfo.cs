@@ -6,7 +6,7 @@ namespace NorroBex.Modules.Trace.DataItem
     /// <summary>
     /// Serialized as a DataContract, so its constructor runs only for objects made in code.
     /// </summary>
-    [DataContract]
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaServoOptionInfo
     {
         /// <summary>

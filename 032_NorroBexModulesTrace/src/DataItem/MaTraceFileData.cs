@@ -7,7 +7,7 @@ namespace NorroBex.Modules.Trace.DataItem
 		/// Saved trace file record. On load DataContractSerializer skips the constructor, so lists
 		/// absent from an older file are null, not empty; CloneSetting checks for this.
 		/// </summary>
-		[System.Runtime.Serialization.DataContractAttribute()]
+		[System.Runtime.Serialization.DataContractAttribute(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaTraceFileData
     {
 				/// <summary>

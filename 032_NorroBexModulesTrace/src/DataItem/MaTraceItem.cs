@@ -8,7 +8,7 @@ namespace NorroBex.Modules.Trace.DataItem
     /// As a DataContract type its constructor is skipped on deserialization, so PlotY can come back
     /// null when the stream does not hold it.
     /// </summary>
-    [DataContract]
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaTraceItem
     {
         /// <summary>

@@ -7,7 +7,7 @@ namespace NorroBex.Modules.Trace.DataItem
     /// DataContractSerializer does not call this constructor, so the defaults below hold only for
     /// instances built in code. Members absent from a stream stay 0 or null.
     /// </summary>
-    [DataContract]
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaTraceServoInfo
     {
         /// <summary>

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace NorroBex.Modules.Trace.DataItem
 {
     #region ユーザパラメータ情報
-    [DataContract]
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/MAServiceLib.Data")]
     public class MaUserPrmItem
     {
         /// <summary>

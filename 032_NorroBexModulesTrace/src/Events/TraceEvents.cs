@@ -27,6 +27,10 @@ namespace NorroBex.Modules.Trace.Events
     {
         public uint ServoCompID;
         public NorroBex.Modules.Trace.DataItem.MaTraceFileData data;
+        /// <summary>
+        /// 波形描画を同期にするかどうかのフラグ(連続トレース中の途中結果)
+        /// </summary>
+        public bool WithoutAWavesheet;
     }
     public class SetOnProgressLEDArgs
     {

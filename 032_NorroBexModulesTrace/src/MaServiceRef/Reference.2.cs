@@ -757,19 +757,19 @@ namespace NorroBex.Modules.Trace.MaServiceRef
             return base.Channel.SetModalStatusAsync(showModal);
         }
         
-        public MaReturnCode SetServoInfo(NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData) {
+        public MaReturnCode SetServoInfo(NorroBex.Modules.Trace.DataItem.MaServoInfo info, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData) {
             return base.Channel.SetServoInfo(info, fileData);
         }
         
-        public System.Threading.Tasks.Task<MaReturnCode> SetServoInfoAsync(NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData) {
+        public System.Threading.Tasks.Task<MaReturnCode> SetServoInfoAsync(NorroBex.Modules.Trace.DataItem.MaServoInfo info, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData) {
             return base.Channel.SetServoInfoAsync(info, fileData);
         }
         
-        public MaReturnCode SetServoStatus(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info) {
+        public MaReturnCode SetServoStatus(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.DataItem.MaServoInfo info) {
             return base.Channel.SetServoStatus(status, info);
         }
         
-        public System.Threading.Tasks.Task<MaReturnCode> SetServoStatusAsync(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info) {
+        public System.Threading.Tasks.Task<MaReturnCode> SetServoStatusAsync(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.DataItem.MaServoInfo info) {
             return base.Channel.SetServoStatusAsync(status, info);
         }
         
@@ -805,11 +805,11 @@ namespace NorroBex.Modules.Trace.MaServiceRef
             return base.Channel.SetSWTraceStatusAsync(in_ServoCompID, status);
         }
         
-        public MaReturnCode SetSWTraceData(uint in_ServoCompID, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData) {
+        public MaReturnCode SetSWTraceData(uint in_ServoCompID, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData) {
             return base.Channel.SetSWTraceData(in_ServoCompID, fileData);
         }
         
-        public System.Threading.Tasks.Task<MaReturnCode> SetSWTraceDataAsync(uint in_ServoCompID, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData) {
+        public System.Threading.Tasks.Task<MaReturnCode> SetSWTraceDataAsync(uint in_ServoCompID, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData) {
             return base.Channel.SetSWTraceDataAsync(in_ServoCompID, fileData);
         }
         

@@ -44,6 +44,9 @@ namespace NorroBex.Modules.Trace.MaServiceRef {
     public enum MaTraceStatus : int {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
+        WAIT_TRACE = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         WAIT_TRIGGER = 2,
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
@@ -136,16 +139,16 @@ namespace NorroBex.Modules.Trace.MaServiceRef {
         System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetModalStatusAsync(bool showModal);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetServoInfo", ReplyAction="http://tempuri.org/IMaService/SetServoInfoResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetServoInfo(NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetServoInfo(NorroBex.Modules.Trace.DataItem.MaServoInfo info, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetServoInfo", ReplyAction="http://tempuri.org/IMaService/SetServoInfoResponse")]
-        System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetServoInfoAsync(NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetServoInfoAsync(NorroBex.Modules.Trace.DataItem.MaServoInfo info, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetServoStatus", ReplyAction="http://tempuri.org/IMaService/SetServoStatusResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetServoStatus(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetServoStatus(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.DataItem.MaServoInfo info);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetServoStatus", ReplyAction="http://tempuri.org/IMaService/SetServoStatusResponse")]
-        System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetServoStatusAsync(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.MaServiceRef.MaServoInfo info);
+        System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetServoStatusAsync(NorroBex.Modules.Trace.MaServiceRef.MaServoOperationStatus status, NorroBex.Modules.Trace.DataItem.MaServoInfo info);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetSWTraceMessage", ReplyAction="http://tempuri.org/IMaService/SetSWTraceMessageResponse")]
         void SetSWTraceMessage(uint in_ServoCompID, string in_Msg, bool bTraceStop);
@@ -172,10 +175,10 @@ namespace NorroBex.Modules.Trace.MaServiceRef {
         System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetSWTraceStatusAsync(uint in_ServoCompID, NorroBex.Modules.Trace.MaServiceRef.MaTraceStatus status);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetSWTraceData", ReplyAction="http://tempuri.org/IMaService/SetSWTraceDataResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetSWTraceData(uint in_ServoCompID, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetSWTraceData(uint in_ServoCompID, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetSWTraceData", ReplyAction="http://tempuri.org/IMaService/SetSWTraceDataResponse")]
-        System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetSWTraceDataAsync(uint in_ServoCompID, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        System.Threading.Tasks.Task<NorroBex.Modules.Trace.MaServiceRef.MaReturnCode> SetSWTraceDataAsync(uint in_ServoCompID, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/CanDeleteServo", ReplyAction="http://tempuri.org/IMaService/CanDeleteServoResponse")]
         NorroBex.Modules.Trace.MaServiceRef.MaReturnCode CanDeleteServo(uint in_ServoCompID);
@@ -203,28 +206,28 @@ namespace NorroBex.Modules.Trace.MaServiceRef {
         NorroBex.Modules.Trace.MaServiceRef.MaReturnCode StopTraceSW(uint[] startServoID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/GetSTDFileData", ReplyAction="http://tempuri.org/IMaService/GetSTDFileDataResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode GetSTDFileData(string sFilePath, ref NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode GetSTDFileData(string sFilePath, ref NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/DeleteServo", ReplyAction="http://tempuri.org/IMaService/DeleteServoResponse")]
         NorroBex.Modules.Trace.MaServiceRef.MaReturnCode DeleteServo(uint servoCompornentID);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SaveFileDataSW", ReplyAction="http://tempuri.org/IMaService/SaveFileDataSWResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SaveFileDataSW(string sFilePath, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SaveFileDataSW(string sFilePath, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SaveCSVDataSW", ReplyAction="http://tempuri.org/IMaService/SaveCSVDataSWResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SaveCSVDataSW(string sFilePath, string sFileNm, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SaveCSVDataSW(string sFilePath, string sFileNm, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/BulkExportFileDataSW", ReplyAction="http://tempuri.org/IMaService/BulkExportFileDataSWResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode BulkExportFileDataSW(string sFilePath, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode BulkExportFileDataSW(string sFilePath, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/SetSWTraceSetting", ReplyAction="http://tempuri.org/IMaService/SetSWTraceSettingResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetSWTraceSetting(uint[] servoCompornentIDs, ref bool bChange, ref NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData[] fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode SetSWTraceSetting(uint[] servoCompornentIDs, ref bool bChange, ref NorroBex.Modules.Trace.DataItem.MaTraceFileData[] fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/OpenParamView", ReplyAction="http://tempuri.org/IMaService/OpenParamViewResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode OpenParamView(string sFilePath, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData data);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode OpenParamView(string sFilePath, NorroBex.Modules.Trace.DataItem.MaTraceFileData data);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/OverwriteSaveFileDataSW", ReplyAction="http://tempuri.org/IMaService/OverwriteSaveFileDataSWResponse")]
-        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode OverwriteSaveFileDataSW(string sFilePath, NorroBex.Modules.Trace.MaServiceRef.MaTraceFileData fileData);
+        NorroBex.Modules.Trace.MaServiceRef.MaReturnCode OverwriteSaveFileDataSW(string sFilePath, NorroBex.Modules.Trace.DataItem.MaTraceFileData fileData);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMaService/StopTrace", ReplyAction="http://tempuri.org/IMaService/StopTraceResponse")]
         NorroBex.Modules.Trace.MaServiceRef.MaReturnCode StopTrace();

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Threading;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Trace.DataItem;
-using NorroBex.Modules.Trace.Events.TraceEvents;
+using static NorroBex.Modules.Trace.Events.TraceEvents;
 using NorroBex.Modules.Trace.Interface;
 using System.IO;
 using NorroBex.Infrastructure.Events;
@@ -276,7 +277,7 @@ namespace NorroBex.Modules.Trace.Models
                 {
                     bool result = true;
                     // 関数ロック
-                    _funcCallService.FunctionLock(SigmaFuncExecuteID.Trace, servoCompId);
+                    _funcCallService.FunctionLock(SigmaFuncExecuteID.TRACE, servoCompId);
 
                     foreach (uint id in compornentList)
                     {
@@ -2184,7 +2185,7 @@ namespace NorroBex.Modules.Trace.Models
                 {
                     _functionServo.YeMaTraceEndIF(compID);
                 }
-                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.Trace, servoCompID);
+                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.TRACE, servoCompID);
             }
 
             this.m_ServoInfo.Remove(isi);
@@ -2843,7 +2844,7 @@ namespace NorroBex.Modules.Trace.Models
                         }
                     }
                     // Every entry releases the trace lock, including offline ones.
-                    this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.Trace, isi.ServoComponentID);
+                    this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.TRACE, isi.ServoComponentID);
                 }
 
                 this.m_ServoInfo.Clear();
@@ -3587,7 +3588,7 @@ namespace NorroBex.Modules.Trace.Models
 
             // The batch read fills unmanaged buffers that are polled until the status is final and
             // then copied into PrmValueInfo.
-            result = _functionServo.YeGetPrmValueBatchIF(compornentId, (UInt16)SigmaFuncExecuteID.Trace, (UInt16)0, (UInt16)0, (UInt16)num, ref paramIDList, ref pPrmVals, ref pPrm);
+            result = _functionServo.YeGetPrmValueBatchIF(compornentId, (UInt16)SigmaFuncExecuteID.TRACE, (UInt16)0, (UInt16)0, (UInt16)num, ref paramIDList, ref pPrmVals, ref pPrm);
             if (result != 1)
             {
                 result = 2;
@@ -3598,7 +3599,7 @@ namespace NorroBex.Modules.Trace.Models
                 {
                     monitor = null;
                     monitor = new EvlavanServoMONITOR_STATUS();
-                    result = _functionServo.YeGetPrmValueBatchCompleteIF(compornentId, (UInt16)SigmaFuncExecuteID.Trace, ref monitor, ref pNum);
+                    result = _functionServo.YeGetPrmValueBatchCompleteIF(compornentId, (UInt16)SigmaFuncExecuteID.TRACE, ref monitor, ref pNum);
                     if (result != 1)
                     {
                         bloop = 0;

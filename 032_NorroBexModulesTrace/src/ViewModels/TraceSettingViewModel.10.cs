@@ -11,9 +11,7 @@ using C1.WPF;
 using C1.WPF.C1Chart;
 
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Interfaces.Yfnc;
 using NorroBex.Modules.Trace.DataItem;
-using NorroBex.Modules.Trace.Infrastructure.Interfaces;
 using NorroBex.Modules.Trace.Views;
 
 using Keys = System.Windows.Forms.Keys;

@@ -3,7 +3,6 @@ using C1.WPF.C1Chart;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Enums;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Trace.DataItem;
 using NorroBex.Modules.Trace.Models;
@@ -319,7 +318,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                     }
 
                     // 通信の入れ替えをしている間は、無視する
-                    System.Windows.Application.Current.MainWindow.Dispatcher.BeginInvoke(new Action(() =>
+                    System.Windows.Application.Current.MainWindow.Dispatcher.BeginInvoke(new System.Action(() =>
                     {
                         // イベント
                         this.PropertyChanged += this.TraceSettingViewModel_PropertyChanged;
@@ -334,7 +333,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                     _SelectServo = null;
 
                     // 通信の入れ替えをしている間は、無視する
-                    System.Windows.Application.Current.MainWindow.Dispatcher.BeginInvoke(new Action(() =>
+                    System.Windows.Application.Current.MainWindow.Dispatcher.BeginInvoke(new System.Action(() =>
                     {
                         SetProperty(ref _SelectServo, old);
                     }), System.Windows.Threading.DispatcherPriority.Loaded, null);

@@ -270,9 +270,9 @@ namespace NorroBex.Modules.Trace.ViewModels
                 this.IsCheckedAdvanced = false;
                 this.m_dSizeChange = 1.0;
             }
-            //サンプリング時間コンボボックスの選択
-            ItemComboBase sampling = SamplingComboInfo.FirstOrDefault(p => p.Cycle == setData.SamplingCycle * (int)setData.SettingCycle);
-            // A time not in the combo list falls back to the first entry, so the list must be
+            //サンプリング数コンボボックスの選択
+            ItemComboBase sampling = SamplingComboInfo.FirstOrDefault(p => p.Val == setData.DataSize);
+            // A count not in the combo list falls back to the first entry, so the list must be
             // non-empty.
             if (sampling != null)
             {

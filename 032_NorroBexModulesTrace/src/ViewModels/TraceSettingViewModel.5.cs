@@ -32,35 +32,34 @@ namespace NorroBex.Modules.Trace.ViewModels
                 SamplingTimeVal = setData.SamplingTime;
                 // Falls back to the first entry when the stored data size is not offered. An empty
                 // list throws, and the load returns false.
-                SelectComboSampling = SamplingComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase i) => i.Val == setData.SelectDataSize) ?? SamplingComboInfo[0];
+                SelectComboSampling = SamplingComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase i) => i.Val == setData.ComboSamplingVal) ?? SamplingComboInfo[0];
                 // Expects at least four entries in SelectAnalogList; fewer make the lookup throw,
                 // and the method returns false.
                 for (int i = 0; i < 4; i++)
                 {
-                    // A signal matches only when both ID and parameter type agree. Otherwise the
-                    // none entry (ID 0, Null type) is used, which is null if the list has no such
-                    // entry.
-                    NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE analogItem = AnalogComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE x) => x.Id_Normal == setData.SelectAnalogList[i].Id_Normal && x.PrmType == setData.SelectAnalogList[i].PrmType) ?? AnalogComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE j) => j.Id_Normal == 0 && j.PrmType == NorroBex.Modules.Trace.DataItem.TracePrmType.Null);
+                    // A signal matches by its ID. Otherwise the none entry (Name_id 32767) is used,
+                    // which is null if the list has no such entry.
+                    NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE analogItem = AnalogComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE x) => x.Id_Normal == setData.SelectAnalogList[i].ParamID) ?? AnalogComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE j) => j.Name_id == 32767u);
                     // A copied colour is kept only if it is one of the selectable brushes.
                     // Otherwise the channel's default colour is looked up, and the brush is null
                     // if that is missing too.
-                    System.Windows.Media.SolidColorBrush brush = SelectBrushes.FirstOrDefault((System.Windows.Media.SolidColorBrush x) => x.Color == setData.SelectAnalogList[i].ItemColor.Color);
+                    System.Windows.Media.SolidColorBrush brush = SelectBrushes.FirstOrDefault((System.Windows.Media.SolidColorBrush x) => ConvertColor(x) == setData.SelectAnalogList[i].ItemColor);
                     if (brush == null)
                     {
                         System.Windows.Media.Color color = default(System.Windows.Media.Color);
                         switch (i)
                         {
                             case 0:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG1;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG1.Color;
                                 break;
                             case 1:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG2;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG2.Color;
                                 break;
                             case 2:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG3;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG3.Color;
                                 break;
                             default:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG4;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_ANALOG4.Color;
                                 break;
                         }
                         brush = SelectBrushes.FirstOrDefault((System.Windows.Media.SolidColorBrush x) => x.Color == color);
@@ -88,24 +87,24 @@ namespace NorroBex.Modules.Trace.ViewModels
                 // Same rules as the analog loop, using the IO lists and the IO default colours.
                 for (int i = 0; i < 4; i++)
                 {
-                    NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE ioItem = IOComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE x) => x.Id_Normal == setData.SelectIOList[i].Id_Normal && x.PrmType == setData.SelectIOList[i].PrmType) ?? IOComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE j) => j.Id_Normal == 0 && j.PrmType == NorroBex.Modules.Trace.DataItem.TracePrmType.Null);
-                    System.Windows.Media.SolidColorBrush brush = SelectBrushes.FirstOrDefault((System.Windows.Media.SolidColorBrush x) => x.Color == setData.SelectIOList[i].ItemColor.Color);
+                    NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE ioItem = IOComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE x) => x.Id_Normal == setData.SelectIOList[i].ParamID) ?? IOComboInfo[i].FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE j) => j.Name_id == 32767u);
+                    System.Windows.Media.SolidColorBrush brush = SelectBrushes.FirstOrDefault((System.Windows.Media.SolidColorBrush x) => ConvertColor(x) == setData.SelectIOList[i].ItemColor);
                     if (brush == null)
                     {
                         System.Windows.Media.Color color = default(System.Windows.Media.Color);
                         switch (i)
                         {
                             case 0:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO1;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO1.Color;
                                 break;
                             case 1:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO2;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO2.Color;
                                 break;
                             case 2:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO3;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO3.Color;
                                 break;
                             default:
-                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO4;
+                                color = NorroBex.Modules.Trace.TraceCommon.COLOR_DEF_IO4.Color;
                                 break;
                         }
                         brush = SelectBrushes.FirstOrDefault((System.Windows.Media.SolidColorBrush x) => x.Color == color);
@@ -132,14 +131,14 @@ namespace NorroBex.Modules.Trace.ViewModels
                 }
                 // Unlike the axes, an unknown trigger condition leaves the current selection
                 // untouched.
-                NorroBex.Modules.Trace.DataItem.ItemComboBase item = TriggerCondiComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase x) => x.Val == (int)setData.TriggerCondition);
+                NorroBex.Modules.Trace.DataItem.ItemComboBase item = TriggerCondiComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase x) => x.Val == setData.TriCond);
                 if (item != null)
                 {
                     SelectComboTriggerCondi = item;
                 }
-                // Stored axis numbers are 1-based and combo values are 0-based, so axis 1 selects
-                // Val 0; the save adds 1 back. An unknown axis falls back to the first entry.
-                NorroBex.Modules.Trace.DataItem.ItemComboBase itemA = TargetAxisListInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase x) => x.Val == setData.TriggerA.TriggerAxisNo-1);
+                // The copied axis is the combo value itself. An unknown axis falls back to the
+                // first entry.
+                NorroBex.Modules.Trace.DataItem.ItemComboBase itemA = TargetAxisListInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase x) => x.Val == setData.TriggerA.TriggerAxis);
                 if (itemA != null)
                 {
                     SelectComboTargetAxisA = itemA;
@@ -148,7 +147,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                 {
                     SelectComboTargetAxisA = TargetAxisListInfo[0];
                 }
-                NorroBex.Modules.Trace.DataItem.ItemComboBase itemB = TargetAxisListInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase x) => x.Val == setData.TriggerB.TriggerAxisNo-1);
+                NorroBex.Modules.Trace.DataItem.ItemComboBase itemB = TargetAxisListInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemComboBase x) => x.Val == setData.TriggerB.TriggerAxis);
                 if (itemB != null)
                 {
                     SelectComboTargetAxisB = itemB;
@@ -157,10 +156,10 @@ namespace NorroBex.Modules.Trace.ViewModels
                 {
                     SelectComboTargetAxisB = TargetAxisListInfo[0];
                 }
-                NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE setItem = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == setData.TriggerA.TriggerObjectID && i.PrmType == setData.TriggerA.TriggerPrmType);
+                NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE setItem = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == setData.TriggerA.ParamID && i.PrmType == setData.TriggerA.ParamType);
                 if (setItem == null)
                 {
-                    TriggerTargetAItem = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == 0 && i.PrmType == NorroBex.Modules.Trace.DataItem.TracePrmType.Null);
+                    TriggerTargetAItem = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Name_id == 32767u);
                 }
                 else
                 {
@@ -169,19 +168,19 @@ namespace NorroBex.Modules.Trace.ViewModels
                 TriALvVal = setData.TriggerA.TriggerLevel;
                 // No fallback here: the edge type selection becomes null when no entry matches.
                 // The same holds for trigger B.
-                SelectComboTriggerTypeA = TriggerTypeAComboInfo.FirstOrDefault((TriTypeComboItem i) => (int)i.Val == (int)setData.TriggerA.TriggerPulseEdge);
+                SelectComboTriggerTypeA = TriggerTypeAComboInfo.FirstOrDefault((TriTypeComboItem i) => (int)i.Val == setData.TriggerA.EddgeType);
 
-                NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE setItemB = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == setData.TriggerB.TriggerObjectID && i.PrmType == setData.TriggerB.TriggerPrmType);
+                NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE setItemB = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == setData.TriggerB.ParamID && i.PrmType == setData.TriggerB.ParamType);
                 if (setItemB == null)
                 {
-                    TriggerTargetBItem = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == 0 && i.PrmType == NorroBex.Modules.Trace.DataItem.TracePrmType.Null);
+                    TriggerTargetBItem = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Name_id == 32767u);
                 }
                 else
                 {
                     TriggerTargetBItem = setItemB;
                 }
                 TriBLvVal = setData.TriggerB.TriggerLevel;
-                SelectComboTriggerTypeB = TriggerTypeBComboInfo.FirstOrDefault((TriTypeComboItem i) =>(int) i.Val == (int)setData.TriggerB.TriggerPulseEdge);
+                SelectComboTriggerTypeB = TriggerTypeBComboInfo.FirstOrDefault((TriTypeComboItem i) =>(int) i.Val == setData.TriggerB.EddgeType);
                 PriTriggerVal = setData.PriTrigger;
                 // SelectOption 0 means no option. In that case the option selection is left as it
                 // was.

@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.ModuleViewRegistry;
 using NorroBex.Modules.Trace.DataItem;
 
 namespace NorroBex.Modules.Trace.ViewModels
@@ -313,7 +312,7 @@ namespace NorroBex.Modules.Trace.ViewModels
             ushort typeNum = 0;
             // Query kind 2 is used for trigger conditions, while the trigger type list uses kind
             // 1. The count is read first to size the array before the list call fills it.
-            if (_functionServo.TalvoToTraceGetTriggerTypeNumberIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 2, ref typeNum) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
+            if (_functionServo.YeMaTraceGetTriggerTypeNumberIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 2, ref typeNum) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
             {
                 // Each element is created before the list call so that the call receives populated
                 // structures. If either call does not return TRACE_OK, the combo stays empty.
@@ -322,7 +321,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                 {
                     _trigtype[t] = new EvlavanServoTRIGTYPE();
                 }
-                if (_functionServo.TalvoToTraceGetTriggerTypeListIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 2, ref _trigtype) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
+                if (_functionServo.YeMaTraceGetTriggerTypeListIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 2, ref _trigtype) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
                 {
                     foreach (var trigtype in _trigtype)
                     {
@@ -456,14 +455,14 @@ namespace NorroBex.Modules.Trace.ViewModels
         {
             m_AllTriggerTypeInfo = new List<TriTypeComboItem>();
             ushort typeNum = 0;
-            if (_functionServo.TalvoToTraceGetTriggerTypeNumberIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 1, ref typeNum) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
+            if (_functionServo.YeMaTraceGetTriggerTypeNumberIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 1, ref typeNum) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
             {
                 EvlavanServoTRIGTYPE[] _trigtype = new EvlavanServoTRIGTYPE[typeNum];
                 for (int t = 0; t < typeNum; t++)
                 {
                     _trigtype[t] = new EvlavanServoTRIGTYPE();
                 }
-                if (_functionServo.TalvoToTraceGetTriggerTypeListIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 1, ref _trigtype) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
+                if (_functionServo.YeMaTraceGetTriggerTypeListIF(this.m_ServoInfo.ReserveAxesInfo[0].AxisComponentId, 1, ref _trigtype) == (uint)EVLAVAN_SERVO_STATUS.TRIG_EVLAVAN_SERVO_TRACE_OK)
                 {
                     foreach (var trigtype in _trigtype)
                     {

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Modules.Trace.DataItem;
-using NorroBex.Modules.Trace.Common;
 using NorroBex.Modules.Trace.Controls;
 using System.Windows.Forms;
 using C1.WPF.C1Chart.Extended;
