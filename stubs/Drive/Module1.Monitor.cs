@@ -31,6 +31,21 @@ public static unsafe partial class Module1
         new ushort[] { 0x42, 0x0F1, 0 },
     };
 
+    /// <summary>Meaning group 17 (status display), or 18 (Sigma-Link II: function ids 69-84 on items 0x180-0x18F); null for others.</summary>
+    private static ushort[][] MeaningGroup(ushort id)
+    {
+        if (id != 18)
+        {
+            return id == 17 ? statusGroup : null;
+        }
+        ushort[][] group = new ushort[16][];
+        for (int i = 0; i < group.Length; i++)
+        {
+            group[i] = new ushort[] { (ushort)(69 + i), (ushort)(0x180 + i), 0 };
+        }
+        return group;
+    }
+
     /// <summary>The monitors of a category; category 0 is every monitor.</summary>
     private static List<SimMonitor> Monitors(SimAxis a, ushort category)
     {
@@ -489,11 +504,12 @@ public static unsafe partial class Module1
             {
                 return 0u;
             }
-            if (A_1 != 17)
+            ushort[][] group = MeaningGroup(A_1);
+            if (group == null)
             {
                 return SimDrive.Fail(SimDrive.ERR_NOT_FOUND);
             }
-            *A_2 = (ushort)statusGroup.Length;
+            *A_2 = (ushort)group.Length;
             return SimDrive.Ok();
         }
     }
@@ -508,16 +524,17 @@ public static unsafe partial class Module1
             {
                 return 0u;
             }
-            if (A_1 != 17)
+            ushort[][] group = MeaningGroup(A_1);
+            if (group == null)
             {
                 return SimDrive.Fail(SimDrive.ERR_NOT_FOUND);
             }
-            for (int i = 0; i < statusGroup.Length; i++)
+            for (int i = 0; i < group.Length; i++)
             {
-                A_2[i].func_id = statusGroup[i][0];
-                A_2[i].mon_id = statusGroup[i][1];
-                A_2[i].figure = statusGroup[i][2];
-                A_2[i].value = (ushort)((a.Monitor(statusGroup[i][1]).Read(a) >> statusGroup[i][2]) & 1);
+                A_2[i].func_id = group[i][0];
+                A_2[i].mon_id = group[i][1];
+                A_2[i].figure = group[i][2];
+                A_2[i].value = (ushort)((a.Monitor(group[i][1]).Read(a) >> group[i][2]) & 1);
             }
             return SimDrive.Ok();
         }

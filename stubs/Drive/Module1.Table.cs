@@ -386,7 +386,7 @@ public static unsafe partial class Module1
         return TableEditBatch(A_0, A_2, A_3, true);
     }
 
-    /// <summary>The dynamic menu lists the table edit functions.</summary>
+    /// <summary>The dynamic menu lists the table edit functions (function id 74, the table editor).</summary>
     public static uint YeGetDynamicMenuNumber(ushort A_0, ushort* A_1)
     {
         return CountOf(A_0, A_1, tableEditFunctions.Length);
@@ -403,7 +403,7 @@ public static unsafe partial class Module1
             }
             for (int i = 0; i < tableEditFunctions.Length && i < A_1; i++)
             {
-                A_2[i].sfunction_id = 0x1000u + (ushort)tableEditFunctions[i][0];
+                A_2[i].sfunction_id = 74u;
                 A_2[i].func_no = (ushort)tableEditFunctions[i][0];
                 PutString(A_2[i].func_name, (string)tableEditFunctions[i][2], 64);
                 PutString(A_2[i].func_name_detail, (string)tableEditFunctions[i][2] + " of " + a.Model.Name, 128);

@@ -249,7 +249,8 @@ public static class SimDrive
     static SimDrive()
     {
         SimModel single = AddModel(0x00010001u, 0u, "NBX-S01A", "Single-axis servopack, rotary", 0x0001u, 0, 0x0021u, new uint[] { 50, 100, 200, 400 });
-        SimModel linear = AddModel(0x00010002u, 0u, "NBX-L01A", "Single-axis servopack, linear", 0x0001u, 1, 0x0021u, new uint[] { 200, 400 });
+        // The linear servopack is of series 13, so the functions kept for series 13 and up can be reached.
+        SimModel linear = AddModel(0x00010002u, 0u, "NBX-L01A", "Single-axis servopack, linear", 0x000Du, 1, 0x0021u, new uint[] { 200, 400 });
         SimModel network = AddModel(0x00020001u, 0x0100u, "NBX-N02A", "Network servopack", 0x0002u, 0, 0x0031u, new uint[] { 100, 400, 750 });
 
         Alarms.Add(new SimAlarm { Code = 0x020u, Name = "Parameter Checksum Error", Level = 0, Resettable = false });
@@ -486,6 +487,19 @@ public static class SimDrive
             string name = "Specimen " + (i + 3) / 4 + " Data " + ((i - 1) % 4 / 2 + 1) + (level ? " Judgment Level" : " Detection Points");
             Prm(axis, 0x834u + i, name, "Anomaly Detection", level ? "-" : "%", 2, 0, level ? 17000 : 10000, 1000, 2).FixedId = 2100u + i;
         }
+        // Sigma-Link II node settings (fixed ids 2113-2129): the encoder node (digits 0-1 address,
+        // digit 2 master), response data 1-8 and command data 1-4 (bits 0-15 the hub's data number,
+        // 16-23 the node address, 24-27 the master), sequence input 1-2 and output 1 (low byte the
+        // data, high byte the start bit), and the input signal selection (digit 0: 1 off, 2 on).
+        Prm(axis, 0x841u, "Sigma-Link II Encoder Node", "Sigma-Link II", "-", 2, 0, 0x0FFF, 0x0000);
+        for (uint i = 1; i <= 12; i++)
+        {
+            Prm(axis, 0x841u + i, (i <= 8 ? "Sigma-Link II Response Data " + i : "Sigma-Link II Command Data " + (i - 8)), "Sigma-Link II", "-", 4, 0, 0x0FFFFFFF, 0);
+        }
+        Prm(axis, 0x84Eu, "Sigma-Link II Sequence Input 1", "Sigma-Link II", "-", 2, 0, 0xFFFF, 0x0000);
+        Prm(axis, 0x84Fu, "Sigma-Link II Sequence Input 2", "Sigma-Link II", "-", 2, 0, 0xFFFF, 0x0000);
+        Prm(axis, 0x850u, "Sigma-Link II Sequence Output 1", "Sigma-Link II", "-", 2, 0, 0xFFFF, 0x0000);
+        Prm(axis, 0x851u, "Sigma-Link II Input Signal Selection", "Sigma-Link II", "-", 2, 1, 2, 1);
         foreach (SimParameter prm in axis.Parameters.Values)
         {
             if (prm.Hex)
@@ -519,5 +533,12 @@ public static class SimDrive
         // 4 forward and 5 reverse overtravel. The current alarm code is its own item.
         Mon(axis, 0x0F0u, "Drive Status", "-", 2, 2, a => 0x0001u | (a.ServoOn ? 0x0002u : 0u), 2);
         Mon(axis, 0x0F1u, "Current Alarm", "-", 2, 2, a => a.Alarm, 5);
+        // Sigma-Link II items (meaning group 18); the Sigma-Link II calls read the values.
+        string[] sigmaLink = { "Operation", "Save", "Connected Nodes", "Configuration Status", "Save Status", "Error Code", "Node Alarm", "Node 1 Address",
+            "Node 1 Format", "Node Address", "Node Vendor ID", "Node Product ID", "Node Product Version", "Node Power Consumption", "Node Format", "Node Device Type" };
+        for (uint i = 0; i < sigmaLink.Length; i++)
+        {
+            Mon(axis, 0x180u + i, "Sigma-Link II " + sigmaLink[i], "-", 4, 2, a => 0u, 2);
+        }
     }
 }
