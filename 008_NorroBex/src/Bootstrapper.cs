@@ -42,6 +42,11 @@ namespace NorroBex
             "NorroBex.Modules.Monitor.MonitorModule, NorroBex.Modules.Monitor",
             "NorroBex.Modules.Tuning.TuningModule, NorroBex.Modules.Tuning",
             "NorroBex.Modules.Ripple.RippleModule, NorroBex.Modules.Ripple",
+            "NorroBex.Modules.Trace.TraceModule, NorroBex.Modules.Trace",
+            "NorroBex.Modules.TableEdit.TableEditModule, NorroBex.Modules.TableEdit",
+            "NorroBex.Modules.LifeAssessment.LifeAssessmentModule, NorroBex.Modules.LifeAssessment",
+            "NorroBex.Modules.SystemTuning.SystemTuningModule, NorroBex.Modules.SystemTuning",
+            "NorroBex.Modules.SigmaLinkII.SigmaLinkIIModule, NorroBex.Modules.SigmaLinkII",
         };
 
         /// <summary>

@@ -1,6 +1,7 @@
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using NorroBex.Modules.SigmaLinkII.Views;
 
 namespace NorroBex.Modules.SigmaLinkII
 {
@@ -25,7 +26,6 @@ namespace NorroBex.Modules.SigmaLinkII
     /// <param name="regionManager">Prism IRegionManager</param>
     public SigmaLinkIIModule(IUnityContainer container, IRegionManager regionManager)
     {
-      // Both injected services are stored, but Initialize registers nothing with them.
       _container = container;
       _regionManager = regionManager;
     }
@@ -35,7 +35,8 @@ namespace NorroBex.Modules.SigmaLinkII
     /// </summary>
     public void Initialize()
     {
-
+      // ﾒｲﾝﾋﾞｭｰ（FuncCallServiceが開く。ﾅﾋﾞｹﾞｰｼｮﾝはﾋﾞｭｰ名で解決）
+      _container.RegisterType<object, SigmaLinkIIMainView>(typeof(SigmaLinkIIMainView).Name);
     }
   }
 }

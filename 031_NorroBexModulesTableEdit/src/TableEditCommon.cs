@@ -27,6 +27,29 @@ namespace NorroBex.Modules.TableEdit
         public const int MENU_ID_FILE_EXPORT        = 32;
         public const int MENU_ID_PROJECT_SAVE       = 41;
         public const int MENU_ID_SERVO_INIT         = 51;     //No.22-0035 186[HK161] Add         // Init
+        public const int MENU_ID_FILE_IMPORT_USR    = 33;
+
+        // メニュー（第1階層）
+        public enum TableEditMenuFirstDef
+        {
+            SERVO       = 1,                        // サーボ通信
+            FILE        = 3,                        // ファイル入出力
+            PROJECT     = 4,                        // プロジェクト操作
+            SERVO_INIT  = MENU_ID_SERVO_INIT,       // サーボ初期化
+        }
+
+        // メニュー（第2階層）
+        public enum TableEditMenuSecondDef
+        {
+            SERVO_ALL_READ      = MENU_ID_SERVO_ALL_READ,       // 全テーブル読込
+            SERVO_EDIT_WRITE    = MENU_ID_SERVO_EDIT_WRITE,     // 編集値書込
+            SERVO_ALL_WRITE     = MENU_ID_SERVO_ALL_WRITE,      // 全テーブル書込
+            SERVO_FLASH_WRITE   = MENU_ID_SERVO_FLASH_WRITE,    // フラッシュ書込
+            FILE_IMPORT_USRS    = MENU_ID_FILE_IMPORT,          // インポート（全軸）
+            FILE_IMPORT_USR     = MENU_ID_FILE_IMPORT_USR,      // インポート（選択軸）
+            FILE_EXPORT_USRS    = MENU_ID_FILE_EXPORT,          // エクスポート
+            PROJECT_SAVE        = MENU_ID_PROJECT_SAVE,         // 上書き保存
+        }
 
         public const string RESOURCE_NAME = "NorroBex.Modules.TableEdit.Properties.Resources";
 

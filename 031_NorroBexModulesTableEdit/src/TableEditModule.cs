@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure;
+using NorroBex.Infrastructure.Interfaces;
+using NorroBex.Modules.TableEdit.Events;
 using NorroBex.Modules.TableEdit.Interface;
 using NorroBex.Modules.TableEdit.Models;
 using NorroBex.Modules.TableEdit.ViewModels;
@@ -9,8 +13,8 @@ using NorroBex.Modules.TableEdit.ViewModels;
 namespace NorroBex.Modules.TableEdit
 {
     /// <summary>
-    /// Prism calls Initialize once on load; it only registers types with Unity and puts nothing
-    /// into a region, although a region manager is injected.
+    /// Prism calls Initialize once on load; it registers types with Unity and subscribes the
+    /// viewer-opening event, and puts nothing into a region, although a region manager is injected.
     /// </summary>
     class TableEditModule : IModule
     {
@@ -36,6 +40,22 @@ namespace NorroBex.Modules.TableEdit
             _container.RegisterType<ITableEditMenuViewModel, TableEditMenuViewModel>();
 
             _container.RegisterType<IObservableTableEditModel, ObservableTableEditModel>();
+
+            //テーブルファイルをビューアで開くイベント
+            _container.Resolve<IEventAggregator>().GetEvent<TableEditEvents.AddTableEditViewerEvent>().Subscribe(OpenViewer, true);
+        }
+
+        /// <summary>
+        /// テーブルファイルをビューアで開く（対象は接続中のサーボ）
+        /// </summary>
+        /// <param name="filePath">テーブルファイルのパス</param>
+        private void OpenViewer(string filePath)
+        {
+            List<uint> servoIdList = _container.Resolve<IComponentService>().GetComponentList(uint.MaxValue);
+            if (servoIdList.Count > 0)
+            {
+                _container.Resolve<IFunctionService>().FuncExecute(SigmaFuncExecuteID.TableEditView, servoIdList, filePath);
+            }
         }
     }
 }

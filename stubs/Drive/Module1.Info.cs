@@ -282,7 +282,7 @@ public static unsafe partial class Module1
                 A_0[i].lSeriesID = model.SeriesId;
                 A_0[i].nOptionSupport = (ushort)(model.OptionId != 0 ? 1 : 0);
                 A_0[i].nLinearFlag = model.MotorType;
-                A_0[i].nType = 0;
+                A_0[i].nType = model.Type;
                 A_0[i].lSrvAxisNum = 1u;
                 PutString(A_0[i].strSrvFormInfo, model.Comment, 64);
                 PutString(A_0[i].strSrvFormatName, model.Name, 64);

@@ -108,6 +108,8 @@ public sealed class SimModel
     public string Image;
     public uint[] Capacities;
     public uint Voltage;
+    /// <summary>Type bits of the catalogue entry: 16 converter, 32 integrated servomotor.</summary>
+    public ushort Type;
     /// <summary>Y-model entries: id, type, version.</summary>
     public uint[][] Ymods;
 }
@@ -141,6 +143,8 @@ public sealed class SimAxis
     /// <summary>The modes a Begin call opened and its End call closes (e.g. "UserPrm", "Pass").</summary>
     public readonly HashSet<string> Modes = new HashSet<string>();
     public uint MonitorReads;
+    /// <summary>The life assessment readings, in the order of the life assessment info (Module1.LifeAssessment.cs).</summary>
+    public readonly uint[] Life = Module1.LifeDefaults();
 
     public SimParameter Prm(uint id)
     {

@@ -16,6 +16,7 @@ using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Interfaces;
+using NorroBex.Modules.TableEdit.Events;
 using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using static NorroBex.Infrastructure.Events.HomeModuleEvents;
 using Application = System.Windows.Application;
@@ -89,6 +90,8 @@ namespace NorroBex.ViewModels
             eventAggregator.GetEvent<AddInEvents>().Subscribe(AddIn);
             eventAggregator.GetEvent<LoginStateEvents>().Subscribe(LoginState);
             eventAggregator.GetEvent<OpenDateFileEvent>().Subscribe(OpenDataFile);
+            // The trace program's parameter view opens the .usrs file it wrote in the parameter viewer.
+            eventAggregator.GetEvent<OpenTraceUsrsFileEvent>().Subscribe(args => OpenDataFile(new List<OpenProjectFileForViewerEventsArgs> { new OpenProjectFileForViewerEventsArgs { strFilePath = args.FilePath } }), ThreadOption.UIThread);
         }
         #endregion
 
@@ -160,6 +163,12 @@ namespace NorroBex.ViewModels
             }
             foreach (OpenProjectFileForViewerEventsArgs file in listFilepath)
             {
+                // A table file opens in the table-edit viewer.
+                if (string.Equals(Path.GetExtension(file.strFilePath), TableEditFileDef.FILEEXTENSION, StringComparison.OrdinalIgnoreCase))
+                {
+                    _container.Resolve<IEventAggregator>().GetEvent<TableEditEvents.AddTableEditViewerEvent>().Publish(file.strFilePath);
+                    continue;
+                }
                 _funcCallService.FuncExecute(SigmaFuncExecuteID.ParameterView, servoIdList, file.strFilePath);
             }
         }

@@ -448,6 +448,10 @@ namespace NorroBex.Infrastructure.Interfaces
             SGDV_CM,                //サーボパック直結CM
             SGDV_CM_485,            //サーボパック直結CM(RS-485)
             SGDV_CM_422,            //サーボパック直結CM(RS-422)
+            INTERFACEMODULE_SIGMA_LINK_II,      //Σ-LINKⅡインターフェースモジュール
+            INTERFACEUNIT_SIGMA_LINK_II,        //Σ-LINKⅡインターフェースユニット
+            CM_M3_SIGMA_LINK_II_HW_RESERVED,    //MECHATROLINK-Ⅲ Σ-LINKⅡ(予約)
+            CM_MICRO_SIGMA_LINK_II_HW_RESERVED, //マイクロ Σ-LINKⅡ(予約)
         }
         public DeviceTypeNum DeviceType;
         public CMDeviceTypeNum CMDeviceType;

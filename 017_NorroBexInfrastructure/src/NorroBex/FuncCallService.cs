@@ -210,8 +210,8 @@ namespace NorroBex
             //IOSignal
             dataRow = dtFunction.NewRow();
             dataRow["sigmaFuncExecuteID"] = (int)SigmaFuncExecuteID.IO_SIGNAL;
-            dataRow["asmName"] = "NorroBex.Modules.IOSignal.dll";
-            dataRow["typeName"] = "NorroBex.Modules.IOSignal.Views.IOSignalView";
+            dataRow["asmName"] = "NorroBex.Modules.Assistant.dll";
+            dataRow["typeName"] = "NorroBex.Modules.Assistant.Views.AssistantView";
             dataRow["regionName"] = "DockingRegion";
             dataRow["closePriority"] = 0;
             dtFunction.Rows.Add(dataRow);
@@ -405,6 +405,7 @@ namespace NorroBex
                     case SigmaFuncExecuteID.TableEdit:
                     case SigmaFuncExecuteID.TableEditView:
                     case SigmaFuncExecuteID.Assistant:
+                    case SigmaFuncExecuteID.IO_SIGNAL:
                     case SigmaFuncExecuteID.AnomalyDetection:
                     case SigmaFuncExecuteID.LifeAssessment:
                         IRegion region1 = _regionManager.Regions[regionName];
@@ -625,6 +626,7 @@ namespace NorroBex
                 case SigmaFuncExecuteID.TableEdit:
                 case SigmaFuncExecuteID.TableEditView:
                 case SigmaFuncExecuteID.Assistant:
+                case SigmaFuncExecuteID.IO_SIGNAL:
                     IRegion region1 = _regionManager.Regions[regionName];
                     object view = _container.Resolve(targetType);
                     IRegionManager scopedRegionManager = region1.Add(view, null, true);

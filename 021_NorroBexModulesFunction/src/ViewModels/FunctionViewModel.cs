@@ -728,6 +728,12 @@ namespace NorroBex.Modules.Function.ViewModels
                 stFuncId = SigmaFuncExecuteID.POPUP_SERVO_CUST_FUNC_ID.ToString();
                 strFuncArg = objFuncId.ToString().Replace(SigmaFuncExecuteID.POPUP_SERVO_CUST_FUNC_ID.ToString(), "");
             }
+            else if (objFuncId.ToString().Contains(SigmaFuncExecuteID.TableEdit.ToString()))
+            {
+                // The drive's table menus are "TableEdit" plus the slot number, as FuncDataManege builds them.
+                stFuncId = SigmaFuncExecuteID.TableEdit.ToString();
+                strFuncArg = objFuncId.ToString().Replace(stFuncId, "");
+            }
             else if (objFuncId.ToString().Contains(SigmaFuncExecuteID.POPUP_OPTION_SLOT1_ADJ_FUNC_ID.ToString()))
             {
                 stFuncId = SigmaFuncExecuteID.POPUP_OPTION_ADJ_ID.ToString();

@@ -616,7 +616,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 IOSignalInfo IOSignalInfo = new IOSignalInfo();
                 for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                 {
-                    foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                    foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                     {
                         if (input.id == value.ParameterId)
                         {
@@ -630,7 +630,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                 // Each digit_place selects one hex nibble of the parameter. For
                                 // example, with AxisVal 0x3A51 and digit_place 2, the shift by 8
                                 // gives 0x3A and the mask leaves 0xA, which is 10.
-                                IndexVal = (int)(value.AxisVal >> input.digit_place * 4) & 0x0F;
+                                IndexVal = (int)(value.AxisVal >> (int)input.digit_place * 4) & 0x0F;
                             }
                             if (IndexVal >= (int)IOAllocTable.INPUT_TABLEINDEX.DISTABLEINIT && IndexVal <= (int)IOAllocTable.INPUT_TABLEINDEX.REVERSE_INV)
                             {
@@ -700,7 +700,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 IOSignalStatusInfo IOStatusSignalStatusInfo = new IOSignalStatusInfo();
                 for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                 {
-                    foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                    foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                     {
                         if (input.id == value.ParameterId)
                         {
@@ -711,7 +711,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             }
                             else
                             {
-                                IndexVal = (int)(value.AxisVal >> input.digit_place * 4) & 0x0F;
+                                IndexVal = (int)(value.AxisVal >> (int)input.digit_place * 4) & 0x0F;
                             }
                             if (IndexVal >= (int)IOAllocTable.INPUT_TABLEINDEX.DISTABLEINIT && IndexVal <= (int)IOAllocTable.INPUT_TABLEINDEX.REVERSE_INV)
                             {
@@ -761,7 +761,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     IOSignalInfo IOSignalInfo = new IOSignalInfo();
                     for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                     {
-                        foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                        foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                         {
                             if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                             {
@@ -781,7 +781,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                         IOSignalInfo.ReadOnlyList.Add(cnt1, 0);
                                     }
                                 }
-                                int IndexVal = (int)(value.AxisVal >> input.digit_place * 4) & 0x0F;
+                                int IndexVal = (int)(value.AxisVal >> (int)input.digit_place * 4) & 0x0F;
                                 if (IndexVal >= (int)IOAllocTable.INPUT_TABLEINDEX7W.DISTABLEINIT && IndexVal <= (int)IOAllocTable.INPUT_TABLEINDEX7W.REVERSE_INV)
                                 {
                                     // ReadOnlyList keys are help_id positions. The signal index
@@ -843,7 +843,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     IOSignalInfo IOSignalInfo = new IOSignalInfo();
                     for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                     {
-                        foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                        foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                         {
                             if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                             {
@@ -935,7 +935,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     IOSignalStatusInfo IOSignalStatusInfo = new IOSignalStatusInfo();
                     for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                     {
-                        foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                        foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                         {
                             if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                             {
@@ -956,7 +956,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                         dictList.Add(cnt1, 0);
                                     }
                                 }
-                                int IndexVal = (int)(value.AxisVal >> input.digit_place * 4) & 0x0F;
+                                int IndexVal = (int)(value.AxisVal >> (int)input.digit_place * 4) & 0x0F;
                                 if (IndexVal >= (int)IOAllocTable.INPUT_TABLEINDEX7W.DISTABLEINIT && IndexVal <= (int)IOAllocTable.INPUT_TABLEINDEX7W.REVERSE_INV)
                                 {
                                     if (dictList.Count > 0 && dictList.ContainsKey(IndexVal + 1))
@@ -1014,7 +1014,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     IOSignalStatusInfo IOSignalStatusInfo = new IOSignalStatusInfo();
                     for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                     {
-                        foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                        foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                         {
                             if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                             {
@@ -1081,7 +1081,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 IOSignalInfo IOSignalInfo = new IOSignalInfo();
                 for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                 {
-                    foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                    foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                     {
                         if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                         {
@@ -1155,7 +1155,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 IOSignalStatusInfo IOSignalStatusInfo = new IOSignalStatusInfo();
                 for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
                 {
-                    foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[cnt])
+                    foreach (ItemParameterEditValue value in this.ParamEditValueList[cnt])
                     {
                         if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                         {
@@ -1734,7 +1734,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             bool fFlag = false;
             for (int i = 0; i < ComponentIdList.Count; i++)
             {
-                foreach (Parameter.DataItem.ItemParameterEditValue value in this.ParamEditValueList[i])
+                foreach (ItemParameterEditValue value in this.ParamEditValueList[i])
                 {
 
                     for (int j = 0; j < otherStationMonitorList.Count; j++)

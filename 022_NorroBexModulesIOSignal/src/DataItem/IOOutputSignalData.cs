@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service.Interface;
 using NorroBex.Modules.Parameter.DataItem;
 using NorroBex.Modules.Parameter.Interface;
-using YWorkStandardUtility;
 
 namespace NorroBex.Modules.IOSignal.DataItem
 {

@@ -112,7 +112,12 @@ namespace NorroBex.Modules.IOSignal.DataItem
             /// <summary>
             /// 動作状態
             /// </summary>
-            ACT
+            ACT,
+
+            /// <summary>
+            /// CN1の入力（外部I/Oチェックのio_type）
+            /// </summary>
+            CN1
         }
 
     }

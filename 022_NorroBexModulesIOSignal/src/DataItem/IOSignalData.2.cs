@@ -237,10 +237,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 ushort PrmNumber = 0;
                 // If any axis fails to report its parameter count, the load stops with LoadERR and
                 // later axes stay untouched.
-                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], out PrmNumber) != (uint)FunctionServoOK)
+                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], ref PrmNumber) != (uint)FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
-                    _functionServo.YeGetLastErrorIF(out componentId);
+                    _functionServo.YeGetLastErrorIF(ref componentId);
                     _errorService.SetError(ComponentIdList[servoNum], componentId);
 
                     return LoadERR;
@@ -251,10 +251,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 // The ID list is requested only when the count is positive. A count of 0 leaves an
                 // empty array, and that axis ends with an empty list.
                 if (PrmNumber > 0
-                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], out PrmIdList) != (uint)FunctionServoOK)
+                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], ref PrmIdList) != (uint)FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
-                    _functionServo.YeGetLastErrorIF(out componentId);
+                    _functionServo.YeGetLastErrorIF(ref componentId);
                     _errorService.SetError(ComponentIdList[servoNum], componentId);
                     return LoadERR;
                 }
@@ -266,10 +266,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 {
                     //パラメータ情報を取得
                     EvlavanServoPRMINFO info = new EvlavanServoPRMINFO();
-                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, out info) != (uint)FunctionServoOK)
+                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, ref info) != (uint)FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
-                        _functionServo.YeGetLastErrorIF(out componentId);
+                        _functionServo.YeGetLastErrorIF(ref componentId);
                         _errorService.SetError(ComponentIdList[servoNum], componentId);
                         // If reading one parameter fails, the error is recorded and the rest of
                         // this axis is skipped, but the load still returns LoadOK.
@@ -313,7 +313,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             //対象信号名の信号モニタIDを取得
             _functionServo.YeMakeMonitorTableIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN);
             ushort num = 0;
-            if (_functionServo.YeGetMonitorNumberIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, out num) != (uint)(FunctionServoOK))
+            if (_functionServo.YeGetMonitorNumberIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, ref num) != (uint)(FunctionServoOK))
             {
                 return LoadERR;
             }
@@ -331,14 +331,14 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 for (ushort j = 0; j < num; j++)
                 {
                     uint id = 0;
-                    if (_functionServo.YeGetMonitorIDIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, j, out id) != (uint)(FunctionServoOK))
+                    if (_functionServo.YeGetMonitorIDIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, j, ref id) != (uint)(FunctionServoOK))
                     {
                         // Reading stops at the first failed ID. The monitors gathered up to that
                         // point are still used.
                         break;
                     }
                     idList.Add(id);
-                    _functionServo.YeGetMonitorInfoIF(ComponentIdList[(int)idx], id, out minfo[j]);
+                    _functionServo.YeGetMonitorInfoIF(ComponentIdList[(int)idx], id, ref minfo[j]);
                     monitorIds.Add(id);
                     setEditContents.Add(minfo[j].mon_name);
 
@@ -349,10 +349,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
             _functionServo.YeIOChkBeginIF(ComponentIdList[(int)idx]);
             IOCheckListNum = 0;
             uint componentErrorId = new uint();
-            if (_functionServo.YeIOChkGetIONumIF(ComponentIdList[(int)idx], out IOCheckListNum) != (uint)FunctionServoOK)
+            if (_functionServo.YeIOChkGetIONumIF(ComponentIdList[(int)idx], ref IOCheckListNum) != (uint)FunctionServoOK)
             {
                 /// 失敗時は、エラー取得
-                _functionServo.YeGetLastErrorIF(out componentErrorId);
+                _functionServo.YeGetLastErrorIF(ref componentErrorId);
                 // Errors from the IO check calls are reported against ComponentIdList[0], not
                 // against the idx axis.
                 _errorService.SetError(ComponentIdList[0], componentErrorId);
@@ -368,7 +368,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             if (_functionServo.YeIOChkGetIOListIF(ComponentIdList[(int)idx], IOCheckListNum, ref iocheckInfo) != FunctionServoOK)
             {
                 /// 失敗時は、エラー取得
-                _functionServo.YeGetLastErrorIF(out componentErrorId);
+                _functionServo.YeGetLastErrorIF(ref componentErrorId);
                 _errorService.SetError(ComponentIdList[0], componentErrorId);
                 return LoadERR;
             }
@@ -389,7 +389,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             if (_functionServo.YeIOChkGetIOAllocInfoIF(ComponentIdList[(int)idx], IOCheckListNum, ref iocheckInfo) != FunctionServoOK)
             {
                 /// 失敗時は、エラー取得
-                _functionServo.YeGetLastErrorIF(out componentErrorId);
+                _functionServo.YeGetLastErrorIF(ref componentErrorId);
                 _errorService.SetError(ComponentIdList[0], componentErrorId);
                 return LoadERR;
             }
@@ -436,10 +436,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     // IDs of 0 or uint.MaxValue are skipped, and their minfo is left
                     // default-constructed.
                     if (uint.MaxValue != monitorIds[j] && monitorIds[j] > 0
-                        && _functionServo.YeGetMonitorInfoIF(ComponentIdList[0], monitorIds[j], out minfo[j]) != FunctionServoOK)
+                        && _functionServo.YeGetMonitorInfoIF(ComponentIdList[0], monitorIds[j], ref minfo[j]) != FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
-                        _functionServo.YeGetLastErrorIF(out componentErrorId);
+                        _functionServo.YeGetLastErrorIF(ref componentErrorId);
                         _errorService.SetError(ComponentIdList[0], componentErrorId);
                         return LoadERR;
                     }
@@ -599,7 +599,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
         /// <returns></returns>
         public bool GetAxisName(ref string name)
         {
-            return _productInfoService.GetDispExAddress(ComponentIdList[0], out name);
+            return _productInfoService.GetDispExAddress(ComponentIdList[0], ref name);
         }
 
         /// <summary>
@@ -615,11 +615,11 @@ namespace NorroBex.Modules.IOSignal.DataItem
             // name is used.
             if (_interprocComService.AppExecMode != AppExecMode.SCIE)
             {
-                bresult = _productInfoService.GetDispServoName(ComponentIdList[0], out name);
+                bresult = _productInfoService.GetDispServoName(ComponentIdList[0], ref name);
             }
             else
             {
-                bresult = _productInfoService.GetServoName(ComponentIdList[0], out name);
+                bresult = _productInfoService.GetServoName(ComponentIdList[0], ref name);
             }
             return bresult;
 
@@ -770,17 +770,17 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             // digit_place selects the nibble: 0 is the lowest and 3 is the
                             // highest. A digit_place of 4 or more shifts the mask out of 16 bits
                             // and leaves flip_openr at 0xFFFF.
-                            mask_openr <<= (InputList[row].digit_place * 4);
+                            mask_openr <<= ((int)InputList[row].digit_place * 4);
                             flip_openr ^= mask_openr;
                             // A row's 4-bit code is written into the nibble at
                             // InputList[row].digit_place, and the rest of the value is kept. For
                             // example, with digit_place 2, an AxisVal of 0x1234, IOSignalIndex 3
                             // and OFF polarity (AddVal 9): the mask is 0x0F00, flip is 0xF0FF,
                             // (3+9)&15 is 0xC, so the result is 0x1C34.
-                            maskedCh = (paramInfo.AxisVal & flip_openr) | (uint)((IOSignalStatusList[row].IOSignalIndex + AddVal) & 15) << InputList[row].digit_place * 4;
+                            maskedCh = (paramInfo.AxisVal & flip_openr) | (uint)((IOSignalStatusList[row].IOSignalIndex + AddVal) & 15) << (int)InputList[row].digit_place * 4;
                             // Input writes always target ComponentIdList[0], even though the loop
                             // runs over every axis in ParamEditValueList.
-                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, maskedCh, out serialDataList);
+                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, maskedCh, ref serialDataList);
                         }
                     }
                 }                
@@ -802,10 +802,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             {
                                 mask_openr = 15; //1111
                                 flip_openr = 0xFFFF;
-                                mask_openr <<= (OutputList[i].digit_place * 4);
+                                mask_openr <<= ((int)OutputList[i].digit_place * 4);
                                 flip_openr ^= mask_openr;
                                 maskedChNum = (paramInfo.AxisVal & flip_openr) | (uint)((IOSignalStatusList[i].IOSignalIndex & 15) << ((int)OutputList[i].digit_place * 4));
-                                _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, maskedChNum, out serialDataList);
+                                _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, maskedChNum, ref serialDataList);
                             }
                         }
 
@@ -829,7 +829,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                 // The low nibble of the PolarityStatus enum value is written
                                 // directly as the polarity code in the physical output's nibble.
                                 maskedChAxis = (paramInfo.AxisVal & flip_openr) | ((((uint)IOSignalStatusList[i].PolarityStatus) & 15) << (OutputPhysicalInfoList[IOSignalStatusList[i].IOSignalIndex - 1].digit_place * 4));
-                                _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, maskedChAxis, out serialDataList);
+                                _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, maskedChAxis, ref serialDataList);
                             }
                         }                       
                     }
@@ -870,10 +870,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                         {
                             mask_openr = 15;//1111     
                             flip_openr = 0xFFFF;
-                            mask_openr <<= (InputList[row].digit_place * 4);
+                            mask_openr <<= ((int)InputList[row].digit_place * 4);
                             flip_openr ^= mask_openr;
-                            maskedCh = (paramInfo.AxisVal & flip_openr) | (uint)((IOSignalStatusList[row].IOSignalIndex + AddVal) & 15) << InputList[row].digit_place * 4;
-                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, maskedCh, out serialDataList);
+                            maskedCh = (paramInfo.AxisVal & flip_openr) | (uint)((IOSignalStatusList[row].IOSignalIndex + AddVal) & 15) << (int)InputList[row].digit_place * 4;
+                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, maskedCh, ref serialDataList);
                         }
                     }
                 }
@@ -897,10 +897,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                     {
                                         mask_openr = 15; //1111
                                         flip_openr = 0xFFFF;
-                                        mask_openr <<= (OutputList[i].digit_place * 4);
+                                        mask_openr <<= ((int)OutputList[i].digit_place * 4);
                                         flip_openr ^= mask_openr;
                                         maskedChNum = (paramInfo.AxisVal & flip_openr) | (uint)((IOSignalStatusList[i].IOSignalIndex & 15) << ((int)OutputList[i].digit_place * 4));
-                                        _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, maskedChNum, out serialDataList);
+                                        _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, maskedChNum, ref serialDataList);
                                     }
                                 }
                             }
@@ -929,7 +929,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                         mask_openr <<= (OutputPhysicalInfoList[IOSignalStatusList[i].IOSignalIndex + sel_count - 1].digit_place * 4);
                                         flip_openr ^= mask_openr;
                                         maskedChAxis = (paramInfo.AxisVal & flip_openr) | (((((uint)IOSignalStatusList[i].PolarityStatus)) & 15) << (OutputPhysicalInfoList[IOSignalStatusList[i].IOSignalIndex + sel_count - 1].digit_place * 4));
-                                        _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, maskedChAxis, out serialDataList);
+                                        _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, maskedChAxis, ref serialDataList);
                                     }
                                 }
                             }
@@ -985,7 +985,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             {
                                 ChParamSet = (uint)(0x2000 | (SelectInPutSignal[servoNum][IOSignalStatusList[row].IOSignalIndex] & 0xFFF));
                             }
-                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet, out serialDataList);
+                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet, ref serialDataList);
 
                         }
                     }
@@ -1024,7 +1024,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                     ChParamSet2 = (uint)(0x2000 | (SelectOutPutSignal[servoNum][IOSignalStatusList[row].IOSignalIndex - 1] & 0xFFF));
                                 }
 
-                                _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet2, out serialDataList);
+                                _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet2, ref serialDataList);
                             }
                         }
                     }
@@ -1069,7 +1069,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             {
                                 ChParamSet = (uint)(0x2000 | (IOSignalStatusList[row].IOSignalIndex & 0xFFF));
                             }
-                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet, out serialDataList);
+                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet, ref serialDataList);
 
                         }
                     }
@@ -1100,7 +1100,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                 ChParamSet2 = (uint)(0x2000 | ((IOSignalStatusList[row].IOSignalIndex - 1) & 0xFFF));
                             }
 
-                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet2, out serialDataList);
+                            _oparameterModel.AssistantChangeAxisVal(ComponentIdList[servoNum], (uint)paramInfo.ParameterId, ChParamSet2, ref serialDataList);
                         }
                     }
                 }
@@ -1120,7 +1120,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             uint ctrlMethod = 0;
 
             // The component ID is truncated to 16 bits before it is passed on.
-            _functionServo.YeGetNibbleSwitchInfoIF((uint)((ushort)ComponentIdList[0]), PRNBL_CTRL_METHOD, out NibbleInfo);
+            _functionServo.YeGetNibbleSwitchInfoIF((uint)((ushort)ComponentIdList[0]), PRNBL_CTRL_METHOD, ref NibbleInfo);
             if (NibbleInfo != null)
             {
                 Param = _oparameterModel.AssistantGetParameterInfo(ComponentIdList[0], NibbleInfo.prm_id);
@@ -1174,10 +1174,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 //パラメータ最大個数を取得
                 uint componentId = 0;
                 ushort PrmNumber = 0;
-                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], out PrmNumber) != (uint)FunctionServoOK)
+                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], ref PrmNumber) != (uint)FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
-                    _functionServo.YeGetLastErrorIF(out componentId);
+                    _functionServo.YeGetLastErrorIF(ref componentId);
                     _errorService.SetError(ComponentIdList[servoNum], componentId);
 
                     return LoadERR;
@@ -1187,10 +1187,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 uint[] PrmIdList = new uint[PrmNumber];
 
                 if (PrmNumber > 0
-                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], out PrmIdList) != (uint)FunctionServoOK)
+                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], ref PrmIdList) != (uint)FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
-                    _functionServo.YeGetLastErrorIF(out componentId);
+                    _functionServo.YeGetLastErrorIF(ref componentId);
                     _errorService.SetError(ComponentIdList[servoNum], componentId);
                     return LoadERR;
                 }
@@ -1202,10 +1202,10 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     bool add_flag = false;
                     //パラメータ情報を取得
                     EvlavanServoPRMINFO info = new EvlavanServoPRMINFO();
-                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, out info) != (uint)FunctionServoOK)
+                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, ref info) != (uint)FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
-                        _functionServo.YeGetLastErrorIF(out componentId);
+                        _functionServo.YeGetLastErrorIF(ref componentId);
                         _errorService.SetError(ComponentIdList[servoNum], componentId);
                         break;
                     }
@@ -1531,7 +1531,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                         }
                     }
                     // All other-station values are written to ComponentIdList[0].
-                    _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, ChParamSet1, out serialDataList);
+                    _oparameterModel.AssistantChangeAxisVal(ComponentIdList[0], (uint)paramInfo.ParameterId, ChParamSet1, ref serialDataList);
                 }
             }
         }

@@ -93,7 +93,6 @@ namespace NorroBex.Modules.IOSignal.GridCellFactorys
                 if (rowData != null && (rng.Column >= rowData.connectorStartIndex && rng.Column <= rowData.connectorEndIndex))
                 {
                     Column c = grid.Columns[rng.Column];
-                    CellRange cr = grid.ColumnHeaders;
                     Binding b = new Binding(c.Binding.Path.Path);
                     IOSignalHeaderHILo headerCell = new IOSignalHeaderHILo(_container, rowData);
                     // Header columns index IOdataItem directly, without the minus-one offset used

@@ -6,10 +6,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Unity;
-using NorroBex.Begin;
-using NorroBex.Infrastructure.Executor.Communication;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Types;
 using NorroBex.Modules.IOSignal.DataItem;
 using NorroBex.Modules.IOSignal.GridCellFactorys;
 using NorroBex.Modules.IOSignal.Properties;
@@ -54,6 +51,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 		{
 			//  IO管理クラスインスタンス作成
 			inputSignalData = new IOInputSignalData(_container, servoIdList, componentIdList, _oparamModel, _pamEditGridViewModel, _monstGridViewModel, _monioGridViewModel, 0);
+			signalData = inputSignalData;
 			servoIdNum = servoIdList.Count;
 
 		}

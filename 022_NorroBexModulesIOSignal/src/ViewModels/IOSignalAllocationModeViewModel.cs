@@ -11,18 +11,9 @@ using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
 using Microsoft.Practices.ObjectBuilder2;
-using NorroBex.Modules.IOSignal.Model;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Module;
 using NorroBex.Modules.Monitor.Models;
-using NorroBex.Infrastructure.Types;
 using NorroBex.Modules.Monitor;
-using NorroBex.Services;
-using NorroBex.Infrastructure.Executor.Communication;
-using NorroBex.Infrastructure.Executor.Collection;
-using NorroBex.Infrastructure.Axis.Command;
-using NorroBex.Infrastructure.Executor.Command;
-using NorroBex.Begin;
 using C1.WPF.FlexGrid;
 
 namespace NorroBex.Modules.IOSignal.ViewModels

@@ -7,7 +7,6 @@ using Microsoft.Practices.Unity;
 using C1.WPF.FlexGrid;
 
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Enums;
 
 using NorroBex.Modules.Parameter.Interface;
 using NorroBex.Modules.IOSignal.DataItem;

@@ -14,7 +14,6 @@ using NorroBex.Modules.IOSignal.DataItem;
 using NorroBex.Modules.IOSignal.Enums;
 using NorroBex.Modules.Monitor.ViewModels;
 
-using NorroBex.Modules.Monitor.Interfaces;
 using NorroBex.Modules.Parameter.Interface;
 
 using NorroBex.Modules.IOSignal.Views;
@@ -59,7 +58,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
             // _inputTimerViewModel is assigned first because starting monitoring here can lead to
             // RunMonitor, which reads it. DispMode comes from the base constructor, which has
             // already run.
-            if (DispMode == ImonitorModeType.MONITOR)
+            if (DispMode == DispModeType.MONITOR)
             {
                 StartMonitorDisp(1);
             }

@@ -143,7 +143,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 
 
             //IO割付表示タイマ開始
-            if (DispMode == DispModeType.IO_ALLOC_EDIT)
+            if (DispMode == DispModeType.MONITOR)
             {
                 //パラメータ編集画面側で値を書き込む
                 StartMonitorDisp(1);

@@ -1,6 +1,5 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Constant;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.IOSignal;

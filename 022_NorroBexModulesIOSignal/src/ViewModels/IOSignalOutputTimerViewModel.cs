@@ -1,14 +1,7 @@
-using NorroBex.Infrastructure.Communication;
-using NorroBex.Infrastructure.Exceptions;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Presentation;
-using NorroBex.Infrastructure.SystemConfiguration;
 using NorroBex.Modules.IOSignal.DataItem;
 using NorroBex.Modules.IOSignal.Enums;
-using NorroBex.Modules.IOSignal.Interfaces;
 using NorroBex.Modules.IOSignal.Properties;
-using NorroBex.Modules.IOSignal.Services;
-using NorroBex.Modules.IOSignal.Utilities;
 using NorroBex.Modules.Monitor.ViewModels;
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Unity;
@@ -17,7 +10,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
 using NorroBex.Modules.IOSignal.Views;
-using NorroBex.Infrastructure.Wpf.Commands;
 using NorroBex.Modules.Parameter.Interface;
 
 namespace NorroBex.Modules.IOSignal.ViewModels
@@ -40,10 +32,10 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 			signalData = outputSignalData;
 			servoIdNum = servoIdList.Count;
 
-			if (DispMode == DispModeType.MonitorView)
+			if (DispMode == DispModeType.MONITOR)
 			{
 				//モニタモード時はモニタ開始
-				this.StartMonitor((int)DispModeType.IOParameterView);
+				this.StartMonitor(3);
 
 			}
 		}
@@ -83,7 +75,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 		public void UpdateTimerStartIOAllocation()
 		{
 			//モニタ開始
-			this.StartMonitor((int)DispModeType.IOParameterView);
+			this.StartMonitor(3);
 		}
 
 		public void GetOutputMonitorInfoNum(ref ushort infoListNum)

@@ -156,13 +156,13 @@ namespace NorroBex.Modules.LifeAssessment.Models
 
             uint ret = 0;
             // The connection check runs only for the initial read, and only when the parent device
-            // is not Model_Outside. If the check fails, the last error code becomes ret and the
-            // read below is skipped.
+            // is not a dummy (offline) one. If the check fails, the last error code becomes ret
+            // and the read below is skipped.
             if (isInitial)
             {
                 var id = _componentService.GetComponentParentID(_axisComponentId);
                 var parentType = _componentService.GetComponentDeviceType(id);
-                if (parentType != DeviceTypeNum.Model_Outside)
+                if (parentType != DeviceTypeNum.DEVICE_DUMMY)
                 {
                     if (1 != _functionServo.YeCheckConnectServoIF(id))
                     {

@@ -1622,9 +1622,9 @@ namespace NorroBex.Modules.LifeAssessment.ViewModels
                     this._observableModel.Timer = null;
                 }
 
-                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.SIGMA_SIG_ID_LIFEASSESSMENT_MONITOR, this._observableModel.AxisComponentId);
+                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.LifeAssessment, this._observableModel.AxisComponentId);
 
-                _funcCallService.FuncExit(SigmaFuncExecuteID.SIGMA_SIG_ID_LIFEASSESSMENT_MONITOR, this._observableModel.AxisComponentId);
+                _funcCallService.FuncExit(SigmaFuncExecuteID.LifeAssessment, this._observableModel.AxisComponentId);
 
                 // The view closes last, after the function for the axis has been unlocked and
                 // exited.

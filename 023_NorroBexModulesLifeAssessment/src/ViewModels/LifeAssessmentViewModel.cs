@@ -119,7 +119,7 @@ namespace NorroBex.Modules.LifeAssessment.ViewModels
             _axisComponentId = selectManager.IDList[0];
             // The servo function is locked for this axis before any setup. Only the catch below
             // unlocks it, so a normal return or an early return leaves it locked.
-            this._funcCallService.FunctionLock(SigmaFuncExecuteID.SIGMA_FUNCEXE_SERVO, _axisComponentId);
+            this._funcCallService.FunctionLock(SigmaFuncExecuteID.LifeAssessment, _axisComponentId);
             try
             {
                 _axisTitle = GetAxisTitle(_productInfoService, _interprocComService, _axisComponentId);
@@ -188,7 +188,7 @@ namespace NorroBex.Modules.LifeAssessment.ViewModels
             }
             catch
             {
-                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.SIGMA_FUNCEXE_SERVO, _axisComponentId);
+                this._funcCallService.FunctionUnlock(SigmaFuncExecuteID.LifeAssessment, _axisComponentId);
             }
         }
 

@@ -1,4 +1,3 @@
-using NorroBex.Infrastructure.Common;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.LifeAssessment.ViewModels;
 

@@ -250,8 +250,8 @@ namespace NorroBex.Modules.Parameter.Models
         private IList<ItemParameterEditValue> GetNibbleInfoList(uint compornentId, uint paramId)
         {
             List<ItemParameterEditValue> list = null;
-            // Includes the main entry with ClassNo 0 along with the sub-fields, sorted by ClassNo.
-            var dict = AxisEditDict.Keys.Where(x => (x.CompornentId == compornentId) && (x.ParameterId == paramId)).OrderBy(y => y.ClassNo);
+            // The sub-fields only (ClassNo is the nibble data ID); the main entry has ClassNo 0.
+            var dict = AxisEditDict.Keys.Where(x => (x.CompornentId == compornentId) && (x.ParameterId == paramId) && (x.ClassNo != 0)).OrderBy(y => y.ClassNo);
 
             if (null != dict)
             {

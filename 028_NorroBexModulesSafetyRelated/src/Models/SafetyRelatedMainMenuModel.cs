@@ -3,9 +3,7 @@ using NorroBex.Functions.Jaltavia;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.Interfaces.EditParameterInterfaces.ModelInterfaces;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
-#if SIGMALINKII
 using NorroBex.Modules.SigmaLinkII.Models;
-#endif
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -28,9 +26,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
         private readonly IFunctionServo _FunctionServo;
         private readonly IProductInfoService _ProductInfoService;
         private readonly IInterprocessComService _InterprocComService;
-#if SIGMALINKII
         private readonly SigmaLinkIIDataModel _SigmaLinkIIDataModel;
-#endif
 
         /// <summary>
         /// Recreated on every GetSafeMode call for the current axis; no other member reads it.
@@ -140,9 +136,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             _InterprocComService = container.Resolve<IInterprocessComService>();
             // This data model gets its own instance per menu model, created for the same component
             // ID.
-#if SIGMALINKII
             _SigmaLinkIIDataModel = new SigmaLinkIIDataModel(container, componentId);
-#endif
         }
         #endregion
 

@@ -4,9 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.SigmaLinkII.Constant;
 using NorroBex.Modules.SigmaLinkII.DataItem;
-using NorroBex.Modules.SigmaLinkII.Resources;
 
 namespace NorroBex.Modules.SigmaLinkII.Models
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Utils;
 using NorroBex.Modules.SigmaLinkII.DataItem;
 
 namespace NorroBex.Modules.SigmaLinkII.Models

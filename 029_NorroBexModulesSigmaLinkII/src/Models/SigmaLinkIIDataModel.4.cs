@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.SigmaLinkII.Commons;
 using NorroBex.Modules.SigmaLinkII.DataItem;
 using Microsoft.Practices.Unity;
 using System.Windows;
@@ -51,10 +50,10 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
                 switch (hubtype)
                 {
-                    case (int)NodeType.DigitalSensor:
+                    case (int)SigmaLinkIICommon.SensorHubID.Digital:
                         cmb = GetCmdDigitalSensorHubCombo();
                         break;
-                    case (int)NodeType.AnalogSensor:
+                    case (int)SigmaLinkIICommon.SensorHubID.Analog:
                         cmb = GetCmdAnalogSensorHubCombo();
                         break;
                     // Any hub type other than digital or analog sensor, including a failed lookup
@@ -112,12 +111,12 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
                 switch (hubtype)
                 {
-                    case (int)NodeType.DigitalSensor:
+                    case (int)SigmaLinkIICommon.SensorHubID.Digital:
                         // Default I/O signal for a digital sensor hub; the resource key carries
                         // the same number as the Id.
                         cmbDef = new ItemComboInfo { Id = 0x8120, Name = _resourceService.GetResourceString(_resxName, "PARAMETER_8120H") };
                         break;
-                    case (int)NodeType.AnalogSensor:
+                    case (int)SigmaLinkIICommon.SensorHubID.Analog:
                         // Default I/O signal for an analog sensor hub.
                         cmbDef = new ItemComboInfo { Id = 0x9020, Name = _resourceService.GetResourceString(_resxName, "PARAMETER_9020H") };
                         break;
@@ -161,11 +160,11 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
                 switch (hubtype)
                 {
-                    case (int)NodeType.DigitalSensor:
+                    case (int)SigmaLinkIICommon.SensorHubID.Digital:
                         // Default function name for a digital sensor hub.
                         cmbDef = new ItemComboInfo { Id = 0x8122, Name = _resourceService.GetResourceString(_resxName, "PARAMETER_8122H") };
                         break;
-                    case (int)NodeType.AnalogSensor:
+                    case (int)SigmaLinkIICommon.SensorHubID.Analog:
                         // Default function name for an analog sensor hub.
                         cmbDef = new ItemComboInfo { Id = 0x8130, Name = _resourceService.GetResourceString(_resxName, "PARAMETER_8130H") };
                         break;

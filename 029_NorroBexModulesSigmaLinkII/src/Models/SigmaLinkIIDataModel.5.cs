@@ -1,5 +1,4 @@
 using Microsoft.Practices.Prism.Commands;
-using NorroBex.Infrastructure.Event;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SigmaLinkII.DataItem;
 using NorroBex.Modules.SigmaLinkII.ViewModels;
@@ -8,9 +7,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Common;
 using NorroBex.Infrastructure.Controls;
-using NorroBex.Infrastructure.Data;
 using System.Threading;
 using System.Linq;
 
@@ -129,17 +126,17 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                         switch (cmpStatus.execute_status)
                         {
                             // ②正常終了
-                            case (UInt32)ExcutiveStatus.NORMAL_END:
+                            case (UInt32)ExcutiveStatus.WAIT:
                                 // ③状態取得中
                                 valueFlag = 1;
                                 break;
                             // ④ステータス取得中
-                            case (UInt32)ExcutiveStatus.COMMAND_PROGRESS:
+                            case (UInt32)ExcutiveStatus.EXECUTION:
                                 // ⑤状態取得中
                                 valueFlag = 1;
                                 break;
                             // ⑥データ未取得
-                            case (UInt32)ExcutiveStatus.NO_ACQUISITION_DATA:
+                            case (UInt32)ExcutiveStatus.COMPLETION:
                                 // ⑦中断終了
                                 valueFlag = 0;
                                 break;
@@ -165,7 +162,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
             // After a complete read every requested ID has a value. Otherwise cmpStatus.data holds
             // the parameter ID the poll stopped at, and only the entries before it are kept.
-            if (cmpStatus.execute_status == (uint)ExcutiveStatus.NO_ACQUISITION_DATA)
+            if (cmpStatus.execute_status == (uint)ExcutiveStatus.COMPLETION)
             {
                 iDataCnt = datSize;
             }
@@ -278,17 +275,17 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                         switch (cmpStatus.execute_status)
                         {
                             // ②正常終了
-                            case (UInt32)ExcutiveStatus.NORMAL_END:
+                            case (UInt32)ExcutiveStatus.WAIT:
                                 // 正常終了の場合は画面を再表示するためにチェックする。						
                                 valueFlag = 1;
                                 break;
                             // ③ステータス取得中
-                            case (UInt32)ExcutiveStatus.COMMAND_PROGRESS:
+                            case (UInt32)ExcutiveStatus.EXECUTION:
                                 // 実行中なので状態取得を続ける
                                 valueFlag = 1;
                                 break;
                             // ④データ未取得
-                            case (UInt32)ExcutiveStatus.NO_ACQUISITION_DATA:
+                            case (UInt32)ExcutiveStatus.COMPLETION:
                                 // ⑤中断終了
                                 valueFlag = 0;
                                 break;
@@ -354,14 +351,14 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
                     switch (lstatus)
                     {
-                        // For a servo reset, NO_ACQUISITION_DATA means finished. NORMAL_END and
-                        // COMMAND_PROGRESS mean it is still running.
-                        case (UInt32)ExcutiveStatus.NO_ACQUISITION_DATA:
+                        // For a servo reset, COMPLETION means finished. WAIT and
+                        // EXECUTION mean it is still running.
+                        case (UInt32)ExcutiveStatus.COMPLETION:
                             blRet = true;
                             break;
-                        case (UInt32)ExcutiveStatus.NORMAL_END:
+                        case (UInt32)ExcutiveStatus.WAIT:
                             break;
-                        case (UInt32)ExcutiveStatus.COMMAND_PROGRESS:
+                        case (UInt32)ExcutiveStatus.EXECUTION:
                             break;
                         default:
                             blErr = true;
@@ -401,7 +398,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             axis = (ushort)axisIndex;
 
             // 対応功チェック
-            if (_functionCompatible.IsFunctionSupportIF(axis, SigmaFuncExecuteID.YES_CID_SRESET) != true)
+            if (_functionCompatible.IsFunctionSupportIF(axis, SigmaFuncExecuteID.SRESET) != true)
             {
                 blRet = false;
             }
@@ -421,7 +418,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
             // Anything other than POSSIBLE, including any status meaning "not now", counts as not
             // executable.
-            if (_functionService.CanFuncExecute(SigmaFuncExecuteID.YES_CID_SRESET, nComponentID) != (int)FUNCTION_EXECUTE_STATUS.POSSIBLE)
+            if (_functionService.CanFuncExecute(SigmaFuncExecuteID.SRESET, nComponentID) != (int)SigmaReturnCode.SUCCESS)
             {
                 blRet = false;
             }
@@ -448,7 +445,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             ushort axisCur = (ushort)axisIndex;
 
             // 対応機能確認
-            if (_functionCompatible.IsFunctionSupportIF(axisCur, SigmaFuncExecuteID.YES_CID_SRESET) == true)
+            if (_functionCompatible.IsFunctionSupportIF(axisCur, SigmaFuncExecuteID.SRESET) == true)
             {
                 // 再投入要否確認
                 blRet = CheckMPWriteAutoParamNecessary(ServoCompId);
@@ -472,7 +469,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
 
             // Only servo amplifiers with one of the four Sigma-Link II CM types below need this
             // reset. Every other device type returns false.
-            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVTYPE_SERVOAMP)
+            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ComponentInfo.CMDeviceTypeNum num = _componentService.GetComponentCMDeviceType(ServoCompId);
                 switch (num)
@@ -746,7 +743,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             axis = (ushort)axisIndex;
 
             // 対応功チェック
-            if (_functionCompatible.IsFunctionSupportIF(axis, SigmaFuncExecuteID.YES_CID_IOSIGNAL_MONITORIF_INIT) != true)
+            if (_functionCompatible.IsFunctionSupportIF(axis, SigmaFuncExecuteID.MON_IO) != true)
             {
                 blRet = false;
             }
@@ -759,7 +756,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
         {
             bool blRet = true;
 
-            if (_functionService.CanFuncExecute(SigmaFuncExecuteID.IOSIGNAL_MONITOR, nComponentID) != (int)FUNCTION_EXECUTE_STATUS.POSSIBLE)
+            if (_functionService.CanFuncExecute(SigmaFuncExecuteID.IO_SIGNAL, nComponentID) != (int)SigmaReturnCode.SUCCESS)
             {
                 blRet = false;
             }
@@ -780,7 +777,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             {
                 uint[] slots = { compId };
 
-                _functionService.FuncExecute(SigmaFuncExecuteID.IOSIGNAL_MONITOR, slots.ToList());
+                _functionService.FuncExecute(SigmaFuncExecuteID.IO_SIGNAL, slots.ToList());
             }
 
             // This always returns true, whether or not the function was allowed to run.
@@ -878,8 +875,8 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             // ②構築設定中ステータス判定 0x00000001よりケース小とケース大
             // ③構築変更状態判定 通信設定保存(フラッシュ書込み不可状態)
             if ((servoOn == 0) && //Servo OFF
-                (configStatus != (ulong)ENUM_MPSigmaLinkIIState.ComConfigConstrucing) && //not comconfig
-                (comsetSaveStatus != (ulong)ENUM_MPSigmaLinkIIState.ComSetSaveProhibition) && (comsetSaveStatus != (ulong)ENUM_MPSigmaLinkII_SaveStatus.COMSET_FORCESAVE_DLY)) //flash writable
+                (configStatus != (ulong)SigmaLinkIICommon.ConfigStatus.Running) && //not comconfig
+                (comsetSaveStatus != (ulong)SigmaLinkIICommon.SaveStatus.Saving) && (comsetSaveStatus != (ulong)ENUM_MPSigmaLinkII_SaveStatus.COMSET_FORCESAVE_DLY)) //flash writable
             {
                 chk = true;
                 // bRet is already true from the status reads, so a failed condition still returns

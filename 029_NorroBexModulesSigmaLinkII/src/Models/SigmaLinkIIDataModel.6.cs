@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using NorroBex.Infrastructure.Entities;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models;
-using NorroBex.Infrastructure.Parameters;
-using NorroBex.Modules.SigmaLinkII.Common;
 using NorroBex.Modules.SigmaLinkII.DataItem;
 
 namespace NorroBex.Modules.SigmaLinkII.Models
@@ -425,7 +421,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                     valList[j] = new ItemParameterServoValue();
                 }
                 //1スレーブ分の表示対象情報リストを値取得し、リストに格納
-                if ((ushort)OperaionResult.OPERRATION_ACTION == ReadServoValue(compId, idList, ref valList))
+                if ((ushort)FUNCTION_STATUS.NORMAL_END == ReadServoValue(compId, idList, ref valList))
                 {
                     ListEnValInfo.Add(valList);
                 }
@@ -465,7 +461,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                     valList[j] = new ItemParameterServoValue();
                 }
                 //1スレーブ分の表示対象情報リストを値取得し、リストに格納
-                if ((ushort)OperaionResult.OPERRATION_ACTION != ReadServoValue(compId, idList, ref valList))
+                if ((ushort)FUNCTION_STATUS.NORMAL_END != ReadServoValue(compId, idList, ref valList))
                 {
                     return rst;
                 }
@@ -508,7 +504,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                     valList[j] = new ItemParameterServoValue();
                 }
                 //1スレーブ分の表示対象情報リストを値取得し、リストに格納
-                if ((ushort)OperaionResult.OPERRATION_ACTION != ReadServoValue(compId, idList, ref valList))
+                if ((ushort)FUNCTION_STATUS.NORMAL_END != ReadServoValue(compId, idList, ref valList))
                 {
                     return rst;
                 }
@@ -551,7 +547,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                     valList[j] = new ItemParameterServoValue();
                 }
                 //1スレーブ分の表示対象情報リストを値取得し、リストに格納
-                if ((ushort)OperaionResult.OPERRATION_ACTION != ReadServoValue(compId, idList, ref valList))
+                if ((ushort)FUNCTION_STATUS.NORMAL_END != ReadServoValue(compId, idList, ref valList))
                 {
                     return rst;
                 }
@@ -594,7 +590,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                     valList[j] = new ItemParameterServoValue();
                 }
                 //1スレーブ分の表示対象情報リストを値取得し、リストに格納
-                if ((ushort)OperaionResult.OPERRATION_ACTION != ReadServoValue(compId, idList, ref valList))
+                if ((ushort)FUNCTION_STATUS.NORMAL_END != ReadServoValue(compId, idList, ref valList))
                 {
                     return rst;
                 }
@@ -637,7 +633,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                     valList[j] = new ItemParameterServoValue();
                 }
                 //1スレーブ分の表示対象情報リストを値取得し、リストに格納
-                if ((ushort)OperaionResult.OPERRATION_ACTION == ReadServoValue(compId, idList, ref valList))
+                if ((ushort)FUNCTION_STATUS.NORMAL_END == ReadServoValue(compId, idList, ref valList))
                 {
                     //表示対象情報のリストに何か入っていれば
                     if (valList.Count() > 0)

@@ -1,13 +1,9 @@
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Constants;
-using NorroBex.Infrastructure.Constants.ComponentConstant;
-using NorroBex.Infrastructure.Helpers;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SigmaLinkII.DataItem;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using static NorroBex.Infrastructure.Constants.ErrorCodeConstantAPI;
 using static NorroBex.Modules.SigmaLinkII.Models.SigmaLinkIIDataModel;
 
 namespace NorroBex.Modules.SigmaLinkII.Models
@@ -103,7 +99,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                 // Each axis is locked before its interface is switched. The loop stops after the
                 // first axis whose status is 0, so the axes after it are neither locked nor
                 // switched.
-                _functionService.FunctionLock(SigmaFuncExecuteID.MEANING_FUNID_SIGMALINKII, axisNo);
+                _functionService.FunctionLock(SigmaFuncExecuteID.SigmaLinkII, axisNo);
 
                 //コンポーネントIFを関数起動専用モードにする
                 funcStatus = _functionServo.YeSigmaLinkIIBeginIF(axisNo);
@@ -126,10 +122,10 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                 // After the first axis whose status is 0, the remaining axes are left untouched.
                 funcStatus = _functionServo.YeSigmaLinkIIEndIF(axisNo);
                 //関数ロック解除要求
-                _functionService.FunctionUnlock(SigmaFuncExecuteID.MEANING_FUNID_SIGMALINKII, axisNo);
+                _functionService.FunctionUnlock(SigmaFuncExecuteID.SigmaLinkII, axisNo);
 
                 //関数終了要求
-                _functionService.FuncExit(SigmaFuncExecuteID.MEANING_FUNID_SIGMALINKII, axisNo);
+                _functionService.FuncExit(SigmaFuncExecuteID.SigmaLinkII, axisNo);
 
                 if (funcStatus == 0)
                 {

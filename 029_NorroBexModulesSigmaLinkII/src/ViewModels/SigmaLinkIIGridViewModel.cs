@@ -576,6 +576,8 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 			// default is replaced by SetMasterCombo below.
 			DataModel = new SigmaLinkIIDataModel(_container, m_AxisCompID);
 			DataModel.SetAxisCompID(m_AxisCompID);
+			// 軸の機能をロックし、関数起動専用モードにする（Disposeで戻す）
+			DataModel.SigmaLinkIIBegin(_componentService.GetComponentList(_componentService.GetComponentParentID(m_AxisCompID)));
 
 			ItemServoInfo tmpItem = DataModel.GetServoInfo(m_AxisCompID);
 			ItemsSrvoInfo.Add(tmpItem);
@@ -643,7 +645,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 				// マウスカーソルを砂時計にする
 				Cursor defCursor = Mouse.OverrideCursor;
 				Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-				this._pwService.CreateProgressWindow(ProgressType.Determinate, "", false, false, false);
+				this._pwService.CreateProgressWindow(ProgressType.SERVO, "", false, false, false);
 				this._pwService.ShowProgressWindow();
 
 				// マスタの数だけループ
@@ -777,7 +779,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 				// マウスカーソルを砂時計にする
 				Cursor defCursor = Mouse.OverrideCursor;
 				Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-				this._pwService.CreateProgressWindow(ProgressType.Determinate, "", false, false, false);
+				this._pwService.CreateProgressWindow(ProgressType.SERVO, "", false, false, false);
 				this._pwService.ShowProgressWindow();
 
 				// マスタの数だけループ
@@ -914,7 +916,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 			Cursor defCursor = Mouse.OverrideCursor;
 			Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 			string promptText2 = this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION");
-			this._pwService.CreateProgressWindow(ProgressType.Determinate, promptText2, false, false, false);
+			this._pwService.CreateProgressWindow(ProgressType.SERVO, promptText2, false, false, false);
 			this._pwService.ShowProgressWindow();
 			// マスタの数だけループ
 			foreach (var item in TargetMasterItem)
@@ -1003,7 +1005,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 							resFlag = DataModel.ExecuteMPlinkReset(comList);
 						}
 						// 本体のUSBの設定変更の場合コネクトUSBデバイスを更新
-						if (resFlag && _componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.YECOM_DEV_CONTROLLER)
+						if (resFlag && _componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
 						{
 							// コネクトUSBデバイスを更新し、S-Linkカード検出、ソフトリセットを実施
 							_functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -1077,7 +1079,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 				Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 				if (res != DialogResult.No)
 				{
-					this._pwService.CreateProgressWindow(ProgressType.Determinate, this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION"));
+					this._pwService.CreateProgressWindow(ProgressType.SERVO, this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION"));
 					this._pwService.ShowProgressWindow();
 
 					bool writeEnable = false;
@@ -1129,7 +1131,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 									_messageBoxService.ShowMsg(promptText, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 								}
 								// 本体のUSBの設定変更の場合コネクトUSBデバイスを更新
-								else if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.YECOM_DEV_CONTROLLER)
+								else if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
 								{
 									// コネクトUSBデバイスを更新し、S-Linkカード検出、ソフトリセットを実施
 									_functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -1197,7 +1199,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 				Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 				if (res != DialogResult.No)
 				{
-					this._pwService.CreateProgressWindow(ProgressType.Determinate, this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION"));
+					this._pwService.CreateProgressWindow(ProgressType.SERVO, this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION"));
 					this._pwService.ShowProgressWindow();
 
 					bool writeEnable = false;
@@ -1242,7 +1244,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 									_messageBoxService.ShowMsg(promptText, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 								}
 								// 本体のUSBの設定変更の場合コネクトUSBデバイスを更新
-								else if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.YECOM_DEV_CONTROLLER)
+								else if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
 								{
 									// コネクトUSBデバイスを更新し、S-Linkカード検出、ソフトリセットを実施
 									_functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -1319,7 +1321,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 				Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 				if (res != DialogResult.No)
 				{
-					this._pwService.CreateProgressWindow(ProgressType.Determinate, this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION"));
+					this._pwService.CreateProgressWindow(ProgressType.SERVO, this._resourceService.GetResourceString(_infra_resxName, "MSG_SWRESET_EXECUTION"));
 					this._pwService.ShowProgressWindow();
 
 					bool writeEnable = false;
@@ -1366,7 +1368,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 									_messageBoxService.ShowMsg(promptText, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 								}
 								// 本体のUSBの設定変更の場合コネクトUSBデバイスを更新
-								else if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.YECOM_DEV_CONTROLLER)
+								else if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
 								{
 									// コネクトUSBデバイスを更新し、S-Linkカード検出、ソフトリセットを実施
 									_functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -1636,7 +1638,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 						return;
 					}
 					// 本体のUSBの設定変更の場合コネクトUSBデバイスを更新
-					if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.YECOM_DEV_CONTROLLER)
+					if (_componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
 					{
 						// コネクトUSBデバイスを更新し、S-Linkカード検出、ソフトリセットを実施
 						_functionServo.YeConnectUSBDeviceUpdateIF(0);
@@ -2690,6 +2692,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 				if (disposing && DataModel != null)
 				{
 					// マネージ リソースの解放
+					DataModel.SigmaLinkIIEnd(_componentService.GetComponentList(_componentService.GetComponentParentID(m_AxisCompID)));
 					DataModel.Dispose();
 					DataModel = null;
 				}

@@ -5,7 +5,7 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.ViewModels;
 using NorroBex.Modules.SigmaLinkII.Events;
@@ -230,7 +230,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
                 var gridCompID = ret.GetAxisComponentID();
                 AxisViewList.Remove(item);
                 m_AxisCompIDList.Remove(gridCompID);
-                _funcCallService.FuncExit(SigmaFuncExecuteID.FUNCIdSigmaLinkII86, gridCompID);
+                _funcCallService.FuncExit(SigmaFuncExecuteID.SigmaLinkII, gridCompID);
                 item.AxisView.Dispose();
                 if (AxisViewList.Count == 0)
                 {

@@ -1,6 +1,5 @@
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models;
 using NorroBex.Modules.SigmaLinkII.DataItem;
 using NorroBex.Modules.SigmaLinkII.ViewModels;
 using System;

@@ -1,8 +1,6 @@
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Constants;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Models;
 using NorroBex.Modules.SigmaLinkII.ViewModels;
 using System;
 using System.Windows;

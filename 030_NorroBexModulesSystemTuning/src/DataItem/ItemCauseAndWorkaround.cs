@@ -1,5 +1,4 @@
 using Microsoft.Practices.Prism.Mvvm;
-using NorroBex.Infrastructure.Models;
 using System.Windows.Input;
 using NorroBex.Infrastructure.Interfaces;
 using Microsoft.Practices.Unity;

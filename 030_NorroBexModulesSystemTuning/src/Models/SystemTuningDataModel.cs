@@ -97,14 +97,14 @@ namespace NorroBex.Modules.SystemTuning.Models
 
             // Servo Pack name
             string servoName = string.Empty;
-            if (GetServoName(servoId, out servoName))
+            if (GetServoName(servoId, ref servoName))
             {
                 model.ServoNm = servoName;
             }
 
             // Motor name
             string motorName = string.Empty;
-            if (GetMotorName(servoId, out motorName))
+            if (GetMotorName(servoId, ref motorName))
             {
                 model.MotorNm = motorName;
             }
@@ -120,7 +120,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             }
             else
             {
-                if (GetAxisName(compId, out dispName))
+                if (GetAxisName(compId, ref dispName))
                 {
                     model.AxisNm = dispName;
                 }
@@ -142,7 +142,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     switch (lastErrId)
                     {
                         #region Error check of the target communication  
@@ -183,18 +183,18 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_Friction, out axisInfo.Friction.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_Friction, ref axisInfo.Friction.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.Friction.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.Friction.PrmInfo) == YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.Friction.PrmInfo) == YE_OK)
                 {
                     status = 0;
-                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                     {
                         if (setError)
                         {
                             uint lastErrId = 0;
-                            _functionServo.YeGetLastErrorIF(out lastErrId);
+                            _functionServo.YeGetLastErrorIF(ref lastErrId);
                             _errorService.SetError(axisInfo.CompornentId, lastErrId);
                         }
                     }
@@ -235,18 +235,18 @@ namespace NorroBex.Modules.SystemTuning.Models
             }
             else
             {
-                if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_SpeedControlIP, out axisInfo.SpeedControl.NibbleInfo) == YE_OK)
+                if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_SpeedControlIP, ref axisInfo.SpeedControl.NibbleInfo) == YE_OK)
                 {
                     prmId = axisInfo.SpeedControl.NibbleInfo.prm_id;
-                    if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.SpeedControl.PrmInfo) == YE_OK)
+                    if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.SpeedControl.PrmInfo) == YE_OK)
                     {
                         status = 0;
-                        if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                        if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                         {
                             if (setError)
                             {
                                 uint lastErrId = 0;
-                                _functionServo.YeGetLastErrorIF(out lastErrId);
+                                _functionServo.YeGetLastErrorIF(ref lastErrId);
                                 _errorService.SetError(axisInfo.CompornentId, lastErrId);
                             }
                         }
@@ -267,7 +267,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             if (!ret)
             {
                 uint lastErrId = 0;
-                _functionServo.YeGetLastErrorIF(out lastErrId);
+                _functionServo.YeGetLastErrorIF(ref lastErrId);
                 _errorService.SetError(axisInfo.CompornentId, lastErrId);
             }
             return ret;
@@ -280,11 +280,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             uint prmId = 0;
 
-            if (_functionServo.YeGetMormentOfInertiaIDIF(axisInfo.CompornentId, out prmId) == YE_OK)
+            if (_functionServo.YeGetMormentOfInertiaIDIF(axisInfo.CompornentId, ref prmId) == YE_OK)
             {
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.Inertia.PrmInfo) == YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.Inertia.PrmInfo) == YE_OK)
                 {
-                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out axisInfo.Inertia.ServoValue) == YE_OK)
+                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref axisInfo.Inertia.ServoValue) == YE_OK)
                     {
                         ret = true;
                     }
@@ -305,22 +305,22 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_NctV, out axisInfo.NctV.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_NctV, ref axisInfo.NctV.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.NctV.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.NctV.PrmInfo) != YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.NctV.PrmInfo) != YE_OK)
                 {
                     goto COMPLETED;
                 }
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                 {
                     if (!setError)
                     {
                         goto COMPLETED;
                     }
                     uint lastErrId = 0;
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(axisInfo.CompornentId, lastErrId);
                     goto COMPLETED;
                 }
@@ -343,22 +343,22 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, NibbleSwID_TuningRess, out axisInfo.TuningRess.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, NibbleSwID_TuningRess, ref axisInfo.TuningRess.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.TuningRess.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.TuningRess.PrmInfo) != YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.TuningRess.PrmInfo) != YE_OK)
                 {
                     goto COMPLETED;
                 }
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                 {
                     if (!setError)
                     {
                         goto COMPLETED;
                     }
                     uint lastErrId = 0;
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(axisInfo.CompornentId, lastErrId);
                     goto COMPLETED;
                 }
@@ -376,13 +376,13 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_ModelFollow, out axisInfo.ModelFollow.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_ModelFollow, ref axisInfo.ModelFollow.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.ModelFollow.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.ModelFollow.PrmInfo) == YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.ModelFollow.PrmInfo) == YE_OK)
                 {
                     status = 0;
-                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) == YE_OK)
+                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) == YE_OK)
                     {
                         axisInfo.ModelFollow.ServoValue = (ushort)((0x000F & (status >> axisInfo.ModelFollow.NibbleInfo.digit * 4)));
                         ret = true;
@@ -397,10 +397,10 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             uint prmId = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_Dmp1PrmOFF, out axisInfo.Dmp1PrmOFF.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_Dmp1PrmOFF, ref axisInfo.Dmp1PrmOFF.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.Dmp1PrmOFF.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.Dmp1PrmOFF.PrmInfo) == YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.Dmp1PrmOFF.PrmInfo) == YE_OK)
                 {
                     ret = true;
                 }
@@ -415,12 +415,12 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             uint tuningMode = 0;
 
-            if (_functionServo.YeOneParaGetModeIF(axisInfo.CompornentId, out tuningMode) != YE_OK)
+            if (_functionServo.YeOneParaGetModeIF(axisInfo.CompornentId, ref tuningMode) != YE_OK)
             {
                 if (setError)
                 {
                     uint lastErrId = 0;
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(axisInfo.CompornentId, lastErrId);
                 }
             }
@@ -435,14 +435,14 @@ namespace NorroBex.Modules.SystemTuning.Models
         public bool GetFilterType(ItemSystemTuningAxis axisInfo, bool setError = true)
         {
             bool ret = false;
-            uint filterMode;
+            uint filterMode = 0;
 
-            if (_functionServo.YeOneParaGetFilterTypeIF(axisInfo.CompornentId, out filterMode) != YE_OK)
+            if (_functionServo.YeOneParaGetFilterTypeIF(axisInfo.CompornentId, ref filterMode) != YE_OK)
             {
                 if (setError)
                 {
                     uint lastErrId = 0;
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(axisInfo.CompornentId, lastErrId);
                 }
             }
@@ -459,7 +459,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             ushort paramNum = 0;
 
-            if (_functionServo.YeOneParaGetPrmNumIF(compId, tuningMode, out paramNum) == YE_OK)
+            if (_functionServo.YeOneParaGetPrmNumIF(compId, tuningMode, ref paramNum) == YE_OK)
             {
                 if (paramNum != 0)
                 {
@@ -483,17 +483,17 @@ namespace NorroBex.Modules.SystemTuning.Models
             ushort num_of_PrmIDList = 0;
             ushort num_of_ReadList = 0;
             uint[] PrmIDList;
-            IntPtr pExPrmIF;
-            IntPtr prmIFList;
+            IntPtr pExPrmIF = IntPtr.Zero;
+            IntPtr prmIFList = IntPtr.Zero;
             EvlavanServoPRMVALUEINFO[] prmValueInfo;
             EvlavanServoMONITOR_STATUS mon_status = new EvlavanServoMONITOR_STATUS();
 
             axisInfo.OneParaValueList = new List<ItemOneParaValue>();
 
-            if (_functionServo.YeOneParaGetPrmNumIF(axisInfo.CompornentId, axisInfo.TuningMode, out num_of_PrmIDList) == YE_OK)
+            if (_functionServo.YeOneParaGetPrmNumIF(axisInfo.CompornentId, axisInfo.TuningMode, ref num_of_PrmIDList) == YE_OK)
             {
                 PrmIDList = new uint[num_of_PrmIDList];
-                if (_functionServo.YeOneParaGetPrmIDIF(axisInfo.CompornentId, axisInfo.TuningMode, num_of_PrmIDList, out PrmIDList) == YE_OK)
+                if (_functionServo.YeOneParaGetPrmIDIF(axisInfo.CompornentId, axisInfo.TuningMode, num_of_PrmIDList, ref PrmIDList) == YE_OK)
                 {
                     prmValueInfo = new EvlavanServoPRMVALUEINFO[num_of_PrmIDList];
 
@@ -505,7 +505,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     // If the batch request is refused, the method returns with OneParaValueList
                     // already cleared.
                     if (_functionServo.YeGetPrmValueBatchIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, 0, 0, num_of_PrmIDList,
-                        ref PrmIDList, out pExPrmIF, out prmIFList) != YE_OK)
+                        ref PrmIDList, ref pExPrmIF, ref prmIFList) != YE_OK)
                     {
                         return ret;
                     }
@@ -515,7 +515,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                         mon_status = null;
                         mon_status = new EvlavanServoMONITOR_STATUS();
 
-                        if (_functionServo.YeGetPrmValueBatchCompleteIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, out mon_status, out num) != YE_OK)
+                        if (_functionServo.YeGetPrmValueBatchCompleteIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, ref mon_status, ref num) != YE_OK)
                         {
                             execute_status = (ushort)YeExecStat.NOTSTART;
                             break;
@@ -547,7 +547,7 @@ namespace NorroBex.Modules.SystemTuning.Models
 
                     if (bCheckError == false)
                     {
-                        _functionServo.YeGetPrmValueBatchCopyIF(pExPrmIF, prmIFList, out prmValueInfo);
+                        _functionServo.YeGetPrmValueBatchCopyIF(pExPrmIF, prmIFList, ref prmValueInfo);
 
                         num_of_ReadList = 0;
                         // With a partial result, only the parameters read before the ID in
@@ -607,8 +607,8 @@ namespace NorroBex.Modules.SystemTuning.Models
             ushort num_of_PrmIDList = 0;
             ushort num_of_ReadList = 0;
             uint[] PrmIDList;
-            IntPtr pExPrmIF;
-            IntPtr prmIFList;
+            IntPtr pExPrmIF = IntPtr.Zero;
+            IntPtr prmIFList = IntPtr.Zero;
             EvlavanServoPRMVALUEINFO[] prmValueInfo;
             EvlavanServoMONITOR_STATUS mon_status = new EvlavanServoMONITOR_STATUS();
 
@@ -626,7 +626,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                 }
 
                 if (_functionServo.YeSetPrmValueBatchIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, 0, 0,
-                    num_of_PrmIDList, ref PrmIDList, ref prmValueInfo, out pExPrmIF, out prmIFList) != YE_OK)
+                    num_of_PrmIDList, ref PrmIDList, ref prmValueInfo, ref pExPrmIF, ref prmIFList) != YE_OK)
                 {
                     return ret;
                 }
@@ -636,7 +636,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     mon_status = null;
                     mon_status = new EvlavanServoMONITOR_STATUS();
 
-                    if (_functionServo.YeSetPrmValueBatchCompleteIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, out mon_status, out num, out num_of_ReadList) != YE_OK)
+                    if (_functionServo.YeSetPrmValueBatchCompleteIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, ref mon_status, ref num, ref num_of_ReadList) != YE_OK)
                     {
                         execute_status = (ushort)YeExecStat.NOTSTART;
                         break;
@@ -688,7 +688,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             if (axisInfo.NctV.IsSettingDigit())
             {
                 // Do not follow NctV
-                if (_functionServo.YeOneParaGetModeListNumNctVIF(axisInfo.CompornentId, m_nGainType, out list_num) != YE_OK
+                if (_functionServo.YeOneParaGetModeListNumNctVIF(axisInfo.CompornentId, m_nGainType, ref list_num) != YE_OK
                     || list_num <= 0)
                 {
                     goto EXIT;
@@ -707,7 +707,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             else
             {
                 // Follow NctV
-                if (_functionServo.YeOneParaGetModeListNumIF(axisInfo.CompornentId, m_nGainType, out list_num) != YE_OK
+                if (_functionServo.YeOneParaGetModeListNumIF(axisInfo.CompornentId, m_nGainType, ref list_num) != YE_OK
                     || list_num <= 0)
                 {
                     goto EXIT;
@@ -751,7 +751,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             ushort num_of_FilterType = 0;
             EvlavanADVTUNE2_GAINLEVELLIST[] pFilterType = null;
 
-            if (_functionServo.YeOneParaGetFilterTypeNumIF(compId, out num_of_FilterType) == YE_OK)
+            if (_functionServo.YeOneParaGetFilterTypeNumIF(compId, ref num_of_FilterType) == YE_OK)
             {
                 pFilterType = new EvlavanADVTUNE2_GAINLEVELLIST[num_of_FilterType];
                 for (int i = 0; i < num_of_FilterType; i++)
@@ -784,11 +784,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             bDisp = false;
             EvlavanServoSETTING_STAT status = new EvlavanServoSETTING_STAT();
 
-            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_AUTO_GAIN_CHANGE, out status) != YE_OK)
+            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_AUTO_GAIN_CHANGE, ref status) != YE_OK)
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
                 ret = false;
@@ -811,11 +811,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             bDisp = false;
             EvlavanServoSETTING_STAT status = new EvlavanServoSETTING_STAT();
 
-            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_DYNAMIC_AUTO_TUNING, out status) != YE_OK)
+            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_DYNAMIC_AUTO_TUNING, ref status) != YE_OK)
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
                 ret = false;
@@ -847,13 +847,13 @@ namespace NorroBex.Modules.SystemTuning.Models
             EvlavanServoSETTING_STAT_INFO[] deviceStatInfo = new EvlavanServoSETTING_STAT_INFO[1];
             deviceStatInfo[0] = new EvlavanServoSETTING_STAT_INFO();
 
-            if (_functionServo.YeSettingStatGetInfoIF(compId, SETSTAT_DYNAMIC_AUTO_TUNING, 1, out deviceStatInfo) != YE_OK)
+            if (_functionServo.YeSettingStatGetInfoIF(compId, SETSTAT_DYNAMIC_AUTO_TUNING, 1, ref deviceStatInfo) != YE_OK)
             {
                 ret = false;
                 goto Complete;
             }
             EvlavanServoPRMINFO prmInfo = new EvlavanServoPRMINFO();
-            if (_functionServo.YeGetPrmInfoIF(compId, deviceStatInfo[0].prm_id, out prmInfo) != YE_OK)
+            if (_functionServo.YeGetPrmInfoIF(compId, deviceStatInfo[0].prm_id, ref prmInfo) != YE_OK)
             {
                 ret = false;
                 goto Complete;
@@ -865,7 +865,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 // PrmInfo Nibble ID
                 ushort nibbleNum = 0;
-                if (_functionServo.YeGetPrmNibbleInfoNumIF(compId, (uint)prmInfo.nibble_id, out nibbleNum) != YE_OK)
+                if (_functionServo.YeGetPrmNibbleInfoNumIF(compId, (uint)prmInfo.nibble_id, ref nibbleNum) != YE_OK)
                 {
                     ret = false;
                     goto Complete;
@@ -876,7 +876,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                 {
                     nibbleInfo[i] = new EvlavanServoNIBBLE_EX_INFO();
                 }
-                if (_functionServo.YeGetPrmNibbleInfoBaseIF(compId, (uint)prmInfo.nibble_id, out nibbleInfo) != YE_OK)
+                if (_functionServo.YeGetPrmNibbleInfoBaseIF(compId, (uint)prmInfo.nibble_id, ref nibbleInfo) != YE_OK)
                 {
                     ret = false;
                     goto Complete;
@@ -916,19 +916,19 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_DeviationLess_OFF, out axisInfo.DeviationLess.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_DeviationLess_OFF, ref axisInfo.DeviationLess.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.DeviationLess.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.DeviationLess.PrmInfo) != YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.DeviationLess.PrmInfo) != YE_OK)
                     return false;
 
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                 {
                     if (setError)
                     {
                         uint lastErrId = 0;
-                        _functionServo.YeGetLastErrorIF(out lastErrId);
+                        _functionServo.YeGetLastErrorIF(ref lastErrId);
                         _errorService.SetError(axisInfo.CompornentId, lastErrId);
                     }
                     return false;
@@ -968,19 +968,19 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_Compensation_Switch, out axisInfo.CompSwch.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_Compensation_Switch, ref axisInfo.CompSwch.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.CompSwch.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.CompSwch.PrmInfo) != YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.CompSwch.PrmInfo) != YE_OK)
                     return false;
 
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                 {
                     if (setError)
                     {
                         uint lastErrId = 0;
-                        _functionServo.YeGetLastErrorIF(out lastErrId);
+                        _functionServo.YeGetLastErrorIF(ref lastErrId);
                         _errorService.SetError(axisInfo.CompornentId, lastErrId);
                     }
                     return false;
@@ -1009,19 +1009,19 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
             uint status = 0;
 
-            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_AUTO_GAIN_CHANGE, out axisInfo.AutoGain.NibbleInfo) == YE_OK)
+            if (_functionServo.YeGetNibbleSwitchInfoIF(axisInfo.CompornentId, FixedID_AUTO_GAIN_CHANGE, ref axisInfo.AutoGain.NibbleInfo) == YE_OK)
             {
                 prmId = axisInfo.AutoGain.NibbleInfo.prm_id;
-                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, out axisInfo.AutoGain.PrmInfo) != YE_OK)
+                if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.AutoGain.PrmInfo) != YE_OK)
                     return false;
 
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, out status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
                 {
                     if (setError)
                     {
                         uint lastErrId = 0;
-                        _functionServo.YeGetLastErrorIF(out lastErrId);
+                        _functionServo.YeGetLastErrorIF(ref lastErrId);
                         _errorService.SetError(axisInfo.CompornentId, lastErrId);
                     }
                     return false;
@@ -1048,10 +1048,10 @@ namespace NorroBex.Modules.SystemTuning.Models
             // are.
             uint prmid = 265;
 
-            if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmid, out axisInfo.FeedFoword.PrmInfo) != YE_OK)
+            if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmid, ref axisInfo.FeedFoword.PrmInfo) != YE_OK)
                 return false;
 
-            if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmid, out axisInfo.FeedFoword.ServoValue) != YE_OK)
+            if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmid, ref axisInfo.FeedFoword.ServoValue) != YE_OK)
                 return false;
 
             return true;
@@ -1079,7 +1079,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             bDisp = false;
             uint svControlType = 0;
 
-            _functionServo.YeGetSvControlTypeForceReadIF(compId, out svControlType);
+            _functionServo.YeGetSvControlTypeForceReadIF(compId, ref svControlType);
             if (Convert.ToBoolean(svControlType & 0x8000))
             {
                 bDisp = true;
@@ -1095,11 +1095,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint lastErrId = 0;
             EvlavanServoSETTING_STAT trqStatus = new EvlavanServoSETTING_STAT();
 
-            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_TRQ_CTRL_ONLY, out trqStatus) != YE_OK)
+            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_TRQ_CTRL_ONLY, ref trqStatus) != YE_OK)
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
                 ret = false;
@@ -1120,7 +1120,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             EvlavanServoSETTING_STAT posiStatus = new EvlavanServoSETTING_STAT();
 
-            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_POSI_CTRL, out posiStatus) == YE_OK)
+            if (_functionServo.YeSettingStatCheckIF(compId, SETSTAT_POSI_CTRL, ref posiStatus) == YE_OK)
             {
                 // A status count of 0 is also treated as position control.
                 if (posiStatus.stat == 1 || posiStatus.num == 0)
@@ -1227,7 +1227,7 @@ namespace NorroBex.Modules.SystemTuning.Models
         ERR:
             if (!ret)
             {
-                _functionServo.YeGetLastErrorIF(out lastErrId);
+                _functionServo.YeGetLastErrorIF(ref lastErrId);
                 // Only these two error IDs mark the failure as a data error for the caller. All
                 // other IDs leave dataErr at 0.
                 if ((lastErrId == 587202594) || (lastErrId == 587202593))
@@ -1254,7 +1254,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(axisInfo.CompornentId, lastErrId);
                 }
             }
@@ -1389,17 +1389,17 @@ namespace NorroBex.Modules.SystemTuning.Models
             List<uint> readParamIDList = new List<uint>();
             List<uint> readServoValue = new List<uint>();
 
-            if (_functionServo.YeOneParaGetLevelRangeNctVIF(compId, m_nGainType, out EvlavanLevelFF, out EvlavanLevelFB) != YE_OK)
+            if (_functionServo.YeOneParaGetLevelRangeNctVIF(compId, m_nGainType, ref EvlavanLevelFF, ref EvlavanLevelFB) != YE_OK)
             {
                 goto COMPLETED;
             }
-            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FFGain, out servoValueFF) != YE_OK)
+            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FFGain, ref servoValueFF) != YE_OK)
             {
                 goto COMPLETED;
             }
             readParamIDList.Add(servoValueFF);
 
-            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FBGain, out servoValueFB) != YE_OK)
+            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FBGain, ref servoValueFB) != YE_OK)
             {
                 goto COMPLETED;
             }
@@ -1444,17 +1444,17 @@ namespace NorroBex.Modules.SystemTuning.Models
             List<uint> readParamIDList = new List<uint>();
             List<uint> readServoValue = new List<uint>();
 
-            if (_functionServo.YeOneParaGetLevelRange2IF(compId, m_nGainType, out EvlavanLevelFF, out EvlavanLevelFB) != YE_OK)
+            if (_functionServo.YeOneParaGetLevelRange2IF(compId, m_nGainType, ref EvlavanLevelFF, ref EvlavanLevelFB) != YE_OK)
             {
                 goto COMPLETED;
             }
-            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FFGain, out servoValueFF) != YE_OK)
+            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FFGain, ref servoValueFF) != YE_OK)
             {
                 goto COMPLETED;
             }
             readParamIDList.Add(servoValueFF);
 
-            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FBGain, out servoValueFB) != YE_OK)
+            if (_functionServo.YeGetUParaIDforFixedIDIF(compId, FixedID_FBGain, ref servoValueFB) != YE_OK)
             {
                 goto COMPLETED;
             }
@@ -1488,11 +1488,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint ulMin = 0;
             uint ulMax = 0;
 
-            if (_functionServo.YeOneParaGetLevelRangeIF(compId, out ulMin, out ulMax) != YE_OK)
+            if (_functionServo.YeOneParaGetLevelRangeIF(compId, ref ulMin, ref ulMax) != YE_OK)
             {
                 goto COMPLETED;
             }
-            if (_functionServo.YeOneParaGetLevelIF(compId, out ulLevel) != YE_OK)
+            if (_functionServo.YeOneParaGetLevelIF(compId, ref ulLevel) != YE_OK)
             {
                 goto COMPLETED;
             }
@@ -1512,7 +1512,7 @@ namespace NorroBex.Modules.SystemTuning.Models
         /// </summary>
         public uint OneParaGetFFComplete(uint compId, ref uint status, bool setError = true)
         {
-            return _functionServo.YeOneParaGetFFCompleteIF(compId, out status);
+            return _functionServo.YeOneParaGetFFCompleteIF(compId, ref status);
         }
 
         public bool OneParaSaveAndComplete(uint compId, bool setError = true)
@@ -1522,11 +1522,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint NeedParamSave = 0;
             uint dataErr = 0;
 
-            if (_functionServo.YeOneParaSaveAndCompleteIF(compId, 0, out NeedParamSave, out dataErr) != YE_OK)
+            if (_functionServo.YeOneParaSaveAndCompleteIF(compId, 0, ref NeedParamSave, ref dataErr) != YE_OK)
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
             }
@@ -1566,11 +1566,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint prmId = 0;
 
             // The steps are numbered 1 and 2. Both IDs must be read for the method to succeed.
-            if (_functionServo.YeGetPrmNotchFrequencyIDIF(axisInfo.CompornentId, 1 , out prmId) == YE_OK)
+            if (_functionServo.YeGetPrmNotchFrequencyIDIF(axisInfo.CompornentId, 1 , ref prmId) == YE_OK)
             {
                 axisInfo.NotchPrmID_Step1 = prmId;
                 prmId = 0;
-                if (_functionServo.YeGetPrmNotchFrequencyIDIF(axisInfo.CompornentId, 2, out prmId) == YE_OK)
+                if (_functionServo.YeGetPrmNotchFrequencyIDIF(axisInfo.CompornentId, 2, ref prmId) == YE_OK)
                 {
                     axisInfo.NotchPrmID_Step2 = prmId;
                     ret = true;
@@ -1585,7 +1585,7 @@ namespace NorroBex.Modules.SystemTuning.Models
 
             if (_functionServo.YeOneParaCheckNotchIF(compId) == YE_OK)
             {
-                if (_functionServo.YeOneParaGetNotchIF(compId, out status) == YE_OK)
+                if (_functionServo.YeOneParaGetNotchIF(compId, ref status) == YE_OK)
                 {
                     ret = true;
                 }
@@ -1597,7 +1597,7 @@ namespace NorroBex.Modules.SystemTuning.Models
         {
             bool ret = false;
 
-            if (_functionServo.YeGetResidualVibrationFrequencyMonIdIF(compId, out lFreqID) == YE_OK)
+            if (_functionServo.YeGetResidualVibrationFrequencyMonIdIF(compId, ref lFreqID) == YE_OK)
             {
                 ret = true;
             }
@@ -1608,7 +1608,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             EvlavanMONITOR_STATUS YefnMonitorStatus = new EvlavanMONITOR_STATUS();
 
-            if (_functionServo.YeOneParaGetNotchCompleteIF(compId, out YefnMonitorStatus) == YE_OK)
+            if (_functionServo.YeOneParaGetNotchCompleteIF(compId, ref YefnMonitorStatus) == YE_OK)
             {
                 lstatus = YefnMonitorStatus.execute_status;
                 ldata = YefnMonitorStatus.data;
@@ -1628,7 +1628,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             List<uint> acomptIdList = _componentService.GetComponentList(ServoCompId);
             ushort axisInfo = (ushort)(_componentService.GetComponent(acomptIdList[0]).GetAxisIndex());
 
-            if (_functionCompatible.IsFunctionSupportIF(axisInfo, (SigmaFuncExecuteID)YeFunLib.YE_FUN_INDIVIDUAL_RESET_MECHATROLINK) == true)
+            if (_functionCompatible.IsFunctionSupportIF(axisInfo, SigmaFuncExecuteID.MPMLINKRESET) == true)
             {
                 bNecessary = CheckMPWriteAutoParamNecessary(ServoCompId);
             }
@@ -1640,15 +1640,15 @@ namespace NorroBex.Modules.SystemTuning.Models
         {
             bool ret = false;
             if (_componentService.GetComponentDeviceType(ServoCompId) ==
-                ComponentInfo.DeviceTypeNum.CHARAC_SERVO)
+                ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
 
                 switch (_componentService.GetComponentCMDeviceType(ServoCompId))
                 {
-                    case ComponentInfo.CMDeviceTypeNum.CONVENT_M:
-                    case ComponentInfo.CMDeviceTypeNum.CONVENT_M_P:
-                    case ComponentInfo.CMDeviceTypeNum.STANDARD:
-                    case ComponentInfo.CMDeviceTypeNum.STANDARD_P:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_ETHERDIRECT:
+                    case ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX:
                         ret = true;
                         break;
                     default:
@@ -1668,7 +1668,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
             }
@@ -1700,7 +1700,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
             }
@@ -1715,7 +1715,7 @@ namespace NorroBex.Modules.SystemTuning.Models
         {
             bool ret = false;
             EvlavanServoMONITOR_STATUS poServoMonStat = new EvlavanServoMONITOR_STATUS();
-            if (_functionServo.YeSResetExecuteCompleteIF(compId, out poServoMonStat) == YE_OK)
+            if (_functionServo.YeSResetExecuteCompleteIF(compId, ref poServoMonStat) == YE_OK)
             {
                 lstatus = poServoMonStat.execute_status;
                 ldata = poServoMonStat.data;
@@ -1734,7 +1734,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
             }
@@ -1755,7 +1755,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
             }
@@ -1776,11 +1776,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint lastErrId = 0;
             uint servonStatus = 0;
 
-            if (_functionServo.YeGetServoOnIF(compId, out servonStatus) != YE_OK)
+            if (_functionServo.YeGetServoOnIF(compId, ref servonStatus) != YE_OK)
             {
                 if (setError)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                     _errorService.SetError(compId, lastErrId);
                 }
             }
@@ -1804,7 +1804,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             uint status = 0;
 
-            if (_functionServo.YeGetPrmValueIF(compId, (ushort)0, prm_id, out status) == YE_OK)
+            if (_functionServo.YeGetPrmValueIF(compId, (ushort)0, prm_id, ref status) == YE_OK)
             {
                 // The digit number counts nibbles from the least significant end, so digit 0 is
                 // bits 0 to 3 and digit 3 is bits 12 to 15.
@@ -1834,8 +1834,8 @@ namespace NorroBex.Modules.SystemTuning.Models
             ushort iTime = 1;
             ushort num_of_ReadList = 0;
             uint[] PrmIDList;
-            IntPtr pExPrmIF;
-            IntPtr prmIFList;
+            IntPtr pExPrmIF = IntPtr.Zero;
+            IntPtr prmIFList = IntPtr.Zero;
             EvlavanServoPRMVALUEINFO[] prmValueInfo; // Initiated after check
             EvlavanServoMONITOR_STATUS mon_status = new EvlavanServoMONITOR_STATUS();
 
@@ -1849,7 +1849,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             }
             // Request for parameter value
             if (_functionServo.YeGetPrmValueBatchIF(compId, IDM_SIGMA_ONE_PARA, 0, 0,
-                (ushort)ListCount, ref PrmIDList, out pExPrmIF, out prmIFList) != YE_OK)
+                (ushort)ListCount, ref PrmIDList, ref pExPrmIF, ref prmIFList) != YE_OK)
             { // Run parameter request
                 return ret; // Quit If request fails
             }
@@ -1862,7 +1862,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                 // The request status is polled in a tight loop with no delay and no timeout. The
                 // loop ends only on COMPLETED, CANCELED, an unknown status, or a failed status
                 // call.
-                if (_functionServo.YeGetPrmValueBatchCompleteIF(compId, IDM_SIGMA_ONE_PARA, out mon_status, out num_of_ReadList) != YE_OK)
+                if (_functionServo.YeGetPrmValueBatchCompleteIF(compId, IDM_SIGMA_ONE_PARA, ref mon_status, ref num_of_ReadList) != YE_OK)
                 {
                     // When the status call fails, bCheckError stays false, so the code after the
                     // loop still copies and returns true with whatever mon_status holds.
@@ -1897,7 +1897,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             if (bCheckError == false)
             {
                 // Copy structure array
-                _functionServo.YeGetPrmValueBatchCopyIF(pExPrmIF, prmIFList, out prmValueInfo);
+                _functionServo.YeGetPrmValueBatchCopyIF(pExPrmIF, prmIFList, ref prmValueInfo);
 
                 // Getting Gain Level Number (When update error, change to a number which loop until to prm read end)
                 gainLevelCoount = 0;
@@ -1937,16 +1937,16 @@ namespace NorroBex.Modules.SystemTuning.Models
             return ret;
         }
 
-        private bool GetServoName(uint servoId, out string name)
+        private bool GetServoName(uint servoId, ref string name)
         {
             bool ret = false;
             if (_interprocComService.AppExecMode != AppExecMode.CE)
             {
-                ret = _productInfoService.GetDispServoName(servoId, out name);
+                ret = _productInfoService.GetDispServoName(servoId, ref name);
             }
             else
             {
-                ret = _productInfoService.GetServoName(servoId, out name);
+                ret = _productInfoService.GetServoName(servoId, ref name);
             }
             return ret;
         }
@@ -1954,20 +1954,20 @@ namespace NorroBex.Modules.SystemTuning.Models
         /// <summary>
         /// Always returns true, whatever the lookup result.
         /// </summary>
-        private bool GetAxisName(uint compId, out string name)
+        private bool GetAxisName(uint compId, ref string name)
         {
-            _productInfoService.GetDispExAddress(compId, out name);
+            _productInfoService.GetDispExAddress(compId, ref name);
             return true;
         }
 
-        private bool GetMotorName(uint servoId, out string name)
+        private bool GetMotorName(uint servoId, ref string name)
         {
-            return _productInfoService.GetAxisName(servoId, true, out name);
+            return _productInfoService.GetAxisName(servoId, true, ref name);
         }
 
         /// <summary>
         /// Returns 0 when the connection is fine or when the check is skipped. Otherwise it returns
-        /// the last error ID. MECHATROLINK3_OPT parents are not checked.
+        /// the last error ID. MECHATROLINK-III (SIII) parents are not checked.
         /// </summary>
         public uint CheckConnectServo(uint compId)
         {
@@ -1976,11 +1976,11 @@ namespace NorroBex.Modules.SystemTuning.Models
             uint servoId = _componentService.GetComponentParentID(compId);
 
             // for advanced use, no need to check
-            if (_componentService.GetComponentDeviceType(servoId) != ComponentInfo.DeviceTypeNum.MECHATROLINK3_OPT)
+            if (_componentService.GetComponentDeviceType(servoId) != ComponentInfo.DeviceTypeNum.SIII)
             {
                 if (_functionServo.YeCheckConnectServoIF(servoId) != YE_OK)
                 {
-                    _functionServo.YeGetLastErrorIF(out lastErrId);
+                    _functionServo.YeGetLastErrorIF(ref lastErrId);
                 }
             }
             return lastErrId;
@@ -2000,7 +2000,7 @@ namespace NorroBex.Modules.SystemTuning.Models
 
             List<uint> acomptIdList = _componentService.GetComponentList(servoCompId);
             ushort axisInfo = (ushort)(_componentService.GetComponent(acomptIdList[0]).GetAxisIndex());
-            ret = _functionCompatible.IsFunctionSupportIF(axisInfo, (SigmaFuncExecuteID)YeFunLib.YE_FUN_INDIVIDUAL_RESET_MECHATROLINK);
+            ret = _functionCompatible.IsFunctionSupportIF(axisInfo, SigmaFuncExecuteID.MPMLINKRESET);
             return ret;
         }
 

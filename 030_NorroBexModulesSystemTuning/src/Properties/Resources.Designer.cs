@@ -602,5 +602,30 @@ namespace NorroBex.Modules.SystemTuning.Properties {
                 return ResourceManager.GetString("TUNINGMODESELECTION_TITLE", resourceCulture);
             }
         }
+        internal static string AXISSELECTION_BTN_ADDAXIS {
+            get {
+                return ResourceManager.GetString("AXISSELECTION_BTN_ADDAXIS", resourceCulture);
+            }
+        }
+        internal static string AXISSELECTION_TITLE {
+            get {
+                return ResourceManager.GetString("AXISSELECTION_TITLE", resourceCulture);
+            }
+        }
+        internal static string RETURN_DELETE {
+            get {
+                return ResourceManager.GetString("RETURN_DELETE", resourceCulture);
+            }
+        }
+        internal static string TROUBLESHOOT_EMS_ACCESSERROR {
+            get {
+                return ResourceManager.GetString("TROUBLESHOOT_EMS_ACCESSERROR", resourceCulture);
+            }
+        }
+        internal static string TROUBLESHOOT_EMS_TODISABLE {
+            get {
+                return ResourceManager.GetString("TROUBLESHOOT_EMS_TODISABLE", resourceCulture);
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SystemTuning.Controls;
 using NorroBex.Modules.SystemTuning.DataItem;
@@ -257,7 +258,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                         continue;
                     }
                     //実行できない場合は対象外
-                    if (_funcCallService.CanFuncExecute(SigmaFuncExecuteID.FUNCID_STUNING_EXECUTABLE, compId) != 0)
+                    if (_funcCallService.CanFuncExecute(SigmaFuncExecuteID.SystemTuning, compId) != 0)
                     {
                         continue;
                     }
@@ -358,7 +359,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                 // Any progress window still open is closed before a new one is created, so only
                 // one is ever shown.
                 _pwService.CloseProgressWindow((int)SigmaAppThreadID.THREADID_BASE);
-                _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                 _pwService.ShowProgressWindow();
                 // 調整軸アイテムの設定
                 if (!CreateBindingAxisItem(troubleList, out itemAxis))
@@ -389,7 +390,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
             //軸のロックを開始
             foreach (ItemSystemTuningAxis axis in itemAxis)
             {
-                _funcCallService.FunctionLock(SigmaFuncExecuteID.FUNCID_INPUT_ENABLE, axis.CompornentId);
+                _funcCallService.FunctionLock(SigmaFuncExecuteID.SystemTuning, axis.CompornentId);
             }
         }
 
@@ -438,7 +439,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
 
             try
             {
-                _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                 _pwService.ShowProgressWindow();
 
                 List<ItemCauseAndWorkaround> items = new List<ItemCauseAndWorkaround>();
@@ -513,7 +514,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     //トラブルシュート（リセット要求のチェックボックスのあるテーブルへの表示）
                     {
                         bool exit = false;
-                        if (!_DataModel.CheckSettingTuningress(target, out exit) && item.ParamCheckErrorState == 0)
+                        if (!_DataModel.CheckSettingTuningress(target, ref exit) && item.ParamCheckErrorState == 0)
                         {
                             troubleList = null;
                             return false;
@@ -532,7 +533,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                                 item.Cause = _resourceService.GetResourceString(_resxName, "TROUBLESHOOT_EMS_ACCESSERROR");
                                 continue;
                             }
-                            else if (_funcCallService.CanFuncExecute(SigmaFuncExecuteID.FUNCID_SETPARAM_TUNINGRESS, target) == 0)
+                            else if (_funcCallService.CanFuncExecute(SigmaFuncExecuteID.TuneLessParamID, target) == 0)
                             {
                                 //コンポーネントが非ビジーの場合
                                 item.ParamCheckErrorState = (uint)EMS.EMS_ERROR_AXISSTART_NG_TUNINGRESS;
@@ -555,7 +556,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                         bool bExist = false;
                         // The auto gain check runs for every axis, flagged or not, and a failed
                         // read aborts the whole addition.
-                        if (!_DataModel.CheckSettingAutoGain(target, out bExist))
+                        if (!_DataModel.CheckSettingAutoGain(target, ref bExist))
                         {
                             troubleList = null;
                             return false;
@@ -848,7 +849,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     viewitem.MasterFlg = false;
                     if (viewitem.ChangeModeCommand != null)
                     {
-                        viewitem.ChangeModeCommand.Execute();
+                        viewitem.ChangeModeCommand.Execute(null);
                     }
                 }
             }
@@ -877,7 +878,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                 viewitem.AxisCtrlEnabeld = false;
                 if (viewitem.ChangeModeCommand != null)
                 {
-                    viewitem.ChangeModeCommand.Execute();
+                    viewitem.ChangeModeCommand.Execute(null);
                 }
             }
 
@@ -900,7 +901,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     ItemSystemTuningAxis viewitem = _TuningAxises.FirstOrDefault(x => x.CompornentId == id);
                     if (viewitem != null && viewitem.ChangeModeCommand != null)
                     {
-                        viewitem.ChangeModeCommand.Execute();
+                        viewitem.ChangeModeCommand.Execute(null);
                     }
                 }
 
@@ -1011,7 +1012,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                         {
                             // プログレスバー
                             _pwService.CloseProgressWindow((int)SigmaAppThreadID.THREADID_BASE);
-                            _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                            _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                             _pwService.ShowProgressWindow();
 
                             // AutoLoop終了を通知する
@@ -1020,7 +1021,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                                 ItemSystemTuningAxis viewitem = _TuningAxises.FirstOrDefault(x => x.CompornentId == id);
                                 if (viewitem != null && viewitem.ChangeModeCommand != null)
                                 {
-                                    viewitem.ChangeModeCommand.Execute();
+                                    viewitem.ChangeModeCommand.Execute(null);
                                 }
                             }
 
@@ -1132,11 +1133,11 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
 
             switch (btnKind)
             {
-                case (uint)ItemSystemTuningAxis.TUNINGBTN_STATE.STATE_START:
+                case (uint)BtnId.Start:
                     Adj_Start(axisId);
                     break;
 
-                case (uint)ItemSystemTuningAxis.TUNINGBTN_STATE.STATE_COMPLETED:
+                case (uint)BtnId.Completion:
                     ItemSystemTuningAxis viewitem = _TuningAxises.FirstOrDefault(x => x.CompornentId == axisId);
                     // Completion is handled only for an axis that was actually started. Otherwise
                     // neither completion nor the auto parameter write prompt happens.
@@ -1147,11 +1148,11 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     }
                     break;
 
-                case (uint)ItemSystemTuningAxis.TUNINGBTN_STATE.STATE_RESET:
+                case (uint)BtnId.Reset:
                     Adj_Reinstate(axisId);
                     break;
 
-                case (uint)ItemSystemTuningAxis.TUNINGBTN_STATE.STATE_DELETEAXIS:
+                case (uint)BtnId.Error:
                     Error_DeleteAxis(axisId);
                     break;
             }
@@ -1180,7 +1181,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
             try
             {
                 // プログレスバー
-                _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                 _pwService.ShowProgressWindow();
 
                 if (IsSynchroMode == false)
@@ -1188,7 +1189,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     ItemSystemTuningAxis viewitem = _TuningAxises.FirstOrDefault(x => x.CompornentId == compId);
                     if (viewitem != null && viewitem.StartTuningCommand != null)
                     {
-                        viewitem.StartTuningCommand.Execute();
+                        viewitem.StartTuningCommand.Execute(null);
                     }
                 }
                 else
@@ -1214,7 +1215,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     {
                         if (icmd != null)
                         {
-                            icmd.Execute();
+                            icmd.Execute(null);
                         }
                     }
                 }
@@ -1235,7 +1236,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
             // プログレスバー
             try
             {
-                _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                 _pwService.ShowProgressWindow();
 
                 // 再起動促進処理対象軸クリア
@@ -1245,7 +1246,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     ItemSystemTuningAxis viewitem = _TuningAxises.FirstOrDefault(x => x.CompornentId == compId);
                     if (viewitem != null && viewitem.CompTuningCommand != null)
                     {
-                        viewitem.CompTuningCommand.Execute();
+                        viewitem.CompTuningCommand.Execute(null);
 
                         // 再起動促進処理対象軸
                         if (_DataModel.CheckMPWriteAutoParamNecessary(viewitem.ServoId) == true)
@@ -1280,7 +1281,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     {
                         if (icmd != null)
                         {
-                            icmd.Execute();
+                            icmd.Execute(null);
                         }
                     }
                 }
@@ -1300,7 +1301,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
             try
             {
                 // プログレスバー
-                _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                 _pwService.ShowProgressWindow();
 
                 if (IsSynchroMode == false)
@@ -1308,7 +1309,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     ItemSystemTuningAxis viewitem = _TuningAxises.FirstOrDefault(x => x.CompornentId == compId);
                     if (viewitem != null && viewitem.ResetTuningCommand != null)
                     {
-                        viewitem.ResetTuningCommand.Execute();
+                        viewitem.ResetTuningCommand.Execute(null);
                     }
                 }
                 else
@@ -1331,7 +1332,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     {
                         if (icmd != null)
                         {
-                            icmd.Execute();
+                            icmd.Execute(null);
                         }
                     }
                 }
@@ -1395,7 +1396,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                                 ItemSystemTuningAxis eItem = _TuningAxises.FirstOrDefault(x => x.CompornentId == compId);
                                 if (eItem != null && eItem.ErrorDeleteCommand != null)
                                 {
-                                    eItem.ErrorDeleteCommand.Execute();
+                                    eItem.ErrorDeleteCommand.Execute(null);
                                 }
                             }
                             //削除を行う
@@ -1452,7 +1453,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                             {
                                 if (viewitem.ErrorDeleteCommand != null)
                                 {
-                                    viewitem.ErrorDeleteCommand.Execute();
+                                    viewitem.ErrorDeleteCommand.Execute(null);
                                 }
                             }
                         }
@@ -1544,7 +1545,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
 
             try
             {
-                _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                 _pwService.ShowProgressWindow();
 
                 //調整モード変更通知イベント発行
@@ -1668,7 +1669,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     item.AxisCtrlEnabeld = false;
                     if (item.ChangeModeCommand != null)
                     {
-                        item.ChangeModeCommand.Execute();
+                        item.ChangeModeCommand.Execute(null);
                     }
                 }
             }
@@ -1857,7 +1858,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                 //プログレス表示
                 try
                 {
-                    _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                    _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                     _pwService.ShowProgressWindow();
                     //マスター軸の設定を同期対象軸に反映する
                     SyncroMaster(arg.CompornentId);
@@ -1963,7 +1964,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                     //プログレス表示
                     try
                     {
-                        _pwService.CreateProgressWindow(ProgressType.NORMAL);
+                        _pwService.CreateProgressWindow(ProgressType.APPLICATION);
                         _pwService.ShowProgressWindow();
 
                         SyncroMaster(masterAxisViewmodel.CompornentId);
@@ -2067,7 +2068,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
 
             // Unlocking runs even when no matching control was found, as long as the axis was in
             // _TuningAxises.
-            _funcCallService.FunctionUnlock(SigmaFuncExecuteID.FUNCID_INPUT_ENABLE, compId);
+            _funcCallService.FunctionUnlock(SigmaFuncExecuteID.SystemTuning, compId);
         }
 
         /// <summary>
@@ -2164,7 +2165,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                                 // The flag is cleared before the reset command runs, so the axis
                                 // counts as not started while its reset runs.
                                 torikesiItem.StartTuningFlg = false;
-                                torikesiItem.ResetTuningCommand.Execute();
+                                torikesiItem.ResetTuningCommand.Execute(null);
                             }
                         }
                     }
@@ -2764,7 +2765,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                 // Any component that cannot be reset stops the whole pass before this point. Every
                 // entry in resetList is therefore reset either by MechatroLink reset or by
                 // software reset.
-                _pwService.CreateProgressWindow(ProgressType.NORMAL, msgText);
+                _pwService.CreateProgressWindow(ProgressType.APPLICATION, msgText);
                 _pwService.ShowProgressWindow();
 
                 foreach (Tuple<uint, bool, bool> resetItem in resetList)
@@ -2795,7 +2796,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
 
                     // A USB-connected servo drops its connection on reset, so the connected device
                     // list is refreshed for that device type.
-                    if (_componentService.GetComponentDeviceType(resetItem.Item1) == ComponentInfo.DeviceTypeNum.SIGMA_USB_Servo)
+                    if (_componentService.GetComponentDeviceType(resetItem.Item1) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                     {
                         _DataModel.UpdateConnectUSBDevice();
                     }
@@ -2854,7 +2855,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                 do
                 {
                     Thread.Sleep(200);  // [ms]
-                    if (!_DataModel.SResetExecuteComplete(nComponentID, out state, out emtype, true))
+                    if (!_DataModel.SResetExecuteComplete(nComponentID, ref state, ref emtype, true))
                     {
                         return ret;
                     }

@@ -355,6 +355,40 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
             }
         }
 
+        private DelegateCommand _MasterCheckCommand = null;
+        /// <summary>
+        /// マスターチェックボックス押下コマンド
+        /// </summary>
+        public ICommand MasterCheckCommand
+        {
+            get
+            {
+                if (_MasterCheckCommand == null)
+                {
+                    _MasterCheckCommand = new DelegateCommand(ClickMasterCheck);
+                }
+
+                return _MasterCheckCommand;
+            }
+        }
+
+        private DelegateCommand _AxisCheckCommand = null;
+        /// <summary>
+        /// 軸チェックボックス押下コマンド
+        /// </summary>
+        public ICommand AxisCheckCommand
+        {
+            get
+            {
+                if (_AxisCheckCommand == null)
+                {
+                    _AxisCheckCommand = new DelegateCommand(ClickAxisCheck);
+                }
+
+                return _AxisCheckCommand;
+            }
+        }
+
         #endregion コマンド
 
         #region プロパティ
@@ -1582,6 +1616,33 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
         private void ClickCompBtn()
         {
             _eventAggregator.GetEvent<TuningBtnEvents>().Publish(new TuningBtnEventArgs() { CompornentId = CompornentId, BtnKind = (uint)BtnId.Completion });
+        }
+
+        /// <summary>
+        /// マスターチェックボックス（同期調整のマスター軸を画面へ通知）
+        /// </summary>
+        private void ClickMasterCheck()
+        {
+            if (_AxisInfo == null) return;
+
+            _AxisInfo.MasterFlg = MasterCheck;
+            if (_AxisInfo.MasterAxisSelectedCommand != null)
+            {
+                _AxisInfo.MasterAxisSelectedCommand.Execute(new AxisSelectedEventArgs() { CompornentId = CompornentId, IsCheck = MasterCheck });
+            }
+        }
+
+        /// <summary>
+        /// 軸チェックボックス（同期調整の対象軸を画面へ通知）
+        /// </summary>
+        private void ClickAxisCheck()
+        {
+            if (_AxisInfo == null) return;
+
+            if (_AxisInfo.AxisSelectedCommand != null)
+            {
+                _AxisInfo.AxisSelectedCommand.Execute(new AxisSelectedEventArgs() { CompornentId = CompornentId, IsCheck = AxisCheck });
+            }
         }
 
         /// <summary>

@@ -194,6 +194,9 @@ namespace NorroBex.Modules.TableEdit.DataItem
 
         public int RowNumber { get; set; }
 
+        // 並び順（テーブル、行、列の順）
+        public long SortKey => ((long)TableNumber << 32) | ((long)(ushort)RowNumber << 16) | (ushort)ColumnNumber;
+
         public int IsReadOnly { get; set; }
 
         private bool _editFlg;

@@ -1,5 +1,4 @@
 using Microsoft.Practices.Prism.Commands;
-using NorroBex.Modules.Base.Prism;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Views;
 using System;

@@ -1,4 +1,3 @@
-using NorroBex.Modules.Base.Prism;
 using NorroBex.Modules.TableEdit.DataItem;
 using System;
 using System.Windows.Input;

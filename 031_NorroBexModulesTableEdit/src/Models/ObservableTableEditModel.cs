@@ -19,7 +19,7 @@ using NorroBex.Modules.TableEdit.Interface;
 using NorroBex.Modules.TableEdit.Properties;
 using NorroBex.Infrastructure.Interfaces;
 
-using TableEditModel;
+using static NorroBex.Modules.TableEdit.Models.TableEditModel;
 
 
 namespace NorroBex.Modules.TableEdit.Models
@@ -440,7 +440,7 @@ namespace NorroBex.Modules.TableEdit.Models
                 // components are not begun, and the caller gets the last result.
                 if (this.OpenMode == 0)//ファンクション実行
                 {
-                    this._functionService.FunctionLock(SigmaFuncExecuteID.TableEditDlg, uiComponent);
+                    this._functionService.FunctionLock(SigmaFuncExecuteID.TableEdit, uiComponent);
                 }
                 ret = _functionServo.YeTableEditBeginIF(uiComponent);
                 if (ret == 0) break;
@@ -459,8 +459,8 @@ namespace NorroBex.Modules.TableEdit.Models
                 ret = _functionServo.YeTableEditEndIF(uiComponent);
                 if (this.OpenMode == 0)//ファンクション実行
                 {
-                    this._functionService.FunctionUnlock(SigmaFuncExecuteID.TableEditDlg, uiComponent);
-                    this._functionService.FuncExit(SigmaFuncExecuteID.TableEditDlg, uiComponent);
+                    this._functionService.FunctionUnlock(SigmaFuncExecuteID.TableEdit, uiComponent);
+                    this._functionService.FuncExit(SigmaFuncExecuteID.TableEdit, uiComponent);
                 }
 
                 if (ret == 0) break;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Interface;
-using NorroBex.Modules.TableEdit.DataItem.ItemTableEditLayoutXml;
+using static NorroBex.Modules.TableEdit.DataItem.ItemTableEditLayoutXml;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;

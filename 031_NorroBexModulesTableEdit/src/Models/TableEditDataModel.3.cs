@@ -338,7 +338,7 @@ namespace NorroBex.Modules.TableEdit.Models
             List<ItemParameterEditValue> list = null;
             var extractedVals =
                 AxisEditDict.Keys.Where(itemParam => itemParam.FrameNumber == frameNo).OrderBy(itemParam => itemParam.SortKey).
-                    GroupBy(item => item.NonvolatileAddressValidBit, item => item, (key, items) => GetParameterJoinedNibble(items.First()));
+                    GroupBy(item => item.NonvolatileAddress, item => item, (key, items) => GetParameterJoinedNibble(items.First()));
 
             // An empty result also gives null here.
             if (extractedVals != null && extractedVals.Count() > 0)
@@ -382,8 +382,8 @@ namespace NorroBex.Modules.TableEdit.Models
             var extractedVals =
                 AxisEditDict.Keys.Where(
                     itemParam =>
-                    itemParam.ComponentId == componentId && itemParam.frame_no == frameNum &&
-                    itemParam.table_no == tableNum && itemParam.column_number == column_number)
+                    itemParam.ComponentId == componentId && itemParam.FrameNumber == frameNum &&
+                    itemParam.TableNumber == tableNum && itemParam.ColumnNumber == column_number)
                     .OrderBy(itemParam => itemParam.SortKey);
             // Null is returned on no match, which also holds for an empty result.
             if (extractedVals != null && extractedVals.Count() > 0) list = new List<ItemParameterEditValue>(extractedVals);
@@ -439,8 +439,8 @@ namespace NorroBex.Modules.TableEdit.Models
         {
             List<ItemParameterEditValue> list = null;
             var extractedVals =
-                AxisEditDict.Keys.Where(itemParam => itemParam.FrameNumber == frameNo).OrderBy(itemParam => itemParam.SortKey).
-                    GroupBy(item => item.NonvolatileAddressValidBit, item => item, (key, items) => GetParameterJoinedNibble(items.First()));
+                AxisEditDict.Keys.Where(itemParam => itemParam.FrameNumber == frameNo && itemParam.EditFlg).OrderBy(itemParam => itemParam.SortKey).
+                    GroupBy(item => item.NonvolatileAddress, item => item, (key, items) => GetParameterJoinedNibble(items.First()));
 
             if (extractedVals != null)
             {
@@ -466,8 +466,8 @@ namespace NorroBex.Modules.TableEdit.Models
                 AxisEditDict.Keys.Where(
                     itemParam =>
                     itemParam.FrameNumber == frameNumber && itemParam.TableNumber == tableNumber &&
-                    itemParam.Column == columnNumber && itemParam.Row == rowNumber && itemParam.ComponentId == componentId &&
-                    itemParam.ParamId == paramId);
+                    itemParam.ColumnNumber == columnNumber && itemParam.RowNumber == rowNumber && itemParam.ComponentId == componentId &&
+                    itemParam.ParameterId == paramId);
             if (extractedVals != null)
             {
                 var extractList = new List<ItemParameterEditValue>(extractedVals);
@@ -509,7 +509,7 @@ namespace NorroBex.Modules.TableEdit.Models
         {
             List<ItemParameterEditValue> list = null;
             var extractedVals =
-                AxisEditDict.Keys.Where(itemParam => itemParam.ComponentId == componentId && itemParam.ParamId == paramId).OrderBy(
+                AxisEditDict.Keys.Where(itemParam => itemParam.ComponentId == componentId && itemParam.ParameterId == paramId).OrderBy(
                     itemParam => itemParam.NonvolatileAddressOffsetBit);
 
             if (extractedVals != null)
@@ -529,8 +529,8 @@ namespace NorroBex.Modules.TableEdit.Models
         {
             switch (factor)
             {
-                // A half edit clears both flags whatever their state.
-                case E_UPDATE_FACTOR.HALFEDIT:
+                // An initialisation clears both flags whatever their state.
+                case E_UPDATE_FACTOR.INIT:
                     cell.EditFlg = false;
                     cell.NeedFlashFlg = false;
                     break;

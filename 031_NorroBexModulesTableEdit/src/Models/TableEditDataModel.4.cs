@@ -11,13 +11,7 @@ using System.Windows.Controls;
 
 // アプリケーション固有モジュール
 using NorroBex.Modules.TableEdit.DataItem;
-using NorroBex.Modules.TableEdit.TableEditItem;
-using NorroBex.Modules.TableEdit.TableEditCollex;
-using NorroBex.Modules.TableEdit.ExternalSource;
 using NorroBex.Modules.TableEdit.Interface;
-using NorroBex.Modules.TableEdit.InitParam;
-using NorroBex.Modules.TableEdit.DataControl;
-using NorroBex.Modules.TableEdit.UseCase;
 using NorroBex.Modules.TableEdit.Views;
 
 // インフラモジュール
@@ -610,7 +604,7 @@ namespace NorroBex.Modules.TableEdit.Models
                     .InvokeAsync(
                         () => {
                             progressMsg = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                            _pwService.ChangeTypeProgressWindow(ProgressType.ParameterReflect, progressMsg, true, true, false);
+                            _pwService.ChangeTypeProgressWindow(ProgressType.SERVO_TO_PC, progressMsg, true, true, false);
                             // The window is closed before the caller's finished handler runs.
                             rc = ReadServoAllParam(frameNo,
                                     () => {
@@ -762,7 +756,7 @@ namespace NorroBex.Modules.TableEdit.Models
 
             SlotRegisterData serviceTableEditRegister
                = GetTableEditFileSlotRegisterData(componentId,
-                    EvlavanServoTableEditSlotRegisterSOURCE.OPERATING_TABLE, false);
+                    EvlavanServoTableEditSlotRegisterSOURCE.SERVO, false);
 
             // Axis frames are numbered by their order in the frame list. The common frame is not
             // counted, so the axis index of a frame is the number of axis frames before it.

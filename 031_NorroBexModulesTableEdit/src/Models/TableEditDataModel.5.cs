@@ -32,14 +32,14 @@ namespace NorroBex.Modules.TableEdit.Models
 
             switch (status)
             {
-                case ExcutiveStatus.STAT_NORMAL:
+                case ExcutiveStatus.Ready:
                 // Normal and in-progress statuses need no message.
-                case ExcutiveStatus.ERR_TABLEEDIT_CONTINUE:
-                case ExcutiveStatus.ERR_TABLEEDIT_FINISH:
+                case ExcutiveStatus.Execute:
+                case ExcutiveStatus.End:
                     break;
 
-                case ExcutiveStatus.ERR_TABLEEDIT_OUTOFRANGE:
-                case ExcutiveStatus.ERR_TABLEEDIT_SUMOVER:
+                case ExcutiveStatus.DATA_RANGE_ERR:
+                case ExcutiveStatus.DATA_ERR:
 
                     // 書き込みエラーが発生したパラメーターのアドレスを求める
 
@@ -183,14 +183,14 @@ namespace NorroBex.Modules.TableEdit.Models
 
                         switch (status)
                         {
-                            case ExcutiveStatus.STAT_NORMAL:
-                            case ExcutiveStatus.ERR_TABLEEDIT_CONTINUE:
+                            case ExcutiveStatus.Ready:
+                            case ExcutiveStatus.Execute:
                                 // write値必要数分受け取る
                                 break;
 
-                            // FINISH is the only status that advances the progress count and runs
-                            // the finished callback. CONTINUE and NORMAL wait for more callbacks.
-                            case ExcutiveStatus.ERR_TABLEEDIT_FINISH:
+                            // End is the only status that advances the progress count and runs the
+                            // finished callback. Execute and Ready wait for more callbacks.
+                            case ExcutiveStatus.End:
                                 _pwService.AxisCountUp();
                                 if (finished != null)
                                 {
@@ -771,10 +771,10 @@ namespace NorroBex.Modules.TableEdit.Models
             }
 
             // ツールから取得したシステムパラメータ内のデータ(比較元)を格納する
-            SlotRegisterData slot_com = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.DB02_TYPE_EXE, false);
+            SlotRegisterData slot_com = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.DB, false);
 
             // システムパラメータ格納先ファイルからDB領域取得(比較先)
-            SlotRegisterData slot_calc = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.DB02_TYPE_USER_CPU, false);
+            SlotRegisterData slot_calc = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.SERVO, false);
 
             // A difference in any start address or in the axis offset means the layouts differ
             // outright, and this takes priority over the size checks.

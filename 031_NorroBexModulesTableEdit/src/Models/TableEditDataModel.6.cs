@@ -1,7 +1,7 @@
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Interface;
-using NorroBex.Modules.TableEdit.TableEditModel;
+using static NorroBex.Modules.TableEdit.Models.TableEditModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -264,7 +264,7 @@ namespace NorroBex.Modules.TableEdit.Models
                 {
                     // Check byte units
                     byte byDumpMagni = 1;
-                    SlotRegisterData dumpRegData = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.EVLAVAN_SERVO_ONLINE, false);
+                    SlotRegisterData dumpRegData = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.SERVO, false);
                     if (0 != dumpRegData.com_start_addr)
                     {
                         // Start addresses below 2^31 make each dump unit take two bytes, so twice
@@ -528,7 +528,7 @@ namespace NorroBex.Modules.TableEdit.Models
             // Read parameter
             SlotRegisterData slotData = new SlotRegisterData();
             byte byDumpMagni = 1;
-            slotData = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.EVLAVAN_SERVO_ONLINE, false);
+            slotData = GetTableEditFileSlotRegisterData(componentId, EvlavanServoTableEditSlotRegisterSOURCE.SERVO, false);
             if (0 != slotData.com_start_addr)
             {
                 byDumpMagni = (slotData.com_start_addr < (1u << 31)) ? (byte)2 : byDumpMagni;
@@ -766,7 +766,7 @@ namespace NorroBex.Modules.TableEdit.Models
             }
 
             // Set data slot registration information
-            SlotRegisterData registerData = GetTableEditFileSlotRegisterData(axisIdList[0], EvlavanServoTableEditSlotRegisterSOURCE.EVLAVAN_SERVO_ONLINE, false);
+            SlotRegisterData registerData = GetTableEditFileSlotRegisterData(axisIdList[0], EvlavanServoTableEditSlotRegisterSOURCE.SERVO, false);
             readWriteData.SetSlotInfo(registerData);
 
             // Set the flash dump information of each axis
@@ -1111,7 +1111,7 @@ namespace NorroBex.Modules.TableEdit.Models
 
             retVal = _functionServo.YeGetPrmInitValueBatchIF(
                 componentId,
-                (ushort)YEFNCSERVO.MESSAGE_CODE.ML_TABLEEDIT_INITPRMSET,
+                TableEditCommon.IDM_SIGMA_USERCONST,
                 (ushort)0,
                 (ushort)0,
                 (ushort)iniValueCount,
@@ -1131,7 +1131,7 @@ namespace NorroBex.Modules.TableEdit.Models
                     // Parameter Initial value Batch acquisition End monitoring
                     retVal = _functionServo.YeGetPrmInitValueBatchCompleteIF(
                         componentId,
-                        (ushort)YEFNCSERVO.MESSAGE_CODE.ML_TABLEEDIT_INITPRMSET,
+                        TableEditCommon.IDM_SIGMA_USERCONST,
                         ref execState,
                         ref startCount);
 

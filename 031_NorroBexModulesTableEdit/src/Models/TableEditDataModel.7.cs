@@ -1,12 +1,9 @@
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Mvvm;
 using Microsoft.Practices.Unity;
-using NorroBex.Infrastructure.Helper;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.TableEdit.Commons;
 using NorroBex.Modules.TableEdit.Controls;
 using NorroBex.Modules.TableEdit.DataItem;
-using NorroBex.Modules.TableEdit.Helpers;
 using NorroBex.Modules.TableEdit.Interface;
 using System;
 using System.Collections.Generic;
@@ -37,20 +34,20 @@ namespace NorroBex.Modules.TableEdit.Models
             // touching the drive.
             if (FunctionNo != 1)
             {
-                return (int)E_YeTAPI_Result.YeTAPI_SUCCESS;
+                return TableEditCommon.YE_OK;
             }
 
             // An offline component has no live parameters to check, so it passes.
             if (_componentService.GetComponentIsOnline(compID) == false)
             {
-                return (int)E_YeTAPI_Result.YeTAPI_SUCCESS;
+                return TableEditCommon.YE_OK;
             }
 
             EvlavanServoAXIS_INFO axisInfo = _componentService.GetComponentAxisInfo(compID);
             // Only series IDs 13 and 14 are checked; any other series returns success at once.
             if (axisInfo.lSeriesID != 14 && axisInfo.lSeriesID != 13)
             {
-                return (int)E_YeTAPI_Result.YeTAPI_SUCCESS;
+                return TableEditCommon.YE_OK;
             }
 
             var axisComponentId = new List<uint>();
@@ -70,7 +67,7 @@ namespace NorroBex.Modules.TableEdit.Models
             // dialog is never shown.
             if (view.ParamChangeWindowModel.checkParamChangeView(551, 283))
             {
-                return (int)E_YeTAPI_Result.YeTAPI_SUCCESS;
+                return TableEditCommon.YE_OK;
             }
 
             // Modal dialog; OKFlg is read only after the user closes it.
@@ -170,7 +167,7 @@ namespace NorroBex.Modules.TableEdit.Models
             else//online
             {
                 // A failed read from the drive gives an empty comment, never a partial one.
-                if (_functionServo.YeGetAxisNameIF(componentId, ref comment, ref ret) != (UInt32)E_YeTAPI_Result.YeTAPI_SUCCESS)
+                if (_functionServo.YeGetAxisNameIF(componentId, ref comment, ref ret) != (UInt32)TableEditCommon.YE_OK)
                 {
                     comment = string.Empty;
                 }

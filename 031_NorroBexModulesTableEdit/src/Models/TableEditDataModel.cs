@@ -135,7 +135,7 @@ namespace NorroBex.Modules.TableEdit.Models {
             if(itemHeader.OnFlg) {
                 // 全工数読み込み時 (プログレスウィンドウ表示する)
                 string progressTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                _pwService.CreateProgressWindow(ProgressType.LANGUAGE, progressTitle, true, true, false);
+                _pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, progressTitle, true, true, false);
                 _pwService.SetMaxCount(1, (int)TableEditModelData._root._frames._num, 1);
                 _pwService.ShowProgressWindow();
 

@@ -116,7 +116,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 myUserControl._root.Background = _brValue;
 
             // スイッチデータの場合は、単位を16進数にして表示する。 0xは頭に付けない。
-            if (rowdat.DispType == (int)ParaGridRowType.SwData && rowdat.ReadErrFlg == false)
+            if (rowdat.DispType == TableEditCommon.DISP_TYPE_HEX && rowdat.ReadErrFlg == false)
             {
                 // The " H" suffix is added only when the read succeeded, so an error text is shown
                 // without it.

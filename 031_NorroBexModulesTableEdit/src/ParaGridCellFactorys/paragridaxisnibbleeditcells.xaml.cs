@@ -24,7 +24,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
             string defVal = rowdat.GetDispVal();
             _txtVal.Text = rowdat.GetDispVal();
             _data.SettingRangeVal = rowdat.GetDispMinVal() + " - " + rowdat.GetDispMaxVal();
-            _data.DefInitVal = rowdat.GetInitialDispVal();
+            _data.DefInitVal = rowdat.GetInitialDispVal(false, string.Empty);
             // This editor never shows a converted-value line, only the range and the default.
             _data.SettingVisible = "Collapsed";
             _Item.Add(_data);

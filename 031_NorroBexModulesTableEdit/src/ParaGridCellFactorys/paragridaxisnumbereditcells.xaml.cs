@@ -38,7 +38,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
             _txtVal.Text = rowdat.GetDispVal();
 
             _data.SettingRangeVal = rowdat.GetDispMinVal() + " - " + rowdat.GetDispMaxVal();
-            _data.DefInitVal = rowdat.GetInitialDispVal();
+            _data.DefInitVal = rowdat.GetInitialDispVal(false, string.Empty);
 
             // With no unit, the converted-value line is hidden and no TextChanged handler is
             // attached.

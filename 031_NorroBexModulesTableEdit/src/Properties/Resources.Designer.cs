@@ -1085,6 +1085,12 @@ namespace NorroBex.Modules.TableEdit.Properties {
             }
         }
         
+        public static string TABLEEDIT_TITLE {
+            get {
+                return ResourceManager.GetString("TABLEEDIT_TITLE", resourceCulture);
+            }
+        }
+        
         public static string TOOLTIP_DESCRIPTION_COMPARE_BASE {
             get {
                 return ResourceManager.GetString("TOOLTIP_DESCRIPTION_COMPARE_BASE", resourceCulture);

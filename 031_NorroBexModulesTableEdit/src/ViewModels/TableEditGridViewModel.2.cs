@@ -3,7 +3,7 @@ using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Mvvm;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Interface;
-using NorroBex.Modules.TableEdit.Models.TableEditModel;
+using static NorroBex.Modules.TableEdit.Models.TableEditModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

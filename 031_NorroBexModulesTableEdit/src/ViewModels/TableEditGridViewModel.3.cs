@@ -248,7 +248,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
 
             // Ctrl+V pastes a tab and newline separated block, starting at the first selected cell
             // and moving right and down.
-            if (e.Key == Key.V && KeyboardUtil.Ctrl)
+            if (e.Key == Key.V && (Keyboard.Modifiers & ModifierKeys.Control) != 0)
             {
                 if (sender is C1FlexGrid)
                 {

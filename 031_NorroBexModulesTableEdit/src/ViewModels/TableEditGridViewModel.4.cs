@@ -16,8 +16,6 @@ using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Interface;
 using NorroBex.Modules.TableEdit.ParaGridCellFactorys;
 using NorroBex.Modules.TableEdit.Views;
-using NorroBex.UP.Setup.Infrastructure.CommunicationModule;
-using NorroBex.UP.Setup.Infrastructure.Mapping;
 
 namespace NorroBex.Modules.TableEdit.ViewModels
 {
@@ -571,18 +569,18 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                                         // open.
                                         if (!string.IsNullOrEmpty(userConst) && userConst.Equals(pString))
                                         {
-                                            rowItem.DispUserConstant = this._MARK_OPEN + p.UserConstant;
+                                            rowItem.DispUserConstant = _MARK_OPEN + p.UserConstant;
                                             rowItem.ClassHeadOpenFlg = true;
                                         }
                                         else if (this._NowSelectCol != this._OldSelectCol)
                                         {
                                             if (rowItem.ClassHeadOpenFlg)
                                             {
-                                                rowItem.DispUserConstant = this._MARK_OPEN + p.UserConstant;
+                                                rowItem.DispUserConstant = _MARK_OPEN + p.UserConstant;
                                             }
                                             else
                                             {
-                                                rowItem.DispUserConstant = this._MARK_CLOSE + p.UserConstant;
+                                                rowItem.DispUserConstant = _MARK_CLOSE + p.UserConstant;
                                             }
                                         }
                                     }

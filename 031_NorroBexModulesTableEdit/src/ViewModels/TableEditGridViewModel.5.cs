@@ -14,7 +14,8 @@ using Xceed.Wpf.AvalonDock.Layout;
 using System.Windows.Controls;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.TableEdit.Models.TableEditModel;
+using NorroBex.Modules.TableEdit.Models;
+using static NorroBex.Modules.TableEdit.Models.TableEditModel;
 using NorroBex.Modules.TableEdit.Interface;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.ParaGridCellFactorys;
@@ -456,6 +457,10 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 case (int)TableEditCommon.TableEditMenuSecondDef.FILE_IMPORT_USRS:
                     Menu_File_Import_Usrs();
                     break;
+                //メニュー：ファイル入出力-ファイルインポート（選択軸）
+                case (int)TableEditCommon.TableEditMenuSecondDef.FILE_IMPORT_USR:
+                    Menu_File_Import_Usr();
+                    break;
                 //メニュー：ファイル入出力-ファイルエクスポート（ユーザ定数）
                 case (int)TableEditCommon.TableEditMenuSecondDef.FILE_EXPORT_USRS:
                     Menu_File_Export_Usrs();
@@ -514,7 +519,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             // completes.
             _ProcessRunningFlg = true;
             string sTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-            _pwService.CreateProgressWindow(ProgressType.Prog_TableEdit_ReadAll, sTitle, true, true);
+            _pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, sTitle, true, true);
             _pwService.SetMaxCount(1, 1, 1);
             _pwService.ShowProgressWindow();
 
@@ -544,7 +549,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
 
             string sTitle;
             sTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-            _pwService.CreateProgressWindow(ProgressType.Prog_TableEdit_WriteSelect, sTitle, true, true);
+            _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, sTitle, true, true);
             _pwService.SetMaxCount(1, 1, 1);
             _pwService.ShowProgressWindow();
             _observableTableEditModel.WriteEditParameter(tabNo, FinishedReadWrite);
@@ -564,7 +569,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
 
             string sTitle;
             sTitle = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-            _pwService.CreateProgressWindow(ProgressType.Prog_TableEdit_WriteSelect, sTitle, true, true);
+            _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, sTitle, true, true);
             _pwService.SetMaxCount(1, 1, 1);
             _pwService.ShowProgressWindow();
             _observableTableEditModel.WriteAllParameter(tabNo, FinishedReadWrite);
@@ -611,7 +616,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
 
             _ProcessRunningFlg = true;
 
-            _pwService.CreateProgressWindow(ProgressType.Prog_NoBar, "", false, false);
+            _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false);
             _pwService.ShowProgressWindow();
 
             // The flash write is sent to the header component, not per tab.
@@ -642,7 +647,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 List<UInt32> framelist = _componentService.GetComponentList(parentCmpId);
 
                 // ファイルオープンダイアログOKで実行
-                if (ShowFileOpenDialog(TableEditFileType.Import, ref filePath))
+                if (ShowFileOpenDialog(TableEditFileType.Default, ref filePath))
                 {
 
                     if (!_observableTableEditModel.CheckImportFileType(filePath))
@@ -656,7 +661,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                         string sMsg2 = _resourceService.GetResourceString(_resxName, "MB_CONF_IMPORT_EXP");
                         if (_msgboxService.ShowMsg(sMsg2, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
                         {
-                            _pwService.CreateProgressWindow(ProgressType.Prog_NoBar, "", false, false);
+                            _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false);
                             _pwService.ShowProgressWindow();
                             // lstFrameCmpId receives the frames the file actually loaded; only
                             // those are refreshed and marked for saving.
@@ -720,7 +725,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             if (GetHeaderComponentId(out frameCmpId))
             {
                 // ファイルオープンダイアログOKで実行
-                if (ShowFileOpenDialog(TableEditFileType.Import, ref filePath))
+                if (ShowFileOpenDialog(TableEditFileType.Default, ref filePath))
                 {
 
                     if (!_observableTableEditModel.CheckImportFileType(filePath))
@@ -734,7 +739,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                         string sMsg2 = _resourceService.GetResourceString(_resxName, "MB_CONF_IMPORT_EXP");
                         if (_msgboxService.ShowMsg(sMsg2, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
                         {
-                            _pwService.CreateProgressWindow(ProgressType.Prog_NoBar, "", false, false);
+                            _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false);
                             _pwService.ShowProgressWindow();
                             // The frames loaded are returned in lstFrameCmpId and each is marked
                             // as needing a project save.
@@ -761,7 +766,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
         {
             bool retFlg = false;
             System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog();
-            if (fileType == TableEditFileType.Import)
+            if (fileType == TableEditFileType.Default)
             {
                 // Only the import file type sets the extension filter.
                 ofd.Filter = _observableTableEditModel.FILEEXTENSION_FILTER;
@@ -831,9 +836,9 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                     }
 
                     // ファイルセーブダイアログOKで実行
-                    if (continueFlg && ShowFileSaveDialog(TableEditFileType.Import, parentCmpId, out filePath, out commentList))
+                    if (continueFlg && ShowFileSaveDialog(TableEditFileType.Default, parentCmpId, out filePath, out commentList))
                     {
-                        _pwService.CreateProgressWindow(ProgressType.Prog_NoBar, "", false, false);
+                        _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false);
                         _pwService.ShowProgressWindow();
 
                         _observableTableEditModel.TableEditFileExport(filePath, parentCmpId, commentList, isUpFlg, editFlg);
@@ -864,7 +869,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             }
 
 
-            if (fileType == TableEditFileType.Import)
+            if (fileType == TableEditFileType.Default)
             {
                 sfd.Filter = _observableTableEditModel.FILEEXTENSION_FILTER;
             }

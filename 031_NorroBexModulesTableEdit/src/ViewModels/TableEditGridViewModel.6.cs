@@ -56,7 +56,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 // save for all components, not just the declined ones.
                 if (bRet)
                 {
-                    _pwService.CreateProgressWindow(ProgressType.Not, "", false, false, false);
+                    _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false, false);
                     _pwService.ShowProgressWindow();
 
                     // 保存処理
@@ -197,7 +197,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
         {
             _ProcessRunningFlg = true;
 
-            _pwService.CreateProgressWindow(ProgressType.Not, "", false, false, false);
+            _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false, false);
             _pwService.ShowProgressWindow();
 
             // Only a result of 1 counts as a successful read. After that, every related component
@@ -230,7 +230,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
         {
             _ProcessRunningFlg = true;
 
-            _pwService.CreateProgressWindow(ProgressType.Not, "", false, false, false);
+            _pwService.CreateProgressWindow(ProgressType.APPLICATION, "", false, false, false);
             _pwService.ShowProgressWindow();
 
             // プロジェクトを削除する
@@ -269,7 +269,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             {
                 _ProcessRunningFlg = true;
 
-                _pwService.CreateProgressWindow(ProgressType.Init, "", true, false, false);
+                _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, "", true, false, false);
                 _pwService.SetMaxCount(1, 1, 1);
 
                 //初期化実行
@@ -341,7 +341,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                     _ProcessRunningFlg = true;
 
                     string resName = _resourceService.GetResourceString(_resxName, "PROGRESS_READ_TITLE");
-                    _pwService.CreateProgressWindow(ProgressType.Read, resName, true, true, false);
+                    _pwService.CreateProgressWindow(ProgressType.SERVO_TO_PC, resName, true, true, false);
                     _pwService.SetMaxCount(1, 1, 1);
                     _pwService.ShowProgressWindow();
 
@@ -373,7 +373,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 _ProcessRunningFlg = true;
 
                 string resName = _resourceService.GetResourceString(_resxName, "PROGRESS_WRITE_TITLE");
-                _pwService.CreateProgressWindow(ProgressType.Write, resName, true, true, false);
+                _pwService.CreateProgressWindow(ProgressType.PC_TO_SERVO, resName, true, true, false);
                 _pwService.SetMaxCount(1, 1, 1);
                 _pwService.ShowProgressWindow();
 

@@ -1,6 +1,6 @@
 using C1.WPF;
 using C1.WPF.FlexGrid;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.TableEdit.Controls;
 using NorroBex.Modules.TableEdit.DataItem;
@@ -238,7 +238,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             List<uint> servoCmpIdList = null;
 
             // Configモードのみ確認
-            if (_openMode != (int)ViewMode.Mode_Monitor)
+            if (_openMode != TableEditCommon.OPEN_MODE_VIEWER)
             {
                 // Servo names are collected without duplicates, so a servo with several flagged
                 // components is listed once.

@@ -1,18 +1,12 @@
 using C1.WPF;
 using C1.WPF.FlexGrid;
-using NorroBex.Infrastructure.Common;
-using NorroBex.Infrastructure.Constants;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
-using NorroBex.Infrastructure.Events.ModuleApplicationEvents;
-using NorroBex.Infrastructure.Events.ModuleApplicationEvents.TableEdit;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Modules.TableEdit.Comon;
-using NorroBex.Modules.TableEdit.Constants;
 using NorroBex.Modules.TableEdit.Controls;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Interface;
 using NorroBex.Modules.TableEdit.Models;
-using NorroBex.Modules.TableEdit.Models.TableEditModel;
+using static NorroBex.Modules.TableEdit.Models.TableEditModel;
 using NorroBex.Modules.TableEdit.ParaGridCellFactorys;
 using NorroBex.Modules.TableEdit.Utility;
 using NorroBex.Modules.TableEdit.Views;
@@ -516,7 +510,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             TableEditModel_Form form = itemMixedTable._root;
             int axisCount = 0;
             ItemParameterHeader[] axisHeaderItems = _observableTableEditModel.DictAxisInfo.Values.ToArray();
-            _frameTabControl = new C1TabControl();
+            FrameTabControl = new C1TabControl();
             uint framenum = form._frames._num;
             _tableTabControl = new C1TabControl[framenum];
             for (int n = 0; n < framenum; n++)

@@ -1,4 +1,4 @@
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.TableEdit.DataItem;
 using NorroBex.Modules.TableEdit.Interface;
@@ -38,7 +38,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             {
                 // Monitor mode fixes the viewer tab name and hides servo-only items. Setting
                 // another mode later does not restore them.
-                if (value == (int)ViewMode.Mode_Monitor)
+                if (value == TableEditCommon.OPEN_MODE_VIEWER)
                 {
                     // Viewerで起動
                     ServoTabNm = _resourceService.GetResourceString("NorroBex.Modules.TableEdit.Properties.Resources", "MENU_TAB_VIEWER");
@@ -129,10 +129,10 @@ namespace NorroBex.Modules.TableEdit.ViewModels
         {
             switch (OpenMode)
             {
-                case (int)ViewMode.Mode_Config:
+                case TableEditCommon.OPEN_MODE_USUALLY:
                     ServoTabNm = _observableTableEditModel.ServoInfo.ServoName;
                     break;
-                case (int)ViewMode.Mode_Monitor:
+                case TableEditCommon.OPEN_MODE_VIEWER:
                     // Every "0000-" in the name is removed, not only a leading one.
                     ServoTabNm = _observableTableEditModel.ServoInfo.ServoName.Replace("0000-", string.Empty);
                     break;
@@ -149,10 +149,10 @@ namespace NorroBex.Modules.TableEdit.ViewModels
         {
             switch (OpenMode)
             {
-                case (int)ViewMode.Mode_Config:
+                case TableEditCommon.OPEN_MODE_USUALLY:
                     ServoTabNm = _resourceService.GetResourceString("NorroBex.Modules.TableEdit.Properties.Resources", "MENU_TAB_USUALLY");
                     break;
-                case (int)ViewMode.Mode_Monitor:
+                case TableEditCommon.OPEN_MODE_VIEWER:
                     ServoTabNm = _resourceService.GetResourceString("NorroBex.Modules.TableEdit.Properties.Resources", "MENU_TAB_VIEWER");
                     break;
                 default:

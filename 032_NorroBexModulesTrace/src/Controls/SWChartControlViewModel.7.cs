@@ -132,7 +132,7 @@ namespace NorroBex.Modules.Trace.Controls
         /// <summary>接点のゼロ位置</summary>
         public List<int> IOZeroPosi = new List<int>();
 
-        private List<ItemSWRangeComboInfo> _RangeComboInfo;
+        private List<ItemSWRangeComboInfo> _RangeComboInfo = new List<ItemSWRangeComboInfo>();
         public List<ItemSWRangeComboInfo> RangeComboInfo { get { return _RangeComboInfo; } set { SetProperty(ref _RangeComboInfo, value); } }
 
         private ItemSWRangeComboInfo _XRangeComboInfo;

@@ -91,26 +91,6 @@ namespace NorroBex.Modules.Trace.DataItem
         LvOver,         //＋＝ 
         LvUnder         //－＝ 
     }
-    // トレース状態(トレースプログラムへ通知する値と同じ)
-    public enum MaTraceStatus : int
-    {
-        WAIT_TRACE = 1,             // トレース待ち
-        WAIT_TRIGGER = 2,           // トリガ待機中
-        DETECT_TRIGGER = 3,         // トリガ検出中
-        ENDOFEXECUTE_TRACE = 4,     // トレース実行終了
-        TRANS_DATA = 5,             // データ転送中
-        DONE_TRACE = 6,             // トレース完了
-        CONTINUOUS_TRACE = 10,      // 継続トレース
-        CANCEL_TRACE = 20,          // トレース中止
-        FAILURE_TRACE = 99,         // トレース失敗
-    }
-
-    // トレースの種類(トレースプログラムから渡される値と同じ)
-    public enum MaTraceType : int
-    {
-        OneTime = 0,    // 単発
-        Succession = 1, // 連続
-    }
     // データ長(Both = Normal | High)
     [System.Flags]
     public enum TraceDataDataLength : uint

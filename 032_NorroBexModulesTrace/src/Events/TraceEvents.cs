@@ -21,7 +21,7 @@ namespace NorroBex.Modules.Trace.Events
     public class SetTraceStatusArgs
     {
         public uint ServoCompID;
-        public NorroBex.Modules.Trace.DataItem.MaTraceStatus status;
+        public NorroBex.Modules.Trace.MaServiceRef.MaTraceStatus status;
     }
     public class SetTraceDataArgs
     {

@@ -7,7 +7,6 @@ using NorroBex.Modules.Trace.DataItem;
 using NorroBex.Modules.Trace.Events;
 using NorroBex.Modules.Trace.MaServiceRef;
 using static NorroBex.Modules.Trace.Events.TraceEvents;
-using MaTraceStatus = NorroBex.Modules.Trace.MaServiceRef.MaTraceStatus;
 using MaTraceType = NorroBex.Modules.Trace.MaServiceRef.MaTraceType;
 
 namespace NorroBex.Modules.Trace.Models
@@ -84,7 +83,7 @@ namespace NorroBex.Modules.Trace.Models
         {
             if (Service != null)
             {
-                Service.SetSWTraceStatus(arg.ServoCompID, (MaTraceStatus)(int)arg.status);
+                Service.SetSWTraceStatus(arg.ServoCompID, arg.status);
             }
         }
 
@@ -104,12 +103,12 @@ namespace NorroBex.Modules.Trace.Models
         public MaReturnCode StartTrace()
         {
             List<uint> ids = m_TraceModel.m_ServoInfo.Where(x => x.IsOnline).Select(x => x.ServoComponentID).ToList();
-            return ToCode(m_TraceModel.StartTraceSW(ids.Select(x => DataItem.MaTraceType.OneTime).ToList(), ids));
+            return ToCode(m_TraceModel.StartTraceSW(ids.Select(x => MaTraceType.Single).ToList(), ids));
         }
 
         public MaReturnCode StartTraceSW(MaTraceType[] maType, uint[] startServoID)
         {
-            return ToCode(m_TraceModel.StartTraceSW(maType.Select(x => (DataItem.MaTraceType)(int)x).ToList(), startServoID.ToList()));
+            return ToCode(m_TraceModel.StartTraceSW(maType.ToList(), startServoID.ToList()));
         }
 
         public MaReturnCode StopTraceSW(uint[] startServoID)

@@ -20,6 +20,8 @@ using System.Windows.Media;
 using System.Reflection;
 using System.Windows.Threading;
 using NorroBex.Modules.Trace.Properties;
+using MaTraceStatus = NorroBex.Modules.Trace.MaServiceRef.MaTraceStatus;
+using MaTraceType = NorroBex.Modules.Trace.MaServiceRef.MaTraceType;
 
 namespace NorroBex.Modules.Trace.Models
 {
@@ -2892,7 +2894,7 @@ namespace NorroBex.Modules.Trace.Models
                 // The loop repeats only for continuous capture that succeeded (5) and was not
                 // cancelled. Every exit aborts the trace on the drive first so the next start
                 // begins from an idle state.
-                if (traceType.Equals(MaTraceType.OneTime) || targetServoInfo.TraceCancel == 1 || result != 5)
+                if (traceType.Equals(MaTraceType.Single) || targetServoInfo.TraceCancel == 1 || result != 5)
                 {
                     _functionServo.YeMaTraceAbortTraceIF(targetServoInfo.TraceSetting.TargetAxesInfo[0].AxisComponentId);
                     // 7 marks the run as cancelled so that TraceEnd publishes CANCEL_TRACE instead
@@ -2935,7 +2937,7 @@ namespace NorroBex.Modules.Trace.Models
 
                 // The drive start mode is 0 for one-time capture. Continuous capture uses 1 on the
                 // first pass and 2 on later passes, which reuse the setup already sent.
-                if (!traceType.Equals(MaTraceType.OneTime) && traceType.Equals(MaTraceType.Succession))
+                if (!traceType.Equals(MaTraceType.Single) && traceType.Equals(MaTraceType.Succession))
                 {
                     if (bFirst)
                     {

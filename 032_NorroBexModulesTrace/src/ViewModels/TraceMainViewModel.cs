@@ -200,8 +200,8 @@ namespace NorroBex.Modules.Trace.ViewModels
             });
             swInfo.TraceTypeItem = new List<ItemComboInfo>
             {
-                new ItemComboInfo { Id = (int)DataItem.MaTraceType.OneTime, Name = _resourceService.GetResourceString(_resxName, "SW_TRACEMODE_SINGLE") },
-                new ItemComboInfo { Id = (int)DataItem.MaTraceType.Succession, Name = _resourceService.GetResourceString(_resxName, "SW_TRACEMODE_SUCCESSION") },
+                new ItemComboInfo { Id = (int)MaServiceRef.MaTraceType.Single, Name = _resourceService.GetResourceString(_resxName, "SW_TRACEMODE_SINGLE") },
+                new ItemComboInfo { Id = (int)MaServiceRef.MaTraceType.Succession, Name = _resourceService.GetResourceString(_resxName, "SW_TRACEMODE_SUCCESSION") },
             };
             ServoList.Add(swInfo);
         }
@@ -228,9 +228,9 @@ namespace NorroBex.Modules.Trace.ViewModels
             {
                 return;
             }
-            swInfo.IsTraceStart = arg.status != DataItem.MaTraceStatus.DONE_TRACE
-                               && arg.status != DataItem.MaTraceStatus.CANCEL_TRACE
-                               && arg.status != DataItem.MaTraceStatus.FAILURE_TRACE;
+            swInfo.IsTraceStart = arg.status != MaServiceRef.MaTraceStatus.DONE_TRACE
+                               && arg.status != MaServiceRef.MaTraceStatus.CANCEL_TRACE
+                               && arg.status != MaServiceRef.MaTraceStatus.FAILURE_TRACE;
             _eventAggregator.GetEvent<SetOnProgressLEDEvent>().Publish(new SetOnProgressLEDArgs { ServoCompID = arg.ServoCompID, status = (int)arg.status });
         }
 

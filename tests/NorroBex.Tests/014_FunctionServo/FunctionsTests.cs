@@ -189,9 +189,9 @@ namespace NorroBex.Tests
             }
             Assert.Equal(1u, _servo.YeIOChkGetIOAllocInfoIF(_id, number, ref list));
 
-            Assert.Equal("CN1-25/26 ALM", list[2].pinname);
+            Assert.Equal("CN1-25/26(SO3) ALM", list[2].pinname);
             Assert.Equal(1, list[2].forced_type);
-            Assert.Equal("Axis T-CN1-25/26 ALM", list[2].allocinfo[0].logicname);
+            Assert.Equal("Axis T-CN1-25/26(SO3) ALM", list[2].allocinfo[0].logicname);
             Assert.Equal(list[2].iomon_id, list[2].allocinfo[0].stsmon_id);
         }
 
@@ -219,10 +219,10 @@ namespace NorroBex.Tests
         {
             var res = new EvlavanServoPRMINFO[8];
             Assert.Equal(1u, _servo.YeSigmaLinkIIGetResPrmIF(_id, ref res));
-            Assert.Equal("Pn102", res[2].prm_number);
-            Assert.Equal("Position Loop Gain", res[2].prm_name);
-            Assert.Equal(new[] { 20000, 10, 400 }, new[] { res[2].max, res[2].min, res[2].initial_value });
-            Assert.Equal(0.1f, res[2].unit_multiplier);
+            Assert.Equal("Pn844", res[2].prm_number);
+            Assert.Equal("Sigma-Link II Response Data 3", res[2].prm_name);
+            Assert.Equal(new[] { 0x0FFFFFFF, 0, 0 }, new[] { res[2].max, res[2].min, res[2].initial_value });
+            Assert.Equal(1f, res[2].unit_multiplier);
         }
 
         [Fact]

@@ -162,10 +162,13 @@ namespace NorroBex.Tests
         {
             Open();
             _drive.Prm(0x100u).Value = 123;
+            _drive.Prm(0x50Au).Value = 0x8C20;
 
             Assert.Equal(1L, _model.ReadAllParameter(_axis));
 
             Assert.Equal(123u, Value(0x100u).AxisVal);
+            // a hex (nibble) parameter keeps its high byte
+            Assert.Equal(0x8C20u, Value(0x50Au).AxisVal);
             Assert.False(Value(0x100u).EditFlg);
             Assert.Empty(_errors);
         }

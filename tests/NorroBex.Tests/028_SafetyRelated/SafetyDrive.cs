@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Threading;
 using Microsoft.Practices.Prism.PubSubEvents;
+using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Asmx;
 using NorroBex.Components.Manager;
@@ -52,6 +53,15 @@ namespace NorroBex.Tests
             Container.RegisterInstance<IAsmxComponentService>(new AsmxComponentManager());
             Container.RegisterInstance<IProductInfoService>(new ProductInfoService(Container));
             Container.RegisterInstance<IInterprocessComService>(new InterprocessComService(Container));
+            // The main menu model's SigmaLinkII data model (029) takes these; the safety paths use none.
+            Container.RegisterInstance<IRegionManager>(null);
+            Container.RegisterInstance<IMessageBoxService>(null);
+            Container.RegisterInstance<IProgressWindowService>(null);
+            Container.RegisterInstance<ITableEditFileService>(null);
+            Container.RegisterInstance<IFunctionProject>(null);
+            Container.RegisterInstance<IErrorService>(null);
+            Container.RegisterInstance<IFunctionCompatible>(new FunctionCompatible());
+            Container.RegisterInstance<IFunctionService>(new FuncCallService(Container));
 
             uint unit = components.AddComponent(uint.MaxValue);
             Axis = components.AddComponent(unit);

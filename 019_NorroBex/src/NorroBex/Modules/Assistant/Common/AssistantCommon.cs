@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using NorroBex.Modules.Assistant.ViewsModels;
+using NorroBex.Modules.Assistant.ViewModels;
 
 
 namespace NorroBex.Modules.Assistant.Common

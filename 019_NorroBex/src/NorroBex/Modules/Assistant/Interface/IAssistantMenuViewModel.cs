@@ -1,8 +1,7 @@
 using System;
 using NorroBex.Modules.Assistant.DataItem;
-using NorroBex.Modules.Assistant.ViewsModels;
+using NorroBex.Modules.Assistant.ViewModels;
 using NorroBex.Modules.Parameter.Interface;
-using NorroBex.Modules.Assistant.Models;
 using System.Windows.Input;
 
 namespace NorroBex.Modules.Assistant.Interface

@@ -20,15 +20,15 @@ using MessageBox = System.Windows.Forms.MessageBox;
 using UserControl = System.Windows.Controls.UserControl;
 
 using NorroBex.Infrastructure.Events;
-using NorroBex.Infrastructure.Events.ApplicationEvents;
+using static NorroBex.Infrastructure.Events.ApplicationEvents;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service.MessageBoxService;
 
 using NorroBex.Modules.Assistant.Views;
 using NorroBex.Modules.Assistant.Interface;
 using NorroBex.Modules.Monitor.Views;
 using NorroBex.Modules.Parameter.Views;
+using NorroBex.Modules.IOSignal;
 using NorroBex.Modules.IOSignal.Views;
 
 using NorroBex.Modules.Monitor.Interface;
@@ -392,7 +392,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 // The finally block calls SetConnectServoEnd for every component on every exit,
                 // including the early returns after Close. It runs even when SetConnectServoBegin
                 // was never called because the check returned 0.
-                _oparameterModel.ParameterBegin(compIDList, SigmaFuncExecuteID.IO_SIG_ALLOC_ID);  // パラメータビューのデータの抽象化の機能を初期化
+                _oparameterModel.ParameterBegin(compIDList, SigmaFuncExecuteID.Assistant);  // パラメータビューのデータの抽象化の機能を初期化
                 _oparameterModel.CategoryInit(compIDList);
 
                 uint ret = 0;
@@ -1539,15 +1539,15 @@ namespace NorroBex.Modules.Assistant.ViewModels
 
             // The progress window appears after the writes and is closed on every return path that
             // follows.
-            _pwService.CreateProgressWindow(ProgressType.SoftwareReset, dispMessage, false, false, false);
+            _pwService.CreateProgressWindow(ProgressType.SERVO, dispMessage, false, false, false);
             _pwService.ShowProgressWindow();
 
             if (result == 1)
             {
                 ushort axisIndex = (ushort)_componentService.GetComponent(_IdList[0]).GetAxisIndex();
-                // When the drive supports FUNC_MENU_IO_SIG_ALLOC_ALL, the tool resets it.
+                // When the drive supports the I/O signal allocation function, the tool resets it.
                 // Otherwise only a message is shown, and mode picks its text.
-                if (_functionCompatible.IsFunctionSupportIF(axisIndex,  RsltCode.FUNC_MENU_IO_SIG_ALLOC_ALL) == true)
+                if (_functionCompatible.IsFunctionSupportIF(axisIndex,  SigmaFuncExecuteID.Assistant) == true)
                 {
                     ret = Assistant_SoftWareReset();
                     result = ret;
@@ -1683,7 +1683,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             {
                 // After a successful end, a USB-connected device has its connection state
                 // refreshed.
-                if (_componentService.GetComponentDeviceType(_ServoIdList[0]) == ComponentInfo.DeviceTypeNum.USB)
+                if (_componentService.GetComponentDeviceType(_ServoIdList[0]) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                 {
                     _functionServo.YeConnectUSBDeviceUpdateIF((ushort)SigmaGetStatusOp.SigmaGetStatusOp_Connect_USB);
                 }
@@ -1743,14 +1743,14 @@ namespace NorroBex.Modules.Assistant.ViewModels
             EvlavanMONITOR_STATUS monitorStatus = new EvlavanMONITOR_STATUS();
 
             //サーボ選択時処理
-            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.SERVO_PACK)
+            if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {
                 ComponentInfo.CMDeviceTypeNum cmDeviceType = _componentService.GetComponentCMDeviceType(ServoCompId);
 
                 //取得値がサーボパック直結、MPまたはマルチ
-                if (cmDeviceType == ComponentInfo.CMDeviceTypeNum.MECHATROLINK_III_STANDARD ||
-                    cmDeviceType == ComponentInfo.CMDeviceTypeNum.MECHATROLINK_II_STANDARD ||
-                    cmDeviceType == ComponentInfo.CMDeviceTypeNum.MULTI_ETHERCAT)
+                if (cmDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_MPCONTROLLER ||
+                    cmDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI ||
+                    cmDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
                     isCheckReset = true;
                 }
@@ -1978,14 +1978,14 @@ namespace NorroBex.Modules.Assistant.ViewModels
 
             string dispMessage = _resourceService.GetResourceString(strInfraResouceName, "MSG_SWRESET_EXECUTION");
 
-            _pwService.CreateProgressWindow(ProgressType.SoftwareReset, dispMessage, false, false, false);
+            _pwService.CreateProgressWindow(ProgressType.SERVO, dispMessage, false, false, false);
             _pwService.ShowProgressWindow();
 
             //ソフトリセットを実施(サーボ側をリセット)
             if (result == 1)
             {
                 ushort axisIndex = (ushort)_componentService.GetComponent(_IdList[0]).GetAxisIndex();
-                if (_functionCompatible.IsFunctionSupportIF(axisIndex, RsltCode.FUNC_MENU_IO_SIG_ALLOC_ALL) == true)
+                if (_functionCompatible.IsFunctionSupportIF(axisIndex, SigmaFuncExecuteID.Assistant) == true)
                 {
                     ret = Assistant_SoftWareReset();
                     if (ret != Constants.SFALIB_EXECUTE_SUCCESS)
