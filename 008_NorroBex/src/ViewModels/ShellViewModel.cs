@@ -142,6 +142,11 @@ namespace NorroBex.ViewModels
             {
                 return false;
             }
+            // The PC's network settings changed for an online search are offered back before the end.
+            if (!_container.Resolve<IFunctionPCNetworkBackup>().PCNetworkBackup(_container))
+            {
+                return false;
+            }
             closeService.Close();
             if (isMpe)
             {

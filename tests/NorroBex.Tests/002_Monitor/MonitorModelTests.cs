@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using Microsoft.Win32;
-using NorroBex.Components.Manager;
-using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure.Consts;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service;
 using NorroBex.Modules.Monitor.DataItem;
 using NorroBex.Modules.Monitor.Models;
 using Xunit;
@@ -31,28 +26,12 @@ namespace NorroBex.Tests
     {
         private const string KeyName = @"HKEY_LOCAL_MACHINE\Software\IXBEZA Electric Corp.\SigmaWinPlus7";
         private const ushort Motion = 1, Status = 2;
-        private static int _nextIndex = 900;
         private readonly object _oldInstallPath = Registry.GetValue(KeyName, "InstallPath", null);
         private readonly string _root = Path.Combine(Path.GetTempPath(), "nb_monitor_" + Guid.NewGuid().ToString("N"));
-        private readonly IUnityContainer _container = new UnityContainer();
-        private readonly IEventAggregator _events = new EventAggregator();
-        private readonly ComponentManager _components;
+        private readonly IUnityContainer _container;
+        private readonly IEventAggregator _events;
         private readonly SimAxis _drive;
         private readonly uint _axis;
-
-        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
-        private class Texts : IResourceService
-        {
-            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
-            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
-            public void ChangeUICulture(string culture, bool autoReflection) { }
-            public string GetResourceString(string resxName, string key) { return key; }
-            public Icon GetResourceIcon(string resxName, string key) { return null; }
-            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
-            public string GetCultureFolderName() { return string.Empty; }
-            public int GetSelectLanguage() { return 0; }
-            public void SetSelectLanguage(int lcid) { }
-        }
 
         public MonitorModelTests()
         {
@@ -60,22 +39,12 @@ namespace NorroBex.Tests
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "MonitorAddedInformation.xml"), AddedInfoPath);
             Registry.SetValue(KeyName, "InstallPath", _root + Path.DirectorySeparatorChar);
 
-            _components = new ComponentManager(_events);
-            _container.RegisterInstance<IEventAggregator>(_events);
-            _container.RegisterInstance<IComponentService>(_components);
-            _container.RegisterInstance<IResourceService>(new Texts());
-            _container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(_container));
-            _container.RegisterInstance<IFunctionServo>(new FunctionServo(_components));
-            _container.RegisterInstance<IProductInfoService>(new ProductInfoService(_container));
-            _container.RegisterInstance<IInterprocessComService>(new InterprocessComService(_container));
-
-            uint unit = _components.AddComponent(uint.MaxValue);
-            _axis = _components.AddComponent(unit);
-            _drive = SimDrive.MakeAxis(SimDrive.Models[0], "M0001", "Axis M", 400u, 1, 0, false);
-            int index = SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _drive);
-            _components.SetComponentAxisIndex(_axis, index);
-            _components.SetComponentAxisIndex(unit, index);
-            _components.SetComponentAxisInfo(_axis, new EvlavanServoAXIS_INFO { axis_no = 0x0101 });
+            var drive = new FunctionDrive(new Texts());
+            _container = drive.Container;
+            _events = _container.Resolve<IEventAggregator>();
+            _axis = drive.Axis;
+            _drive = drive.Drive;
+            drive.Components.SetComponentAxisInfo(_axis, new EvlavanServoAXIS_INFO { axis_no = 0x0101 });
             _drive.ServoOn = true;
             _drive.Speed = 1500;
             _drive.Position = 12345;

@@ -1,16 +1,7 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.Linq;
-using System.Threading;
-using System.Windows.Forms;
-using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
-using NorroBex.Components.Manager;
-using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service;
 using NorroBex.Modules.CDOMonitor.DataItem;
 using NorroBex.Modules.CDOMonitor.Interface;
 using NorroBex.Modules.CDOMonitor.Models;
@@ -25,107 +16,27 @@ namespace NorroBex.Tests
     [Collection("Drive")]
     public class CDOMonitorModelTests
     {
-        private static int _nextIndex = 600;
         private readonly ObservableCDOMonitorModel _model;
         private readonly FuncCallService _funcCall;
-        private readonly Errors _errors = new Errors();
-        private readonly ProgressSteps _progress = new ProgressSteps();
+        private readonly Errors _errors;
+        private readonly Progress _progress;
         private readonly SimAxis _drive;
         private readonly uint _axis;
         private readonly IComponent _unit;
         private readonly List<uint> _axes;
 
-        /// <summary>The progress window's steps as the read reports them (the window itself is WPF).</summary>
-        private class ProgressSteps : IProgressWindowService
-        {
-            public int ParamMax;
-            public List<string> Names = new List<string>();
-            public void CreateProgressWindow(ProgressType type, string sProcessMessage = "", bool bAxisVisible = false, bool bParamVisible = false, bool bCancelVisible = false) { }
-            public void ChangeTypeProgressWindow(ProgressType type, string sProcessMessage = "", bool bAxisVisible = false, bool bParamVisible = false, bool bCancelVisible = false) { }
-            public void ChangeProcessMessage(string sProcessMessage) { }
-            public void SetMaxCount(int servoMaxCount, int axisMaxCount, int paramMaxCount = 1) { }
-            public void SetAxisMaxCount(int axisMaxCount) { }
-            public void SetParamMaxCount(int paramMaxCount) { ParamMax = paramMaxCount; }
-            public void StartServoID(uint servoId) { }
-            public void StartAxisID(uint compornentId) { }
-            public void StartParamName(string paramNm) { Names.Add(paramNm); }
-            public void ServoCountUp() { }
-            public void AxisCountUp() { }
-            public void ParamCountUp() { }
-            public void ParamCountUpValue(int upValue) { }
-            public void ParamCountValue(int nowValue) { }
-            public void ShowProgressWindow() { }
-            public void CloseProgressWindow(int imode = 1) { }
-            public System.EventHandler<CancelTypeArgs> CancelProgressHandler { get; set; }
-            public DialogResult ShowMsg(string msg, string title, MessageBoxButtons btn, MessageBoxIcon icon, MessageBoxDefaultButton defaultBtn) { return DialogResult.None; }
-        }
-
-        /// <summary>The errors as the model hands them on (showing them is WPF).</summary>
-        private class Errors : List<KeyValuePair<uint, uint>>, IErrorService
-        {
-            public ErrorResult GetLastError() { return null; }
-            public uint GetLastError(uint id) { return FindLast(e => e.Key == id).Value; }
-            public void SetError(uint code) { }
-            public void SetError(uint id, uint code) { Add(new KeyValuePair<uint, uint>(id, code)); }
-            public void SetErrorException(System.Exception exception) { }
-            public void SetCommStatusError(uint id, ExcutiveStatus status) { SetError(id, 0x31000000u + (uint)status); }
-            public void DeleteLatest() { }
-            public void DeleteLatest(uint id) { }
-            public void DeleteAll() { }
-            public void DeleteAll(uint id) { }
-            public ErrorInfo GetErrorInfo(uint code) { return null; }
-            public void ShowError(ErrorResult result) { }
-            public void ShowCommStatusError(ExcutiveStatus status, ErrorResult result) { }
-            public void ReSetMessageBoxTitle() { }
-        }
-
-        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
-        private class Texts : IResourceService
-        {
-            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
-            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
-            public void ChangeUICulture(string culture, bool autoReflection) { }
-            public string GetResourceString(string resxName, string key) { return key; }
-            public Icon GetResourceIcon(string resxName, string key) { return null; }
-            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
-            public string GetCultureFolderName() { return string.Empty; }
-            public int GetSelectLanguage() { return 0; }
-            public void SetSelectLanguage(int lcid) { }
-        }
-
         public CDOMonitorModelTests()
         {
-            IUnityContainer container = new UnityContainer();
-            IEventAggregator events = new EventAggregator();
-            var components = new ComponentManager(events);
-            container.RegisterInstance<IEventAggregator>(events);
-            // Shell regions, message boxes, the project and the connection are not on these paths.
-            container.RegisterInstance<IRegionManager>(null);
-            container.RegisterInstance<IMessageBoxService>(null);
-            container.RegisterInstance<IFunctionProject>(null);
-            container.RegisterInstance<IFunctionConnect>(null);
-            container.RegisterInstance<IComponentService>(components);
-            container.RegisterInstance<IFunctionCompatible>(new FunctionCompatible());
-            container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(container));
-            container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
-            container.RegisterInstance<IResourceService>(new Texts());
-            container.RegisterInstance<IProductInfoService>(new ProductInfoService(container));
-            container.RegisterInstance<IInterprocessComService>(new InterprocessComService(container));
-            container.RegisterInstance<IUsrsFileService>(new UsrsFileAccessService(container));
-            container.RegisterInstance<IProgressWindowService>(_progress);
-            container.RegisterInstance<IErrorService>(_errors);
-            _funcCall = new FuncCallService(container);
-            container.RegisterInstance<IFunctionService>(_funcCall);
-
-            uint unit = components.AddComponent(uint.MaxValue);
-            _axis = components.AddComponent(unit);
+            var drive = new FunctionDrive(new Texts());
+            _funcCall = (FuncCallService)drive.Container.Resolve<IFunctionService>();
+            _errors = drive.HandedOn;
+            _progress = drive.Steps;
+            _drive = drive.Drive;
+            _axis = drive.Axis;
             _axes = new List<uint> { _axis };
-            _drive = SimDrive.MakeAxis(SimDrive.Models[0], "C0001", "Axis C", 400u, 1, 0, false);
-            components.SetComponentAxisIndex(_axis, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _drive));
-            _unit = components.GetComponent(unit);
-            _unit.SetIsOnline(true);
+            _unit = drive.Components.GetComponent(drive.Unit);
 
-            _model = new ObservableCDOMonitorModel(container);
+            _model = new ObservableCDOMonitorModel(drive.Container);
             _model.OpenMode = (int)OpenCdoType.Monitor;
         }
 

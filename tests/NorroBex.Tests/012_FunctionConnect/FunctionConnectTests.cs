@@ -9,11 +9,9 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Manager;
 using NorroBex.Functions.Connect;
-using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service;
 using Xunit;
 using DeviceTypeNum = NorroBex.Infrastructure.Interfaces.ComponentInfo.DeviceTypeNum;
 using CMDeviceTypeNum = NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum;
@@ -27,7 +25,7 @@ namespace NorroBex.Tests
         // The settings files lie in the data folder, which is the working folder on this machine.
         private static readonly string[] SettingFiles = { "PCNetworkInfo.xml", "ConnectDetectInfo.xml", "ComSettingInfo.xml" };
         private readonly IUnityContainer _container = new UnityContainer();
-        private readonly IEventAggregator _events = new EventAggregator();
+        private readonly IEventAggregator _events;
         private readonly ComponentManager _components;
         private readonly IFunctionServo _servo;
         private readonly IFunctionConnect _connect;
@@ -35,18 +33,9 @@ namespace NorroBex.Tests
         public FunctionConnectTests()
         {
             Dispose();
-            _components = new ComponentManager(_events);
-            _servo = new FunctionServo(_components);
-            _container.RegisterInstance<IEventAggregator>(_events);
-            _container.RegisterInstance<IComponentService>(_components);
-            _container.RegisterInstance<IFunctionServo>(_servo);
-            _container.RegisterInstance<IExclusiveControlService>(new ExclusiveControlService());
-            _container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(_container));
-            _container.RegisterInstance<IInterprocessComService>(new InterprocessComService(_container));
-            _container.RegisterInstance<IResourceService>(new ResourceService(_container));
-            _container.RegisterInstance<IProductInfoService>(new ProductInfoService(_container));
-            _container.RegisterInstance<IMessageBoxService>(null);
-            _container.RegisterInstance<IFunctionProject>(null);
+            _components = FunctionDrive.Register(_container);
+            _events = _container.Resolve<IEventAggregator>();
+            _servo = _container.Resolve<IFunctionServo>();
             _container.RegisterType<IFunctionConnect, FunctionConnect>(new ContainerControlledLifetimeManager());
             _connect = _container.Resolve<IFunctionConnect>();
         }

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.Threading;
-using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Manager;
-using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service;
 using Xunit;
 
 namespace NorroBex.Tests
@@ -47,19 +44,8 @@ namespace NorroBex.Tests
         public FuncCallServiceTests()
         {
             IUnityContainer container = new UnityContainer();
-            IEventAggregator events = new EventAggregator();
-            var components = new ComponentManager(events);
-            container.RegisterInstance<IEventAggregator>(events);
-            container.RegisterInstance<IComponentService>(components);
+            ComponentManager components = FunctionDrive.Register(container);
             container.RegisterInstance<IRegionManager>(_regions);
-            container.RegisterInstance<IFunctionCompatible>(new FunctionCompatible());
-            container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(container));
-            container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
-            container.RegisterInstance<IResourceService>(new ResourceService(container));
-            container.RegisterInstance<IProductInfoService>(new ProductInfoService(container));
-            container.RegisterInstance<IInterprocessComService>(new InterprocessComService(container));
-            // The message box service is WPF through and through; the paths below show none.
-            container.RegisterInstance<IMessageBoxService>(null);
             _service = new FuncCallService(container);
 
             _unit = components.AddComponent(uint.MaxValue);

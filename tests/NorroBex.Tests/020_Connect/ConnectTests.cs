@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
-using NorroBex.Components.Manager;
 using NorroBex.Functions.Connect;
-using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service;
 using NorroBex.Modules.Connect;
 using NorroBex.Modules.Connect.Interfaces;
 using Xunit;
@@ -30,19 +26,7 @@ namespace NorroBex.Tests
         public ConnectTests()
         {
             Dispose();
-            IEventAggregator events = new EventAggregator();
-            ComponentManager components = new ComponentManager(events);
-            _container.RegisterInstance<IEventAggregator>(events);
-            _container.RegisterInstance<IComponentService>(components);
-            _container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
-            _container.RegisterInstance<IExclusiveControlService>(new ExclusiveControlService());
-            _container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(_container));
-            _container.RegisterInstance<IInterprocessComService>(new InterprocessComService(_container));
-            _container.RegisterInstance<IResourceService>(new ResourceService(_container));
-            _container.RegisterInstance<IProductInfoService>(new ProductInfoService(_container));
-            // Message boxes and regions are WPF; the paths tested show none.
-            _container.RegisterInstance<IMessageBoxService>(null);
-            _container.RegisterInstance<IFunctionProject>(null);
+            FunctionDrive.Register(_container);
             _container.RegisterType<IFunctionConnect, FunctionConnect>(new ContainerControlledLifetimeManager());
             _connect = _container.Resolve<IFunctionConnect>();
         }

@@ -20,8 +20,6 @@ namespace NorroBex.Tests
 
         public LifeAssessmentModelTests()
         {
-            // The unit carries the index of its first axis, as the connection sets it.
-            _drive.Components.SetComponentAxisIndex(_drive.Unit, _drive.Index);
             new LifeAssessmentModule(_drive.Container, null).Initialize();
             _model = _drive.Container.Resolve<IObservableLifeAssessmentModel>();
         }

@@ -1,21 +1,9 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using System.Windows.Forms;
-using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
-using NorroBex.Components.Asmx;
 using NorroBex.Components.Manager;
-using NorroBex.Functions.Adapter;
-using NorroBex.Functions.Project;
-using NorroBex.Functions.Servo;
-using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
-using NorroBex.Infrastructure.Service;
 using NorroBex.Modules.CDOMonitor.DataItem;
 using NorroBex.Modules.Parameter.Models;
 using Xunit;
@@ -29,113 +17,24 @@ namespace NorroBex.Tests
     [Collection("Drive")]
     public class ParameterModelTests
     {
-        private static int _nextIndex = 700;
-        private readonly IUnityContainer _container = new UnityContainer();
+        private readonly IUnityContainer _container;
         private readonly ObservableParameterModel _model;
-        private readonly Errors _errors = new Errors();
+        private readonly Errors _errors;
         private readonly SimAxis _drive;
         private readonly uint _unit;
         private readonly uint _axis;
         private readonly List<uint> _axes;
 
-        /// <summary>The progress window (WPF) reduced to nothing.</summary>
-        private class Progress : IProgressWindowService
-        {
-            public void CreateProgressWindow(ProgressType type, string sProcessMessage = "", bool bAxisVisible = false, bool bParamVisible = false, bool bCancelVisible = false) { }
-            public void ChangeTypeProgressWindow(ProgressType type, string sProcessMessage = "", bool bAxisVisible = false, bool bParamVisible = false, bool bCancelVisible = false) { }
-            public void ChangeProcessMessage(string sProcessMessage) { }
-            public void SetMaxCount(int servoMaxCount, int axisMaxCount, int paramMaxCount = 1) { }
-            public void SetAxisMaxCount(int axisMaxCount) { }
-            public void SetParamMaxCount(int paramMaxCount) { }
-            public void StartServoID(uint servoId) { }
-            public void StartAxisID(uint compornentId) { }
-            public void StartParamName(string paramNm) { }
-            public void ServoCountUp() { }
-            public void AxisCountUp() { }
-            public void ParamCountUp() { }
-            public void ParamCountUpValue(int upValue) { }
-            public void ParamCountValue(int nowValue) { }
-            public void ShowProgressWindow() { }
-            public void CloseProgressWindow(int imode = 1) { }
-            public System.EventHandler<CancelTypeArgs> CancelProgressHandler { get; set; }
-            public DialogResult ShowMsg(string msg, string title, MessageBoxButtons btn, MessageBoxIcon icon, MessageBoxDefaultButton defaultBtn) { return DialogResult.None; }
-        }
-
-        /// <summary>The errors as the model hands them on (showing them is WPF).</summary>
-        private class Errors : List<KeyValuePair<uint, uint>>, IErrorService
-        {
-            public ErrorResult GetLastError() { return null; }
-            public uint GetLastError(uint id) { return FindLast(e => e.Key == id).Value; }
-            public void SetError(uint code) { }
-            public void SetError(uint id, uint code) { Add(new KeyValuePair<uint, uint>(id, code)); }
-            public void SetErrorException(System.Exception exception) { }
-            public void SetCommStatusError(uint id, ExcutiveStatus status) { SetError(id, 0x31000000u + (uint)status); }
-            public void DeleteLatest() { }
-            public void DeleteLatest(uint id) { }
-            public void DeleteAll() { }
-            public void DeleteAll(uint id) { }
-            public ErrorInfo GetErrorInfo(uint code) { return null; }
-            public void ShowError(ErrorResult result) { }
-            public void ShowCommStatusError(ExcutiveStatus status, ErrorResult result) { }
-            public void ReSetMessageBoxTitle() { }
-        }
-
-        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
-        private class Texts : IResourceService
-        {
-            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
-            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
-            public void ChangeUICulture(string culture, bool autoReflection) { }
-            public string GetResourceString(string resxName, string key) { return key; }
-            public Icon GetResourceIcon(string resxName, string key) { return null; }
-            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
-            public string GetCultureFolderName() { return string.Empty; }
-            public int GetSelectLanguage() { return 0; }
-            public void SetSelectLanguage(int lcid) { }
-        }
-
         public ParameterModelTests()
         {
-            IUnityContainer container = _container;
-            IEventAggregator events = new EventAggregator();
-            var components = new ComponentManager(events);
-            container.RegisterInstance<IEventAggregator>(events);
-            // Shell regions, message boxes and the connection are not on these paths.
-            container.RegisterInstance<IRegionManager>(null);
-            container.RegisterInstance<IMessageBoxService>(null);
-            container.RegisterInstance<IFunctionConnect>(null);
-            container.RegisterInstance<IComponentService>(components);
-            container.RegisterInstance<IExclusiveControlService>(new ExclusiveControlService());
-            container.RegisterInstance<IFunctionCompatible>(new FunctionCompatible());
-            container.RegisterInstance<IApplicationInfoService>(new ApplicationInfoService(container));
-            container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
-            container.RegisterInstance<IFunctionProject>(new FunctionProject(container, events, components,
-                container.Resolve<IFunctionServo>(), container.Resolve<IApplicationInfoService>()));
-            container.RegisterInstance<IResourceService>(new Texts());
-            container.RegisterInstance<IAsmxComponentService>(new AsmxComponentManager());
-            container.RegisterInstance<IProductInfoService>(new ProductInfoService(container));
-            container.RegisterInstance<IInterprocessComService>(new InterprocessComService(container));
-            container.RegisterInstance<IUsrsFileService>(new UsrsFileAccessService(container));
-            container.RegisterInstance<IUcs7FileService>(new Ucs7FileAccessService(container));
-            container.RegisterInstance<IProgressWindowService>(new Progress());
-            container.RegisterInstance<IErrorService>(_errors);
-            container.RegisterInstance<IFunctionService>(new FuncCallService(container));
-            // The safety adapter (011) reaches the services through the container the program hands it.
-            StaticAdapterClass.Container = container;
-
-            // The project holds the backups (temporary files) of its servos.
-            Assert.Equal(ProjectMgrErrorCode.OK, container.Resolve<IFunctionProject>().NewProject());
-            _unit = components.AddComponent(uint.MaxValue);
-            _axis = components.AddComponent(_unit);
+            var drive = new FunctionDrive(new Texts(), project: true);
+            _container = drive.Container;
+            _errors = drive.HandedOn;
+            _drive = drive.Drive;
+            _unit = drive.Unit;
+            _axis = drive.Axis;
             _axes = new List<uint> { _axis };
-            _drive = SimDrive.MakeAxis(SimDrive.Models[0], "P0001", "Axis P", 400u, 1, 0, false);
-            int index = SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _drive);
-            components.SetComponentAxisIndex(_axis, index);
-            // As FunctionConnect does: the servo carries the axis index of its first axis.
-            components.SetComponentAxisIndex(_unit, index);
-            components.GetComponent(_unit).SetIsOnline(true);
-
-            _model = new ObservableParameterModel(container);
+            _model = new ObservableParameterModel(_container);
         }
 
         /// <summary>The axis as ParameterViewModel.AddCompornent opens it.</summary>
@@ -263,7 +162,7 @@ namespace NorroBex.Tests
             var components = (ComponentManager)_container.Resolve<IComponentService>();
             uint unit2 = components.AddComponent(uint.MaxValue);
             uint axis2 = components.AddComponent(unit2);
-            components.SetComponentAxisIndex(axis2, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex),
+            components.SetComponentAxisIndex(axis2, SimDrive.Attach(ushort.MaxValue,
                 SimDrive.MakeAxis(SimDrive.Models[0], "P0002", "Axis Q", 400u, 2, 0, false)));
             _axes.Add(axis2);
             Open();

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Components.Manager;
-using NorroBex.Functions.Servo;
 using NorroBex.Modules.ProductInfo.DataItem;
 using NorroBex.Modules.ProductInfo.Models;
 using Xunit;
@@ -27,7 +26,7 @@ namespace NorroBex.Tests
             components.SetComponentAxisIndex(servo, index);
             components.SetComponentAxisIndex(motor, index);
             components.SetComponentIsOnline(servo, true);
-            ObservableProductInfoModel model = ProductInfoTests.Model(components, new FunctionServo(components));
+            ObservableProductInfoModel model = ProductInfoTests.Model(components);
             List<uint> servos = new List<uint> { servo };
 
             Assert.Equal(1u, model.ProductInfoBegin(servos));

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
+using NorroBex.Components.Asmx;
+using NorroBex.Components.Manager;
+using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.ProductInfo.DataItem;
 using NorroBex.Modules.ProductInfo.Models;
 using NorroBex.Modules.ProductInfo.Properties;
-using NSubstitute;
 using Xunit;
 
 namespace NorroBex.Tests
@@ -16,24 +19,27 @@ namespace NorroBex.Tests
     /// </summary>
     public class ProductInfoTests
     {
-        private readonly ObservableProductInfoModel _model = Model(Substitute.For<IComponentService>(), Substitute.For<IFunctionServo>());
+        private readonly ObservableProductInfoModel _model = Model(new ComponentManager(new EventAggregator()));
 
-        /// <summary>The model as the module resolves it, on the given registry and drive functions.</summary>
-        internal static ObservableProductInfoModel Model(IComponentService components, IFunctionServo servo)
+        /// <summary>The model as the module resolves it, on the given registry and the drive functions over it; each servo is named "Servo id".</summary>
+        internal static ObservableProductInfoModel Model(ComponentManager components)
         {
             IUnityContainer container = new UnityContainer();
-            container.RegisterInstance(components);
-            container.RegisterInstance(servo);
-            IResourceService resources = Substitute.For<IResourceService>();
-            resources.GetResourceString(Arg.Any<string>(), Arg.Any<string>()).Returns(x => Resources.ResourceManager.GetString(x.ArgAt<string>(1)));
-            container.RegisterInstance(resources);
-            IProductInfoService names = Substitute.For<IProductInfoService>();
-            string name = null;
-            names.GetDispServoName(0, ref name).ReturnsForAnyArgs(x => { x[1] = "Servo " + x[0]; return true; });
-            container.RegisterInstance(names);
-            container.RegisterInstance(Substitute.For<IFunctionService>());
-            container.RegisterInstance(Substitute.For<IProgressWindowService>());
-            container.RegisterInstance(Substitute.For<IAsmxComponentService>());
+            container.RegisterInstance<IComponentService>(components);
+            container.RegisterInstance<IFunctionServo>(new FunctionServo(components));
+            container.RegisterInstance<IResourceService>(new Texts(Resources.ResourceManager));
+            container.RegisterInstance(new RecordingService<IProductInfoService>((name, args) =>
+            {
+                if (name != "GetDispServoName")
+                {
+                    return null;
+                }
+                args[1] = "Servo " + args[0];
+                return true;
+            }).Object);
+            container.RegisterInstance(new RecordingService<IFunctionService>().Object);
+            container.RegisterInstance<IProgressWindowService>(new Progress());
+            container.RegisterInstance<IAsmxComponentService>(new AsmxComponentManager());
             return new ObservableProductInfoModel(container);
         }
 

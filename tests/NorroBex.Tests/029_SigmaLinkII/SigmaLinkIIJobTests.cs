@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SigmaLinkII.Models;
-using NSubstitute;
 using Xunit;
 
 namespace NorroBex.Tests
@@ -121,10 +120,12 @@ namespace NorroBex.Tests
             _drive.Container.Resolve<IFunctionService>().FunctionLock(SigmaFuncExecuteID.IO_SIGNAL, _drive.Axis);
             Assert.False(model.CanIOSignal(_drive.Unit));
 
-            IFunctionService screens = Substitute.For<IFunctionService>();
-            _drive.Container.RegisterInstance(screens);
+            var ids = new List<uint>();
+            var screens = new RecordingService<IFunctionService>((name, args) => { if (args.Length == 2 && args[1] is List<uint>) ids.AddRange((List<uint>)args[1]); return null; });
+            _drive.Container.RegisterInstance(screens.Object);
             new SigmaLinkIIDataModel(_drive.Container, _drive.Axis).IOSignalExecute(_drive.Unit);
-            screens.Received().FuncExecute(SigmaFuncExecuteID.IO_SIGNAL, Arg.Is<List<uint>>(ids => ids.Count == 1 && ids[0] == _drive.Unit));
+            Assert.Contains("FuncExecute(IO_SIGNAL,System.Collections.Generic.List`1[System.UInt32])", screens.Calls);
+            Assert.Equal(new[] { _drive.Unit }, ids);
         }
     }
 }

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
-using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SystemTuning;
 using NorroBex.Modules.SystemTuning.Controls;
@@ -20,31 +17,11 @@ namespace NorroBex.Tests
     [Collection("Drive")]
     public class SystemTuningTests
     {
-        private readonly FunctionDrive _drive = new FunctionDrive();
+        private readonly FunctionDrive _drive = new FunctionDrive(new Texts());
         private readonly SystemTuningDataModel _model;
-
-        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
-        private class Texts : IResourceService
-        {
-            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
-            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
-            public void ChangeUICulture(string culture, bool autoReflection) { }
-            public string GetResourceString(string resxName, string key) { return key; }
-            public Icon GetResourceIcon(string resxName, string key) { return null; }
-            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
-            public string GetCultureFolderName() { return string.Empty; }
-            public int GetSelectLanguage() { return 0; }
-            public void SetSelectLanguage(int lcid) { }
-        }
 
         public SystemTuningTests()
         {
-            _drive.Container.RegisterInstance<IResourceService>(new Texts());
-            _drive.Container.RegisterInstance<IProgressWindowService>(null);
-            _drive.Container.RegisterInstance<IUsrsFileService>(null);
-            _drive.Container.RegisterInstance<IFunctionProject>(null);
-            // as 012 registers a unit: it carries the index of its first axis
-            _drive.Components.SetComponentAxisIndex(_drive.Unit, _drive.Index);
             _model = new SystemTuningDataModel(_drive.Container);
         }
 

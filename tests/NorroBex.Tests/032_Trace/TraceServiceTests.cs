@@ -36,11 +36,6 @@ namespace NorroBex.Tests
 
         public TraceServiceTests()
         {
-            // Services of TraceModel that the tested paths do not reach.
-            _drive.Container.RegisterInstance<IUsrsFileService>(null);
-            _drive.Container.RegisterInstance<IFunctionProject>(null);
-            _drive.Container.RegisterInstance<IAsmxComponentService>(null);
-            _drive.Container.RegisterInstance<IFunctionConnect>(null);
             _events = _drive.Container.Resolve<IEventAggregator>();
             _model = _drive.Container.Resolve<TraceModel>();
             _callback = new MaServiceCallback(_events, _model);

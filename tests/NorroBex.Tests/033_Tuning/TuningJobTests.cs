@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning;
 using NorroBex.Modules.Tuning.Controls;
@@ -27,28 +24,12 @@ namespace NorroBex.Tests
     [Collection("Drive")]
     public class TuningJobTests
     {
-        private readonly FunctionDrive _drive = new FunctionDrive();
+        private readonly FunctionDrive _drive = new FunctionDrive(new Texts());
         private readonly uint _axis2;
         private readonly SimAxis _drive2;
 
-        /// <summary>The strings by their keys (the localizing lookup is WPF).</summary>
-        private class Texts : IResourceService
-        {
-            public List<CultureInfo> GetSupportCultureInfo() { return new List<CultureInfo>(); }
-            public CultureInfo GetSelectCultureInfo() { return CultureInfo.InvariantCulture; }
-            public void ChangeUICulture(string culture, bool autoReflection) { }
-            public string GetResourceString(string resxName, string key) { return key; }
-            public Icon GetResourceIcon(string resxName, string key) { return null; }
-            public Bitmap GetResourceBitmap(string resxName, string key) { return null; }
-            public string GetCultureFolderName() { return string.Empty; }
-            public int GetSelectLanguage() { return 0; }
-            public void SetSelectLanguage(int lcid) { }
-        }
-
         public TuningJobTests()
         {
-            _drive.Container.RegisterInstance<IResourceService>(new Texts());
-            _drive.Container.RegisterInstance<IProgressWindowService>(null);
             _axis2 = _drive.Components.AddComponent(_drive.Unit);
             _drive2 = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
             _drive.Components.SetComponentAxisIndex(_axis2, SimDrive.Attach((ushort)(ushort.MaxValue - 1), _drive2));

@@ -8,7 +8,7 @@ namespace NorroBex.Tests
 {
     /// <summary>
     /// A service interface for the tests: records each call as "Name(arg,...)" and answers through
-    /// the given function (default values otherwise).
+    /// the given function (default values otherwise), which may set the ref and out arguments.
     /// </summary>
     internal class RecordingService<T> : RealProxy
     {
@@ -25,14 +25,15 @@ namespace NorroBex.Tests
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
-            Calls.Add(call.MethodName + "(" + string.Join(",", call.Args) + ")");
-            object ret = _answer == null ? null : _answer(call.MethodName, call.Args);
+            object[] args = call.Args;
+            Calls.Add(call.MethodName + "(" + string.Join(",", args) + ")");
+            object ret = _answer == null ? null : _answer(call.MethodName, args);
             Type type = ((MethodInfo)call.MethodBase).ReturnType;
             if (ret == null && type.IsValueType && type != typeof(void))
             {
                 ret = Activator.CreateInstance(type);
             }
-            return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
+            return new ReturnMessage(ret, args, args.Length, call.LogicalCallContext, call);
         }
     }
 }
