@@ -3,8 +3,8 @@ namespace QRMAKERADLib
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Interface padrão do controle (coclass QRmakerAd): propriedades e métodos de _DQRmakerAd
-    /// mais os eventos.
+    /// Default interface of the control (coclass QRmakerAd): the properties and methods of
+    /// _DQRmakerAd plus the events.
     /// </summary>
     [Guid("22F7723D-3BB6-41B0-B904-163784C4C69E")]
     [CoClass(typeof(QRmakerAdClass))]
@@ -14,7 +14,7 @@ namespace QRMAKERADLib
     }
 
     /// <summary>
-    /// Source Interface (COM) dos eventos do QRmakerAd. O controle não dispara eventos usados aqui.
+    /// COM source interface of the QRmakerAd events. The control raises no event used here.
     /// </summary>
     [Guid("D4EEA490-B2EB-4A39-8BB5-A241CC27A228")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
@@ -25,7 +25,7 @@ namespace QRMAKERADLib
     }
 
     /// <summary>
-    /// Lado .NET dos eventos: ligado ao Source Interface pelo _DQRmakerAdEvents_EventProvider.
+    /// .NET side of the events: bound to the source interface by _DQRmakerAdEvents_EventProvider.
     /// </summary>
     [ComEventInterface(typeof(_DQRmakerAdEvents), typeof(_DQRmakerAdEvents_EventProvider))]
     [TypeLibType(TypeLibTypeFlags.FHidden)]

@@ -42,7 +42,7 @@ namespace QRMAKERADLib
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         public virtual extern void Refresh();
 
-        // Propriedades usadas pelo wrapper AxQRmakerAd.
+        // Properties used by the AxQRmakerAd wrapper.
         [DispId(1)]
         public virtual extern string InputData { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [param: MarshalAs(UnmanagedType.BStr)] set; }
 

@@ -326,9 +326,6 @@ namespace SWDBJoin64 {
 ******************************************************************************/
         public Jaltaviacomm()
         {
-            // The field is readonly and has just been created, so it is always null here and a
-            // default resource service is always built; the injecting constructor overwrites it
-            // afterwards.
 #if !NORROBEX
             // NorroBex 側では、リソースサービスは注入するコンストラクタで渡される。
             if (_resourceService == null)

@@ -2382,7 +2382,7 @@ namespace NorroBex.Functions.Connect
                         break;
                     }
                 }
-                // Any non-zero result from the broadcast becomes REQUEST_ERROR.
+                // Any non-zero result from the broadcast becomes ERR_NOTFIND_MA.
                 if (udpMgr.SendBroadCast(in_adapterList, out_FindInfo) != (int)0)
                 {
                     mapRet = MAPErrorCode.ERR_NOTFIND_MA;

@@ -573,7 +573,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                 // reset.
                 if (bMLinkReset == false || MPlinkReset(compId))
                 {
-                    //ドライバがMechatrolink(3)Pのドライバである場合
+                    //ドライバがUSB接続のドライバである場合
                     if (_componentService.GetComponentDeviceType(servoCompId) ==
                         ComponentInfo.DeviceTypeNum.DEVICE_USB)
                     {

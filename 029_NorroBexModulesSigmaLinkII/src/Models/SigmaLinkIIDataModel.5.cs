@@ -467,7 +467,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             EvlavanMONITOR_STATUS monSts = new EvlavanMONITOR_STATUS();
 
 
-            // Only servo amplifiers with one of the four Sigma-Link II CM types below need this
+            // Only MP devices with one of the four Sigma-Link II CM types below need this
             // reset. Every other device type returns false.
             if (_componentService.GetComponentDeviceType(ServoCompId) == ComponentInfo.DeviceTypeNum.DEVICE_MP)
             {

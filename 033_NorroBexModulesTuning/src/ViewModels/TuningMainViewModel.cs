@@ -376,7 +376,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
         /// <returns>処理結果(true：正常 false：異常)</returns>
         private bool CheckChangeParamWrite(uint axisCompID)
         {
-            // Chooses the software reset path when CHECK_ALL is supported, otherwise auto
+            // Chooses the software reset path when SRESET is supported, otherwise auto
             // parameter setup. Either failing returns false.
             bool bRet = false;
 

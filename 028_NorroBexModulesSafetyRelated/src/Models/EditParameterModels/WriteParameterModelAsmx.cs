@@ -51,7 +51,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
 
             // Start download & upload
             uploadBytes = new byte[0xffff];
-            // Opens a download/upload session on the MECHATROLINK bus. It must come before the
+            // Opens a session for both download and upload. It must come before the
             // download and the read-back.
             uint resultOfParameterDownloadUploadBegin =
                 _FunctionServo.YeParameterDownloadUploadBeginIF(ParameterTargetEnum.PARAMETER_DOWNLOAD_UPLOAD_BOTH);

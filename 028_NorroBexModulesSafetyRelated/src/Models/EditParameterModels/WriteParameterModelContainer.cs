@@ -96,11 +96,10 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                         // NG. The reader has no other way to know how far to advance, so a wrong
                         // size shifts every later entry.
                         var parmeterSize = this._WriteParameterSetting.SizeMap[parmeterNumber];
-                        // Reads ParmeterSize bytes, pads with two zero bytes and keeps the first
+                        // Reads ParmeterSize bytes, pads with four zero bytes and keeps the first
                         // four for ToInt32. A 2-byte value 0x34 0x12 becomes 0x00001234 with the
-                        // upper bytes zero, so it is never sign-extended. Sizes above 4 leave
-                        // bytes unread past the four kept, and sizes below 2 give a short array
-                        // that ToInt32 rejects with ArgumentException.
+                        // upper bytes zero, so it is never sign-extended. Sizes above 4 keep only
+                        // the first four bytes.
                         var parmeterValue = BitConverter.ToInt32(binaryReaderData.ReadBytes(parmeterSize).Concat(new byte[4]).Take(4).ToArray(), 0);
 
                         dataSettings.Add(new WriteParameterContainerDataSetting

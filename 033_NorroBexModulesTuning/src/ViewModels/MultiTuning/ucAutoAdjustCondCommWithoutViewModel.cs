@@ -3862,7 +3862,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     _set.IC.m_condition.move = int.Parse(MoveDistance);
 
                     // With "designation" checked the whole condition is written. Otherwise only
-                    // the YS_MOVE pattern is written.
+                    // the NOTMOVE pattern is written.
                     if (IsCheckedDesignation)
                     {
                         blRet = _set.autoAdjustModel.WriteSvSelectData(_set.IC.m_condition);

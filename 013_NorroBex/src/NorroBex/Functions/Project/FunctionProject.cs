@@ -121,7 +121,7 @@ namespace NorroBex.Functions.Project
 
             m_container = container;
 
-            // Resets status to None and every path field to an empty string; the lazy getters
+            // Resets status to NOT_OPEN and every path field to an empty string; the lazy getters
             // below test for "" rather than null, so this call must come before any of them can
             // run.
             InitializeProjectInfo();
@@ -201,7 +201,7 @@ namespace NorroBex.Functions.Project
         /// <returns>[O-]プロジェクトメニュー状態</returns>
         public virtual ProjectMgrStatus GetProjectStatus()
         {
-            // In simulator mode the status always reads None, whatever m_ProjectStatus holds, so
+            // In simulator mode the status always reads NOT_OPEN, whatever m_ProjectStatus holds, so
             // callers see no project there.
             if (((IInterprocessComService)m_container.Resolve(typeof(IInterprocessComService))).AppExecMode == AppExecMode.Simulator)
             {
