@@ -105,6 +105,14 @@ namespace NorroBex.Functions.Connect
                     ret = (uint)MAWErrorCode.ERR_CONNECT_FAIL;
                     break;
                 }
+
+                // 接続したサーボの軸情報を持つ(軸Noは接続に使ったコントローラ側の番号のまま)
+                EvlavanServoAXIS_INFO connected = new EvlavanServoAXIS_INFO();
+                if (m_funcServo.YeGetConnectAxisInfoIF(axisIndex, ref connected) != 0)
+                {
+                    connected.axis_no = info.MDLConInfo.AxisInfo.axis_no;
+                    m_componentService.SetComponentAxisInfo(subId, connected);
+                }
             }
 
             if (ret != 0)

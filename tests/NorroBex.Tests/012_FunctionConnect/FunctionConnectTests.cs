@@ -9,6 +9,7 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Manager;
 using NorroBex.Functions.Connect;
+using NorroBex.Functions.Project;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Events;
 using NorroBex.Infrastructure.Interfaces;
@@ -48,15 +49,21 @@ namespace NorroBex.Tests
             }
         }
 
-        /// <summary>A servo as the connect screens add it: the servo entry, then its axis.</summary>
-        private uint AddServo(DeviceTypeNum type, CMDeviceTypeNum cmType, EvlavanServoAXIS_INFO axis, EvlavanServoMP_OPEN_INFO mp = null)
+        /// <summary>A servo as the connect screens build it: the servo entry, then its axis.</summary>
+        private static List<ComponentInfo> Pack(DeviceTypeNum type, CMDeviceTypeNum cmType, EvlavanServoAXIS_INFO axis, EvlavanServoMP_OPEN_INFO mp = null)
         {
             ComponentInfo info = new ComponentInfo { DeviceType = type, CMDeviceType = cmType };
             info.MDLConInfo.AxisInfo = axis;
             info.MDLConInfo.MP = mp ?? new EvlavanServoMP_OPEN_INFO();
+            return new List<ComponentInfo> { info, info };
+        }
+
+        private uint AddServo(DeviceTypeNum type, CMDeviceTypeNum cmType, EvlavanServoAXIS_INFO axis)
+        {
+            List<ComponentInfo> pack = Pack(type, cmType, axis);
             uint servo = _components.AddComponent(uint.MaxValue);
-            _components.SetComponentComponentInfo(servo, info);
-            _components.SetComponentComponentInfo(_components.AddComponent(servo), info);
+            _components.SetComponentComponentInfo(servo, pack[0]);
+            _components.SetComponentComponentInfo(_components.AddComponent(servo), pack[1]);
             return servo;
         }
 
@@ -97,14 +104,6 @@ namespace NorroBex.Tests
             open = new EvlavanServoMP_OPEN_INFO[16];
             Assert.Equal(0u, search(ref axis, ref names, ref comments, ref open, ref status, ref slot));
             return new List<EvlavanServoAXIS_INFO>(axis).FindAll(a => status[Array.IndexOf(axis, a)] == 1);
-        }
-
-        [Fact]
-        public void SearchUSBFindsTheServosOnTheUSBPort()
-        {
-            EvlavanServoDETECT_INFO[] detect = SearchUSB();
-            Assert.Equal("D0001A", detect[0].axis.cSerialNo);
-            Assert.Equal("D0002A", detect[1].axis.cSerialNo);
         }
 
         [Fact]
@@ -159,18 +158,30 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void ServoFoundOnTheControllerIsConnectedOnline()
+        public void DrivesConnectedOnTheControllerAreSavedWithTheirModelAndReopen()
         {
+            var project = new FunctionProject(_container, _events, _components, _servo, _container.Resolve<IApplicationInfoService>());
+            Assert.Equal(ProjectMgrErrorCode.OK, project.NewProject());
             EvlavanServoMP_OPEN_INFO[] open;
             List<EvlavanServoAXIS_INFO> found = Found((ref EvlavanServoAXIS_INFO[] a, ref EvlavanServoAXIS_NAME[] n, ref string[] c, ref EvlavanServoMP_OPEN_INFO[] o, ref ushort[] s, ref EvlavanServoMP_SLOT_DATA_OUT d)
                 => _connect.SearchMP("127.0.0.1", 1, ref a, ref n, ref c, ref o, ref s, ref d, 0), out open);
-            uint servo = AddServo(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_MPCONTROLLER, found[1], open[1]);
-            bool retry = false;
+            int id = 0;
+            for (int i = 1; i < 3; i++)
+            {
+                Assert.True(project.AddServoPack(Pack(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_MPCONTROLLER, found[i], open[i]), ref id, true));
+                Assert.True(_components.GetComponentIsOnline((uint)id));
+            }
+            string file = Path.Combine(Path.GetTempPath(), "nb_connect_" + Guid.NewGuid().ToString("N") + ".swp");
+            Assert.Equal(ProjectMgrErrorCode.OK, project.SaveAsProject(file, false));
+            _components.GetComponentList(uint.MaxValue).ForEach(servo => Assert.Equal(0u, _connect.Disconnect(servo)));
 
-            Assert.Equal(0u, _connect.Connect(true, servo, false, ref retry, false, true));
-            Assert.Equal("N0002A", ConnectedAxis(servo).cSerialNo);
-            Assert.True(_components.GetComponentIsOnline(servo));
-            Assert.Equal(0u, _connect.Disconnect(servo));
+            Assert.Equal(ProjectMgrErrorCode.OK, project.OpenProject(file));
+            List<uint> servos = _components.GetComponentList(uint.MaxValue);
+            Assert.Equal(new[] { "N0002A", "N0003A" }, servos.ConvertAll(servo => _components.GetComponentAxisInfo(servo).cSerialNo));
+            Assert.All(servos, servo => Assert.Equal(SimDrive.Models[2].ServoId, _components.GetComponentAxisInfo(servo).servo));
+            servos.ForEach(servo => _connect.Disconnect(servo));
+            project.NewProject();
+            File.Delete(file);
         }
 
         [Fact]

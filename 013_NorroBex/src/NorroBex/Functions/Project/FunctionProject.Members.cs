@@ -133,6 +133,11 @@ namespace NorroBex.Functions.Project
                 {
                     out_nLastComponentID = (int)compID;
 
+                    // 接続で構成が持ったサーボの軸情報を一時フォルダへ書き込む
+                    List<ComponentInfo> infoList = new List<ComponentInfo> { m_componentService.GetComponentComponentInfo(compID) };
+                    m_componentService.GetComponentList(compID).ForEach(id => infoList.Add(m_componentService.GetComponentComponentInfo(id)));
+                    this.ModTempComponentInfo(compID, infoList);
+
                     // 未オープンなら、ファイルを持たないプロジェクトになる
                     if (m_ProjectStatus == ProjectMgrStatus.NOT_OPEN)
                     {
