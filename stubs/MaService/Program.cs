@@ -44,7 +44,7 @@ namespace MaService
                     {
                         Console.WriteLine(Run(service, args));
                     }
-                    catch (Exception e) when (e is CommunicationException || e is TimeoutException || e is FormatException || e is IndexOutOfRangeException)
+                    catch (Exception e)
                     {
                         Console.WriteLine(e.Message);
                     }

@@ -105,13 +105,15 @@ namespace NorroBex.Tests
         [Fact]
         public void MovableRangeRoundTripRunsOverTheEdgesSetByJog()
         {
-            Linear();
+            SimAxis drive = Linear();
             ItemAxisInfo info = AxisInfo();
-            _model.m_MovableRngEdge_Pstv = 100000;
-            _model.m_MovableRngEdge_Ngtv = 0;
+            _model.m_MovableRngEdge_Pstv = 130000;
+            _model.m_MovableRngEdge_Ngtv = 30000;
+            drive.Position = 30000;
 
             Assert.Equal(TableRunStatus.COMPLETE, RunTable(TableRunMode.MOVE_ROUNDTRIP));
             Assert.True(_model.IsTableRunExecuted);
+            Assert.Equal(30000L, drive.Position);
             // 100 mm there and back at 25 mm/s over 2048 samples of the trace.
             Assert.Equal(new[] { 4375u, 35u }, new[] { info.TraceSetting.SamplingTimeVal, info.TraceSetting.SettingCycle });
         }
@@ -139,8 +141,14 @@ namespace NorroBex.Tests
             Assert.True(_model.JogStartDrive((uint)JOG_STATUS.NEGATIVE));
             Assert.True(_model.JogStatusCheck(ref running));
             Assert.Equal(new[] { 1, -500 }, new[] { (int)running, _drive.Drive.Speed });
+            Thread.Sleep(20);
             Assert.True(_model.JogStop() && _model.JogStatusCheck(ref running));
             Assert.Equal(0u, running);
+            // The edge buttons read the encoder where the jog left the axis.
+            int edge = 0;
+            Assert.True(_model.GetMotorEncoder2IF(ref edge));
+            Assert.True(edge < 0);
+            Assert.Equal(_drive.Drive.Position, edge);
             Assert.True(_model.JogServoOff(ref monitor) && _model.EndJog());
             Assert.False(_drive.Drive.ServoOn);
         }
@@ -151,6 +159,7 @@ namespace NorroBex.Tests
             SimAxis drive = Linear();
             AxisInfo();
             _model.m_MovableRngEdge_Ngtv = -30000;
+            drive.Position = 20000;
 
             Assert.Equal(TableRunStatus.COMPLETE, RunTable(TableRunMode.MOVE_STARTINGPOINT));
             Assert.Equal(-30000L, drive.Position);

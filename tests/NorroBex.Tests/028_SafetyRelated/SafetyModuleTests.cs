@@ -45,6 +45,13 @@ namespace NorroBex.Tests
 
             Assert.Equal(0x1040, _drive.Get(0x80001000));
             Assert.Equal(4321, _drive.Get(0x80001100));
+
+            // From now on the module takes the privilege code only when it is that password.
+            var code = new InputPasswordWindowModel(_drive.Container, _drive.Axis);
+            Assert.True(code.SetServoPackPassword(1234));
+            Assert.False(code.GetServoPackPasswordSettingResult());
+            Assert.True(code.SetServoPackPassword(4321));
+            Assert.True(code.GetServoPackPasswordSettingResult());
         }
 
         [Fact]

@@ -105,6 +105,10 @@ namespace NorroBex.Tests
             // The file's version (bytes swapped) must be the module's parameter version.
             Assert.Equal(WriteParameterResult.PARAMETER_VERSION_ERROR, writer.OpenContainerFile(path, 0x0103));
             Assert.Equal(WriteParameterResult.OK, writer.OpenContainerFile(path, 0x0102));
+            // The module takes the file only with its password.
+            var password = new SetPasswordWindowModel(_drive.Container, _drive.Axis);
+            Assert.True(password.SetServoPackPassword(0x1234) && password.GetServoPackPasswordSettingResult());
+            Assert.Equal(WriteParameterResult.NG, writer.WriteRAMAsmx(0x1111));
             Assert.Equal(WriteParameterResult.OK, writer.WriteRAMAsmx(0x1234));
             Assert.Equal(writer.DownloadContainerFile.CRC32Part, writer.UploadContainerFile.CRC32Part);
             Assert.Equal(WriteParameterResult.OK, writer.WriteNVSAsmx(0x1234));
