@@ -8,7 +8,7 @@ namespace NorroBex.Modules.Tuning
     public static class ForEngineAPI
     {
         /// <summary>成功</summary>
-        public const uint YE_OK = 1;
+        public const uint YE_OK = 0;
         /// <summary>ファンクション成功</summary>
         public const uint YE_FN_SUCCESS = 1;
     }

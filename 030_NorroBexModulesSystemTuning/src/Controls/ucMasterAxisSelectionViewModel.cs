@@ -38,6 +38,7 @@ namespace NorroBex.Modules.SystemTuning.Controls
             // Passing true makes the aggregator keep a strong reference to this view model, so it
             // stays alive until Dispose unsubscribes.
             this._eventAggregator.GetEvent<SelectionAxisFromParentEvent>().Subscribe(ChangeSelction, true);
+            this._eventAggregator.GetEvent<SelectionAxisFromListBoxEvent>().Subscribe(SelectListAxis, true);
             this._AxisInfoList = axisInfoList;
             // 制御対象のコンポネントIDリストを作成
             this._CompornentIDList = new List<uint>();
@@ -337,6 +338,19 @@ namespace NorroBex.Modules.SystemTuning.Controls
             }
         }
 
+        /// <summary>
+        /// 軸リストボックスで選択された軸を選択する
+        /// </summary>
+        /// <param name="arg">リスト選択による軸選択イベント引数</param>
+        private void SelectListAxis(SelectListAxisEventArgs arg)
+        {
+            TextBlock item = this.AxisItems.FirstOrDefault(x => (uint)x.Tag == arg.CompornentId);
+            if (item != null)
+            {
+                this.SelectedAxisItem = item;
+            }
+        }
+
         protected virtual void Dispose(bool disposing)
         {
             // Repeated calls return here, so disposing twice does nothing.
@@ -353,6 +367,7 @@ namespace NorroBex.Modules.SystemTuning.Controls
             {
                 // 親画面からの軸選択イベントの購読を解除
                 _eventAggregator.GetEvent<SelectionAxisFromParentEvent>().Unsubscribe(ChangeSelction);
+                _eventAggregator.GetEvent<SelectionAxisFromListBoxEvent>().Unsubscribe(SelectListAxis);
             }
         }
 

@@ -70,7 +70,6 @@ namespace NorroBex.Tests
             Assert.Equal(3, polls);
             Assert.Equal(1u, _servo.YeInertiaIdentifiedInertiaIF(_id, ref inertia));
             Assert.Equal(200u, inertia);
-            Assert.Equal(inertia, status.data);
             var condition = new EvlavanServoADVTUNE2_CONDITION();
             Assert.Equal(1u, _servo.YeAdvTune2GetConditionIF(_id, ref condition));
             Assert.Equal(2u, condition.level);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -5,6 +6,7 @@ using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Tuning;
 using NorroBex.Modules.Tuning.Controls;
 using NorroBex.Modules.Tuning.DataItem;
+using NorroBex.Modules.Tuning.DataItem.MultiTuning;
 using NorroBex.Modules.Tuning.Interface.MultiTuning;
 using NorroBex.Modules.Tuning.Models;
 using NorroBex.Modules.Tuning.Models.AutoAdjust;
@@ -57,18 +59,28 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void AutoTuningWithoutReferenceRunsToTheResultAndCanBeUndone()
+        public void AutoTuningWithoutReferenceShowsTheBatchReadValuesTunesAndCanBeUndone()
         {
+            // The condition page's GetParamValueInfo (its view model is WPF): the level's ids, then the
+            // batch read of target 0x8D6D into the lists the automatic page shows and restores.
             var model = Model(_drive.Axis);
-            var ic = new ItemCom { m_SvSettingCondition = new ItemAdvTuneSetteingData(1) };
-            uint[] ids = { 0x100u, 0x102u };
-            ic.m_PrmIdList = ids;
-            ic.m_prmNum = 2;
-            ic.m_SvPacPrmList = ids.Select(id => new ItemSvPackPrm { id = (int)id, old_data = _drive.Drive.Prm(id).Value }).ToArray();
             Assert.True(model.BeginAdvTune());
+            ushort num = 0;
+            Assert.True(model.GetAdvTunePrmIDNumber(_drive.Axis, 1, ref num));
+            var ids = new uint[num];
+            Assert.True(model.GetAdvTunePrmIDList(_drive.Axis, num, ref ids));
+            IntPtr idList = IntPtr.Zero, valueList = IntPtr.Zero;
+            Assert.True(model.GetPrmValueBatch(_drive.Axis, 0x8D6D, 0, 0, num, ref ids, ref idList, ref valueList));
+            var status = new EvlavanServoMONITOR_STATUS();
+            while (model.GetPrmValueBatchComplete(_drive.Axis, 0x8D6D, ref status, ref num) == 1 && status.execute_status < 2) { }
+            var values = ids.Select(id => new EvlavanServoPRMVALUEINFO()).ToArray();
+            Assert.True(model.GetPrmValueBatchCopy(idList, valueList, ref values));
+            var ic = new ItemCom { m_SvSettingCondition = new ItemAdvTuneSetteingData(1), m_PrmIdList = ids, m_prmNum = (uint)ids.Length };
+            ic.m_SvPacPrmList = ids.Select((id, i) => new ItemSvPackPrm { id = (int)id, old_data = (int)values[i].lValue }).ToArray();
 
             var vm = new ucAutoAdjustAutomaticViewModel(_drive.Container, _drive.Axis, model, ic, null);
             vm.SetInit((int)ControlState.Nashi_Comm);
+            Assert.Equal("400", vm.ResultList[0].PrmVal);
             Assert.False(vm.EnabledStartAjst);
             vm.CommandServoOn.Execute(null);
             Assert.True(vm.IsServoOn && vm.EnabledStartAjst);
@@ -100,12 +112,37 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void TwoAxisTuningListsTheAxesOfTheSeries13Unit()
+        public void TwoAxisTuningRunsOnBothAxesOfTheSeries13UnitToTheCompleteState()
         {
+            // The wizard's pages are WPF: the select page ticks the axes, the setting page gives each a
+            // SettingData whose condition page begins advanced tuning and writes the mode on Next, the
+            // running page's RunAjstWithout executes and polls each axis until the state word ends it.
             IObservableMultiTuningModel model = new ObservableMultiTuningModel(_drive.Container);
             Assert.True(model.InitializeData(_drive.Container, _drive.Axis));
             Assert.Equal(new[] { _drive.Axis, _axis2 }, model.AxisSettings.Select(a => a.AxisID));
-            Assert.True(model.AxisSettings.All(a => a.CanSetTuningMode));
+            IMultiTuningDataModelFunc func = model.ModelFunc;
+            foreach (MultiTuningAxisSetting axis in model.AxisSettings)
+            {
+                Assert.True(axis.CanSetTuningMode);
+                axis.IsTarget = true;
+                var setting = new SettingData(_drive.Container) { axisID = axis.AxisID };
+                setting.autoAdjustModel.SetAxisCompID(axis.AxisID);
+                model.AxisSettingDatas.Add(axis.AxisID, setting);
+                setting.IC.m_BeginAdv2Flg = setting.autoAdjustModel.BeginAdvTune();
+                Assert.True(setting.IC.m_BeginAdv2Flg && func.SetMultiTuningSetting(axis.AxisID, model.Mode));
+                uint monitor = 0;
+                Assert.True(func.AdvTuneServoOn(axis.AxisID, ref monitor) && func.AdvTune2Execute(axis.AxisID, 1000));
+            }
+            foreach (uint axis in model.AxisSettingDatas.Keys)
+            {
+                var status = new EvlavanServoMONITOR_STATUS();
+                var notch = new ushort[3];
+                do { Assert.True(func.AdvTune2ExecuteComplete(axis, ref status, ref notch)); } while (status.execute_status == 1);
+                // Low byte: process state 1, complete; the byte above: 0, positioned.
+                Assert.Equal(1u, status.data);
+            }
+            Assert.Equal(new[] { 300, 300 }, new[] { _drive.Drive.Prm(0x100u).Value, _drive2.Prm(0x100u).Value });
+            Assert.True(model.EndAdvTune());
         }
 
         /// <summary>Runs the scheduler's one row with the .adtc text given; returns the row's end state.</summary>

@@ -312,7 +312,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             {
                 ItemSvPackPrm prm = IC.m_SvPacPrmList[i];
                 uint value = (uint)prm.old_data;
-                if (readNewValue && m_functionServo.YeGetPrmValueIF(m_AxisCompID, 0, (uint)prm.id, ref value) == ForEngineAPI.YE_OK)
+                if (readNewValue && m_functionServo.YeGetPrmValueIF(m_AxisCompID, 0, (uint)prm.id, ref value) == ForEngineAPI.YE_FN_SUCCESS)
                 {
                     prm.new_data = (int)value;
                 }
