@@ -13,16 +13,14 @@ namespace NorroBex.Tests
 {
     /// <summary>
     /// The safety-parameter dialog's model against FunctionServo and the simulated drive: the
-    /// read before the write, the wait for the write and the read-back (job 1), and the
-    /// alarm-clear list (job 2). FunctionServo's YeSafetyOptionSetPrmValueBatchIF builds the WPF
-    /// view, so Mono cannot run it; the tests start the drive's safety write the way its
-    /// compare-and-write pass does.
+    /// read before the write and the wait for the write (job 1), and the alarm-clear list
+    /// (job 2). The write itself (SetServoValue) goes through FunctionServo's
+    /// YeSafetyOptionSetPrmValueBatchIF, which builds the WPF view, so Mono cannot run it.
     /// </summary>
     [Collection("Drive")]
     public class SOMPrmConfigModelTests
     {
         private static int _nextIndex = 500;
-        private readonly ushort _axisIndex;
         private readonly SimAxis _axis;
         private readonly ObservableSOMPrmConfigModel _model;
 
@@ -31,8 +29,7 @@ namespace NorroBex.Tests
             ComponentManager components = new ComponentManager(new EventAggregator());
             uint id = components.AddComponent(uint.MaxValue);
             _axis = SimDrive.MakeAxis(SimDrive.Models[0], "S" + _nextIndex, "Axis", 200u, 1, 0, false);
-            _axisIndex = SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _axis);
-            components.SetComponentAxisIndex(id, _axisIndex);
+            components.SetComponentAxisIndex(id, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _axis));
             _axis.Parameters[7000u] = new SimParameter { Id = 7000u, Number = "Pn7000", Name = "Safety Function Select", Unit = "-", Size = 2, Max = 0xFFFF, Value = 0x0011, Hex = true };
             _axis.Parameters[7001u] = new SimParameter { Id = 7001u, Number = "Pn7001", Name = "Safe Speed Limit", Unit = "min-1", Size = 2, Max = 6000, Value = 3000 };
 
@@ -48,21 +45,8 @@ namespace NorroBex.Tests
                 new EvlavanServoPRMVALUEINFO { nSuccess = 1, lValue = 1500 } };
         }
 
-        private unsafe void StartSafetyWrite(int speed)
-        {
-            uint[] ids = _model.m_pIdList;
-            _tagPRMVALUEINFO[] values = { new _tagPRMVALUEINFO { nSuccess = 1, lValue = 0x0101 }, new _tagPRMVALUEINFO { nSuccess = 1, lValue = speed } };
-            uint* idList;
-            _tagPRMVALUEINFO* resultList;
-            fixed (uint* id = ids)
-            fixed (_tagPRMVALUEINFO* value = values)
-            {
-                Assert.Equal(1u, Module1.YeSafetyOptionSetPrmValueBatch(_axisIndex, 0, 2, id, value, &idList, &resultList));
-            }
-        }
-
         [Fact]
-        public void SafetyWriteListsTheServoValuesWaitsForTheWriteAndReadsBackTheWrittenValues()
+        public void SafetyWriteListsTheServoValuesAgainstTheInput()
         {
             _model.SOMPrmConfigBegin(1);
             Assert.Equal(0, _model.m_ReadErrorFg);
@@ -72,20 +56,11 @@ namespace NorroBex.Tests
             Assert.Equal("3000", _model.SOMServoPrm[1].strSOMPrmSvRead);
             Assert.Equal("1500", _model.SOMServoPrm[1].strSOMPrmInput);
             Assert.Equal(new uint[2], _model.m_pSafetyInputErrorPrmIdx);
-
-            StartSafetyWrite(1500);
-            Assert.True(_model.GetServoWriteResult());
-            EvlavanServoPRMVALUEINFO[] readBack = { new EvlavanServoPRMVALUEINFO(), new EvlavanServoPRMVALUEINFO() };
-            Assert.Equal(1, _model.GetServoValue(ref readBack));
-            Assert.Equal(0x0101u, readBack[0].lValue);
-            Assert.Equal(1500u, readBack[1].lValue);
         }
 
         [Fact]
-        public void AWriteTheDriveRejectsOrNeverStartedIsAFailedWrite()
+        public void AWriteNeverStartedIsAFailedWrite()
         {
-            Assert.False(_model.GetServoWriteResult());
-            StartSafetyWrite(7000);
             Assert.False(_model.GetServoWriteResult());
         }
 

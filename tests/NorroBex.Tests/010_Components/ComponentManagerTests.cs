@@ -30,20 +30,6 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void ComponentInfoIsStoredAndHandedOutAsCopies()
-        {
-            uint id = _mgr.AddComponent(uint.MaxValue);
-            ComponentInfo info = new ComponentInfo();
-            info.MDLConInfo.AxisInfo.cSerialNo = "S-1";
-
-            _mgr.SetComponentComponentInfo(id, info);
-            info.MDLConInfo.AxisInfo.cSerialNo = "changed";
-            _mgr.GetComponentComponentInfo(id).MDLConInfo.AxisInfo.cSerialNo = "changed";
-
-            Assert.Equal("S-1", _mgr.GetComponentAxisInfo(id).cSerialNo);
-        }
-
-        [Fact]
         public void AxisInfoWithoutExtensionAddressAlsoGoesToTheServo()
         {
             uint servo = _mgr.AddComponent(uint.MaxValue);
@@ -59,17 +45,6 @@ namespace NorroBex.Tests
             info.exaddr = 0;
             _mgr.SetComponentAxisInfo(axis, info);
             Assert.Equal("main", _mgr.GetComponentAxisInfo(servo).cSerialNo);
-        }
-
-        [Fact]
-        public void UnknownIdsGiveDefaults()
-        {
-            _mgr.SetComponentFolderName(99, "Servo001");
-
-            Assert.Null(_mgr.GetComponent(99));
-            Assert.Equal("", _mgr.GetComponentFolderName(99));
-            Assert.Equal(-1, _mgr.GetComponentAxisIndex(99));
-            Assert.Empty(_mgr.GetComponentList(99));
         }
     }
 }

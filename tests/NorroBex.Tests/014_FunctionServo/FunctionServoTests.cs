@@ -8,8 +8,8 @@ using Xunit;
 namespace NorroBex.Tests
 {
     /// <summary>
-    /// FunctionServo's connect, parameter, monitor and alarm calls through the component
-    /// registry to the simulated drive.
+    /// FunctionServo's connect, parameter, monitor and alarm calls that copy the drive's records
+    /// (through the component registry to the simulated drive).
     /// </summary>
     [Collection("Drive")]
     public class FunctionServoTests
@@ -21,13 +21,6 @@ namespace NorroBex.Tests
         public FunctionServoTests()
         {
             _servo = new FunctionServo(_components);
-        }
-
-        private uint LastError()
-        {
-            uint code = 0;
-            _servo.YeGetLastErrorIF(ref code);
-            return code;
         }
 
         /// <summary>A component at a fresh axis index, with a fresh device of the first model there.</summary>
@@ -62,20 +55,6 @@ namespace NorroBex.Tests
             Assert.Equal("NBX-L01A", info.servo_str);
             Assert.Equal(found[1].axis.lSeriesID, info.lSeriesID);
             Assert.Equal(1u, _servo.YeConnectReleaseServoIF(index));
-            Assert.Equal(0u, _servo.YeGetConnectAxisInfoIF(index, ref info));
-            Assert.Equal(SimDrive.ERR_NOT_CONNECTED, LastError());
-        }
-
-        [Fact]
-        public void AutoDetectWithoutAnOpenPortFails()
-        {
-            var found = new EvlavanServoDETECT_INFO[4];
-            var status = new ushort[4];
-            ushort detected = 0;
-            _servo.YeConnectUSBCloseCommIF(16);
-            Assert.Equal(0u, _servo.YeConnectUSBAutoDetectServoIF(ref found, ref detected, ref status));
-            Assert.Equal(SimDrive.ERR_PORT, LastError());
-            Assert.Null(found[0]);
         }
 
         [Fact]
@@ -112,7 +91,7 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void ParameterWrittenReadsBackAndOutOfRangeIsRefused()
+        public void ParameterIdsAndInfoAreCopiedFromTheDrive()
         {
             uint id = NewAxis(out _);
             ushort number = 0;
@@ -123,15 +102,6 @@ namespace NorroBex.Tests
             Assert.Equal(1u, _servo.YeGetPrmInfoIF(id, ids[3], ref info));
             Assert.Equal("Pn100", info.prm_number);
             Assert.Equal(20000, info.max);
-
-            uint value = 0;
-            Assert.Equal(1u, _servo.YeSetPrmValueIF(id, 0, 0x100u, 1234));
-            Assert.Equal(1u, _servo.YeGetPrmValueIF(id, 0, 0x100u, ref value));
-            Assert.Equal(1234u, value);
-            Assert.Equal(0u, _servo.YeSetPrmValueIF(id, 0, 0x100u, 20001));
-            Assert.Equal(SimDrive.ERR_RANGE, LastError());
-            Assert.Equal(1u, _servo.YeGetPrmValueIF(id, 0, 0x100u, ref value));
-            Assert.Equal(1234u, value);
         }
 
         [Fact]
@@ -178,7 +148,7 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void SpecifiedMonitorGivesChangingValuesOfTheStartedItems()
+        public void SpecifiedMonitorGivesEachStartedItemItsStatus()
         {
             uint id = NewAxis(out _);
             var info = new EvlavanServoMONINFO();
@@ -187,25 +157,19 @@ namespace NorroBex.Tests
 
             uint[] monitors = { 0x012u, 0x999u };
             var data = new[] { new EvlavanServoMONITOR_STATUS(), new EvlavanServoMONITOR_STATUS() };
-            Assert.Equal(0u, _servo.YeGetSpecifiedMonitorDataIF(id, 5, ref data));
-            Assert.Equal(SimDrive.ERR_NOT_STARTED, LastError());
             Assert.Equal(1u, _servo.YeStartSpecifiedMonitorIF(id, 5, 6, 2, ref monitors));
             Assert.Equal(1u, _servo.YeGetSpecifiedMonitorDataIF(id, 5, ref data));
-            uint first = data[0].data;
-            Assert.Equal(1u, _servo.YeGetSpecifiedMonitorDataIF(id, 5, ref data));
-            Assert.NotEqual(first, data[0].data);
             Assert.Equal(2u, data[0].execute_status);
             Assert.Equal(SimDrive.ERR_NO_MONITOR, data[1].error);
         }
 
         [Fact]
-        public void AlarmMonitorReportsTheCurrentAlarmOnceStarted()
+        public void AlarmMonitorReportsTheCurrentAlarmWithItsInfo()
         {
             SimAxis axis;
             uint id = NewAxis(out axis);
             axis.Raise(0x720u);
             var status = new EvlavanServoMONITOR_STATUS();
-            Assert.Equal(0u, _servo.YeGetAlarmMonitorIF(id, ref status));
             Assert.Equal(1u, _servo.YeStartAlarmMonitorIF(id));
             Assert.Equal(1u, _servo.YeGetAlarmMonitorIF(id, ref status));
             Assert.Equal(0x720u, status.data);

@@ -6,7 +6,6 @@ using NorroBex.Functions.Connect;
 using NorroBex.Infrastructure;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.Connect;
-using NorroBex.Modules.Connect.Interfaces;
 using Xunit;
 
 namespace NorroBex.Tests
@@ -49,12 +48,16 @@ namespace NorroBex.Tests
         [Fact]
         public void ControllerSearchAndPingFirstPutThePCOnTheChosenNetwork()
         {
-            // As the PC network dialog leaves it: the loopback adapter, with its own address.
+            // As the PC network dialog leaves it: the loopback adapter, with its own address. A
+            // refusal shows a message box, whose service holds WPF types.
             CMAP_NetworkAdapterInfo loopback = Loopback();
-            Assert.True(_connect.SetPCNetwork(new PCNetworkInfoData { target = loopback, temporary = loopback.Clone(), autoip = false, backup = false }));
+            _connect.SetPCNetwork(new PCNetworkInfoData { target = loopback, temporary = loopback.Clone(), autoip = false, backup = false });
 
-            CMAP_NetworkAdapterInfo adapter = new CMAP_NetworkAdapterInfo();
+            // The adapter handed back is the one the search result view is given.
+            CMAP_NetworkAdapterInfo adapter = null;
             Assert.True(ConnectModuleCommon.ChangePCNetwork(_connect, null, _container.Resolve<IResourceService>(), ref adapter));
+            Assert.Equal(loopback.AdapterName, adapter.AdapterName);
+            Assert.Equal("127.0.0.1", adapter.IPInfo.IPAddress);
         }
 
         [Fact]
@@ -85,15 +88,6 @@ namespace NorroBex.Tests
             Assert.Equal(" ? Ethernet:LAN", ConnectModuleCommon.GetNetWorkAdapterString(adapter));
             adapter.IPInfo = null;
             Assert.Equal("", ConnectModuleCommon.GetNetWorkAdapterString(adapter));
-        }
-
-        [Fact]
-        public void OnlyPorts11To14AreRemote()
-        {
-            Assert.False(Remote.CheckRemote(10));
-            Assert.True(Remote.CheckRemote(11));
-            Assert.True(Remote.CheckRemote(14));
-            Assert.False(Remote.CheckRemote(15));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Microsoft.Practices.Prism.PubSubEvents;
 using NorroBex.Components.Manager;
@@ -10,7 +11,8 @@ namespace NorroBex.Tests
 {
     /// <summary>
     /// ProductInfo (025): the product information grid rows of an online servo, read from the simulated
-    /// drive through ObservableProductInfoModel, ProductInfoDataModel and FunctionServo.
+    /// drive through ObservableProductInfoModel, ProductInfoDataModel and FunctionServo, and the QR
+    /// code of the servo drawn by the QR control (026).
     /// </summary>
     [Collection("Drive")]
     public class ProductInfoGridTests
@@ -40,8 +42,11 @@ namespace NorroBex.Tests
             Assert.Equal("NBM-R200W", rows[4].ProductName);
             Assert.All(rows, r => Assert.True(r.ProductNameFlg && r.SerialNoFlg && r.DateFlg && r.SoftVersionFlg && r.RemarksFlg));
 
+            // The QR code dialog (WPF) draws the payload with the QR control and saves it.
             long result;
-            Assert.Equal(new[] { "000001,027101,Q0001A" }, model.GetQRCodeList(servo, out result).Select(c => c.QRCodeString));
+            string payload = Assert.Single(model.GetQRCodeList(servo, out result)).QRCodeString;
+            Assert.Equal("000001,027101,Q0001A", payload);
+            Assert.Equal(payload, QRCodeControlTests.Save(payload, Path.Combine(Path.GetTempPath(), "nb_qrcode_grid.png")));
             Assert.Equal(1u, model.ProductInfoEnd(servos));
         }
     }

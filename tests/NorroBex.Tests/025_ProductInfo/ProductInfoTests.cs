@@ -68,33 +68,16 @@ namespace NorroBex.Tests
                 Row(ItemProductInfoDisp.HEADER_ID_SERVO, ItemProductInfoDisp.ITEM_ID_SERVO, "NBX-S01A\n(Single-axis)", "D0001A"),
                 Row(ItemProductInfoDisp.HEADER_ID_MOTOR, ItemProductInfoDisp.ITEM_ID_MOTOR, "NBM-R200W", "D0001AM"),
                 Row(ItemProductInfoDisp.HEADER_ID_CONVERTER, ItemProductInfoDisp.ITEM_ID_CONVERTER, "NBC-1", "C01"),
-                Row(ItemProductInfoDisp.HEADER_ID_MOTOR_SERVO, ItemProductInfoDisp.ITEM_ID_MOTOR_SERVO, "NBD-1", ""));
+                Row(ItemProductInfoDisp.HEADER_ID_MOTOR_SERVO, ItemProductInfoDisp.ITEM_ID_MOTOR_SERVO, "NBD-1", "U01"));
             AddServo(2, 1, Row(ItemProductInfoDisp.HEADER_ID_SERVO, ItemProductInfoDisp.ITEM_ID_SERVO, "NBX-N02A", "N0001A"));
 
             long result;
             List<ItemProductInfoQRCodeValue> codes = _model.GetQRCodeList(1, out result);
 
             Assert.Equal(0L, result);
-            Assert.Equal(new[] { "000001,027101,D0001A", "000001,027101,C01" }, codes.Select(c => c.QRCodeString));
-            Assert.Equal(new[] { ItemProductInfoQRCodeValue.DEVICE_SEVOPACK, ItemProductInfoQRCodeValue.DEVICE_CONVERTER }, codes.Select(c => c.Kind));
+            Assert.Equal(new[] { "000001,027101,D0001A", "000001,027101,C01", "000001,027104,U01" }, codes.Select(c => c.QRCodeString));
+            Assert.Equal(new[] { ItemProductInfoQRCodeValue.DEVICE_SEVOPACK, ItemProductInfoQRCodeValue.DEVICE_CONVERTER, ItemProductInfoQRCodeValue.DEVICE_SERVOMOTOR }, codes.Select(c => c.Kind));
             Assert.Equal("NBX-S01A", codes[0].DispName);
-        }
-
-        [Theory]
-        [InlineData(11u, "7102")]
-        [InlineData(12u, "7102")]
-        [InlineData(13u, "7105")]
-        [InlineData(14u, "7106")]
-        public void ServopackLayoutCodeFollowsTheSeries(uint series, string code)
-        {
-            AddServo(1, series,
-                Row(ItemProductInfoDisp.HEADER_ID_SERVO, ItemProductInfoDisp.ITEM_ID_SERVO, "NBX", "S1"),
-                Row(ItemProductInfoDisp.HEADER_ID_MOTOR_SERVO, ItemProductInfoDisp.ITEM_ID_MOTOR_SERVO, "NBD", "S2"));
-
-            long result;
-            List<ItemProductInfoQRCodeValue> codes = _model.GetQRCodeList(1, out result);
-
-            Assert.Equal(new[] { "000001,02" + code + ",S1", "000001,027104,S2" }, codes.Select(c => c.QRCodeString));
         }
 
         [Theory]

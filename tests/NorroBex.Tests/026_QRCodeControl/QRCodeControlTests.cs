@@ -8,7 +8,8 @@ namespace NorroBex.Tests
 {
     public class QRCodeControlTests
     {
-        private static string Save(string text, string file)
+        /// <summary>Draws the text with the control, saves it and reads the saved picture back.</summary>
+        internal static string Save(string text, string file)
         {
             using (QRCodeControl control = new QRCodeControl())
             {
@@ -20,14 +21,6 @@ namespace NorroBex.Tests
                 Assert.Equal(new Size(256, 256), image.Size);
                 return new BarcodeReader().Decode(image)?.Text;
             }
-        }
-
-        [Fact]
-        public void QRCodeSaveFile_WritesTheCodeOfTheText()
-        {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "nb_qrcode")).FullName;
-            Assert.Equal("000001,027101,SVP-01", Save("000001,027101,SVP-01", Path.Combine(dir, "a.png")));
-            Assert.Equal("000001,022301,MOT-02", Save("000001,022301,MOT-02", Path.Combine(dir, "b.png")));
         }
 
         [Fact]

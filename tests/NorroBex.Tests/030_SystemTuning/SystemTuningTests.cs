@@ -26,10 +26,10 @@ namespace NorroBex.Tests
         }
 
         /// <summary>SystemTuningViewModel.SetTuningModeInfo: the session, then the mode selection without its window.</summary>
-        private ItemSystemTuningAxis BeginAxis(uint driveMode)
+        private ItemSystemTuningAxis BeginAxis(uint driveMode, uint? axisId = null)
         {
             // GetSystemTuningAxis names the axis through the product info service, which is WPF
-            var axis = new ItemSystemTuningAxis { CompornentId = _drive.Axis, ServoId = _drive.Unit };
+            var axis = new ItemSystemTuningAxis { CompornentId = axisId ?? _drive.Axis, ServoId = _drive.Unit };
             Assert.True(_model.OneParaBegin(axis.CompornentId));
             _drive.Servo.YeOneParaSetModeIF(axis.CompornentId, driveMode);
             var modeSelection = new ucModeSelectionWindowViewModel(_drive.Container, _model, axis, true);
@@ -115,6 +115,28 @@ namespace NorroBex.Tests
             Assert.True(_model.StopTuningSetting(axis));
             Assert.True(_model.StopTuningSetting2(axis));
             Assert.Equal(before, _drive.Drive.Prm(0x100u).Value);
+        }
+
+        [Fact]
+        public void TwoAxesAreTunedSideBySideEachOnItsOwnDrive()
+        {
+            SimAxis second = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
+            uint secondId = _drive.Components.AddComponent(_drive.Unit);
+            _drive.Components.SetComponentAxisIndex(secondId, SimDrive.Attach(ushort.MaxValue, second));
+            ItemSystemTuningAxis first = BeginAxis(0), other = BeginAxis(0, secondId);
+            int before = _drive.Drive.Prm(0x100u).Value;
+            Assert.True(_model.StartTuningModeSetting(first));
+            Assert.True(_model.StartTuningModeSetting(other));
+            Assert.True(_model.SetLevel(first.CompornentId, 50, SystemTuningCommon.VIB_TYPE));
+            Assert.True(_model.SetLevel(other.CompornentId, 70, SystemTuningCommon.VIB_TYPE));
+            Assert.Equal(new[] { 500, 700 }, new[] { _drive.Drive.Prm(0x100u).Value, second.Prm(0x100u).Value });
+
+            // Resetting one axis leaves the other at its level.
+            Assert.True(_model.ReSetOneParaMode(first));
+            Assert.True(_model.StopTuningSetting(first));
+            Assert.True(_model.StopTuningSetting2(first));
+            Assert.Equal(new[] { before, 700 }, new[] { _drive.Drive.Prm(0x100u).Value, second.Prm(0x100u).Value });
+            Assert.True(_model.OneParaSaveAndComplete(other.CompornentId));
         }
 
         [Fact]
