@@ -41,7 +41,7 @@ namespace NorroBex.Tests
 
         private static EvlavanServoAXIS_INFO Servo()
         {
-            return new EvlavanServoAXIS_INFO { servo_str = "SGD7S-2R8A00A", servo = 100, capacity = 400, y_mod = 2, spec_ver = 3 };
+            return new EvlavanServoAXIS_INFO { servo_str = "R0400A", servo = 100, capacity = 400, y_mod = 2, spec_ver = 3 };
         }
 
         private static CommentInfoData Comment()
@@ -56,7 +56,7 @@ namespace NorroBex.Tests
             data.SetBTOInfo(new EvlavanServoBTO_AXIS_INFO { szServoSerialNo = "D0012345" });
             data.SetAccessLevel(2);
             data.SetAxisCount(1);
-            data.SetAxisInfo(new EvlavanServoAXIS_INFO { motor_str = "SGM7J-04A", motor = 13, encoder = 7 });
+            data.SetAxisInfo(new EvlavanServoAXIS_INFO { motor_str = "M0400A", motor = 13, encoder = 7 });
             data.SetAxisComment(Comment());
             data.SetAxisParam(new List<ParameterInfoData>
             {
@@ -68,12 +68,12 @@ namespace NorroBex.Tests
 
         private static void AssertSameUsrs(UsrsFileDataInfo read)
         {
-            Assert.Equal("SGD7S-2R8A00A", read.ServoInfo.servo_str);
+            Assert.Equal("R0400A", read.ServoInfo.servo_str);
             Assert.Equal(400u, read.ServoInfo.capacity);
             Assert.Equal("D0012345", read.BTOInfo.szServoSerialNo);
             Assert.Equal(2, read.AccessLevel);
             Assert.Equal(1, read.AxisCount);
-            Assert.Equal("SGM7J-04A", read.AxisInfoList[0].motor_str);
+            Assert.Equal("M0400A", read.AxisInfoList[0].motor_str);
             Assert.Equal("Conveyor line 2", read.CommentList[0].Comment);
             Assert.Equal("Belt", read.CommentList[0].AxisComment);
             Assert.Equal(2, read.ParameterList[0].Count);
@@ -133,7 +133,7 @@ namespace NorroBex.Tests
             data.SetBTOInfo(new EvlavanServoBTO_AXIS_INFO { szServoSerialNo = "D0012345" });
             data.SetAccessLevel(1);
             data.SetAxisCount(1);
-            data.SetAxisInfo(new EvlavanServoAXIS_INFO { motor_str = "SGM7J-04A" });
+            data.SetAxisInfo(new EvlavanServoAXIS_INFO { motor_str = "M0400A" });
             data.SetAxisComment(Comment());
             data.SetSlotInfo(new SlotRegisterData { func_no = 3 });
             data.SetAxisFlashDump(new List<FlashDumpData> { new FlashDumpData { Dump = "00A1FF0310" } });
@@ -141,9 +141,9 @@ namespace NorroBex.Tests
             Assert.True(service.WriteFileData(path, data));
             Assert.True(service.ReadFileData(path, out List<TableEditFileData> lines));
             Assert.True(service.GetFileDataInfo(lines, out TableEditFileDataInfo read));
-            Assert.Equal("SGD7S-2R8A00A", read.ServoInfo.servo_str);
+            Assert.Equal("R0400A", read.ServoInfo.servo_str);
             Assert.Equal(1, read.AxisCount);
-            Assert.Equal("SGM7J-04A", read.AxisInfoList[0].motor_str);
+            Assert.Equal("M0400A", read.AxisInfoList[0].motor_str);
             Assert.Equal("Belt", read.CommentList[0].AxisComment);
             Assert.Equal("00A1FF0310", read.FlashDumpList[0][0].Dump);
         }
