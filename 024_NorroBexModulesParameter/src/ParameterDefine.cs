@@ -55,7 +55,7 @@ namespace NorroBex.Modules.Parameter
         /// <summary>IS-SUPPORTED：対応状態の判定を行っていない</summary>
         public enum eERR_UNSUPPORTED : uint { ERRUNSUP_NOREADJUDGMENT = 0 }
 
-        public enum ePRM_ACCESS_LEVEL { OPERATION_STAFF = 1 }
+        public enum ePRM_ACCESS_LEVEL { OPERATION_STAFF = 15 }
 
         public enum eYE_YMOFTYPE { eYMOF1 = 1 }
     }

@@ -52,8 +52,9 @@ public static unsafe partial class Module1
         p->edit_type = (ushort)(prm.Hex ? 3 : prm.Min < 0 ? 1 : 2);
         p->disp_type = p->edit_type;
         p->user_level = 0;
-        // Shown at every access level (the tool keeps a parameter when access_level & level != 0).
-        p->access_level = 0xFFFF;
+        // Operation staff level (15), the level the tool exports; it shows a parameter when
+        // access_level & level != 0.
+        p->access_level = 15;
         p->sv_control_type = 0xFFFFFFFFu;
         p->control_mode = 0;
         p->effective_timing = prm.Timing;
@@ -356,7 +357,9 @@ public static unsafe partial class Module1
             A_2->id = A_1;
             A_2->extaxis = 0u;
             A_2->sv_control_type = 1;
-            PutString(A_2->script, "0.001 <= Pn20E / Pn210 && Pn20E / Pn210 <= 64000", 256);
+            // 0.001 <= Pn20E / Pn210 <= 64000 in whole numbers, the parameters as quoted "kind:id:conv"
+            // keywords (kind 1: a parameter's value; id decimal).
+            PutString(A_2->script, "\"1:526:0\" * 1000L >= \"1:528:0\" && \"1:526:0\" <= \"1:528:0\" * 64000L", 256);
             return SimDrive.Ok();
         }
     }

@@ -227,10 +227,45 @@ public static unsafe partial class Module1
         }
     }
 
-    /// <summary>The selectable settings of list A_3 for function A_1 (the same lists as the parameters').</summary>
+    /// <summary>Every value the digits of a hex parameter can take, named by their settings.</summary>
+    private static List<KeyValuePair<uint, string>> HexSettings(SimParameter prm)
+    {
+        List<KeyValuePair<uint, string>> list = new List<KeyValuePair<uint, string>> { new KeyValuePair<uint, string>(0u, null) };
+        foreach (SimNibble nibble in prm.Nibbles)
+        {
+            List<KeyValuePair<uint, string>> next = new List<KeyValuePair<uint, string>>();
+            foreach (KeyValuePair<uint, string> item in list)
+            {
+                for (int v = 0; v < nibble.Values.Length; v++)
+                {
+                    uint value = item.Key | (uint)v << (nibble.Pos * 4);
+                    next.Add(new KeyValuePair<uint, string>(value, item.Value == null ? nibble.Values[v] : item.Value + " / " + nibble.Values[v]));
+                }
+            }
+            list = next;
+        }
+        return list;
+    }
+
+    /// <summary>The select list A_3 of a hex cell (its nibble id, parameter id + 1) for function A_1, at most A_2 entries.</summary>
     public static uint YeGetTableEditSelectListInfo(ushort A_0, uint A_1, uint A_2, uint A_3, _tagSELECTPRMINFO* A_4)
     {
-        return YeGetSelectPrmInfo(A_0, A_2, A_3, A_4);
+        lock (SimDrive.Sync)
+        {
+            SimAxis a = SimDrive.Axis(A_0);
+            SimParameter prm = a == null ? null : NibbleParameter(a, A_3);
+            if (prm == null)
+            {
+                return 0u;
+            }
+            List<KeyValuePair<uint, string>> settings = HexSettings(prm);
+            for (int i = 0; i < settings.Count && i < A_2; i++)
+            {
+                A_4[i].value = settings[i].Key;
+                PutString(A_4[i].description, settings[i].Value, 64);
+            }
+            return SimDrive.Ok();
+        }
     }
 
     /// <summary>The cell of parameter A_2 in table edit function A_1; it is read and written at its non-volatile address.</summary>
@@ -251,8 +286,9 @@ public static unsafe partial class Module1
             A_3->parameter_id = prm.Id;
             PutString(A_3->parameter_name, prm.Name, 128);
             A_3->nibble_id = prm.Hex ? (int)prm.Id + 1 : 0;
-            A_3->list_id = 0u;
-            A_3->list_num = 0u;
+            // A hex cell selects its value from a list (YeGetTableEditSelectListInfo).
+            A_3->list_id = prm.Hex ? prm.Id + 1 : 0u;
+            A_3->list_num = prm.Hex ? (uint)HexSettings(prm).Count : 0u;
             A_3->nonvolatile_addr = prm.Id * 2;
             A_3->nonvolatile_offset = 0u;
             A_3->nonvolatile_offset_bit = 0u;
@@ -317,7 +353,8 @@ public static unsafe partial class Module1
             {
                 PutString(A_5[0].model_name, model.Name, 64);
                 PutString(A_5[0].db_date, "2024.04.01", 16);
-                PutString(A_5[0].dbfilename, "TE" + model.Name + "_" + A_3 + ".db", 128);
+                // A series 13 database carries the series code at characters 2-5, where the tool looks for it.
+                PutString(A_5[0].dbfilename, "TE" + (model.SeriesId == 0xDu ? "SGDX" : string.Empty) + model.Name + "_" + A_3 + ".db", 128);
             }
             *A_7 = (ushort)Math.Min(1, (int)A_6);
             return SimDrive.Ok();

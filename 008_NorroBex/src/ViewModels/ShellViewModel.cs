@@ -168,8 +168,8 @@ namespace NorroBex.ViewModels
             }
             foreach (OpenProjectFileForViewerEventsArgs file in listFilepath)
             {
-                // A table file opens in the table-edit viewer.
-                if (string.Equals(Path.GetExtension(file.strFilePath), TableEditFileDef.FILEEXTENSION, StringComparison.OrdinalIgnoreCase))
+                // A table file (not .usrs/.usr: .swfm0 or the extension the drive names) opens in the table-edit viewer.
+                if (!new[] { SwfmFileDef.FILEEXTENSION_USRS, SwfmFileDef.FILEEXTENSION_USR }.Contains(Path.GetExtension(file.strFilePath).ToLower()))
                 {
                     _container.Resolve<IEventAggregator>().GetEvent<TableEditEvents.AddTableEditViewerEvent>().Publish(file.strFilePath);
                     continue;

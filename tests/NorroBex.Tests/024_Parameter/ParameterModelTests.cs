@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Manager;
 using NorroBex.Infrastructure.Interfaces;
@@ -85,6 +87,56 @@ namespace NorroBex.Tests
 
             Assert.Equal(55, _drive.Prm(0x100u).Value);
             Assert.False(Value(0x100u).EditFlg);
+        }
+
+        [Fact]
+        public void TheControllerExportWritesTheDrivesOperatorParameters()
+        {
+            _drive.Prm(0x100u).Value = 222;
+            Open();
+            string file = Path.Combine(Path.GetTempPath(), "ctrl_" + _axis + ".usrs");
+            var files = _container.Resolve<IUsrsFileService>();
+
+            // ParameterEditGridViewModel.Mpfnc_UsrsFileExport online: the values read from the drive
+            // again (MPE read), or those the editor holds
+            foreach (bool read in new[] { true, false })
+            {
+                List<UsrsFileData> data;
+                UsrsFileDataInfo info;
+                Assert.Equal(0L, _model.Mpfnc_UsrsExport(true, file, _axis, 1, 0, read));
+                Assert.True(files.ReadFileData(file, out data));
+                Assert.True(files.GetFileDataInfo(data, out info));
+                Assert.Equal("222", info.ParameterList[0].Single(p => p.No == "100").Value);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void TheGearRatioIsCheckedAgainstTheDrivesLimitFormula()
+        {
+            Open();
+            var changed = new List<uint>();
+
+            // Pn20E / Pn210 (1) must stay within 0.001 to 64000.
+            _model.AssistantChangeAxisVal(_axis, 0x20Eu, 64000u, ref changed);
+            Assert.True(WithinLimit(0x20Eu));
+            _model.AssistantChangeAxisVal(_axis, 0x20Eu, 64001u, ref changed);
+            Assert.False(WithinLimit(0x20Eu));
+        }
+
+        /// <summary>
+        /// The edit grid's limit check (ParameterEditGridViewModel.ParamInfoLimitCheck, a WPF view
+        /// model): each quoted keyword of the drive's formula read by the model, then the script run.
+        /// </summary>
+        private bool WithinLimit(uint id)
+        {
+            string script = Regex.Replace(_model.GetAxisPrmLimitDict(_axis).Single(l => l.ParameterId == id).Script, "\"[^\"]*\"", keyword =>
+            {
+                var range = new ItemRange();
+                Assert.True(_model.CreateParamRange(_axis, keyword.Value, ref range));
+                return _model.GetRangeValue(_axis, range).ToString();
+            });
+            return CSharpScript.EvaluateAsync<bool>(script).Result;
         }
 
         [Fact]

@@ -32,16 +32,16 @@ namespace NorroBex.Tests
         }
 
         /// <summary>
-        /// The editor (open mode 0) on function 1, as TableEditViewModel.AddComponent opens it:
+        /// The editor (open mode 0) on a function (1 unless told), as TableEditViewModel.AddComponent opens it:
         /// begin, then init (layout, cells). Its parameter check (CheckParamValue) holds a WPF
-        /// dialog, and passes at once for this series.
+        /// dialog, and passes at once but for function 1 on series 13 and 14.
         /// </summary>
-        public ObservableTableEditModel Open()
+        public ObservableTableEditModel Open(uint function = 1u)
         {
             var slots = new List<uint> { Axis };
             Model = new ObservableTableEditModel(Container);
             Model.OpenMode = 0;
-            Model.FunctionNo = 1u;
+            Model.FunctionNo = function;
             Model.Extension = string.Empty;
             Assert.Equal(1u, Model.TableEditBegin(slots));
             Model.TableEditInit(slots);

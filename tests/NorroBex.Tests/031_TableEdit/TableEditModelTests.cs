@@ -65,6 +65,19 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void TheIOTableOfTheLinearServopackHoldsItsHexCells()
+        {
+            // series 13: the layout is found through the series code in the name of its database
+            TableEditDrive linear = new TableEditDrive(1);
+            var model = linear.Open(2u);
+            linear.Dispose();
+
+            // both signal selections (hex cells, kept with their select lists)
+            Assert.Equal(2, model.ParameterData[0, 0].Count);
+            Assert.Contains(0x1881u, linear.Cell(0x50Au).ClassDecContent.Keys);
+        }
+
+        [Fact]
         public void AnExportedFileImportsBackAndOpensInTheViewer()
         {
             _drive.Open();

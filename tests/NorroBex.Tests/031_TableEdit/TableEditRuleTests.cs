@@ -1,15 +1,10 @@
-using System;
-using System.IO;
-using System.Xml.Serialization;
 using NorroBex.Modules.TableEdit;
-using static NorroBex.Modules.TableEdit.DataItem.ItemTableEditLayoutXml;
 using Xunit;
 
 namespace NorroBex.Tests
 {
     /// <summary>
-    /// Table editor (031): the value rules of TableEditCommon its cells rest on, and the layout
-    /// database it reads (the sample shipped for the stand-in drive).
+    /// Table editor (031): the value rules of TableEditCommon its cells rest on.
     /// </summary>
     public class TableEditRuleTests
     {
@@ -37,24 +32,6 @@ namespace NorroBex.Tests
             Assert.Equal(0x1A34u, TableEditCommon.SET_nibbleValue(0x1234, 1, 2, 0xA));
             Assert.Equal(3u, TableEditCommon.GET_bitValue(0x2C, 3, 2));
             Assert.Equal(0xDFu, TableEditCommon.SET_bitValue(0xFF, 2, 4, 1));
-        }
-
-        [Fact]
-        public void TheShippedLayoutHoldsOneAxisFrameOfGainParameters()
-        {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "Add", "TENBX-S01A_0", "form_layout_001_0001.xml");
-            ItemTableEditLayoutXml_Form form;
-            using (var stream = File.OpenRead(path))
-            {
-                form = (ItemTableEditLayoutXml_Form)new XmlSerializer(typeof(ItemTableEditLayoutXml_Form)).Deserialize(stream);
-            }
-
-            TableEditLayoutXml_Frame frame = form._frames._frameList[0];
-            TableEditLayoutXml_Table table = frame._tables._tableList[0];
-            Assert.Equal(1u, form._frames._num);
-            Assert.Equal(TableEditCommon.FRAME_KIND_AXIS, frame._kind);
-            Assert.Equal(TableEditCommon.TABLE_LAYOUT_ROW, table._layout);
-            Assert.Equal(new uint[] { 0x100, 0x101, 0x102, 0x103 }, table._rowsList[0]._rowList.ConvertAll(r => r._parameterId).ToArray());
         }
     }
 }
