@@ -245,5 +245,61 @@ namespace SWDBJoin64
 
             return JaltaviaSupportModelManager.AddDBFileInfo(Directory.GetFiles(addFolder, "*" + Jaltaviacomm.FILE_InsertExtension).ToList());
         }
+
+        /// <summary>
+        /// 対応機種アップデートファイルを確認して追加し、結果をログに書く
+        /// </summary>
+        /// <param name="comm">ログを書く共通処理（リソースサービスを持つもの）</param>
+        public static int DBFilesAdd(List<string> swdFiles, Jaltaviacomm comm)
+        {
+            int rc = 0;
+            int success = 0;
+            comm.WriteSupportModelLog(SupportModelLogType.FileCheckStart, "", 0, 0);
+            foreach (string swdFile in swdFiles)
+            {
+                JaltaviaAddDatabase dbAdd = new JaltaviaAddDatabase();
+                string swdFileTmp;
+                short result = (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK;
+                int err = dbAdd.YedbDBFilesCopy(swdFile, out swdFileTmp);
+                if (err == 0)
+                {
+                    err = dbAdd.YedbDBFilesCheck(swdFileTmp, out result);
+                }
+                if (err == 0 && result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK)
+                {
+                    err = dbAdd.YedbDBAddCopy();
+                }
+                if (err != 0 || result != (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK)
+                {
+                    dbAdd.YedbDBFilesDelete(swdFileTmp);
+                }
+
+                SupportModelLogType type = SupportModelLogType.Success;
+                if (err != 0)
+                {
+                    type = SupportModelLogType.DatabaseFileError;
+                    rc = (rc != 0) ? rc : err;
+                }
+                else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_SYSTEMOLD)
+                {
+                    type = SupportModelLogType.SigmaWinVersionError;
+                }
+                else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_DBOLD)
+                {
+                    type = SupportModelLogType.DatabaseVersionError;
+                }
+                else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_DATEOLD)
+                {
+                    type = SupportModelLogType.DatabaseOldError;
+                }
+                else
+                {
+                    success++;
+                }
+                comm.WriteSupportModelLog(type, Path.GetFileName(swdFile), 0, 0);
+            }
+            comm.WriteSupportModelLog(SupportModelLogType.End, "", success, swdFiles.Count - success);
+            return rc;
+        }
     }
 }

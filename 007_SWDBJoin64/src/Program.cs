@@ -29,68 +29,12 @@ namespace SWDBJoin64
                 case "AddDBFileInfo":
                     return JaltaviaSupportModelManager.AddDBFileInfo(args.Skip(1).ToList());
                 case "DBFilesAdd":
-                    return DBFilesAdd(args.Skip(1).ToList());
+                    return JaltaviaAddDatabase.DBFilesAdd(args.Skip(1).ToList(), new Jaltaviacomm());
                 case "DBFilesInit":
                     return DBFilesInit(args.Length > 1 ? args[1] : "");
                 default:
                     return Jaltaviacomm.DB_NG;
             }
-        }
-
-        /// <summary>
-        /// 対応機種アップデートファイルを確認して追加し、結果をログに書く
-        /// </summary>
-        private static int DBFilesAdd(List<string> swdFiles)
-        {
-            Jaltaviacomm comm = new Jaltaviacomm();
-            int rc = 0;
-            int success = 0;
-            comm.WriteSupportModelLog(SupportModelLogType.FileCheckStart, "", 0, 0);
-            foreach (string swdFile in swdFiles)
-            {
-                JaltaviaAddDatabase dbAdd = new JaltaviaAddDatabase();
-                string swdFileTmp;
-                short result = (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK;
-                int err = dbAdd.YedbDBFilesCopy(swdFile, out swdFileTmp);
-                if (err == 0)
-                {
-                    err = dbAdd.YedbDBFilesCheck(swdFileTmp, out result);
-                }
-                if (err == 0 && result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK)
-                {
-                    err = dbAdd.YedbDBAddCopy();
-                }
-                if (err != 0 || result != (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK)
-                {
-                    dbAdd.YedbDBFilesDelete(swdFileTmp);
-                }
-
-                SupportModelLogType type = SupportModelLogType.Success;
-                if (err != 0)
-                {
-                    type = SupportModelLogType.DatabaseFileError;
-                    rc = (rc != 0) ? rc : err;
-                }
-                else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_SYSTEMOLD)
-                {
-                    type = SupportModelLogType.SigmaWinVersionError;
-                }
-                else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_DBOLD)
-                {
-                    type = SupportModelLogType.DatabaseVersionError;
-                }
-                else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_DATEOLD)
-                {
-                    type = SupportModelLogType.DatabaseOldError;
-                }
-                else
-                {
-                    success++;
-                }
-                comm.WriteSupportModelLog(type, Path.GetFileName(swdFile), 0, 0);
-            }
-            comm.WriteSupportModelLog(SupportModelLogType.End, "", success, swdFiles.Count - success);
-            return rc;
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using Microsoft.Practices.Prism.Modularity;
@@ -11,6 +13,7 @@ using NorroBex.Components.Manager;
 using NorroBex.Functions.Connect;
 using NorroBex.Functions.Project;
 using NorroBex.Functions.Servo;
+using NorroBex.Functions.Yesigma;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Infrastructure.Service;
 using NorroBex.Views;
@@ -123,6 +126,17 @@ namespace NorroBex
             functionServo.YeDLLSetApplicationIDIF(0);
 
             Application.Current.MainWindow.Show();
+
+            // 前回までに追加した支援モデルをIdeInfoAdd.mdbに追加する（進捗画面の親となる主画面の表示後に。ADE32構成ライブラリが無ければ64ビットの補助プログラムで）
+            IApplicationInfoService appInfoService = Container.Resolve<IApplicationInfoService>();
+            if (appInfoService.CheckADE32())
+            {
+                new Jaltavia().YeDBFilesInit(out _, Container.Resolve<IResourceService>(), Container.Resolve<IProgressWindowService>());
+            }
+            else
+            {
+                Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, appInfoService.GetDBJoin64ExeNm()), "DBFilesInit " + Process.GetCurrentProcess().Id.ToString("X8")).WaitForExit();
+            }
         }
 
         protected override void InitializeModules()

@@ -264,7 +264,7 @@ namespace NorroBex.ViewModels
         }
 
         /// <summary>
-        /// 支援モデルの追加：対応機種アップデートファイルを確認してAddフォルダへ追加し（64ビットの補助プログラム）、対応機種一覧に登録する
+        /// 支援モデルの追加：対応機種アップデートファイルを確認してAddフォルダへ追加し、対応機種一覧に登録する（ADE32構成ライブラリが無ければ64ビットの補助プログラムで）
         /// </summary>
         private void AddIn(AddInType type)
         {
@@ -277,11 +277,7 @@ namespace NorroBex.ViewModels
                 return;
             }
             List<string> swdFiles = dialog.FileNames.ToList();
-            int ret = RunDBJoin64("DBFilesAdd", swdFiles);
-            if (ret == 0)
-            {
-                ret = _appInfoService.CheckADE32() ? JaltaviaSupportModelManager.AddDBFileInfo(swdFiles) : RunDBJoin64("AddDBFileInfo", swdFiles);
-            }
+            int ret = _appInfoService.CheckADE32() ? JaltaviaAddDatabase.DBFilesAdd(swdFiles, new Jaltaviacomm(_resourceService)) : RunDBJoin64("DBFilesAdd", swdFiles);
             ShowMsg(ret == 0 ? "AddSWDComplete" : "AddSWDAddErr", ret == 0 ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }
 

@@ -117,16 +117,29 @@ namespace NorroBex.Tests
             Assert.False(Directory.Exists(Path.Combine(_data.Folder("Dat"), "M_ABC_20200102")));
         }
 
+        /// <summary>
+        /// The add as the shell runs it in-process (CheckADE32) and as SWDBJoin64 DBFilesAdd gives it
+        /// as its exit code. A good file goes on to Access (OleDb, Windows only), so only refusals run here.
+        /// </summary>
         [Theory]
         [InlineData("Y_A_20200103", "Y_A_2020.accdb", Jaltaviacomm.DB_FILESCOPY_ACCDBDATEERR)]
         [InlineData("Y_B_20200103", "Q_B_20200103.accdb", Jaltaviacomm.DB_FILESCOPY_ACCDBTYPEERR)]
         [InlineData("Y_C_20200103", "readme.txt", Jaltaviacomm.DB_FILESCOPY_NOACCDBFILE)]
         [InlineData("Y_D_20200103", "Y_PRODUCT_20200101.accdb", Jaltaviacomm.DB_FILESCOPY_SAMEACCDBERR)]
-        public void DBFilesCopyRefusesBadDatabaseNames(string swdName, string entry, int expected)
+        public void DBFilesAddRefusesBadDatabaseNamesAndLogsTheFailure(string swdName, string entry, int expected)
         {
             File.WriteAllText(Path.Combine(_data.Folder("ProductDataBase"), "Y_PRODUCT_20200101.accdb"), "");
+            var comm = new Jaltaviacomm(new Texts());
 
-            Assert.Equal(expected, new JaltaviaAddDatabase().YedbDBFilesCopy(MakeSwd(swdName, entry), out string tmp));
+            Assert.Equal(expected, JaltaviaAddDatabase.DBFilesAdd(new List<string> { MakeSwd(swdName, entry) }, comm));
+            Assert.False(Directory.Exists(Path.Combine(_data.Folder("Dat"), swdName)));
+            Assert.False(Directory.Exists(Path.Combine(_data.Folder("Add"), swdName)));
+            // The log the support-model view shows after the add.
+            var log = new List<string>();
+            comm.GetLastLog(log);
+            Assert.Equal(3, log.Count);
+            Assert.Equal(swdName + ".swd\tSupportFailure\tSupportDatabaseFileError", log[1]);
+            Assert.EndsWith(":SupportSuccess 0,SupportFailure 1\t\t", log[2]);
         }
 
         [Fact]

@@ -13,8 +13,10 @@ namespace NorroBex.Tests
     public class UserAddTests
     {
         /// <summary>
-        /// The message the OK button shows, known by its resource key. The message box is WPF, which
-        /// Mono cannot load, so there is none: the OK handler stops where it would show it.
+        /// The message the OK button shows, known by its resource key. No message-box double loads
+        /// under Mono: IMessageBoxService.ShowDangerMsg names WPF's HorizontalAlignment, so a class
+        /// implementing it fails to load and a proxy of it crashes the runtime. The box is null:
+        /// the OK handler stops where it would show it.
         /// </summary>
         private static string AddUser(string userId, string password)
         {
