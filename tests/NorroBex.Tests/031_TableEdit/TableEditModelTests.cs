@@ -65,6 +65,33 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void WritingSendsTheEditedCellsAlone()
+        {
+            _drive.Open();
+            _drive.Drive.Prm(0x100u).Value = 55;
+            // as TableEditGridViewModel edits a cell: the new value, marked as edited
+            foreach (uint id in new[] { 0x101u, 0x103u })
+            {
+                _drive.Cell(id).AxisVal = id + 1000u;
+                _drive.Cell(id).EditFlg = true;
+            }
+
+            // The write's result callback (TableEditDataModel.WriteServoValue) names WPF's
+            // Application, which Mono cannot load: what reaches the drive is checked.
+            try
+            {
+                _drive.Model.WriteEditParameter(0, null);
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+            }
+
+            Assert.Equal(0x101 + 1000, _drive.Drive.Prm(0x101u).Value);
+            Assert.Equal(0x103 + 1000, _drive.Drive.Prm(0x103u).Value);
+            Assert.Equal(55, _drive.Drive.Prm(0x100u).Value);
+        }
+
+        [Fact]
         public void TheIOTableOfTheLinearServopackHoldsItsHexCells()
         {
             // series 13: the layout is found through the series code in the name of its database
