@@ -102,22 +102,6 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void ResetToNormalModeAndStopWriteBackTheValuesReadBeforeTuning()
-        {
-            ItemSystemTuningAxis axis = BeginAxis(0);
-            int before = _drive.Drive.Prm(0x100u).Value;
-            Assert.True(_model.StartTuningModeSetting(axis));
-            Assert.True(_model.SetLevel(axis.CompornentId, 90, SystemTuningCommon.VIB_TYPE));
-            Assert.NotEqual(before, _drive.Drive.Prm(0x100u).Value);
-
-            // ResetTuning, then ErrorDelete's stop
-            Assert.True(_model.ReSetOneParaMode(axis));
-            Assert.True(_model.StopTuningSetting(axis));
-            Assert.True(_model.StopTuningSetting2(axis));
-            Assert.Equal(before, _drive.Drive.Prm(0x100u).Value);
-        }
-
-        [Fact]
         public void TwoAxesAreTunedSideBySideEachOnItsOwnDrive()
         {
             SimAxis second = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
@@ -131,7 +115,8 @@ namespace NorroBex.Tests
             Assert.True(_model.SetLevel(other.CompornentId, 70, SystemTuningCommon.VIB_TYPE));
             Assert.Equal(new[] { 500, 700 }, new[] { _drive.Drive.Prm(0x100u).Value, second.Prm(0x100u).Value });
 
-            // Resetting one axis leaves the other at its level.
+            // ResetTuning, then ErrorDelete's stop: one axis gets back the values read before tuning,
+            // the other stays at its level.
             Assert.True(_model.ReSetOneParaMode(first));
             Assert.True(_model.StopTuningSetting(first));
             Assert.True(_model.StopTuningSetting2(first));
