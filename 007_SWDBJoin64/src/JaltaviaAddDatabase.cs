@@ -249,7 +249,9 @@ namespace SWDBJoin64
         /// <summary>
         /// 対応機種アップデートファイルを確認して追加し、結果をログに書く
         /// </summary>
+        /// <param name="swdFiles">対応機種アップデートファイル</param>
         /// <param name="comm">ログを書く共通処理（リソースサービスを持つもの）</param>
+        /// <returns>0:正常　確認で追加しなかった場合は最初の確認結果（Jaltaviacomm.swdFileCheck）、エラーは最初のエラー</returns>
         public static int DBFilesAdd(List<string> swdFiles, Jaltaviacomm comm)
         {
             int rc = 0;
@@ -278,7 +280,6 @@ namespace SWDBJoin64
                 if (err != 0)
                 {
                     type = SupportModelLogType.DatabaseFileError;
-                    rc = (rc != 0) ? rc : err;
                 }
                 else if (result == (short)Jaltaviacomm.swdFileCheck.FILECHECK_SYSTEMOLD)
                 {
@@ -295,6 +296,10 @@ namespace SWDBJoin64
                 else
                 {
                     success++;
+                }
+                if (rc == 0 && type != SupportModelLogType.Success)
+                {
+                    rc = (err != 0) ? err : result;
                 }
                 comm.WriteSupportModelLog(type, Path.GetFileName(swdFile), 0, 0);
             }

@@ -278,7 +278,13 @@ namespace NorroBex.ViewModels
             }
             List<string> swdFiles = dialog.FileNames.ToList();
             int ret = _appInfoService.CheckADE32() ? JaltaviaAddDatabase.DBFilesAdd(swdFiles, new Jaltaviacomm(_resourceService)) : RunDBJoin64("DBFilesAdd", swdFiles);
-            ShowMsg(ret == 0 ? "AddSWDComplete" : "AddSWDAddErr", ret == 0 ? MessageBoxIcon.Information : MessageBoxIcon.Error);
+            // 確認結果（ツール・DBバージョン・日付）と展開（コピー）のエラーはそれぞれのメッセージで
+            ShowMsg(ret == 0 ? "AddSWDComplete"
+                : ret == (short)Jaltaviacomm.swdFileCheck.FILECHECK_SYSTEMOLD ? "AddSWDToolVerErr"
+                : ret == (short)Jaltaviacomm.swdFileCheck.FILECHECK_DBOLD ? "AddSWDDBVerErr"
+                : ret == (short)Jaltaviacomm.swdFileCheck.FILECHECK_DATEOLD ? "AddSWDDateErr"
+                : ret >= Jaltaviacomm.DB_FILESCOPY_ARGUMENT && ret <= Jaltaviacomm.DB_FILESCOPY_SAMEACCDBERR ? "AddSWDFileCopyErr" : "AddSWDAddErr",
+                ret == 0 ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }
 
         /// <summary>

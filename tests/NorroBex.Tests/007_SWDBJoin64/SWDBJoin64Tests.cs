@@ -119,7 +119,8 @@ namespace NorroBex.Tests
 
         /// <summary>
         /// The add as the shell runs it in-process (CheckADE32) and as SWDBJoin64 DBFilesAdd gives it
-        /// as its exit code. A good file goes on to Access (OleDb, Windows only), so only refusals run here.
+        /// as its exit code: the code of the first refusal. A good file, and the check's refusals (tool, database
+        /// version, date), go through Access (OleDb, Windows only), so only the copy step's refusals run here.
         /// </summary>
         [Theory]
         [InlineData("Y_A_20200103", "Y_A_2020.accdb", Jaltaviacomm.DB_FILESCOPY_ACCDBDATEERR)]
