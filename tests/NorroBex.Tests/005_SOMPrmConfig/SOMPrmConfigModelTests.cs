@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Threading;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
@@ -13,9 +15,10 @@ namespace NorroBex.Tests
 {
     /// <summary>
     /// The safety-parameter dialog's model against FunctionServo and the simulated drive: the
-    /// read before the write and the wait for the write (job 1), and the alarm-clear list
-    /// (job 2). The write itself (SetServoValue) goes through FunctionServo's
-    /// YeSafetyOptionSetPrmValueBatchIF, which builds the WPF view, so Mono cannot run it.
+    /// read before the write, the write, the wait for it and the read-back (job 1), and the
+    /// alarm-clear list (job 2). The dialog's Write (SetServoValue) goes through FunctionServo's
+    /// YeSafetyOptionSetPrmValueBatchIF, which builds the WPF view, so Mono cannot compile it; the
+    /// write test starts the write through the call that method's compare-and-write pass makes.
     /// </summary>
     [Collection("Drive")]
     public class SOMPrmConfigModelTests
@@ -59,9 +62,17 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void AWriteNeverStartedIsAFailedWrite()
+        public void WriteReachesTheDriveAndIsWaitedForAndReadBack()
         {
-            Assert.False(_model.GetServoWriteResult());
+            _model.SOMPrmConfigBegin(1);
+            object[] args = { _model.m_CompId, (ushort)0, _model.m_SafetyPrmNum, _model.m_pIdList, _model.m_pDataList, IntPtr.Zero, IntPtr.Zero };
+            Assert.Equal(1u, typeof(FunctionServo).GetMethod("YeSafetyOptionSetPrmValue", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_model._functionServo, args));
+
+            Assert.True(_model.GetServoWriteResult());
+            EvlavanServoPRMVALUEINFO[] readBack = { new EvlavanServoPRMVALUEINFO(), new EvlavanServoPRMVALUEINFO() };
+            Assert.Equal(1, _model.GetServoValue(ref readBack));
+            Assert.Equal(0x0101u, readBack[0].lValue);
+            Assert.Equal(1500u, readBack[1].lValue);
         }
 
         [Fact]

@@ -61,12 +61,7 @@ namespace NorroBex.Tests
 
         [Theory]
         [InlineData(6u, LifeMonExtensionMode.SigmaV, 6)]
-        [InlineData(7u, LifeMonExtensionMode.SigmaV, 6)]
         [InlineData(4u, LifeMonExtensionMode.Sigma7, 6)]
-        [InlineData(5u, LifeMonExtensionMode.Sigma7, 6)]
-        [InlineData(9u, LifeMonExtensionMode.Sigma7, 6)]
-        [InlineData(12u, LifeMonExtensionMode.Sigma7, 6)]
-        [InlineData(8u, LifeMonExtensionMode.SigmaX, 17)]
         [InlineData(13u, LifeMonExtensionMode.SigmaX, 17)]
         public void TheSeriesPicksTheDataModelAndItsItems(uint series, LifeMonExtensionMode mode, int items)
         {

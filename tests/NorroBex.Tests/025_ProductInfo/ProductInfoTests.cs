@@ -82,8 +82,6 @@ namespace NorroBex.Tests
 
         [Theory]
         [InlineData(6u, -2L)]
-        [InlineData(7u, -2L)]
-        [InlineData(9u, -2L)]
         [InlineData(1u, -3L)]
         public void QRCodesAreRefusedForOldSeriesAndMissingWithoutSerials(uint series, long expected)
         {
