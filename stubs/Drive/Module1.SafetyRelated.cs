@@ -4,9 +4,10 @@
 // Safety module: writing 1 to an operation register (mode register + 2) runs the operation of
 // the mode set before it and posts its result: access mode 0x1040 (code at mode register + 0x100;
 // the first code given becomes the module password) -> status (mode register + 0x112) = 1 complete
-// for that password, 7 refused for another; position reset 0x1045 -> the mode register returns to
-// 0; module initialisation 0x10C3 -> reset status 0x80020A0E = 2 complete; parameter mismatch
-// comparison 0x1042 -> comparison status 0x80004C20 = 1 complete with no mismatch listed.
+// for that password or 0 (0 clears the privilege), 7 refused for another; position reset 0x1045 ->
+// the mode register returns to 0; module initialisation 0x10C3 -> reset status 0x80020A0E = 2
+// complete; parameter mismatch comparison 0x1042 -> comparison status 0x80004C20 = 1 complete with
+// no mismatch listed.
 // Safety encoder: one node (address 0x10) on the encoder line. In P0 mode (mode register 18)
 // turning direct mode on answers the frame in the command buffer: NOP, read RAM/NVS (8 bytes
 // from the frame's address), write RAM (up to 6 bytes, with the password), commit RAM to NVS,
@@ -97,7 +98,7 @@ public static unsafe partial class Module1
                 {
                     s.ModulePassword = code;
                 }
-                SetWord(s, modeRegister + 0x112u, code == s.ModulePassword ? 1u : 7u);
+                SetWord(s, modeRegister + 0x112u, code == 0 || code == s.ModulePassword ? 1u : 7u);
                 break;
             case SAFETY_POSITION_RESET_MODE:
                 SetWord(s, modeRegister, 0u);

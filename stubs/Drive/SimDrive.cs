@@ -533,6 +533,8 @@ public static class SimDrive
         Mon(axis, 0x00Cu, "Position Reference Counter", "reference units", 4, 1, a => (uint)a.Position, 7);
         Mon(axis, 0x00Du, "Feedback Pulse Counter", "pulse", 4, 1, a => (uint)(a.Position + (a.ServoOn ? (long)a.Speed * Environment.TickCount / 60 : 0)));
         Mon(axis, 0x012u, "Total Operation Time", "100 ms", 4, 2, a => (uint)(Environment.TickCount / 100) + (++a.MonitorReads), 1);
+        // Where the axis is in encoder pulses, as the motor encoder reads it (the ripple range dialog shows it).
+        Mon(axis, 0x040u, "Motor Encoder Position", "pulse", 4, 1, a => (uint)a.Position);
         // Drive status bits: 0 main power, 1 servo on, 2 hard-wired baseblock, 3 emergency stop,
         // 4 forward and 5 reverse overtravel. The current alarm code is its own item.
         Mon(axis, 0x0F0u, "Drive Status", "-", 2, 2, a => 0x0001u | (a.ServoOn ? 0x0002u : 0u), 2);

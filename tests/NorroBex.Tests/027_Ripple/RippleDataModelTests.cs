@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -135,20 +136,30 @@ namespace NorroBex.Tests
         [Fact]
         public void ServoOnAndManualJogRunTheMotorWhileTheButtonIsHeld()
         {
-            uint monitor = 0, running = 0;
+            uint monitor = 0, running = 0, pulses = 0;
+            // The movable range dialog's set-up reads the feedback pulse monitor it shows while jogging.
+            var feedback = new EvlavanServoMONINFO();
+            Assert.True(_model.GetMonitorInfo(ref feedback));
             Assert.True(_model.BeginJog());
             Assert.True(_model.JogServoOn(ref monitor) && _model.GetServoOn());
-            Assert.True(_model.JogStartDrive((uint)JOG_STATUS.NEGATIVE));
+            // Held 1600 ms: the screen sends the start again every 500 ms, and the stop on release.
+            Stopwatch held = Stopwatch.StartNew();
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.True(_model.JogStartDrive((uint)JOG_STATUS.NEGATIVE));
+                Thread.Sleep(i < 3 ? 500 : 100);
+            }
             Assert.True(_model.JogStatusCheck(ref running));
             Assert.Equal(new[] { 1, -500 }, new[] { (int)running, _drive.Drive.Speed });
-            Thread.Sleep(20);
             Assert.True(_model.JogStop() && _model.JogStatusCheck(ref running));
+            held.Stop();
             Assert.Equal(0u, running);
-            // The edge buttons read the encoder where the jog left the axis.
+            // The axis moved at 500 pulses per ms the whole time; the edge buttons read the encoder
+            // and the monitor shows the same place.
             int edge = 0;
-            Assert.True(_model.GetMotorEncoder2IF(ref edge));
-            Assert.True(edge < 0);
-            Assert.Equal(_drive.Drive.Position, edge);
+            Assert.True(_model.GetMotorEncoder2IF(ref edge) && _model.GetMonValue(feedback.id, ref pulses));
+            Assert.InRange(-edge, 500L * 1550, 500L * (held.ElapsedMilliseconds + 10));
+            Assert.Equal(new long[] { _drive.Drive.Position, edge }, new long[] { edge, (int)pulses });
             Assert.True(_model.JogServoOff(ref monitor) && _model.EndJog());
             Assert.False(_drive.Drive.ServoOn);
         }

@@ -67,6 +67,9 @@ namespace NorroBex.Tests
             Assert.True(position.ExecuteServoPackResetPosition(1));
             Assert.True(position.GetPositionResetSettingResult());
             Assert.Equal(1, _drive.Get(0x80005114));
+            // The window ends by clearing the privilege with code 0 and reading that result.
+            Assert.True(position.SetServoPackPassword(0));
+            Assert.True(position.GetServoPackPasswordSettingResult());
         }
 
         [Fact]
