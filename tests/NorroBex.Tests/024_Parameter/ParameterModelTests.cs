@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Manager;
+using NorroBex.Functions.Servo;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.CDOMonitor.DataItem;
 using NorroBex.Modules.Parameter.Models;
@@ -20,7 +21,7 @@ namespace NorroBex.Tests
     public class ParameterModelTests
     {
         private readonly IUnityContainer _container;
-        private readonly ObservableParameterModel _model;
+        private ObservableParameterModel _model;
         private readonly Errors _errors;
         private readonly SimAxis _drive;
         private readonly uint _unit;
@@ -148,6 +149,45 @@ namespace NorroBex.Tests
             _model.FlashWriteParameter(_axis);
 
             Assert.False(Value(0x100u).NeedFlashFlg);
+        }
+
+        /// <summary>
+        /// FunctionServo with the confirmation before the initialise (SafetyServoAdapter's warning,
+        /// a WPF message box that Mono cannot load) answered OK: the drive's call follows at once.
+        /// </summary>
+        private class ConfirmedServo : FunctionServo
+        {
+            private readonly ushort _index;
+
+            public ConfirmedServo(IComponentService components, ushort index) : base(components)
+            {
+                _index = index;
+            }
+
+            public override uint YeUserPrmInitialPrmIF(uint A_0, ushort A_1)
+            {
+                return Module1.YeUserPrmInitialPrm(_index, A_1);
+            }
+        }
+
+        [Fact]
+        public void InitialisingSetsTheDrivesParametersBackAndReadsThemIn()
+        {
+            var components = _container.Resolve<IComponentService>();
+            _container.RegisterInstance<IFunctionServo>(new ConfirmedServo(components, (ushort)components.GetComponent(_axis).GetAxisIndex()));
+            _model = new ObservableParameterModel(_container);
+            Open();
+            var changed = new List<uint>();
+            _model.AssistantChangeAxisVal(_axis, 0x100u, 55u, ref changed);
+            Assert.Equal(1L, _model.WriteEditParameter(_axis, true));
+            Assert.Equal(55, _drive.Prm(0x100u).Value);
+
+            // ParameterEditGridViewModel.Menu_Servo_Init, the axis menu: type 0 (servo)
+            Assert.Equal(1L, _model.InitServo(_axis, 0));
+
+            Assert.Equal(400, _drive.Prm(0x100u).Value);
+            Assert.Equal(400u, Value(0x100u).AxisVal);
+            Assert.Empty(_errors);
         }
 
         [Fact]

@@ -92,6 +92,28 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void InitialisingWritesTheLayoutsInitialValuesToTheDrive()
+        {
+            _drive.Open();
+            _drive.Drive.Prm(0x100u).Value = 55;
+            _drive.Drive.Prm(0x101u).Value = 66;
+
+            // TableEditGridViewModel.Menu_Servo_Init on frame 0. The read-back after the drive's end
+            // notice is queued on WPF's dispatcher (Application), which Mono cannot load: what
+            // reaches the drive is checked.
+            try
+            {
+                _drive.Model.InitServo(0, null);
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+            }
+
+            Assert.Equal(400, _drive.Drive.Prm(0x100u).Value);
+            Assert.Equal(2000, _drive.Drive.Prm(0x101u).Value);
+        }
+
+        [Fact]
         public void TheIOTableOfTheLinearServopackHoldsItsHexCells()
         {
             // series 13: the layout is found through the series code in the name of its database

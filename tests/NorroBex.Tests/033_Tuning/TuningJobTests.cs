@@ -180,6 +180,23 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void TheRealTimeEstimateIsReflectedIntoTheMomentOfInertiaRatio()
+        {
+            // ucRealTimeEstimateViewModel holds WPF fields (its main view), which Mono cannot load:
+            // its calls are made here. SetInit: the ratio's info and value, and the estimate (monitor 12).
+            var model = Model(_drive.Axis);
+            var info = new EvlavanServoPRMINFO();
+            uint value = 0, estimate = 0;
+            Assert.True(model.GetInertiaPrmInfo(ref info, ref value));
+            Assert.Equal(1u, _drive.Servo.YeAdvTune2GetMonValFromFixedIDIF(_drive.Axis, (uint)ServoItemFixedMon.FIXEDMONID_12_Rt_EstimateJ_old, ref estimate));
+            Assert.NotEqual(value, estimate);
+
+            // OnReflect takes the estimate as the value; OnApply writes it.
+            Assert.True(model.SetInertiaValue(info, estimate));
+            Assert.Equal((int)estimate, _drive.Drive.Prm(0x103u).Value);
+        }
+
+        [Fact]
         public void IdentifiedInertiaIsReadAndWrittenBack()
         {
             uint inertia = 0;
