@@ -778,7 +778,7 @@ public static unsafe partial class Module1
             {
                 return SimDrive.Fail(SimDrive.ERR_PROHIBITED);
             }
-            a.StartJob("UserPrmInit", 2, a.InitParameters);
+            a.StartJob("UserPrmInit" + 0, 2, a.InitParameters); // the key its Monitor call polls (kind + 0)
             return SimDrive.Ok();
         }
     }
