@@ -344,7 +344,7 @@ namespace NorroBex.Functions.Connect
         #region 接続要求イベント
 
         /// <summary>
-        /// 構成の追加、ワークスペースの接続・切断の要求を接続・切断へつなぐ
+        /// 構成の追加・更新、ワークスペースの接続・切断の要求を接続・切断へつなぐ
         /// </summary>
         private void SubscribeConnectEvents()
         {
@@ -352,6 +352,18 @@ namespace NorroBex.Functions.Connect
             eventAggregator.GetEvent<ApplicationEvents.AddComponentEvents>().Subscribe(this.OnAddComponent, true);
             eventAggregator.GetEvent<ApplicationEvents.ConnectEvents>().Subscribe(this.OnConnect, true);
             eventAggregator.GetEvent<ApplicationEvents.DisConnectEvents>().Subscribe(this.OnDisConnect, true);
+            eventAggregator.GetEvent<ApplicationEvents.UpdateComponentEvents>().Subscribe(this.OnUpdateComponent, true);
+        }
+
+        /// <summary>
+        /// 構成更新: 構成を切断し、連続接続中ならオンライン、それ以外はオフラインで接続し直す
+        /// </summary>
+        private void OnUpdateComponent(uint in_componentID)
+        {
+            bool bOnline = m_componentService.GetComponentIsGoonConnect(in_componentID);
+            bool bRetry = false;
+            this.Disconnect(in_componentID);
+            this.Connect(bOnline, in_componentID, false, ref bRetry, true, true);
         }
 
         /// <summary>

@@ -158,7 +158,7 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void DrivesConnectedOnTheControllerAreSavedWithTheirModelAndReopen()
+        public void DrivesConnectedOrEditedOnTheControllerAreSavedWithTheirModelAndReopen()
         {
             var project = new FunctionProject(_container, _events, _components, _servo, _container.Resolve<IApplicationInfoService>());
             Assert.Equal(ProjectMgrErrorCode.OK, project.NewProject());
@@ -171,6 +171,9 @@ namespace NorroBex.Tests
                 Assert.True(project.AddServoPack(Pack(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_MPCONTROLLER, found[i], open[i]), ref id, true));
                 Assert.True(_components.GetComponentIsOnline((uint)id));
             }
+            // The connect screen's edit: the second drive found and chosen again is connected again.
+            Assert.True(project.ModServoPack(id, Pack(DeviceTypeNum.DEVICE_MP, CMDeviceTypeNum.DEVICE_MPCONTROLLER, found[2], open[2]), true));
+            Assert.True(_components.GetComponentIsOnline((uint)id));
             string file = Path.Combine(Path.GetTempPath(), "nb_connect_" + Guid.NewGuid().ToString("N") + ".swp");
             Assert.Equal(ProjectMgrErrorCode.OK, project.SaveAsProject(file, false));
             _components.GetComponentList(uint.MaxValue).ForEach(servo => Assert.Equal(0u, _connect.Disconnect(servo)));

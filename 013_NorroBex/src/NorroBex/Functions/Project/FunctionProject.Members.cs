@@ -168,11 +168,13 @@ namespace NorroBex.Functions.Project
 
             if (this.RequestModComponent(nComponentID, in_infoList, isGoonConnect))
             {
-                // 一時フォルダの情報と異なる場合だけ、一時フォルダを更新する
+                // 接続し直した構成の情報が一時フォルダの情報と異なる場合だけ、一時フォルダを更新する
+                List<ComponentInfo> infoList = new List<ComponentInfo> { m_componentService.GetComponentComponentInfo(nComponentID) };
+                m_componentService.GetComponentList(nComponentID).ForEach(id => infoList.Add(m_componentService.GetComponentComponentInfo(id)));
                 List<ComponentInfo> infoListTemp = new List<ComponentInfo>();
                 this.GetComponentInfoFromXML(MakeComponentInfoXMLFilePath(MakeComponentFolderPath(nComponentID)), ref infoListTemp);
 
-                errorCode = !this.CheckIsApplyToProject(infoListTemp, in_infoList) || this.ModTempComponentInfo(nComponentID, in_infoList);
+                errorCode = !this.CheckIsApplyToProject(infoListTemp, infoList) || this.ModTempComponentInfo(nComponentID, infoList);
             }
             return errorCode;
         }
