@@ -140,16 +140,6 @@ namespace SWDBJoin64
                 return Jaltaviacomm.DB_FILESCHECK_NOFOLDER;
             }
 
-            // 本体DBとバージョン管理テーブルをチェックする
-            foreach (string dbFile in Directory.GetFiles(strSWDFileTmp, "*" + Jaltaviacomm.FILE_InsertExtension))
-            {
-                int rc = comm.LocalCheckVersion(dbFile, ref Result);
-                if (rc != 0 || Result != (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK)
-                {
-                    return rc;
-                }
-            }
-
             // 同じ機種で同じか新しい日付のものが追加済みの場合は古い
             int ret = comm.GetRegInfo(Jaltaviacomm.InstallFolderType.Add);
             if (ret != 0)
@@ -167,7 +157,17 @@ namespace SWDBJoin64
                 if (addModelName == modelName && string.CompareOrdinal(addDate, date) >= 0)
                 {
                     Result = (short)Jaltaviacomm.swdFileCheck.FILECHECK_DATEOLD;
-                    break;
+                    return ret;
+                }
+            }
+
+            // 本体DBとバージョン管理テーブルをチェックする
+            foreach (string dbFile in Directory.GetFiles(strSWDFileTmp, "*" + Jaltaviacomm.FILE_InsertExtension))
+            {
+                int rc = comm.LocalCheckVersion(dbFile, ref Result);
+                if (rc != 0 || Result != (short)Jaltaviacomm.swdFileCheck.FILECHECK_OK)
+                {
+                    return rc;
                 }
             }
 

@@ -119,8 +119,9 @@ namespace NorroBex.Tests
 
         /// <summary>
         /// The add as the shell runs it in-process (CheckADE32) and as SWDBJoin64 DBFilesAdd gives it
-        /// as its exit code: the code of the first refusal. A good file, and the check's refusals (tool, database
-        /// version, date), go through Access (OleDb, Windows only), so only the copy step's refusals run here.
+        /// as its exit code: the code of the first refusal. A good file, and the check's refusals of the tool and
+        /// database versions, go through Access (OleDb, Windows only), so the copy step's refusals and the
+        /// check's date refusal run here.
         /// </summary>
         [Theory]
         [InlineData("Y_A_20200103", "Y_A_2020.accdb", Jaltaviacomm.DB_FILESCOPY_ACCDBDATEERR)]
@@ -141,6 +142,22 @@ namespace NorroBex.Tests
             Assert.Equal(3, log.Count);
             Assert.Equal(swdName + ".swd\tSupportFailure\tSupportDatabaseFileError", log[1]);
             Assert.EndsWith(":SupportSuccess 0,SupportFailure 1\t\t", log[2]);
+        }
+
+        [Fact]
+        public void DBFilesAddRefusesAFileNotNewerThanTheAddedModelWithTheDateCode()
+        {
+            string added = Path.Combine(_data.Folder("Add"), "Y_E_20200105");
+            Directory.CreateDirectory(added);
+            var comm = new Jaltaviacomm(new Texts());
+
+            Assert.Equal((int)Jaltaviacomm.swdFileCheck.FILECHECK_DATEOLD,
+                JaltaviaAddDatabase.DBFilesAdd(new List<string> { MakeSwd("Y_E_20200103", "Y_E_20200103.accdb") }, comm));
+            Assert.False(Directory.Exists(Path.Combine(_data.Folder("Dat"), "Y_E_20200103")));
+            var log = new List<string>();
+            comm.GetLastLog(log);
+            Assert.Equal("Y_E_20200103.swd\tSupportFailure\tSupportDatabaseOldError", log[1]);
+            Directory.Delete(added);
         }
 
         [Fact]
