@@ -363,7 +363,7 @@ namespace NorroBex.Modules.Monitor.Models
                         ret = MARK_NODATA;
                     }
                     // An alarm id of 0 shows the name alone. Any other id shows "code : name".
-                    if (otResultAlm.id == 0)
+                    else if (otResultAlm.id == 0)
                     {
                         ret = otResultAlm.name;
                     }
@@ -393,7 +393,7 @@ namespace NorroBex.Modules.Monitor.Models
                     {
                         ret = MARK_NODATA;
                     }
-                    if (otResult.id == 0)
+                    else if (otResult.id == 0)
                     {
                         ret = otResult.name;
                     }
@@ -1024,9 +1024,10 @@ namespace NorroBex.Modules.Monitor.Models
             }
 
             // モニタ情報取得後、更新完了の通知をタスクで行う
+            var monitorDataList = new Dictionary<Tuple<uint, ushort, int>, ItemAxisValue>(_monAxisDataList);
             await Task.Run(() =>
             {
-                OnMonitorUpdated();
+                _monitorModelEventAggregator.GetEvent<MonitorGridUpdatedEvent>().Publish(monitorDataList);
             });
         }
 
@@ -1328,9 +1329,11 @@ namespace NorroBex.Modules.Monitor.Models
             {
                 var axisBindIdx = GetAxisBindingIndex(CmpAddr.Key);
                 var ad = _axisData[axisBindIdx, categoryId - 1];
-                // The slot is read without a null check, so every axis in the dictionary is
-                // expected to have this category set up.
-                _functionServo.YeStopSpecifiedMonitorIF(CmpAddr.Key, ad.m_FuncID);
+                // Axes without this category set up are skipped.
+                if (ad != null)
+                {
+                    _functionServo.YeStopSpecifiedMonitorIF(CmpAddr.Key, ad.m_FuncID);
+                }
             }
             if (categoryId == (ushort)MonitorConsts.CategoryId.CATEGORY_PARAMETER)
             {

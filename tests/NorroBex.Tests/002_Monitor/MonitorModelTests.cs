@@ -149,6 +149,30 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void AnAlarmTheDriveHasNoInformationForShowsTheNoDataMark()
+        {
+            _drive.Raise(0x999u);
+            ObservableMonitorModel model = Show(Status);
+
+            Assert.Equal("\uFF0D", Tick(model, Status)["Current Alarm"]);
+            model.Dispose();
+        }
+
+        [Fact]
+        public void AllMonitorsStopAndStartAgainAfterDisconnectDroppedTheAdvanceParameterSlot()
+        {
+            ObservableMonitorModel model = Show(3);
+
+            // Disconnecting in the parameter grid stops the advance parameters with deletion.
+            model.DisconnectCompornent(_axis, 3);
+            model.AllStopMonitor(3);
+            model.ConnectCompornent(_axis, 3);
+            model.AllStartMonitor(3);
+            Assert.True(model.DictAxisInfo[_axis].VisibleFlg);
+            model.Dispose();
+        }
+
+        [Fact]
         public void AddedInformationNamesControlKindsAndHidesItems()
         {
             File.WriteAllText(AddedInfoPath,
