@@ -200,8 +200,8 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
 
             // Only the axes with a value are compared. For example, 3 null and 13 ON gives 13 ==
             // 16 - 3, so the result is ON(ALL), while 2 ON out of 13 gives ON(ANY). If all sixteen
-            // are null, then 0 == 0, which also gives ON(ALL).
-            if(onCount == (16-nullCount))
+            // are null, no axis is ON, so the result is the no-signal dash.
+            if(onCount > 0 && onCount == (16-nullCount))
             {
                 resVal = _SIGNALONALL;
             }
