@@ -235,7 +235,7 @@ namespace NorroBex.Modules.Monitor.ViewModels
         {
             //Closedで何故か2回呼ばれるので、Monitorデータのnullをチェックする
             bool bRunFlg = false;
-            if (_MonitorRunFlg == false && _MonitorModel != null)
+            if (_MonitorRunFlg == true && _MonitorModel != null)
             {
                 foreach (var rec in _MonitorModel.DictAxisInfo)
                 {
@@ -1056,14 +1056,17 @@ namespace NorroBex.Modules.Monitor.ViewModels
 
             SetAxisCol();
 
-            // Timers restart here unconditionally. DisconnectCompornent and RemoveCompornent
-            // restart them only if some axis is visible.
-            _MonitorRunFlg = true;
-            foreach (var rec in _MonitorModel.DictAxisInfo)
+            // Timers restart here only if some axis is visible, as in DisconnectCompornent and
+            // RemoveCompornent.
+            if (FindRuncompornent())
             {
-                if (rec.Value.Timer != null)
+                _MonitorRunFlg = true;
+                foreach (var rec in _MonitorModel.DictAxisInfo)
                 {
-                    rec.Value.Timer.IsEnabled = true;
+                    if (rec.Value.Timer != null)
+                    {
+                        rec.Value.Timer.IsEnabled = true;
+                    }
                 }
             }
 
