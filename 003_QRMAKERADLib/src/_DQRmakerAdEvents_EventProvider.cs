@@ -39,7 +39,8 @@ namespace QRMAKERADLib {
 				for(int i = 0; i < m_aEventSinkHelpers.Count; i++) {
 					_DQRmakerAdEvents_SinkHelper tmp = (_DQRmakerAdEvents_SinkHelper) m_aEventSinkHelpers[i];
 					m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(tmp);
+					if (System.Runtime.InteropServices.Marshal.IsComObject(tmp))
+						System.Runtime.InteropServices.Marshal.ReleaseComObject(tmp);
 				}
 			}
 			if (m_ConnectionPoint != null) {
