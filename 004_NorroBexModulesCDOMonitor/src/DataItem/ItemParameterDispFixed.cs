@@ -102,7 +102,13 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = ParameterId.GetHashCode();
+                hash = hash * 31 + (Unit == null ? 0 : Unit.GetHashCode());
+                hash = hash * 31 + BaseEditType;
+                return hash;
+            }
         }
         public bool Equals(ItemParameterDispFixed other)
         {
