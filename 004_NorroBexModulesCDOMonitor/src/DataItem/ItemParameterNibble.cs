@@ -75,7 +75,17 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + ParameterId.GetHashCode();
+                hash = hash * 31 + NibbleDataId.GetHashCode();
+                hash = hash * 31 + Pos;
+                hash = hash * 31 + Size;
+                hash = hash * 31 + InitialValue.GetHashCode();
+                hash = hash * 31 + (NibbleName == null ? 0 : NibbleName.GetHashCode());
+                return hash;
+            }
         }
         public bool Equals(ItemParameterNibble other)
         {
