@@ -32,6 +32,7 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
 
             // LayoutUpdated fires on every layout pass, so the popup follows the cell when it
             // scrolls or moves.
+            this._Ctrl.LayoutUpdated -= _Ctrl_LayoutUpdated;
             this._Ctrl.LayoutUpdated += _Ctrl_LayoutUpdated;
 
             //初回表示
@@ -91,6 +92,10 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
         }
         private void SetHwndSource()
         {
+            if (_hwndSource != null)
+            {
+                _hwndSource.RemoveHook(WndProc);
+            }
             _hwndSource = PresentationSource.FromVisual(_Ctrl) as HwndSource;
             if (_hwndSource == null)
                 return;
@@ -127,6 +132,11 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
                 return;
             if (PresentationSource.FromVisual(_Ctrl) == null)
                 return;
+            if (ucWindow != null)
+            {
+                ucWindow.Close();
+                ucWindow = null;
+            }
             //補助画面作成
             ucWindow = new ucSupplementWindow(_Item);
             ucWindow.Topmost = true;
