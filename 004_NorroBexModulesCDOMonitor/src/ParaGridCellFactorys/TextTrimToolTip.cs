@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 
 namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
 {
@@ -12,6 +13,15 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
     public class TextTrimToolTip
     {
         public static readonly DependencyProperty AutoTooltipProperty =DependencyProperty.RegisterAttached("AutoTooltip", typeof(bool), typeof(TextTrimToolTip), new PropertyMetadata(false, SetToolTip));
+
+        private static readonly DependencyProperty TrackedTextProperty = DependencyProperty.RegisterAttached("TrackedText", typeof(string), typeof(TextTrimToolTip), new PropertyMetadata(null, OnTrackedTextChanged));
+
+        private static void OnTrackedTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            TextBlock txtBlock = d as TextBlock;
+            if (txtBlock != null)
+                ComputeAutoTooltip(txtBlock);
+        }
 
         public static bool GetAutoTooltip(DependencyObject obj)
         {
@@ -33,12 +43,14 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
                 ComputeAutoTooltip(txtBlock);
                 //ヘッダーの文字設定
                 txtBlock.SizeChanged += txtBlock_SizeChanged;
+                txtBlock.SetBinding(TrackedTextProperty, new Binding("Text") { RelativeSource = RelativeSource.Self });
             }
             else
             {
                 // Setting false only detaches the handler. Trimming and any current tooltip
                 // remain.
                 txtBlock.SizeChanged -= txtBlock_SizeChanged;
+                BindingOperations.ClearBinding(txtBlock, TrackedTextProperty);
             }
         }
         private static void txtBlock_SizeChanged(object sender, SizeChangedEventArgs e)
