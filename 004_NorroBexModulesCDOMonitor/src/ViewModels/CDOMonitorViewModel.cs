@@ -221,7 +221,10 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
             this._parameterCategoryViewModel.UpdateCategory();
 
             // Brings the edit grid to the front once its data is loaded.
-            this._regionManager.Regions["CDOMonitorEditGridRegion"].Activate(this._pEditView);
+            if (this._pEditView != null)
+            {
+                this._regionManager.Regions["CDOMonitorEditGridRegion"].Activate(this._pEditView);
+            }
             this._CloseFlg = true;
         }
         #endregion
@@ -586,9 +589,9 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
 
                 // The views stay in use elsewhere but drop their view models, so they stop holding
                 // these disposed instances.
-                this._pEditView.ParaEditViewModel = null;
-                this._pCategoryView.ParaCategoryViewModel = null;
-                this._pMenuView.ParaMenuViewModel = null;
+                if (this._pEditView != null) this._pEditView.ParaEditViewModel = null;
+                if (this._pCategoryView != null) this._pCategoryView.ParaCategoryViewModel = null;
+                if (this._pMenuView != null) this._pMenuView.ParaMenuViewModel = null;
 
                 this._pEditView = null;
                 this._pCategoryView = null;
