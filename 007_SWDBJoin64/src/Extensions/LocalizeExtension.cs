@@ -493,7 +493,7 @@ namespace SWDBJoin64.Extensions
                 {
                     icon.Save(iconStream);
                     iconStream.Seek(0, System.IO.SeekOrigin.Begin);
-                    bitmapSource = BitmapFrame.Create(iconStream);
+                    bitmapSource = BitmapFrame.Create(iconStream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
                 }
             }
             else if (value is System.Drawing.Bitmap)
