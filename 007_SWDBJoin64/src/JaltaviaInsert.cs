@@ -317,7 +317,7 @@ namespace SWDBJoin64
             {
                 strTableNm = string.Format("SELECT * INTO " + targetTable + " FROM " + JaltaviaInsert.strUPARALIMIT);
             }else{
-                strTableNm = string.Format("SELECT * INTO" + targetTable + " FROM [MS Access;DATABASE=" + baseFilePath + ";]." + targetTable);
+                strTableNm = string.Format("SELECT * INTO " + targetTable + " FROM [MS Access;DATABASE=" + baseFilePath + ";]." + targetTable);
             }
 
             try
@@ -498,6 +498,7 @@ namespace SWDBJoin64
                 foreach (List<Object> recode in recodes)
                 {
                     string whereString = string.Empty;
+                    cmd.Parameters.Clear();
 
                     for (int dataIndex=0; dataIndex < recode.Count;dataIndex++)
                     {
@@ -522,9 +523,10 @@ namespace SWDBJoin64
                         }
                         else
                         {
-                            // Non-string values are written through their ToString form without
-                            // quotes, so numbers compare directly.
-                            whereString += string.Format("{0} = {1}", tableField[dataIndex], recode[dataIndex]);
+                            // Non-string values are passed as parameters, so numbers and dates
+                            // compare directly regardless of culture.
+                            whereString += string.Format("{0} = ?", tableField[dataIndex]);
+                            cmd.Parameters.AddWithValue("?", recode[dataIndex]);
                         }
                     }
 
@@ -556,6 +558,7 @@ namespace SWDBJoin64
             // The transaction is detached whether the deletes succeeded or not, so later commands
             // on the shared cmd do not run inside a committed or rolled-back transaction.
             cmd.Transaction = null;
+            cmd.Parameters.Clear();
 
             return ret;
         }
