@@ -585,7 +585,7 @@ namespace SWDBJoin64 {
             // The installed tool version must have exactly three numeric parts, for example
             // "7.2.15"; a missing registry value returns the system tool version error before the
             // file is opened.
-            if (FormatVersion((string)Registry.GetValue(SUBKEY_DATAPATHKEY, KEY_VERSION, string.Empty), ref sysToolVer) == false)
+            if (FormatVersion((string)Registry.GetValue(SUBKEY_DATAPATHKEY, KEY_VERSION, string.Empty) ?? string.Empty, ref sysToolVer) == false)
             {
                 retcode = DB_VERSIONCHECK_SYSTOOLVERERR;
                 return retcode;
