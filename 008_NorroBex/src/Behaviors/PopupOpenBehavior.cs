@@ -19,6 +19,8 @@ namespace NorroBex.Behaviors
         public const string BehaviorKey = "PopupOpen";
         /// <summary>ポップアップ</summary>
         private Popup contentPopup;
+        /// <summary>ポップアップに表示中のビュー</summary>
+        private object contentView;
         #endregion // フィールド
 
         #region プロパティ
@@ -88,6 +90,7 @@ namespace NorroBex.Behaviors
             contentPopup.StaysOpen = false;
 
             // A view that is not a UserControl becomes a null Child.
+            contentView = view;
             var viewInst = view as UserControl;
             contentPopup.Child = viewInst;
 
@@ -123,7 +126,7 @@ namespace NorroBex.Behaviors
         {
             // When the user closes the popup, its view is removed from the region first, then the
             // shared cleanup runs.
-            Region.Remove(contentPopup.Child);
+            Region.Remove(contentView);
             this.CloseContentDialog();
         }
         #endregion // 処理メソッド
