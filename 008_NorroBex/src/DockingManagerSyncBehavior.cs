@@ -149,7 +149,8 @@ namespace NorroBex
             {
                 foreach (var anchorableFloatingWindow in anchorable.Descendents().OfType<LayoutAnchorable>())
                 {
-                    if (anchorableFloatingWindow.Content.GetType().ToString().Equals("NorroBex.Modules.Monitor.Views.MonitorView"))
+                    if (anchorableFloatingWindow.Content != null
+                        && anchorableFloatingWindow.Content.GetType().ToString().Equals("NorroBex.Modules.Monitor.Views.MonitorView"))
                     {
                         _MonitorFloatingWindow = anchorable;
                     }
