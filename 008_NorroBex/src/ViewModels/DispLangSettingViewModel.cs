@@ -244,9 +244,12 @@ namespace NorroBex.ViewModels
                 var culture = new CultureInfo(langId, false);
                 SelectLanguage = culture.DisplayName;
             }
-            // Display names are compared. Only a differing name shows the restart notice and
-            // stores a new ID.
-            if (_selectLanguageTemp != this.SelectLanguage)
+            // With the follow option on, only a change from a stored ID shows the restart notice
+            // and stores 0. Otherwise display names are compared, and only a differing name shows
+            // the restart notice and stores a new ID.
+            if (this.OptionCheckStatus == true
+                ? _selectLanguageTemp != _selectLanguageTempDummy
+                : _selectLanguageTemp != this.SelectLanguage)
             {
                 string msg = _resourceService.GetResourceString("NorroBex.Properties.Resources", "msgSetLangOK");
                 DialogResult msgBtn;
@@ -255,9 +258,13 @@ namespace NorroBex.ViewModels
                     MessageBoxIcon.Asterisk,
                     MessageBoxDefaultButton.Button1);
 
+                if (this.OptionCheckStatus == true)
+                {
+                    _resourceService.SetSelectLanguage(0);
+                }
                 // The first entry whose display name equals the selection supplies the LCID. If no
                 // entry matches, nothing is stored, but the window still closes.
-                for(int i=0; i < list.Count; i++)
+                else for(int i=0; i < list.Count; i++)
                 {
                     if (list[i] == this.SelectLanguage)
                     {
