@@ -58,6 +58,8 @@ namespace NorroBex.ViewModels
 
         /// <summary> リソースを解放済みかどうか </summary>
         private bool _disposed;
+        /// <summary> ユーザ追加画面を表示したかどうか（表示後は再表示のため購読を残す） </summary>
+        private bool _userAddDisplayed;
 
         /// <summary>
         /// コンストラクタ。
@@ -213,6 +215,7 @@ namespace NorroBex.ViewModels
 
 
             param.Add("userAuthority", this._userAuthority);
+            this._userAddDisplayed = true;
             this.funcCallService.FuncExecute(SigmaFuncExecuteID.UserAddView, new List<uint>(), param); //ユーザ追加画面表示(画面遷移しない)
         }
         /// <summary>
@@ -395,6 +398,12 @@ namespace NorroBex.ViewModels
         {
             if (!this._disposed)
             {
+                // ユーザ追加画面を開いた場合は、再表示のため購読を残す（Redisplayで解除）
+                if (disposing && !this._userAddDisplayed)
+                {
+                    // アグリゲートイベントの購読を解除する
+                    this._eventAggregator.GetEvent<CloseUserAddViewEvents>().Unsubscribe(this.Redisplay);
+                }
                 this._disposed = true;
             }
         }
