@@ -43,7 +43,7 @@ namespace NorroBex.Views
     public override void OnApplyTemplate()
     {
       base.OnApplyTemplate();
-      int d = 0;
+      int d = ~0;
 
       switch(dialogStyle) {
         case DialogWindowStyle.NOT_SYSMENU:
