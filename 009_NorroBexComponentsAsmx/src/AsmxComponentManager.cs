@@ -777,6 +777,7 @@ namespace NorroBex.Components.Asmx
         private string DecideReadXMLFile(string[] files, int fileHeaderLength, int optionVersion, int optionVersionLength)
         {
             string ReadXmlFile = string.Empty;
+            int bestVersion = -1;
 
             foreach (var fileName in files)
             {
@@ -788,12 +789,12 @@ namespace NorroBex.Components.Asmx
                 var versionString = Path.GetFileName(fileName).Substring(fileHeaderLength, optionVersionLength);
                 int tempVersion = 0;
 
-                // The last file in enumeration order that passes wins, not the one with the
-                // highest version. The result is the highest version not above optionVersion only
-                // when files come back sorted by name. A file equal to optionVersion is accepted.
-                if (int.TryParse(versionString, NumberStyles.HexNumber, null, out tempVersion) && tempVersion <= optionVersion)
+                // The file with the highest version not above optionVersion wins, whatever the
+                // enumeration order. A file equal to optionVersion is accepted.
+                if (int.TryParse(versionString, NumberStyles.HexNumber, null, out tempVersion) && tempVersion <= optionVersion && tempVersion > bestVersion)
                 {
                     ReadXmlFile = fileName;
+                    bestVersion = tempVersion;
                 }
              }
 
