@@ -906,9 +906,9 @@ namespace NorroBex.Functions.Connect
                     m_funcServo.YeGetLastErrorIF(ref out_ulLastError);
                     ret = out_ulLastError;
 
-                    // This failure path terminates with (1, 6, 16), while Initialize used (16, 1,
-                    // 257, 6), so the axis argument differs from the one passed at start-up.
-                    m_funcServo.YeConnectTerminateIF(1, 6, 16);
+                    // This failure path terminates with (257, 6, 16), the same axis and operation
+                    // values that were passed to Initialize (16, 1, 257, 6).
+                    m_funcServo.YeConnectTerminateIF(257, 6, 16);
                     return ret;
                 }
 
@@ -924,7 +924,7 @@ namespace NorroBex.Functions.Connect
                 if (m_funcServo.YeConnectCMAutoDetectServoIF(0, slaveAdrs, ref aryAxisInfo, ref aryAxisName, ref usSlaveNum, ref aryMPSerchStatus) == 0)
                 {
                     m_funcServo.YeConnectCMCloseCommIF(16);
-                    m_funcServo.YeConnectTerminateIF(1, 6, 16);
+                    m_funcServo.YeConnectTerminateIF(257, 6, 16);
 
                     // On failure ret is still 0 and every search status stays 0.
                     return ret; // nMPSerchStatus は0のまま。
@@ -934,7 +934,7 @@ namespace NorroBex.Functions.Connect
                 m_funcServo.YeConnectCMCloseCommIF(16);
 
                 //YeConnectTerminateIF ...API本体の終了処理を行います。
-                m_funcServo.YeConnectTerminateIF(1, 6, 16);
+                m_funcServo.YeConnectTerminateIF(257, 6, 16);
 
                 // Every output entry gets the same open info, with circuit 0 and type 1, whatever
                 // its search status is.
