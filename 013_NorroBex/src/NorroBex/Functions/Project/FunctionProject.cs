@@ -735,14 +735,13 @@ namespace NorroBex.Functions.Project
 
             if ((infoListTemp != null) && (infoListComp != null))
             {
-                // A count difference alone marks the lists as different, yet the field comparison
-                // below still runs on entry 0 onward and indexes infoListComp with infoListTemp's
-                // indices.
+                // A count difference alone marks the lists as different, and the field comparison
+                // below then does not run.
                 errorCode = (infoListTemp.Count != infoListComp.Count) ? bFLG_ON : bFLG_OFF;
 
                 // Lists with fewer than two entries are judged on their count alone; their fields
                 // are never compared.
-                if (2 <= infoListTemp.Count)
+                if ((errorCode == bFLG_OFF) && (2 <= infoListTemp.Count))
                 {
                     ComponentInfo infoInProjectItem;
                     ComponentInfo infoInProjectItem2;
