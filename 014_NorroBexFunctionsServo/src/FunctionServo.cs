@@ -1390,10 +1390,13 @@ namespace NorroBex.Functions.Servo
 
             uint result = Module1.YeUserPrmGetGroupPrmList(axisIndex, target, buffer);
 
-            // The copy reads A_2.Length, so a non-null array is needed here.
-            for (int i = 0; i < A_2.Length; i++)
+            // The copy runs only when an array was passed.
+            if (A_2 != null)
             {
-                A_2[i] = buffer[i];
+                for (int i = 0; i < A_2.Length; i++)
+                {
+                    A_2[i] = buffer[i];
+                }
             }
             return result;
         }
@@ -1995,7 +1998,7 @@ namespace NorroBex.Functions.Servo
         {
             NorroBex.Infrastructure.Interfaces.IComponent component = m_componentService.GetComponent(A_0);
             ushort axisIndex = (ushort)component.GetAxisIndex();
-            return Convert.ToUInt32(Module1.YeOneParaNotchCancel(axisIndex));
+            return Convert.ToUInt32(Module1.YeOneParaNotchManualStart(axisIndex));
         }
 
         //
@@ -3761,6 +3764,7 @@ namespace NorroBex.Functions.Servo
             {
                 trace[i] = buffer[i];
             }
+            Module1.im((void*)buffer);
             return result;
         }
 
@@ -4000,6 +4004,7 @@ namespace NorroBex.Functions.Servo
             {
                 trace[i] = buffer[i];
             }
+            Module1.im((void*)buffer);
             return result;
         }
 

@@ -102,6 +102,8 @@ namespace NorroBex.Tests
             Assert.Equal(1u, _servo.YeGetPrmInfoIF(id, ids[3], ref info));
             Assert.Equal("Pn100", info.prm_number);
             Assert.Equal(20000, info.max);
+            uint[] none = null;
+            Assert.Equal(1u, _servo.YeUserPrmGetGroupPrmListIF(id, 1, ref none));
         }
 
         [Fact]
