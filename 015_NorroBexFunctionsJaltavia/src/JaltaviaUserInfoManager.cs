@@ -746,6 +746,11 @@ namespace NorroBex.Functions.Jaltavia
           _dbaseComm.LogWrite("ExecuteDBReader", String.Format("Error Message: {0}", Ex.Message));
           ret = 754974720;
         }
+        else
+        {
+          _dbaseComm.LogWrite("ExecuteDBReader", String.Format("Error Message: {0}", Ex.Message));
+          ret = 754974720;
+        }
       }
       finally
       {
@@ -814,6 +819,15 @@ namespace NorroBex.Functions.Jaltavia
           _dbaseComm.LogWrite("ExecuteInsert", String.Format("Error Message: {0}", Ex.Message));
           return 754974720;
         }
+        else
+        {
+          if (command != null && command.Transaction != null)
+          {
+            command.Transaction.Rollback();
+          }
+          _dbaseComm.LogWrite("ExecuteInsert", String.Format("Error Message: {0}", Ex.Message));
+          return 754974720;
+        }
       }
       finally
       {
@@ -877,6 +891,15 @@ namespace NorroBex.Functions.Jaltavia
           _dbaseComm.LogWrite("ExecuteDeleteWhereAnd", String.Format("Error Message: {0}", Ex.Message));
           return 754974720;
         }
+        else
+        {
+          if (command != null && command.Transaction != null)
+          {
+            command.Transaction.Rollback();
+          }
+          _dbaseComm.LogWrite("ExecuteDeleteWhereAnd", String.Format("Error Message: {0}", Ex.Message));
+          return 754974720;
+        }
       }
       finally
       {
@@ -919,6 +942,15 @@ namespace NorroBex.Functions.Jaltavia
         else if (Ex is System.InvalidOperationException)
         {
           command.Transaction.Rollback();
+          _dbaseComm.LogWrite("ExecuteDeleteAllRecord", String.Format("Error Message: {0}", Ex.Message));
+          return 754974720;
+        }
+        else
+        {
+          if (command != null && command.Transaction != null)
+          {
+            command.Transaction.Rollback();
+          }
           _dbaseComm.LogWrite("ExecuteDeleteAllRecord", String.Format("Error Message: {0}", Ex.Message));
           return 754974720;
         }
