@@ -653,7 +653,7 @@ namespace NorroBex.Infrastructure.Extensions
                 {
                     icon.Save(stream);
                     stream.Seek(0, SeekOrigin.Begin);
-                    bitmap = BitmapFrame.Create(stream);
+                    bitmap = BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
                 }
             }
             else if (value is Bitmap)
