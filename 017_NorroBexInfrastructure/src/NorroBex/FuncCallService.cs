@@ -948,6 +948,7 @@ namespace NorroBex
                 case SigmaFuncExecuteID.TableEdit:
                 case SigmaFuncExecuteID.AnomalyDetection:
                 case SigmaFuncExecuteID.LifeAssessment:
+                case SigmaFuncExecuteID.Tuning:
                     if (dicFuncCount.ContainsKey(nComponentID))
                     {
                         //コンポーネントが登録済みならば、"機能アクセス数"をカウントダウン
@@ -1115,7 +1116,7 @@ namespace NorroBex
 
             // The lock result is returned as it is.
             uint ret = (uint)_functionCompatible.SwFunctionLock(subID, nAxisNo);
-            if (ret == (uint)SigmaReturnCode.SUCCESS && nID.Equals(SigmaFuncExecuteID.SwAdvTune2) || nID.Equals(SigmaFuncExecuteID.SwAATEX))
+            if (ret == (uint)SigmaReturnCode.SUCCESS && (nID.Equals(SigmaFuncExecuteID.SwAdvTune2) || nID.Equals(SigmaFuncExecuteID.SwAATEX)))
             {
                 // 使用状況の列挙 機能アクセス数のカウントアップ
                 if (dicFuncCount.ContainsKey(nComponentID))
