@@ -370,7 +370,7 @@ namespace NorroBex
 		private string[] GetUsrsFileLineDataList(string lineData)
 		{
 			// This is a plain split with no quoting. A comma inside a comment or name splits that
-			// value into extra fields, and the readers keep only the first field.
+			// value into extra fields, which the comment reader joins back together.
 			return lineData.Split(',');
 		}
 		/// <summary>
@@ -1078,13 +1078,13 @@ namespace NorroBex
 			value = this.GetValue(this.GetAxisKey(index, "Comment"), dataList);
 			if (null != value)
 			{
-				info.Comment = value[0];
+				info.Comment = string.Join(",", value);
 			}
 			// Get the servo name.
 			value = this.GetValue(this.GetAxisKey(index, "ServoNameComment"), dataList);
 			if (null != value)
 			{
-				info.AxisComment = value[0];
+				info.AxisComment = string.Join(",", value);
 			}
 			cFlag = true;
 			return cFlag;
