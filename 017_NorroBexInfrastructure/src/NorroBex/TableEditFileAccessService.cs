@@ -678,7 +678,7 @@ namespace NorroBex
                 setData = this.GetAxisKey(j, "Comment");        //項目名
                 setData += ",";                                 //セパレータ
                 // Comments are written raw. A comma in a comment splits the line when read back,
-                // and only the text before it is restored, because readers use value[0].
+                // and the reader joins the parts back together.
                 setData += commentInfo.Comment;                 //入力されたコメントをセット。
                 writer.WriteLine(setData);
 
@@ -701,8 +701,7 @@ namespace NorroBex
             writer.WriteLine(setData);
 
             // Each flash-dump entry becomes its own "FLASH-DUMP" line with the same key. On
-            // reading, GetValue returns only the first line with that key, so a file with several
-            // dump lines reads back as one dump.
+            // reading, every line with that key is restored in file order.
             for (int offset = 0; offset < flshDump.Count; offset++)                             // フラッシュオフセット登録番号数分ループ
             {
                 setData = this.GetAxisKey(0, "FLASH-DUMP");                                     //項目名
@@ -1101,13 +1100,13 @@ namespace NorroBex
             value = this.GetValue(this.GetAxisKey(index, "Comment"), dataList);
             if (value != null)
             {
-                info.Comment = value[0];
+                info.Comment = string.Join(",", value);
             }
 
             value = this.GetValue(this.GetAxisKey(index, "ServoNameComment"), dataList);
             if (value != null)
             {
-                info.AxisComment = value[0];
+                info.AxisComment = string.Join(",", value);
             }
 
             ret = true;
@@ -1129,15 +1128,19 @@ namespace NorroBex
 
             infoList = new List<FlashDumpData>();
 
-            // Only the first "FLASH-DUMP" line is taken. If the key is absent, the method returns
+            // Every "FLASH-DUMP" line is taken, in file order. If the key is absent, the method returns
             // false with an empty list, and CreateFileDataInfo then reports failure even though
             // every other section was parsed.
-            value = this.GetValue(this.GetAxisKey(index, "FLASH-DUMP"), dataList);
-            if (value != null)
+            IList<TableEditFileData> dumpLines = this.GetValueList(this.GetAxisKey(index, "FLASH-DUMP"), dataList);
+            if (dumpLines != null)
             {
-                FlashDumpData dump = new FlashDumpData();
-                dump.Dump = value[0];
-                infoList.Add(dump);
+                foreach (TableEditFileData line in dumpLines)
+                {
+                    value = line.Value;
+                    FlashDumpData dump = new FlashDumpData();
+                    dump.Dump = value[0];
+                    infoList.Add(dump);
+                }
                 ret = true;
             }
 
