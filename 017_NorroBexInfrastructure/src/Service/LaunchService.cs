@@ -39,9 +39,9 @@ namespace NorroBex.Infrastructure.Service
 
         private string GetExecProcessName(string fileName)
         {
-            // Capacity 255 is the buffer for the associated executable path. FindExecutable
+            // Capacity 260 is the buffer for the associated executable path. FindExecutable
             // expects at least MAX_PATH (260) characters.
-            StringBuilder execName = new StringBuilder(255);
+            StringBuilder execName = new StringBuilder(260);
 
             int result = FindExecutable(fileName, null, execName);
             // When no association is found, an empty FileName is returned, and Process.Start then
