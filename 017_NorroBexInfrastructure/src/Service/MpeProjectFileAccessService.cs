@@ -218,6 +218,7 @@ namespace NorroBex.Infrastructure.Service
                 using (FileStream fs = new FileStream(sFilePath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                 {
                     checkENd = false;
+                    lRet = ErrorInfo.E_NO_ERROR;
                     using (StreamReader sr = new StreamReader(fs))
                     {
                         string sLine = sr.ReadLine();
@@ -237,9 +238,9 @@ namespace NorroBex.Infrastructure.Service
             {
                 // do nothing
             }
-            // Any value other than E_NO_ERROR, including the E_TRUE the caller passed in, deletes
-            // the file here.
-            if (lRet != ErrorInfo.E_NO_ERROR)
+            // Once the file could be opened, any value other than E_NO_ERROR deletes the file
+            // here.
+            if (!checkENd && lRet != ErrorInfo.E_NO_ERROR)
             {
                 // 실패했으면 파일을 지운다
                 File.Delete(sFilePath);
