@@ -32,8 +32,8 @@ namespace NorroBex.Infrastructure.Service
         private readonly IApplicationInfoService _applicationInfoService;
 
         /// <summary>
-        /// These statics outlive any single instance, and the finalizer clears them too. Collecting
-        /// one instance can therefore close a window that another instance opened.
+        /// These statics outlive any single instance. Finalization is suppressed in the constructor,
+        /// so collecting one instance does not close a window that another instance opened.
         /// </summary>
         private static ProgressWindow _progressWindow;
         private static IProgressControl _progressCtrl = null;
@@ -87,6 +87,7 @@ namespace NorroBex.Infrastructure.Service
             // This is read once here. If the data folder changes later, the animation paths will
             // not follow.
             PATH_DATA = _applicationInfoService.GetDataFolderRootPath();
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>キャンセル時のイベントハンドラ</summary>
@@ -97,8 +98,8 @@ namespace NorroBex.Infrastructure.Service
         /// </summary>
         ~ProgressWindowService()
         {
-            // This runs on the finalizer thread, yet it closes a WPF window that belongs to the UI
-            // thread.
+            // Finalization is suppressed in the constructor, so this does not run on the finalizer
+            // thread against the shared UI state.
             if (_progressCtrlVM != null)
             {
                 _progressCtrlVM.CancelCommand = null;
@@ -472,6 +473,10 @@ namespace NorroBex.Infrastructure.Service
                 while (!_waitWindowHandler.ShowFlg)
                     System.Threading.Thread.Sleep(50);
                 System.Windows.Application.Current.MainWindow.IsHitTestVisible = false;
+                if (_Owner == null)
+                {
+                    _Owner = System.Windows.Application.Current.MainWindow;
+                }
                 _Owner.IsHitTestVisible = false;
                 DoEvents(1);
             }
@@ -598,9 +603,12 @@ namespace NorroBex.Infrastructure.Service
                         }
                         break;
                 }
-                // This assumes a window exists whenever the view model does. _progressWindow is
-                // null if no window was ever shown.
-                _progressWindow.ProgressView = _progressCtrl;
+                // _progressWindow is null if no window was ever shown; the control is then used
+                // when the window is built.
+                if (_progressWindow != null)
+                {
+                    _progressWindow.ProgressView = _progressCtrl;
+                }
             }
         }
 
