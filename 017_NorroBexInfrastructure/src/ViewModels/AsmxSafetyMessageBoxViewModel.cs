@@ -340,7 +340,7 @@ namespace NorroBex.Infrastructure.ViewModels
             TextBoxDocument = msg;
 
             //アイコン
-            Icon icon = SystemIcons.Information;
+            Icon icon = (Icon)SystemIcons.Information.Clone();
             // The information icon is turned into a BitmapSource so it can be bound to an Image.
             ImageSource = Imaging.CreateBitmapSourceFromHIcon(
                                            icon.Handle,
