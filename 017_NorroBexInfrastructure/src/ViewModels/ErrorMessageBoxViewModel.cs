@@ -444,8 +444,8 @@ namespace NorroBex.Infrastructure.ViewModels
 		}
 
 		/// <summary>
-		/// With one row both buttons are hidden. With zero rows Back stays visible, because -1
-		/// never equals dispIndex.
+		/// With one row both buttons are hidden. With zero rows Back is hidden as well, because
+		/// dispIndex 0 is already past the last row index -1.
 		/// </summary>
 		private void SetMoveBtn()
 		{
@@ -458,7 +458,7 @@ namespace NorroBex.Infrastructure.ViewModels
 				FrontBtnVisibility = "Visible";
 			}
 
-			if (dispIndex == dtCompornent.Rows.Count - 1)
+			if (dispIndex >= dtCompornent.Rows.Count - 1)
 			{
 				BackwardBtnVisibility = "Hidden";
 			}
