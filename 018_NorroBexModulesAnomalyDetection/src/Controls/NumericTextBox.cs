@@ -47,9 +47,10 @@ namespace NorroBex.Modules.AnomalyDetection.Controls
 
             switch (e.Key)
             {
-                // Space falls through to the minus case, so it is blocked or allowed along with
-                // the minus key.
+                // Space is always blocked, since a space inside the number cannot be parsed.
                 case Key.Space:  // タグ対応
+                    e.Handled = true;
+                    break;
                 case Key.OemMinus: // 入力を－符号のみに制限するためのガード部  
                     if (!MinusApproval)
                     {
@@ -59,12 +60,14 @@ namespace NorroBex.Modules.AnomalyDetection.Controls
 
                     break;   //Minus可ならスルー
 
-                // Ctrl+V is checked against the text as it would look after the paste, replacing
-                // the selection. A paste that would make the text non-numeric or out of range is
-                // refused.
+                // Ctrl+V and Shift+Insert are checked against the text as it would look after the
+                // paste, replacing the selection. A paste that would make the text non-numeric or
+                // out of range is refused.
+                case Key.Insert:
                 case Key.V:
                     string strPos = string.Empty;
-                    if (Keyboard.Modifiers == ModifierKeys.Control)  // ctrl + v の場合
+                    if ((e.Key == Key.V && Keyboard.Modifiers == ModifierKeys.Control)
+                        || (e.Key == Key.Insert && Keyboard.Modifiers == ModifierKeys.Shift))  // ctrl + v の場合
                     {
                         // If the clipboard has no text, strPos stays empty. The empty result then
                         // fails IsNumeric, and the paste is blocked.
