@@ -903,7 +903,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             _eventAggregator.GetEvent<StatusUpdatedEvent>().Subscribe(UpdateStatus, true);
             _eventAggregator.GetEvent<TranceEndLatestAnomalyDetectionEvent>().Subscribe(TranceEnd, true);
             _eventAggregator.GetEvent<AccumulationOpeTimeUpdatedEvent>().Subscribe(UpdatedAccumulationOpeTime, true);
-            // GetSpecimenInfo is subscribed here but not unsubscribed in Dispose.
+            // GetSpecimenInfo is subscribed here and unsubscribed in Dispose.
             _eventAggregator.GetEvent<SpecimenInfoEvent>().Subscribe(GetSpecimenInfo, true);
 
             // Set the header fields to placeholders and put the button in its start state before
@@ -2823,6 +2823,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     _eventAggregator.GetEvent<TranceEndLatestAnomalyDetectionEvent>().Unsubscribe(TranceEnd);
                     _eventAggregator.GetEvent<StatusUpdatedEvent>().Unsubscribe(UpdateStatus);
                     _eventAggregator.GetEvent<AccumulationOpeTimeUpdatedEvent>().Unsubscribe(UpdatedAccumulationOpeTime);
+                    _eventAggregator.GetEvent<SpecimenInfoEvent>().Unsubscribe(GetSpecimenInfo);
                 }
                 disposedValue = true;
             }
