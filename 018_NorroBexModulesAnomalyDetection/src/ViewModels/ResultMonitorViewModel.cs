@@ -1676,11 +1676,9 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 wrkTimeString = wrkTime.ToString();
                 while (true)
                 {
-                    // Monitoring is stopped only after the model reports its trace timer running.
-                    // The loop repeats until that flag is true.
+                    // Monitoring is stopped before the file is written.
                     if (m_IsDataMonotor)
                     {
-                        if (!m_DataModel.m_TraceDataTimerStart) continue;
                         m_DataModel.StopStatus(0);
                     }
                     break;
@@ -1711,8 +1709,9 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             {
                 case "1":
                     setVal = CalcPoint(Data1SettingPoint);
-                    // m_SpecimenNo starts at -1. While it is 0 or less the parameter id stays 0,
-                    // and the write and read-back below go to fixed id 0.
+                    // m_SpecimenNo starts at -1. While it is 0 or less the default warning id
+                    // used by DispData is written and read back.
+                    id = 2101;
                     if (0 < m_SpecimenNo)
                     {
                         // The warning-parameter tables are indexed by specimen number minus one,
@@ -1722,6 +1721,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     break;
                 case "2":
                     setVal = CalcPoint(Data2SettingPoint);
+                    id = 2103;
                     if (0 < m_SpecimenNo)
                     {
                         id = AnomalyDetectionCommon.FixedID_Data_Warn2[m_SpecimenNo - 1];
@@ -1738,14 +1738,13 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     // Without the ceiling the screen would show one point less than the user
                     // entered.
                     int iPoint = (int)Math.Ceiling(ret * 1024 / 10000.0);
-                    // The channel is found by looking the id up in the two warning tables. If id
-                    // is 0 and in neither table, the read-back value is not shown.
-                    if (AnomalyDetectionCommon.FixedID_Data_Warn1.Contains(id))
+                    // The channel follows the button that was pressed.
+                    if ("1" == obj)
                     {
                         Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), iPoint, m_RegistSettingPoint);
                         Data1SettingPoint = iPoint;
                     }
-                    else if (AnomalyDetectionCommon.FixedID_Data_Warn2.Contains(id))
+                    else if ("2" == obj)
                     {
                         Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), iPoint, m_RegistSettingPoint);
                         Data2SettingPoint = iPoint;
@@ -2050,7 +2049,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             sbrEnvelopeSub.AppendLine(sbrEnvelope.ToString());
 
             //トレース波形幅と
-            for (int iPoint = 0; iPoint < m_RegistSettingPoint; iPoint++)
+            for (int iPoint = 0; iPoint < m_RegistSettingPoint && iPoint < m_Axis_X1.Count; iPoint++)
             {
                 sbrEnvelopeSub.Append(m_Axis_X1[iPoint]);
                 if (m_data1Output && m_Axis_Y1_T1.Count > 0)
@@ -2286,8 +2285,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                                 {
                                     ushort[] wrk_dataJ = new ushort[1024];
                                     // If reading a channel fails, its judgment list stays empty
-                                    // from the reset above. SetChartData then calls GetRange(0,
-                                    // 1024) on that list for that channel.
+                                    // from the reset above. SetChartData then leaves out the
+                                    // judgment series for that channel.
                                     if (m_DataModel.GetAnomalyDetectionMaharaData(m_AxisCompID, iCh, ref wrk_dataJ))
                                     {
                                         if (iCh == 1)
@@ -2460,7 +2459,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 // Same integer span as the X values. It becomes the X axis maximum, so a sampling
                 // change resets the X range.
                 int wrkInitInterval = m_Head_data.sampling_period * m_Head_data.sampling_time * m_RegistSettingPoint / 1000;
-                if (m_Head_data.pretrigger == 0 && m_Head_data.target_trace[0] != 0 && m_Head_data.target_trace[0] != 0x7fff)
+                if (m_Head_data.pretrigger == 0 && m_Head_data.target_trace[0] != 0 && m_Head_data.target_trace[0] != 0x7fff && m_ListJudgData1.Count >= m_RegistSettingPoint)
                 {
                     XYDataSeries wrkMahalanobisData1 = new XYDataSeries();
                     List<double> Mahalanobis1 = new List<double>();
@@ -2506,7 +2505,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     RemoveChartData(DS_NM_J1);
                     ChangeCheckboxEnabled(0, 1, false);
                 }
-                if (m_Head_data.pretrigger == 0 && m_Head_data.target_trace[1] != 0 && m_Head_data.target_trace[1] != 0x7fff)
+                if (m_Head_data.pretrigger == 0 && m_Head_data.target_trace[1] != 0 && m_Head_data.target_trace[1] != 0x7fff && m_ListJudgData2.Count >= m_RegistSettingPoint)
                 {
                     XYDataSeries wrkMahalanobisData2 = new XYDataSeries();
                     List<double> Mahalanobis2 = new List<double>();
