@@ -1921,8 +1921,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                         // 異常値検出データ個数(個) ＝ 異常値検出ポイント数 / 1024点 * 10000
                         registData = CalcPoint(registData1PointVal);
                         // If m_SpecimenNo is 0 or below, registID stays 0 and the write still goes
-                        // to that ID. The loop stops at the first failed write, so blRet is true
-                        // as long as Data1 was written, even when Data2 fails.
+                        // to that ID. The loop stops at the first failed write, and blRet is true
+                        // only when both counts were written.
                         if (m_SpecimenNo > 0)
                         {
                             registID = AnomalyDetectionCommon.FixedID_Data_Warn1[m_SpecimenNo - 1];
@@ -1941,10 +1941,11 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 // 各要素を書き込む
                 if (!m_DataModel.WriteParmValFromFixedID(m_AxisCompID, registID, registData))
                 {
+                    blRet = false;
                     break;
                 }
-                // Being set inside the loop, blRet reports true after the first write succeeds. A
-                // caller cannot tell from the result whether both counts were written.
+                // blRet is set after each successful write and cleared on a failed one, so it is
+                // true only when both counts were written.
                 blRet = true;
             }
             return blRet;
