@@ -787,10 +787,12 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         /// </summary>
         private void ClickRegistData()
         {
-            while(true)
+            if (Chart == null || Chart.Data.Children.Count == 0 || !CheckRegistData())
             {
-
+                return;
             }
+
+            RegistData();
         }
 
         /// <summary>
@@ -809,6 +811,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             {
                 case "1":
                     setVal = CalcPoint(Data1SettingPoint);
+                    targetId = 2101;
                     if (m_SpecimenNo > 0)
                     {
                         targetId = AnomalyDetectionCommon.FixedID_Data_Warn1[m_SpecimenNo - 1];
@@ -817,6 +820,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                 case "2":
                     setVal = CalcPoint(Data2SettingPoint);
+                    targetId = 2103;
                     if (m_SpecimenNo > 0)
                     {
                         targetId = AnomalyDetectionCommon.FixedID_Data_Warn2[m_SpecimenNo - 1];
@@ -824,8 +828,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     break;
             }
 
-            // targetId stays 0 when m_SpecimenNo is not positive or obj is neither "1" nor "2",
-            // and the write is still attempted with that ID.
+            // While m_SpecimenNo is not positive, the default IDs that DispData reads are used.
+            // targetId stays 0 only when obj is neither "1" nor "2".
             if (m_DataModel.WriteParmValFromFixedID(m_AxisCompID, targetId, setVal))
             {
                 uint retVal = 0;
@@ -2270,8 +2274,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                         bIsAdd = true;
                         for (int i = 1; i <= stdInfo.DataSize; i++)
                         {
-                            // The X value for point i is i · cycle · count · size / 1000.
-                            dataXList.Add((double)i * stdInfo.SamplingCycle * stdInfo.SamplingCount * stdInfo.DataSize / 1000.0);
+                            // The X value for point i is i · cycle · count / 1000.
+                            dataXList.Add((double)i * stdInfo.SamplingCycle * stdInfo.SamplingCount / 1000.0);
                         }
 
                         for (int index = 0; index < traceItem.PlotY.Length; index++)
@@ -3012,10 +3016,16 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             if (DispDataList.FirstOrDefault(x => x.IsSelect == true) == null)
             {
                 // 検体データ未選択時、リストクリア
-                UseData1List.Clear();
+                if (UseData1List != null)
+                {
+                    UseData1List.Clear();
+                }
                 UseData1List = null;
 
-                UseData2List.Clear();
+                if (UseData2List != null)
+                {
+                    UseData2List.Clear();
+                }
                 UseData2List = null;
 
                 Data1Nm = "---";
