@@ -814,7 +814,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             //他局信号入出力割り付け作成---------
             IOSignalGridView IOInGridView = new IOSignalGridView();
             _signalAllocateAndMonitorViewModel = new SignalAllocateAndMonitorViewModel(_unityContainer, IOInGridView, serverIDList, compIDList, _oparameterModel, _parameterEditGridViewModel, _monStatusGridViewModel, _monIOGridViewModel, _iosignalInputTimerViewModel, (uint)IO_ALLOCATIION_TYPE, ioallocationMode, _settingPositionViewModel);
-            IOInGridView.ViewModel = _iosignalInputGridViewModel;
+            IOInGridView.ViewModel = _signalAllocateAndMonitorViewModel;
 
             inputView = IOInGridView;
             InputGrid.Insert(1, IOInGridView);
@@ -855,6 +855,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             uint ret2 = _functionServo.YeGetNibbleSwitchInfoIF((ushort)_IdList[0], PRNBL_CUSTOMIZE_ALLOC, ref nibbleInfo);
             if (nibbleInfo != null)
             {
+                alloctype = new IOALLOCATIONTYPE();
                 alloctype.index = nibbleInfo.prm_id;
                 alloctype.keta = nibbleInfo.digit;
                 alloctype.value = nibbleInfo.value;
@@ -865,6 +866,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             uint ret3 = _functionServo.YeGetNibbleSwitchInfoIF((ushort)_IdList[0], PRNBL_W_CUSTOMIZE_ALLOC, ref nibbleInfo);
             if (nibbleInfo != null)
             {
+                alloctype = new IOALLOCATIONTYPE();
                 alloctype.index = nibbleInfo.prm_id;
                 alloctype.keta = nibbleInfo.digit;
                 alloctype.value = nibbleInfo.value;
@@ -1792,6 +1794,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 // Setting null raises a change notification. The getter then creates a fresh empty
                 // collection on the next Insert, so indexes 0 and 1 are free again.
                 InputGrid = null;
+                OutputGrid = null;
 
 
 
@@ -1943,9 +1946,14 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 val = 1;
             }
 
-            // Example with digit 2: 1 << 8 = 0x100. The staged value holds only this digit, and
-            // every other digit of the parameter is written as 0.
+            // Example with digit 2: 1 << 8 = 0x100. The staged value sets this digit, and
+            // every other digit of the parameter keeps its current value.
             retv = val << (int)(nibbleInfo.digit * 4);
+            ItemParameterEditValue tblPara = _oparameterModel.AssistantGetParameterInfo(CmpID, nibbleInfo.prm_id);
+            if (tblPara != null)
+            {
+                retv |= tblPara.AxisVal & ~((uint)0xf << (int)(nibbleInfo.digit * 4));
+            }
             _oparameterModel.AssistantChangeAxisVal(CmpID, nibbleInfo.prm_id, retv, ref _IndexList);
 
             return WritePrmAndSoftResetForOtherStation();
