@@ -497,6 +497,11 @@ namespace NorroBex.Modules.Connect.ViewModels
 				}
 			}
 
+			if (String.IsNullOrEmpty(strOpenPath))
+			{
+				return null;
+			}
+
 			System.Windows.Media.Imaging.BitmapImage img = new System.Windows.Media.Imaging.BitmapImage();
 			img.BeginInit();
 			img.UriSource = new Uri(strOpenPath);
