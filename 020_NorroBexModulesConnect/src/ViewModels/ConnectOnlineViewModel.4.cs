@@ -204,7 +204,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // This count must match the number of slots the copy loop below takes, because
                     // it sizes the flat arrays that the loop fills by count.
                     for (var i = 0; i < detectInfo.MPSerchStatus.Length; i++)
-                        if (detectInfo.MPSerchStatus[i] == 1)
+                        if (detectInfo.MPSerchStatus[i] != 0)
                             nMPAxisCount++;
                 }
 
@@ -304,6 +304,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 }
 
                 _errorService.SetError(blRes);
+                break;
             }
 
             if (blRes == (uint) BLResult.BL_NORMAL)
@@ -319,7 +320,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 foreach (var detectInfo in m_ListCMAxisInfo)
                 {
                     for (var i = 0; i < detectInfo.MPSerchStatus.Length; i++)
-                        if (detectInfo.MPSerchStatus[i] == 1)
+                        if (detectInfo.MPSerchStatus[i] != 0)
                             nMPAxisCount++;
                 }
 
@@ -441,7 +442,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                             ushort nMPAxisCount = 0;
 
                             for (var i = 0; i < detectInfo.MPSerchStatus.Length; i++)
-                                if (detectInfo.MPSerchStatus[i] == 1)
+                                if (detectInfo.MPSerchStatus[i] != 0)
                                     nMPAxisCount++;
 
                             //アクティブ軸、使用不能軸が全数0の時対応           
@@ -679,7 +680,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         foreach (var detectInfo in m_ListCMAxisInfo)
                         {
                             for (var i = 0; i < detectInfo.MPSerchStatus.Length; i++)
-                                if (detectInfo.MPSerchStatus[i] == 1)
+                                if (detectInfo.MPSerchStatus[i] != 0)
                                     nMPAxisCount++;
                         }
 
