@@ -101,15 +101,14 @@ namespace NorroBex.Modules.Connect.ViewModels
                             //登録数カウント
                             for (int i = 0; i < objDetectCMAx.MPSerchStatus.Length; i++)
                             {
-                                if (objDetectCMAx.MPSerchStatus[i] == 1)
+                                if (objDetectCMAx.MPSerchStatus[i] != 0)
                                 {
                                     nAllAxisNum++;
                                 }
                             }
 
-                            // When no slot has status 1, the arrays still get one element, so they
-                            // are never zero-length. That element stays null or 0 unless a nonzero
-                            // slot fills it.
+                            // When no slot has a nonzero status, the arrays still get one element, so they
+                            // are never zero-length. That element stays null or 0.
                             if (nAllAxisNum == 0)
                             {
                                 nAllAxisNum = 1;
@@ -170,6 +169,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // The index is incremented before any check, so it always matches the entry's
                     // position even when the entry is skipped.
                     int idx = -1;
+                    var defaultKind = objClient.nKind;
                     //アドプトリスト
                     foreach (var item in (this._SubView.DataContext as ISubViewInfo).GetAdaptInfo())
                     {
@@ -267,9 +267,13 @@ namespace NorroBex.Modules.Connect.ViewModels
                         //ユーザーエディットが「中継3(PCIExpress)」である場合は、接続種別を変更する。
                         if (communicationform.Equals((int)eConnectRemoteCommunicationform.MultipleComunicationform))
                         {
-                            // nKind is changed only for this form of communication, and nothing
-                            // below sets it back for later entries.
+                            // nKind is changed only for this form of communication, and other
+                            // entries get the client's original value back.
                             objClient.nKind = 1;
+                        }
+                        else
+                        {
+                            objClient.nKind = defaultKind;
                         }
 
                         // -1 means no communication port could be opened for this address.
@@ -341,7 +345,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     }
 
                     // Axes from all successful entries are merged into one set of arrays in list
-                    // order, and only status 1 is counted for the size.
+                    // order, and every nonzero status is counted for the size.
                     if (this.m_ListCMAxisInfo.Count > 0)
                     {
                         UInt16 nAllAxisNum = 0; //登録数の初期値
@@ -351,7 +355,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         {
                             for (int i = 0; i < item.MPSerchStatus.Length; i++)
                             {
-                                if (item.MPSerchStatus[i] == 1)
+                                if (item.MPSerchStatus[i] != 0)
                                 {
                                     nAllAxisNum++;
                                 }
@@ -617,7 +621,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     {
                         for (int i = 0; i < item.MPSerchStatus.Length; i++)
                         {
-                            if (item.MPSerchStatus[i] == 1)
+                            if (item.MPSerchStatus[i] != 0)
                             {
                                 nAllAxisNum++;
                             }
