@@ -414,11 +414,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                     UInt16 nMPCount = 0;
                     foreach (DetectCMAxisInfo detectCMAxisInfo in m_ListCMAxisInfo)
                     {
-                        // Example: two stored entries with three and two slots at status 1 give
-                        // arrays of five elements.
+                        // Example: two stored entries with three and two slots at nonzero status
+                        // give arrays of five elements.
                         for (int i = 0; i < detectCMAxisInfo.MPSerchStatus.Length; i++)
                         {
-                            if (detectCMAxisInfo.MPSerchStatus[i] == 1)
+                            if (detectCMAxisInfo.MPSerchStatus[i] != 0)
                             {
                                 nMPCount++;
                             }
