@@ -2415,7 +2415,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     opArea = lOption.lArea;
                 }
 
-                // First pass. Any interface this module does not claim is set free. A claimed
+                // First pass. Any interface this module holds but does not claim is set free. A claimed
                 // interface held by a different module is a conflict. Example: a CM option with
                 // lArea 1 locks interface 0 (lock[0] = 0). A safety option with lArea 1 then finds
                 // lock[0] = 0 rather than 1, and the check fails.
@@ -2423,7 +2423,10 @@ namespace NorroBex.Modules.Connect.ViewModels
                 {
                     exclusive = ((opArea >> i) & 0x1) != 0;
                     if (!exclusive)
-                        _OpIFLock[i] = -1;
+                    {
+                        if (_OpIFLock[i] == nOpType)
+                            _OpIFLock[i] = -1;
+                    }
                     else if (_OpIFLock[i] != -1 && _OpIFLock[i] != nOpType)
                     {
                         blRet = false;
