@@ -207,9 +207,10 @@ namespace NorroBex.Modules.Connect.ViewModels
             _OptionCPUItems = new List<ConnectComboInfo>();
             strName = _resourceService.GetResourceString(strResouceName, "OnlineMPView_OptioinCPUCombo0");
 
-            // Entry 0 formats the resource text with one argument, and entries 1 to 16 pass the
-            // number twice. The list index equals the option CPU number.
+            // Entry 0 formats its own resource text with one argument, and entries 1 to 16 pass the
+            // number twice to theirs. The list index equals the option CPU number.
             _OptionCPUItems.Add(new ConnectComboInfo { id = 0, Name = string.Format(strName, 0) });
+            strName = _resourceService.GetResourceString(strResouceName, "OnlineMPView_OptioinCPUCombo1");
             for (int i = 1; i <= 16; i++)
             {
                 _OptionCPUItems.Add(new ConnectComboInfo { id = i, Name = string.Format(strName, i, i) });
