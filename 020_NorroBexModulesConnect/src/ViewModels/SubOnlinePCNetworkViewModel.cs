@@ -741,14 +741,14 @@ namespace NorroBex.Modules.Connect.ViewModels
                     for (int nIndex = 0; nIndex < 4; nIndex++)
                     {
                         lnValue = 0;
-                        if (!long.TryParse(strValues[nIndex], out lnValue))
+                        if (!long.TryParse(strValues[nIndex], out lnValue) || lnValue < 0 || lnValue > 255)
                         {
                             bRslt = true;
                             break;
                         }
 
                         // Left-pads with zeros and keeps the last 8 binary digits. 5 becomes
-                        // 00000101, and 256 keeps only its low 8 bits, 00000000.
+                        // 00000101.
                         strbiValue = "00000000";
                         strbiValue += Convert.ToString(lnValue, 2);
                         strTempIPAddress += strbiValue.Substring(strbiValue.Length - 8);
@@ -777,6 +777,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             catch
             {
+                bRslt = true;
             }
 
             return bRslt;
@@ -832,14 +833,18 @@ namespace NorroBex.Modules.Connect.ViewModels
                             byte[] mask = new byte[4];
                             byte[] address = new byte[4];
 
-                            // A part that is not a number from 0 to 255 parses as 0, because
-                            // TryParse sets its out value to 0 when it fails.
+                            // A mask part that is not a number from 0 to 255 parses as 0, because
+                            // TryParse sets its out value to 0 when it fails. Such an address part
+                            // makes the address invalid.
                             for (int nIndex = 0; nIndex < 4; nIndex++)
                             {
                                 mask[nIndex] = 0;
                                 byte.TryParse(strMasks[nIndex], out mask[nIndex]);
                                 address[nIndex] = 0;
-                                byte.TryParse(strValues[nIndex], out address[nIndex]);
+                                if (!byte.TryParse(strValues[nIndex], out address[nIndex]))
+                                {
+                                    bRslt = false;
+                                }
                             }
 
 
@@ -855,6 +860,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             }
             catch 
             {
+                bRslt = false;
             }
             return bRslt;
         }
