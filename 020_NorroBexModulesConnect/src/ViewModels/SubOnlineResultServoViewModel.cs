@@ -278,7 +278,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 {
                     if (axis.Check == true)
                     {
-                        bpS.CirNoList.Add(Convert.ToInt32(axis.CirNo, 16));
+                        bpS.CirNoList.Add(Convert.ToInt32(axis.CirNo));
                         // For "SS(AA)" this reads the station; for a bare "AA" it reads the axis.
                         // Both are hex.
                         bpS.AxisNoList.Add(Convert.ToInt32(axis.AxisNo.Split('(')[0], 16));
