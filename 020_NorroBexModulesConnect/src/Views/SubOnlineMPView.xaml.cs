@@ -110,7 +110,7 @@ namespace NorroBex.Modules.Connect.Views
                 SubOnlineMPViewModel viewModel = DataContext as SubOnlineMPViewModel;
                 if (viewModel != null)
                 {
-                    viewModel.SelectedRemoteOptionCPU = value;
+                    viewModel.MPSelectedOptionCPU = value;
                 }
             }
         }
