@@ -338,6 +338,12 @@ namespace NorroBex.Modules.Function.Models
 				FuncItems.Clear();
 				FuncItems = null;
 			}
+			if (CauseItemView != null)
+			{
+				IFunctionCauseItemViewModel data_context = (IFunctionCauseItemViewModel)((FrameworkElement)CauseItemView).DataContext;
+				data_context.Dispose();
+				CauseItemView = null;
+			}
 		}
 
 		/// <summary>
