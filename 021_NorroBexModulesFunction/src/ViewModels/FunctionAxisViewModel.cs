@@ -103,6 +103,7 @@ namespace NorroBex.Modules.Function.ViewModels
                     AxisTypeVisibility = Visibility.Hidden;
                     return;
                 }
+                AxisTypeVisibility = Visibility.Visible;
                 SetProperty(ref _axisTypeImagePath, value);
             }
         }
