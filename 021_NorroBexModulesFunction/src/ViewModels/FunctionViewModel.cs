@@ -472,7 +472,7 @@ namespace NorroBex.Modules.Function.ViewModels
             //種別リストを追加する
             List<string> lstString = new List<string>();
 
-            if (FuncModelList.Count <= 0)
+            if (FuncModelList == null || FuncModelList.Count <= 0)
             {
                 return;
             }
