@@ -49,9 +49,9 @@ namespace NorroBex.Modules.IOSignal.DataItem
         {
             // 画面設定情報の変更セットの変更
             CellOtherStationInfo cell = (CellOtherStationInfo)(this.OSIOdataItem[columnIndex]);
-            // signalInfoList[rowIndex].ServoAreaIndex is used as an index, so a row still at -1
-            // makes this throw ArgumentOutOfRangeException.
-            if (stationIdx != servoAreaInfoList[signalInfoList[rowIndex].ServoAreaIndex].OtherStationIndex)
+            // signalInfoList[rowIndex].ServoAreaIndex is used as an index only when the row
+            // has one assigned (not -1).
+            if (signalInfoList[rowIndex].ServoAreaIndex >= 0 && stationIdx != servoAreaInfoList[signalInfoList[rowIndex].ServoAreaIndex].OtherStationIndex)
             {
                 // Unlike the pin and polarity cells, this flags an edit whenever the value differs
                 // from the saved one, even on the first fill.
@@ -98,9 +98,9 @@ namespace NorroBex.Modules.IOSignal.DataItem
         {
             // 画面設定情報の変更セットの変更
             CellBitPositionInfo cell = (CellBitPositionInfo)(this.OSIOdataItem[columnIndex]);
-            // Same saved-value lookup as SetOtherStation, so it also needs a valid ServoAreaIndex
-            // for the row.
-            if (bitPos != servoAreaInfoList[signalInfoList[rowIndex].ServoAreaIndex].BitPosition)
+            // Same saved-value lookup as SetOtherStation, skipped when the row has no
+            // ServoAreaIndex assigned.
+            if (signalInfoList[rowIndex].ServoAreaIndex >= 0 && bitPos != servoAreaInfoList[signalInfoList[rowIndex].ServoAreaIndex].BitPosition)
             {
                 cell.EditStatus = true;
             }

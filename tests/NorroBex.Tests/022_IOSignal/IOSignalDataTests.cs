@@ -155,5 +155,20 @@ namespace NorroBex.Tests
 
             Assert.Equal(2u, Staged(0x50Eu) & 0xF);
         }
+
+        [Fact]
+        public void AnOtherStationRowWithoutAServoAreaStillShowsItsStationAndBit()
+        {
+            // a signal whose allocation location is not read yet keeps ServoAreaIndex -1
+            var signals = new List<IOOtherStationSignalStatusInfo> { new IOOtherStationSignalStatusInfo() };
+            var areas = new List<IOOtherStationServoAreaStatusInfo> { new IOOtherStationServoAreaStatusInfo() };
+            var row = new IOGridDataIOAllocate(0);
+
+            row.InitOtherStationCell(signals, areas, new List<EvlavanServoOTHERSTATIONMONITORLIST>(), 2, 0, 0);
+            row.InitBitPositionCell(signals, areas, 5, 1, 0);
+
+            Assert.EndsWith("2", row.OSIOdataItem[0].DispValue);
+            Assert.Equal("5", row.OSIOdataItem[1].DispValue);
+        }
     }
 }
