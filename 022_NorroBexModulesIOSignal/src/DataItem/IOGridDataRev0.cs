@@ -309,9 +309,9 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     if (i < this.connectorEndIndex - 1)
                     {
                         // Cells that belong to another external axis cannot be chosen for this
-                        // signal. Note that connectorList is indexed by the absolute grid index i,
-                        // not by i - connectorStartIndex.
-                        if (connectorList[i].ExtAxis != extaxis)
+                        // signal. Note that connectorList is indexed by i - connectorStartIndex,
+                        // not by the absolute grid index i.
+                        if (connectorList[i - this.connectorStartIndex].ExtAxis != extaxis)
                         {
                             cell.ReadOnly = true;
                         }
@@ -320,9 +320,9 @@ namespace NorroBex.Modules.IOSignal.DataItem
                         {
                             // A pinNo that is missing or not numeric makes the catch lock the
                             // cell. Unparsable pins are therefore treated as unusable.
-                            int no = int.Parse(connectorList[i].pinNo);
+                            int no = int.Parse(connectorList[i - this.connectorStartIndex].pinNo);
                             if (signalInfo.ReadOnlyList.ContainsKey(no + 1) ||
-                                connectorList[i].name.Contains("Reserve"))
+                                connectorList[i - this.connectorStartIndex].name.Contains("Reserve"))
                             {
                                 cell.ReadOnly = true;
                             }
@@ -450,16 +450,16 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     // index is treated as a pin.
                     if (i < this.connectorEndIndex)
                     {
-                        if (connectorList[i].ExtAxis != extaxis)
+                        if (connectorList[i - this.connectorStartIndex].ExtAxis != extaxis)
                         {
                             cell.ReadOnly = true;
                         }
 
                         try
                         {
-                            int no = int.Parse(connectorList[i].pinNo);
+                            int no = int.Parse(connectorList[i - this.connectorStartIndex].pinNo);
                             if (signalInfo.ReadOnlyList.ContainsKey(no + 1) ||
-                                connectorList[i].name.Contains("Reserve"))
+                                connectorList[i - this.connectorStartIndex].name.Contains("Reserve"))
                             {
                                 cell.ReadOnly = true;
                             }
