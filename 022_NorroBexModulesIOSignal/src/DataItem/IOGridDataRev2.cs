@@ -466,7 +466,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 {
                     dispname = Properties.Resources.IO_INVALID;
                 }
-                    else if ((signalindex > 0) && (signalindex < 7))
+                    else if ((signalindex > 0) && (signalindex < 7) && (signalindex <= connectorList.Count))
                 {
                     dispname = connectorList[signalindex - 1].name;
                 }
