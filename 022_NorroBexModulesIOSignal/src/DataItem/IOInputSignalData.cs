@@ -17,9 +17,8 @@ namespace NorroBex.Modules.IOSignal.DataItem
         public List<EvlavanServoINPUTPHYSICALINFO> InputPhysicalInfoList { get; private set; } // 入力信号(物理情報リスト)
         /// <summary>
         /// One parameter-code list per component, in the same order as ComponentIdList. The
-        /// constructor fills every slot with the same List instance, so LoadInputSignalParameterID
-        /// clears and refills that shared list for each component, and after loading every slot
-        /// holds the codes of the last component.
+        /// constructor gives every slot its own List instance, so LoadInputSignalParameterID
+        /// clears and refills each component's list separately.
         /// </summary>
         private List<List<uint>> InputSignalParameterIdList { get; set; } // 入力信号で使用するパラメータコードのリスト
         // その他局モニタ管理リスト
@@ -88,7 +87,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             // index in LoadInputSignalParameterID.
             for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
             {
-                InputSignalParameterIdList.Add(paramIdList);
+                InputSignalParameterIdList.Add(new List<uint>());
             }
             // その他局モニタ関係変数の初期化
             _monStatusGridViewModel = _monstGridViewModel;
@@ -1477,8 +1476,8 @@ namespace NorroBex.Modules.IOSignal.DataItem
             {
                 return 1;
             }
-            // A component that reports no monitors adds no list, so the indexes of all later
-            // components shift down by one.
+            // A component that reports no monitors adds empty lists, so the indexes of all later
+            // components stay aligned.
             if (number > 0)
             {
                 EvlavanServoMONINFO[] MonitorList = new EvlavanServoMONINFO[number];
@@ -1511,6 +1510,11 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     MonitorInfoList.Add(new IOSignaelMoniterData(MonitorList[cnt], IOSignaelMoniterData.MonitorType.CONNECTOR));
                 }
                 monitorInfoList.Add(MonitorInfoList);
+            }
+            else
+            {
+                monitorIdList.Add(new List<uint>());
+                monitorInfoList.Add(new List<IOSignaelMoniterData>());
             }
             return 0;
         }
