@@ -738,10 +738,9 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             if (((tmp.ExtAxis == 0) || (tmp.ExtAxis == (id + 1))) && (tmp.id == list.ParameterId))
                             {
                                 int selPin = (int)(list.AxisVal >> (int)(tmp.digit_place * 4) & 0xF);
-                                // The upper bound is Count, not Count + 1, so a digit equal to the
-                                // pin count is shown as unassigned here but is valid in the status
-                                // list.
-                                if (selPin > 0 && selPin < OutputPhysicalInfoList.Count)
+                                // The upper bound is Count + 1, as in the status list, so a digit
+                                // equal to the pin count is a valid assignment.
+                                if (selPin > 0 && selPin < OutputPhysicalInfoList.Count + 1)
                                 {
                                     ioSignalInfo.Index = selPin;
                                     // isActiveHIGH rows are sized from SelectOutPutSignal, so
@@ -1499,7 +1498,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
         {
             EvlavanServoAXIS_INFO axis = _componentService.GetComponentAxisInfo(ComponentIdList[(int)CmpId]);
             // Component 0 starts the pass, so the per-component lists are rebuilt in component
-            // order. A component reporting 0 monitors adds no entry, which shifts later indexes.
+            // order. A component reporting 0 monitors adds empty lists, keeping later indexes aligned.
             if (CmpId == 0)
             {
                 monitorInfoList.Clear();
@@ -1545,6 +1544,11 @@ namespace NorroBex.Modules.IOSignal.DataItem
                         monInfoList.Add(new IOSignaelMoniterData(monitorInfo[i], IOSignaelMoniterData.MonitorType.CONNECTOR));
                     }
                     monitorInfoList.Add(monInfoList);
+                }
+                else
+                {
+                    monitorIdList.Add(new List<UInt32>());
+                    monitorInfoList.Add(new List<IOSignaelMoniterData>());
                 }
             }
 
