@@ -64,6 +64,7 @@ namespace NorroBex.Modules.IOSignal.GridCellFactorys
                         bdr.Child = cell;
                         bdr.Padding = new Thickness(0);
                         b.Source = r.DataItem;
+                        cell.SetBinding(IOSignalCell.ValueProperty, b);
                     }
                 }
             }
