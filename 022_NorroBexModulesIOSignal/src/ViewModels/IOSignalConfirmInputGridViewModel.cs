@@ -190,6 +190,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 
 				for (Int32 j = 0; j < connectorList.Count; ++j)
 				{
+					curIOGridData.SetCellConnectOverlap(j, false);
 					for (Int32 x = 0; x < rowList.Count; ++x)
 					{
 						if (i != x)
@@ -200,10 +201,6 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 								conIOGridData.IOdataItem[j].DispValue != "")
 							{
 								curIOGridData.SetCellConnectOverlap(j, true);
-							}
-							else
-							{
-								curIOGridData.SetCellConnectOverlap(j, false);
 							}
 						}
 					}
