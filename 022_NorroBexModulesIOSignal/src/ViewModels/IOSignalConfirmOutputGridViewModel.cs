@@ -205,6 +205,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                 // never flagged.
                 for (Int32 j = 0; j < connectorList.Count; ++j)
                 {
+                    bool overlap = false;
                     for (Int32 x = 0; x < rowList.Count; ++x)
                     {
                         if (i != x)
@@ -214,11 +215,12 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                             if (curIOGridData.IOdataItem[j].DispValue != "" &&
                                 conIOGridData.IOdataItem[j].DispValue != "")
                             {
+                                overlap = true;
                                 curIOGridData.SetCellConnectOverlap(j, true);
                             }
                             else
                             {
-                                curIOGridData.SetCellConnectOverlap(j, false);
+                                curIOGridData.SetCellConnectOverlap(j, overlap);
                             }
                         }
                     }
