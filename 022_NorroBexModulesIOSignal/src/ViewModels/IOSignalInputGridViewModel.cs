@@ -543,8 +543,8 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                                 }
                                                 dropNum++;
                                                 selectindex.Add(selectindex2);
-                                                selectindex2++;
                                             }
+                                            selectindex2++;
                                         }
                                     }
 
@@ -867,8 +867,8 @@ namespace NorroBex.Modules.IOSignal.ViewModels
         /// </summary>
         private void FlexGridItem_CellEditEnding(Object sender, CellEditEventArgs e)
         {
-            // slectrow starts at -1 and is set only once a value has been picked in a drop-down,
-            // so any edit ending before the first pick changes nothing.
+            // slectrow is -1 unless a value has just been picked in a drop-down, and it is reset
+            // after use, so any edit ending without a pick changes nothing.
             if (slectrow < 0) { return; }
             List<EvlavanServoINPUTPHYSICALINFO> connectorList = inputSignalData.InputPhysicalInfoList;
             if (e.Column == 1)  // 物理端子
@@ -888,6 +888,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                     UpdateInputPolarity(comboIndex, slectrow, 2, IOAllocType, extaxis, MDMode);
                 }
             }
+            slectrow = -1;
         }
 
 
