@@ -479,9 +479,9 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                 }
                                 else
                                 {
-                                    // extaxis must be 1 or more here. An ExtAxis of 0 would index
-                                    // IOAllocMode at -1 and throw.
-                                    if (IOAllocMode[extaxis - 1] == 1) // 動的割付モードがWhole Allocation
+                                    // An ExtAxis of 0 is treated as allocation mode 0, as in
+                                    // CreateGridDispData.
+                                    if (extaxis > 0 && IOAllocMode[extaxis - 1] == 1) // 動的割付モードがWhole Allocation
                                     {
                                         for (int i = 0; i < connectorList.Count; i++)
                                         {
@@ -627,8 +627,8 @@ namespace NorroBex.Modules.IOSignal.ViewModels
         /// <param name="e">イベント引数</param>
         void FlexGridItem_CellEditEnding(object sender, CellEditEventArgs e)
         {
-            // selectedRow stays -1 until a combo box selection has been made. Until then, ending
-            // an edit changes no data.
+            // selectedRow is -1 unless a combo box selection has just been made, and it is reset
+            // after use, so ending an edit without a selection changes no data.
             if (selectedRow < 0)
             {
                 return;
@@ -659,6 +659,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                     UpdateOutputPolarity(comboIndex, selectedRow, 2, IOAllocType, extaxis, MDMode);
                 }
             }
+            selectedRow = -1;
         }
         #endregion event
 
