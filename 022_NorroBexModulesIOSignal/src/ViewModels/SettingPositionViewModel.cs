@@ -837,6 +837,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
             int iArea = 0;
             int iGridArea = 0;
             bool bBitOutRenge = false;
+            signalOutRangeFg = false;
 
             for (int i = 0; i < SIGNAL_NUM; i++)
             {
@@ -1126,7 +1127,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 
             if (e.Row == 0 && e.Column % BIT_NUM == 0)
             {
-                sVal = (grid[e.Row, e.Column]).ToString();
+                sVal = Convert.ToString(grid[e.Row, e.Column]);
                 if ((sVal != null) || (sVal != ""))
                 {
                     //バリデーションEvent
@@ -1201,7 +1202,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                     grid.Focus();
                 }
             }
-            else if (e.Row == 1 && e.Column % BIT_NUM == 0)
+            else if (e.Row == 1 && e.Column % BIT_NUM == 0 && !e.Cancel)
             {
                 // The combo index becomes bytes: index 1 is (1 + 1) × NUMTRANSBYTES_BASE.
                 iCheckData = (ushort)((comboIndex + 1) * NUMTRANSBYTES_BASE);
@@ -1437,6 +1438,12 @@ namespace NorroBex.Modules.IOSignal.ViewModels
         /// </summary>
         private void CheckSignalBitPosition(long[,] iSelSignal, ref int[,] iPos, ref int[] iBit)
         {
+            for (int k = 0; k < SIGNAL_NUM; k++)
+            {
+                iPos[k, 0] = 0;
+                iPos[k, 1] = 0;
+                iBit[k] = 0;
+            }
             for (int i = 0; i < GRIDROW_NUM; i++)
             {
                 for (int j = 0; j < GRIDCOL_NUM; j++)
