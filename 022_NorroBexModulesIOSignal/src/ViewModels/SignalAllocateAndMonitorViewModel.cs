@@ -533,7 +533,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 					
 					// Outside monitor mode, and when no matching status is found, the cell shows
 					// "-" instead of a live value.
-					if(DispMode == DispModeType.MONITOR && keyIndex > 0)
+					if(DispMode == DispModeType.MONITOR && keyIndex >= 0)
 					{
 						// 取得した名称で信号名を表示
 						outOSCellMinfo.DispValue = signalStatusList[keyIndex].Monitor;
@@ -719,8 +719,8 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 
 		private void FlexGridItem_CellEditEnding(object sender, CellEditEventArgs e)
 		{
-			// slectrow stays -1 until a dropdown close has recorded a row, so edits ending before
-			// that are ignored.
+			// slectrow is -1 unless a dropdown close has just recorded a row, and it is reset
+			// after use, so edits ending without a pick are ignored.
 			if (slectrow < 0) return;
 			int col = e.Column;
 
@@ -735,6 +735,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 					_GridView.IoGrid.Invalidate(new CellRange(e.Row, e.Column));
 				}
 			}
+			slectrow = -1;
 		}
 
 		/// <summary>
@@ -861,7 +862,8 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 		{
 
 			// 変更した際に表示を切り替える（グリッドの順番を入れ替える）
-			_GridView.IoGrid.ItemsSource = CreateGridDispData();
+			SignalAllocateDispData = CreateGridDispData();
+			_GridView.IoGrid.ItemsSource = SignalAllocateDispData;
 			// Redraws every cell because the whole data source was replaced.
 			_GridView.IoGrid.Invalidate(new CellRange(0, 0, _GridView.IoGrid.Rows.Count - 1, _GridView.IoGrid.Columns.Count - 1));
 		}
