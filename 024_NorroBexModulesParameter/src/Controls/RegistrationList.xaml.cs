@@ -247,7 +247,7 @@ namespace NorroBex.Modules.Parameter.Controls
             var deleteMsg = this._resourceService.GetResourceString("NorroBex.Modules.Parameter.Properties.Resources", "MB_CONF_DEL_PARAMSET_EXP");
 
             // 削除確認
-            DialogResult res = this._msgboxService.ShowMsg(deleteMsg, MessageBoxButtons.YesNo, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
+            DialogResult res = this._msgboxService.ShowMsg(deleteMsg, MessageBoxButtons.YesNo, MessageBoxIcon.None, MessageBoxDefaultButton.Button2);
             if (res != DialogResult.Yes)
             {
                 return;
