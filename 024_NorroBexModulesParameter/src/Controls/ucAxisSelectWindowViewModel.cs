@@ -133,6 +133,7 @@ namespace NorroBex.Modules.Parameter.Controls
                     {
                         item.SelectCheckBoxFlg = true;
                     }
+                    IsOKBtnEnabled = ItemsAxis.Count > 0;
 
                 }
                 else if (_IsHeaderChecked == false)
@@ -142,6 +143,7 @@ namespace NorroBex.Modules.Parameter.Controls
                     {
                         item.SelectCheckBoxFlg = false;
                     }
+                    IsOKBtnEnabled = false;
                 }
             }
         }
