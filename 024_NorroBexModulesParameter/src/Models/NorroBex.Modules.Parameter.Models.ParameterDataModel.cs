@@ -356,8 +356,8 @@ namespace NorroBex.Modules.Parameter.Models
         {
             long lng_RetCode = 0;
 
-            // A null write list means the online parameter read failed. No file is written and no
-            // message is shown for that case.
+            // A null write list means the axis info or the online parameter read was not available.
+            // No file is written and no message is shown for that case.
             UsrsFileDataInfo writelist = Mpfnc_GetUsrsFileWriteData(bOnline, in_unAxisComponentId, in_unIsSupported, in_unIsEdited, bMPERead);
             if (null == writelist)
             {
@@ -399,9 +399,8 @@ namespace NorroBex.Modules.Parameter.Models
             EvlavanServoAXIS_INFO infoAxis;
             EvlavanServoAXIS_INFO componentInfo;
 
-            // The body repeats until the axis component reports axis info. Header fields are
-            // rebuilt on every pass, and a component that never reports info keeps this loop
-            // running.
+            // The body builds the header fields and reads the axis component's axis info. A
+            // component that does not report info yields no write list.
             do
             {
                 // Moduleのコンポーネントを取得
@@ -459,6 +458,10 @@ namespace NorroBex.Modules.Parameter.Models
                 result.SetIsEdited(in_unIsEdited);
 
                 componentInfo = this._componentService.GetComponentAxisInfo(in_unAxisComponentId);
+                if (null == componentInfo)
+                {
+                    return null;
+                }
             }
             while (null == componentInfo);
 
@@ -854,9 +857,14 @@ namespace NorroBex.Modules.Parameter.Models
                                 param.UnitName_Conversion = param.UnitName.Replace(baseName, in_unit);
                                 param.UnitMultiplier_Conversion = (float)(param.UnitMultiplier * (in_DecimalPos == 0 ? 1 : Math.Pow(0.1, in_DecimalPos)));
                                 // Trailing zeros are trimmed from the decimal text, so 0.0100
-                                // becomes "0.01". A whole value such as 10 keeps its zero, because
-                                // the decimal form of the float is "10".
-                                param.Unit_Conversion = ((decimal)param.UnitMultiplier_Conversion).ToString().TrimEnd('0') + param.UnitName_Conversion;
+                                // becomes "0.01". A whole value such as 10 keeps its zeros, because
+                                // only text with a decimal separator is trimmed.
+                                string multiplierText = ((decimal)param.UnitMultiplier_Conversion).ToString();
+                                if (multiplierText.Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator))
+                                {
+                                    multiplierText = multiplierText.TrimEnd('0');
+                                }
+                                param.Unit_Conversion = multiplierText + param.UnitName_Conversion;
                             }
                         }
                     }
@@ -1020,6 +1028,7 @@ namespace NorroBex.Modules.Parameter.Models
             {
                 this._functionServo.YeGetLastErrorIF(ref ErrorCode);
                 this._errorService.SetError(componentId, ErrorCode);
+                return funcRetVal;
             }
 
             //パラメータ数の取得
@@ -1071,8 +1080,8 @@ namespace NorroBex.Modules.Parameter.Models
                 }
             }
 
-            // The return value reflects the last drive call, the ID-list fetch or the count, and
-            // not the flash save.
+            // A failed flash save returns its code at once; otherwise the return value reflects
+            // the last drive call, the ID-list fetch or the count.
             return funcRetVal;
         }
 
