@@ -62,9 +62,9 @@ namespace NorroBex.Modules.Parameter.Models
 
             ItemParameterServoValue[] paramValueInfo = null;
 
-            // Sub-entries with Unit "-" are skipped here. They are copied in separately below
-            // because each one shares a ParameterId with its parent entry.
-            IOrderedEnumerable<ItemParameterEditValue> readParamList = AxisEditDict.Keys.Where(sv => sv.CompornentId == compoId && sv.Unit != "-").OrderBy(pId => pId.ParameterId).ThenBy(digit => digit.ClassFlg).ThenBy(classNo => classNo.ClassNo);
+            // Nibble sub-entries are copied here as well. Each one shares a ParameterId and Unit
+            // with its parent entry.
+            IOrderedEnumerable<ItemParameterEditValue> readParamList = AxisEditDict.Keys.Where(sv => sv.CompornentId == compoId).OrderBy(pId => pId.ParameterId).ThenBy(digit => digit.ClassFlg).ThenBy(classNo => classNo.ClassNo);
             if (readParamList != null && readParamList.Count() > 0)
             {
                 foreach (var pList in readParamList)
@@ -105,10 +105,9 @@ namespace NorroBex.Modules.Parameter.Models
                     {
                         for (int index = 0; index < paramValueInfo.Length; index++)
                         {
-                            // Find returns the first entry with this ID. Because of the ordering
-                            // above and the Unit filter, that is the parent entry rather than a
-                            // nibble sub-entry.
-                            ItemParameterEditValue readItemEditVal = compServoParamInfo.Find(item => item.ParameterId == (long)paramIDList[index]);
+                            // Find returns the parent entry (ClassNo 0) with this ID rather than
+                            // a nibble sub-entry.
+                            ItemParameterEditValue readItemEditVal = compServoParamInfo.Find(item => item.ParameterId == (long)paramIDList[index] && item.ClassNo == 0);
                             if (readItemEditVal == null)
                             {
                                 continue;
@@ -139,7 +138,7 @@ namespace NorroBex.Modules.Parameter.Models
                                                              where nibbleVal.CompornentId == compoId &&
                                                                    nibbleVal.ParameterId == readItemEditVal.ParameterId &&
                                                                    nibbleVal.NibbleDataId == readItemEditVal.NibbleDataId &&
-                                                                   nibbleVal.Unit == "-"
+                                                                   nibbleVal.ClassNo != 0
                                                              orderby nibbleVal.ClassPos
                                                              select nibbleVal;
                                         foreach (var nibbleData in nibbleDataList)
@@ -273,7 +272,7 @@ namespace NorroBex.Modules.Parameter.Models
             {
                 // EditType is masked with decimal 1000, not a hex value, so entries whose EditType
                 // has all of those bits set are excluded.
-                IEnumerable<ItemParameterEditValue> velPositionList = AxisEditDict.Keys.Where(x => x.UnitName == PRM_UNIT_NAME_VEL_UNIT && (x.EditType & 1000) != 1000);
+                IEnumerable<ItemParameterEditValue> velPositionList = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.UnitName == PRM_UNIT_NAME_VEL_UNIT && (x.EditType & 1000) != 1000);
                 if (velPositionList != null)
                 {
                     paramList.AddRange(velPositionList);
@@ -282,7 +281,7 @@ namespace NorroBex.Modules.Parameter.Models
 
             if (IsWriteUserUnitAcceleration)
             {
-                IEnumerable<ItemParameterEditValue> accPositionList = AxisEditDict.Keys.Where(x => x.UnitName == PRM_UNIT_NAME_ACC_UNIT && (x.EditType & 1000) != 1000);
+                IEnumerable<ItemParameterEditValue> accPositionList = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.UnitName == PRM_UNIT_NAME_ACC_UNIT && (x.EditType & 1000) != 1000);
                 if (accPositionList != null)
                 {
                     paramList.AddRange(accPositionList);
@@ -292,9 +291,8 @@ namespace NorroBex.Modules.Parameter.Models
             if (IsWriteUserUnitPosition || IsWriteUserUnitVelocity || IsWriteUserUnitAcceleration)
             {
                 // IDs 3056, 3058 and 3060 are read whenever any user-unit flag is set. These
-                // queries have no component filter, so parameters from every component in
-                // AxisEditDict are included.
-                IEnumerable<ItemParameterEditValue> specifiedPosList = AxisEditDict.Keys.Where(x => x.ParameterId == 3056 || x.ParameterId == 3058 || x.ParameterId == 3060);
+                // queries are limited to parameters of the given component.
+                IEnumerable<ItemParameterEditValue> specifiedPosList = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && (x.ParameterId == 3056 || x.ParameterId == 3058 || x.ParameterId == 3060));
                 if (specifiedPosList != null)
                 {
                     paramList.AddRange(specifiedPosList);
@@ -305,7 +303,7 @@ namespace NorroBex.Modules.Parameter.Models
             {
                 // The two ranges together cover 3072 to 3103. The receive telegram is 3072 and the
                 // send telegram is 3088.
-                IEnumerable<ItemParameterEditValue> TelegramsList = AxisEditDict.Keys.Where(x => (x.ParameterId >= 3072 && x.ParameterId <= 3087) || (x.ParameterId >= 3088 && x.ParameterId <= 3103));
+                IEnumerable<ItemParameterEditValue> TelegramsList = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && ((x.ParameterId >= 3072 && x.ParameterId <= 3087) || (x.ParameterId >= 3088 && x.ParameterId <= 3103)));
                 if (TelegramsList != null)
                 {
                     // After a failed read, ReadServoValue returns only the entries before the
