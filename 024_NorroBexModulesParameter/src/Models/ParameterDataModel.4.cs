@@ -183,6 +183,10 @@ namespace NorroBex.Modules.Parameter.Models
 
                     // 安全オプションの書き込み
                     safetyRet = WriteSafetyServoValue(compornentId, paramIDList, ref valueInfo, ref mStatusSensorInfo);
+                    if (safetyRet != 1 && safetyRet != SAFETY_CANCEL)
+                    {
+                        ret = safetyRet;
+                    }
                 }
                 else
                 {
@@ -231,11 +235,11 @@ namespace NorroBex.Modules.Parameter.Models
                 prmCnt = 0;
                 if (paramResultIF_writeState == 1)
                 {
-                    // 安全オプションの書き込みがキャンセルされた場合
-                    if (safetyRet == SAFETY_CANCEL)
+                    // 安全オプションの書き込みがキャンセルまたは失敗した場合
+                    if (safetyRet != 1)
                     {
-                        // A cancelled safety-option write after a fully completed servo batch
-                        // keeps every servo entry the drive reported in cnt.
+                        // A cancelled or failed safety-option write after a fully completed servo
+                        // batch keeps every servo entry the drive reported in cnt.
                         if (mStatus.execute_status == 2)
                         {
                             prmCnt = (int)cnt;
