@@ -153,7 +153,13 @@ namespace NorroBex.Modules.Parameter.Models
             // number (with 3 snapshots: 3→4, 2→3, 1→2), so every destination is already empty when
             // CopyProjectSaveData requires it. Slot 1 is then free for the new snapshot. The first
             // failed move stops the shifting.
-            for (int i = GetProjectSaveDataCount(compornentId); (1 <= i); i--)
+            var saveCount = GetProjectSaveDataCount(compornentId);
+            if (saveCount >= 10)
+            {
+                _functionProject.DeleteTmpFile((int)compornentId, GetProjectSavePath(10));
+                saveCount = 9;
+            }
+            for (int i = saveCount; (1 <= i); i--)
             {
                 fileName = GetProjectSavePath(i);
                 if (_functionProject.GetSizeTmpFile((int)compornentId, fileName) != 0)
