@@ -1149,6 +1149,7 @@ namespace NorroBex.Modules.Parameter.Models
                     {
                         // スキップフラグ有り指定 かつ 軸構成以降のレベル15パラメータ
                         string str, str2;
+                        bConvertFlg = false;
 
                         // The second condition can never be true unless SAFETY_PARAMETERID_FIRST
                         // exceeds SAFETY_PARAMETERID_END, so in practice only bSkipFlg with IDs
@@ -1164,8 +1165,8 @@ namespace NorroBex.Modules.Parameter.Models
                             }
                             xunit = itemList[i].AxisVal;
                             CommonPrmUnitConvertForMPE(ref xunit, (uint)itemList[i].ParameterId);
-                            // bConvertFlg is never reset, so once set, every later parameter in
-                            // this list is written with the last converted xunit.
+                            // bConvertFlg is reset for each parameter, so only this parameter
+                            // is written with the converted xunit.
                             bConvertFlg = true;
                         }
 
