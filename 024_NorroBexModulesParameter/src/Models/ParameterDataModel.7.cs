@@ -100,9 +100,9 @@ namespace NorroBex.Modules.Parameter.Models
 
       ItemParameterServoValue[] itemParameterServoValues = null;
 
-      // The write is started only for two or more parameters. A list of exactly one is not written
+      // The write is started only for one or more parameters. An empty list is not written
       // and returns OK.
-      if ((paramList != null) && 1 < paramList.Count())
+      if ((paramList != null) && 0 < paramList.Count())
       {
         paramIDBuff = new uint[paramList.Count()];
         for (int i = 0; i < paramList.Count(); i++)
