@@ -28,6 +28,7 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
 
             // Each layout pass repositions the helper so it follows the editor when layout moves
             // it.
+            _Ctrl.LayoutUpdated -= _Ctrl_LayoutUpdated;
             _Ctrl.LayoutUpdated += _Ctrl_LayoutUpdated;
             CreateOpen();
             SetHwndSource();
@@ -50,6 +51,7 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
 
             //TextBoxの左上座標（スクリーン）
             Point posScreen = _Ctrl.PointToScreen(new Point(0, 0));
+            posScreen = source.CompositionTarget.TransformFromDevice.Transform(posScreen);
             //メインウィンドウ
             Window wndMain = Application.Current.MainWindow;
             var item = wndMain.FindName("DockingRegion");
@@ -72,11 +74,16 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
             }
             // Sits 5 pixels above the editor's top edge.
             ucWindow.Top = posScreen.Y - ucWindow.ActualHeight - 5;
-            _Ctrl.Focus();
+            if (ucWindow.IsActive)
+                _Ctrl.Focus();
         }
 
         private void SetHwndSource()
         {
+            if (this._hwndSource != null)
+            {
+                this._hwndSource.RemoveHook(this.WndProc);
+            }
             //ウィンドウハンドル取得
             this._hwndSource = PresentationSource.FromVisual(_Ctrl) as HwndSource;
             if (this._hwndSource == null)
@@ -101,7 +108,7 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
                             this.ucWindow = null;
                         }
                     }
-                    else if (wParam.ToInt32() == 1)
+                    else if (wParam.ToInt32() == 1 && this.ucWindow == null)
                     {
                         CreateOpen();
                     }
@@ -121,9 +128,15 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
             {
                 return;
             }
+            if (ucWindow != null)
+            {
+                ucWindow.Close();
+                ucWindow = null;
+            }
             ucWindow = new ucSupplementWindow(_Item);
             ucWindow.Topmost = true;
             Point pos = _Ctrl.PointToScreen(new Point(0, 0));
+            pos = source.CompositionTarget.TransformFromDevice.Transform(pos);
             ucWindow.Left = pos.X + ((FrameworkElement)_Ctrl).ActualWidth;
             // Initial placement; the next layout pass moves it above the editor.
             ucWindow.Top = pos.Y - 5;
