@@ -764,7 +764,7 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
                 {
                     // Class member rows (ClassNo > 0) align left while choice selection is on, and
                     // right otherwise.
-                    if (bdr.Child is TextBlock txtBlock && rowDat.ClassNo > 0)
+                    if (bdr.Child is TextBlock txtBlock && rowDat != null && rowDat.ClassNo > 0)
                     {
                         if (ChoiceSelectedFlg)
                         {
@@ -875,6 +875,10 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
                 var rowDat = row.DataItem as ItemParameterDisp;
 
                 var paramerEditVal = column.Tag as List<ItemParameterEditValue>;
+                if (paramerEditVal == null || rowDat == null)
+                {
+                    return base.CreateCellEditor(grid, cellType, rng);
+                }
                 // The editor match uses four keys: parameter id, base edit type, class flag and
                 // class position.
                 var nvElm = paramerEditVal.Find(x => x.ParameterId == rowDat.ParameterId
