@@ -679,7 +679,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             //サーボ値
             ServoValOnIsChecked = true;
             //Command等設定
-            SetServoValOnIsCheckedCommand = new DelegateCommand<bool?>(SetCtrlValOnIsChecked);
+            SetServoValOnIsCheckedCommand = new DelegateCommand<bool?>(SetServoValOnIsChecked);
             //サーボ・制御軸IO
             BothValOnIsChecked = false;
             //Command等設定
