@@ -517,6 +517,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         foreach (UInt32 uiSelectedAxisId in arrSelectedAxisId)
                         {
                             string strBindingName = _observableParameterModel.GetAxisBindingName(uiSelectedAxisId);
+                            if (FlexGridItem.Columns.Contains(strBindingName) == false) { continue; }
                             SetAxisVal(((RowCol)FlexGridItem.Columns[strBindingName]).Tag as List<ItemParameterEditValue>, uiSelectedAxisId);
                         }
                         Menu_Project_Save();
