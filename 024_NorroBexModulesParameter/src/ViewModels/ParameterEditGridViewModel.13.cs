@@ -99,6 +99,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             {
                                 //軸が選択されなかった場合は読み込んだ軸を削除して終了
                                 _observableParameterModel.RemoveComponentImportFileServo(uCompId);
+                                _ProcessRunningFlg = false;
                                 return;
                             }
                         }
@@ -201,6 +202,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 // Both binding names are needed to move the columns and run the comparison.
                 if (string.IsNullOrEmpty(baseAxisBindNm) | string.IsNullOrEmpty(baseCrtlValBindNm))
                 {
+                    _ProcessRunningFlg = false;
                     return;
                 }
 
@@ -230,6 +232,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         }
                         else
                         {
+                            _ProcessRunningFlg = false;
                             return;
                         }
                     }
@@ -316,6 +319,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         ChangeClassHeaderRowVisible();
                         SelectVisibleFirstCell();
                         SetVisibleSelectAxisCol(true);  // 通常表示	
+                        _ProcessRunningFlg = false;
                         return;
                     }
                 }
@@ -486,9 +490,6 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // ConvertSvpFileToUsrsFile waits for.
                     strPrmFilePath = string.Format("{0}\\Axis{1:D2}{2:D2}.usrs",
                                                 StrTempFolderPath, arrayAxisInfo[0].nCirNo, arrayAxisInfo[0].nStationNo);
-                    tempAxisNoList.Add(e.AxisNoList[typeAll]);
-                    tempCirNoList.Add(e.CirNoList[typeAll]);
-                    tempLogicalNameList.Add(e.LogicalNameList[typeAll]);
                     paramList.Add(new OpenProjectFileForViewerEventsArgs
                     {
                         strFilePath = strPrmFilePath,
