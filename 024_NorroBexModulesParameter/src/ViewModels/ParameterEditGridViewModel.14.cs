@@ -549,9 +549,10 @@ namespace NorroBex.Modules.Parameter.ViewModels
 			if(_CompCopyOutOfRangeType != 0)
 			{
 				// チェック処理
+				tRetListCheck = new List<ItemAxisCopyCheckInfo>();
 				tRetCode = CompAxisValueCopy(baseCompId, 2, _CompCopyOutOfRangeType, listEditVal, listTargetCompId, ref tRetListCheck);
 			}
-			if(tRetCode == 1)
+			if(tRetCode == 0 && tRetListCheck.Count > 0)
 			{
 				return;
 			}
