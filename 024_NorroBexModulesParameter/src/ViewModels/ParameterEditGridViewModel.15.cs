@@ -683,7 +683,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             // When the base Controller value is not unique (only one entry), every
                             // matching target row is marked as differing regardless of value, so
                             // the row always stays visible for comparison.
-                            if (!bBaseUnique || (itemCtrlVal.AxisVal != itemTargetVal.AxisVal))
+                            if (!bBaseUnique || itemCtrlVal == null || (itemCtrlVal.AxisVal != itemTargetVal.AxisVal))
                             {
                                 itemTargetVal.CtrlValCompDiffColorFlg = 1;
                                 iRet = 1;
