@@ -112,9 +112,9 @@ namespace NorroBex.Modules.Parameter.ViewModels
 			{
 				return;
 			}
-			// The marker is always read from header child 2, whatever iCol is; iCol only selects
+			// The marker is read from the header child of column iCol; iCol also selects
 			// which column's filter state (on or off) is shown.
-			if (!(Headers.Children[2] is Border childBorder))
+			if (!(Headers.Children[iCol] is Border childBorder))
 			{
 				return;
 			}
@@ -385,8 +385,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
 						// The temporary file is deleted in every case, clearing read-only first so
 						// that Delete does not fail.
-						FileInfo = new FileInfo(confMpeFileName);
-						if (FileInfo.Exists)
+						FileInfo = confMpeFileName != "" ? new FileInfo(confMpeFileName) : null;
+						if (FileInfo != null && FileInfo.Exists)
 						{
 							if ((FileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
 							{
@@ -413,11 +413,12 @@ namespace NorroBex.Modules.Parameter.ViewModels
 					}
 					_HeaderItem.Add(iAxis.Value);
 					// The header item is recorded before the check, so RemoveAxisCol can undo
-					// every axis added in this call; the method then returns without closing the
-					// progress window here.
+					// every axis added in this call; the method then closes the progress window
+					// and returns.
 					if (axiscol.Tag == null)
 					{
 						RemoveAxisCol(addCompornentIdList);
+						_pwService.CloseProgressWindow(0);
 						return;
 					}
 					var ctrlRow = Headers.Rows.FirstOrDefault(x =>
@@ -548,7 +549,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 					}
 					strAxisVal = iAxisVal.GetDispVal(_ChoiceSelectedFlg, _RefUnitSelectedFlg, _Select_NoData);
 				}
-				else if (rowDat.ClassFlg)
+				else if (rowDat.ClassFlg && !(rowDat.DecDataId > 0))
 				{
 					iAxisVal = axisData.Find(x => ((x.ParameterId == rowDat.ParameterId) && (x.ClassFlg) && (x.ClassPos == 0)));
 					if (iAxisVal == null)
