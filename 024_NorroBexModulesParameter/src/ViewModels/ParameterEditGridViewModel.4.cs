@@ -98,6 +98,13 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         return;
                     }
 
+                    // インポートデータの場合、編集不可
+                    if (iParaEV.IsImportData)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
+
                     // Cells that are null or show empty text refuse editing.
                     if (fg[e.Row, e.Column] == null || string.IsNullOrEmpty(fg[e.Row, e.Column].ToString()))
                     {
@@ -153,9 +160,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 // インポートデータの場合、編集不可
                 if (iParaEV.IsImportData)
                 {
-                    // This check exists only here. Editing that starts on imported data still gets
-                    // the grid's default editor, without the focus and drop-down handling set up
-                    // below.
+                    // BeginningEdit also refuses editing on imported data, so no focus or
+                    // drop-down handling is set up below.
                     return;
                 }
 
