@@ -111,6 +111,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // SetRowCompareServoData fails only when no matching display row exists. The
                     // loop stops at the first such item, so the rows filled before it keep their
                     // new ServoVal.
+                    // ProgressBarを閉じる
+                    _pwService.CloseProgressWindow();
                     return retFlg;
                 }
             }
@@ -805,7 +807,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             // 文字列チェックと不要な文字でエラー
             iErr = 2;
             // A leading + or - is allowed, and every other character must be a digit. An empty
-            // string passes this loop, and indexing it later throws.
+            // string passes this loop and is rejected later.
             for (int lpCnt = 0; lpCnt < chk_sCheckVal.Length; lpCnt++)
             {
                 if (lpCnt == 0 && chkArray.Contains(chk_sCheckVal[lpCnt]))
@@ -825,6 +827,11 @@ namespace NorroBex.Modules.Parameter.ViewModels
             if (_RefUnitSelectedFlg && info.RefUnitFlg)
             {
                 string cnvCheckVal = sCheckVal;
+                decimal dCheckVal;
+                if (!decimal.TryParse(sCheckVal, out dCheckVal))
+                {
+                    return result_flg;
+                }
                 switch (info.DispType)
                 {
                     // 符号付き
