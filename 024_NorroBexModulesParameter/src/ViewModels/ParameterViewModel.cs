@@ -585,9 +585,9 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 this._oparameterModel.Dispose();
                 this._oparameterModel = null;
 
-                this._pEditView.ParaEditViewModel = null;
-                _pCategoryView.ParaCategoryViewModel = null;
-                _pMenuView.ParaMenuViewModel = null;
+                if (this._pEditView != null) this._pEditView.ParaEditViewModel = null;
+                if (_pCategoryView != null) _pCategoryView.ParaCategoryViewModel = null;
+                if (_pMenuView != null) _pMenuView.ParaMenuViewModel = null;
                 this._pEditView = null;
                 _pCategoryView = null;
                 _pMenuView = null;
