@@ -879,9 +879,8 @@ namespace NorroBex.Modules.Ripple.Controls
                         axisY.Min = dWorkNew - dWorkUnit * 5;
                     }
                     m_Chart.EndUpdate();
-                    // Position is stored as an integer, so offsets below 1 are lost here, even
-                    // though the axis was moved by the fractional value.
-                    AxisMajorUnit[iYNo].Position = (int)e.NewValue;
+                    // Position stores the same offset that was applied to the axis above.
+                    AxisMajorUnit[iYNo].Position = dWorkNew;
 
                     UpdateAxis(axisY);
                 };
