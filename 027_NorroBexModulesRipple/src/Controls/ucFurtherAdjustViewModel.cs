@@ -141,11 +141,13 @@ namespace NorroBex.Modules.Ripple.Controls
             // The current override cursor is saved, so the finally block puts it back on every
             // exit path, including the early returns.
             System.Windows.Input.Cursor oldCur = Mouse.OverrideCursor;
+            bool jogStarted = false;
 
             try
             {
                 Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                 m_DataM.BeginJog();
+                jogStarted = true;
 
                 UInt32 nStEdge = 0;
                 UInt32 nEdEdge = 0;
@@ -159,7 +161,7 @@ namespace NorroBex.Modules.Ripple.Controls
                 }
 
                 // When the range or the compensation step fails, the method returns before EndJog.
-                // That path skips EndJog and leaves OKFlg false.
+                // That path ends jog in the finally block and leaves OKFlg false.
                 if (!m_DataM.SetCompensateRange(nStEdge, nEdEdge))
                 {
                     return;
@@ -179,13 +181,18 @@ namespace NorroBex.Modules.Ripple.Controls
                             MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 }
 
-                // EndJog runs only after the compensation succeeded and the user has acknowledged
+                // On success, EndJog runs after the compensation succeeded and the user has acknowledged
                 // the write message.
                 m_DataM.EndJog();
+                jogStarted = false;
 
             }
             finally
             {
+                if (jogStarted)
+                {
+                    m_DataM.EndJog();
+                }
                 Mouse.OverrideCursor = oldCur;
             }
 
