@@ -697,6 +697,8 @@ namespace NorroBex.Modules.Ripple.Controls
 			WindowTitle = _resourceService.GetResourceString(_resxName, "MOVABLERANGESETTING_TITLE");
             m_AxisCompID = axisCompId;
             m_DataM = dataM;
+            m_oldNgtv = m_DataM.m_MovableRngEdge_Ngtv;
+            m_oldPstv = m_DataM.m_MovableRngEdge_Pstv;
 		    m_info = prmInfo;
             IsDirective = nDirective;
             // Trace parameters are fetched here, once per dialog, ahead of any TraceExec call.
@@ -1766,7 +1768,13 @@ namespace NorroBex.Modules.Ripple.Controls
 			IsCompStartPos = false;
 			IsCompRound = false;
 
-			await Task.Run(() => RunJobProc(dir, cancelToken, ref Status), cancelToken);
+			try
+			{
+				await Task.Run(() => RunJobProc(dir, cancelToken, ref Status), cancelToken);
+			}
+			catch (OperationCanceledException)
+			{
+			}
 		}
 
 		/// <summary>
@@ -1906,9 +1914,11 @@ namespace NorroBex.Modules.Ripple.Controls
 					}));
 
 					//トレース終了
-					TraceExec();
-					// The flag is forced false even if the call above started a new trace instead
-					// of stopping one.
+					if (IsTraceStart)
+					{
+						TraceExec();
+					}
+					// The flag is forced false after any running trace has been stopped.
 					IsTraceStart = false;
 
 					string msg = "";
