@@ -167,9 +167,9 @@ namespace NorroBex.Modules.Ripple.DataItem
             returnInstance.TriggerDisplay = this.TriggerDisplay;
             // 登録されたアナログトレース
             returnInstance.AnalogTraceData = new List<ItemTraceData>();
-            // Throws if AnalogTraceData or IOTraceData is null, and the constructor leaves both
-            // null. Assign both before cloning.
-            foreach (ItemTraceData target in this.AnalogTraceData)
+            // A null AnalogTraceData or IOTraceData, as left by the constructor, is copied as an
+            // empty list.
+            foreach (ItemTraceData target in this.AnalogTraceData ?? new List<ItemTraceData>())
             {
                 ItemTraceData data = new ItemTraceData();
                 foreach (ItemTraceSetInfoE ts in target.DataItem)
@@ -190,7 +190,7 @@ namespace NorroBex.Modules.Ripple.DataItem
             }
             // 登録されたI/Oトレース
             returnInstance.IOTraceData = new List<ItemTraceData>();
-            foreach (ItemTraceData target in this.IOTraceData)
+            foreach (ItemTraceData target in this.IOTraceData ?? new List<ItemTraceData>())
             {
                 ItemTraceData data = new ItemTraceData();
                 foreach (ItemTraceSetInfoE ts in target.DataItem)
