@@ -1921,6 +1921,7 @@ namespace NorroBex.Modules.Ripple.Models
                     isAbort = true;
                     break;
                 }
+                System.Threading.Thread.Sleep(10);
             } while (!m_TableRunState.Equals(TableRunStatus.COMPLETE)); // テーブル運転完了まで
 
 
@@ -2119,7 +2120,10 @@ namespace NorroBex.Modules.Ripple.Models
             // Any status other than 0 or 1 fails the transfer with 2.
             while (true)
             {
-                this._functionServo.YeRippleTraceTransferTraceDataMonitorIF(targetAxisInfo.TraceSetting.TargetAxesInfo[0].AxisComponentId, ref bCheck);
+                if (this._functionServo.YeRippleTraceTransferTraceDataMonitorIF(targetAxisInfo.TraceSetting.TargetAxesInfo[0].AxisComponentId, ref bCheck) != 1)
+                {
+                    return 2;
+                }
                 if (bCheck.execute_status == 2)
                 {
                     break;
@@ -2642,15 +2646,15 @@ namespace NorroBex.Modules.Ripple.Models
                     }
                     else
                     {
-                        for (int i = iStartBuf; i < iEndBuf; i++)
+                        for (int i = Math.Max(iStartBuf, 1); i < iEndBuf; i++)
                         {
                             iTrq = PrmC.Point.Ys[iMonCount][i];
                             Double iCheck = Math.Floor(iTrq);
                             if (bWk == true || !(iCheck > 5))
                             {
                                 bWk = true;
-                                // Here the wrap is tested against the previous sample. A loop that
-                                // reaches this code with i equal to 0 would read index -1.
+                                // Here the wrap is tested against the previous sample, so the loop
+                                // starts at 1 at the earliest.
                                 if (iTrq > PrmC.Point.Ys[iMonCount][i - 1])
                                 {
                                     if (!bWkStart)
@@ -3434,8 +3438,14 @@ namespace NorroBex.Modules.Ripple.Models
                 }
 
                 info.nSamplingTime = m_AxisInfo.TraceSetting.SamplingTimeVal;
-                this.SetTableRunControlMethod(info);
-                this.MakeTableRunCommand_OneWay(info);
+                if (!this.SetTableRunControlMethod(info))
+                {
+                    return result;
+                }
+                if (!this.MakeTableRunCommand_OneWay(info))
+                {
+                    return result;
+                }
             }
             // 往復移動
             else if (mode.Equals(TableRunMode.MOVE_ROUNDTRIP))
@@ -3453,12 +3463,18 @@ namespace NorroBex.Modules.Ripple.Models
                 }
                 info.nSamplingTime = m_AxisInfo.TraceSetting.SamplingTimeVal;
 
-                this.SetTableRunControlMethod(info);
+                if (!this.SetTableRunControlMethod(info))
+                {
+                    return result;
+                }
 
                 move_pulse = m_MovableRngEdge_Pstv - m_MovableRngEdge_Ngtv; // テーブル運転 移動量
 
                 info.pulse = move_pulse;
-                this.MakeTableRunCommand_RoundTrip(info);
+                if (!this.MakeTableRunCommand_RoundTrip(info))
+                {
+                    return result;
+                }
             }
             // 上記以外
             else
@@ -3475,15 +3491,24 @@ namespace NorroBex.Modules.Ripple.Models
                 }
                 info.nSamplingTime = m_AxisInfo.TraceSetting.SamplingTimeVal;
 
-                this.SetTableRunControlMethod(info);
+                if (!this.SetTableRunControlMethod(info))
+                {
+                    return result;
+                }
 
                 move_pulse = m_MovableRngEdge_Pstv - m_MovableRngEdge_Ngtv; // テーブル運転 移動量
 
                 info.pulse = move_pulse;
-                this.MakeTableRunCommand_OneWay(info);   //今回は片道のみ利用する
+                if (!this.MakeTableRunCommand_OneWay(info))   //今回は片道のみ利用する
+                {
+                    return result;
+                }
             }
 
-            this.SetTableRunCommand();      // テーブル運転 指令生成
+            if (!this.SetTableRunCommand())      // テーブル運転 指令生成
+            {
+                return result;
+            }
 
             result = true;
 

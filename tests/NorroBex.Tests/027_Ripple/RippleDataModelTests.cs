@@ -119,6 +119,31 @@ namespace NorroBex.Tests
             Assert.Equal(new[] { 4375u, 35u }, new[] { info.TraceSetting.SamplingTimeVal, info.TraceSetting.SettingCycle });
         }
 
+        /// <summary>The drive functions, with the table run condition refused.</summary>
+        private class ConditionRefused : NorroBex.Functions.Servo.FunctionServo
+        {
+            public ConditionRefused(IComponentService components) : base(components) { }
+            public override uint YeTableRunSetConditionIF(uint A_0, EvlavanServoTABLERUN_COMMAND_INFO A_1) { return 0; }
+        }
+
+        [Fact]
+        public void ATableRunWhoseConditionIsRefusedIsNotSetUp()
+        {
+            _drive.Container.RegisterInstance<IFunctionServo>(new ConditionRefused(_drive.Components));
+            SimAxis drive = Linear();
+            AxisInfo();
+            _model.m_MovableRngEdge_Pstv = 130000;
+            _model.m_MovableRngEdge_Ngtv = 30000;
+            drive.Position = 30000;
+            uint monitor = 0;
+            Assert.True(_model.BeginTableRun());
+            Assert.True(_model.TableRunServoOn(ref monitor));
+
+            Assert.False(_model.SetTableRunSetting(TableRunMode.MOVE_ROUNDTRIP, 25, 0));
+            Assert.False(_model.SetTableRunSetting(TableRunMode.MOVE_STARTINGPOINT, 25, 0));
+            Assert.True(_model.EndTableRun());
+        }
+
         [Fact]
         public void EditSpeedWritesTheJogSpeedParameterAndKeepsTheSamplingCycleInRange()
         {
