@@ -782,9 +782,10 @@ namespace NorroBex.Modules.Ripple.ViewModels
         private void MovableRangeSetting(bool Directive)
         {
             // Set before any dialog opens so trace and table-run events are ignored while range
-            // setting runs. Some early returns below leave it set, and then those events stay
-            // ignored.
+            // setting runs. It is cleared again however the method ends.
             m_DataM.IsMovableRangeSetting_Open = true;
+            try
+            {
 
             // 可動域設定（方向性なし）はサーボがONの状態か
             if (!Directive)
@@ -834,8 +835,8 @@ namespace NorroBex.Modules.Ripple.ViewModels
                 return;
             }
 
-            // The range buttons stay disabled after the dialog closes until ChangeViewStatus runs
-            // at the end; the early returns inside the dialog block skip that call.
+            // The range buttons stay disabled while the dialog is open and are enabled again when
+            // the method ends.
             using (ucMovableRangeSettingWindow window = new ucMovableRangeSettingWindow(vModel))
             {
                 // ボタンを無効化
@@ -913,11 +914,16 @@ namespace NorroBex.Modules.Ripple.ViewModels
                 }
             }
 
-            // 可動域設定が終了
-            m_DataM.IsMovableRangeSetting_Open = false;
+            }
+            finally
+            {
+                // 可動域設定が終了
+                m_DataM.IsMovableRangeSetting_Open = false;
+                EnabledMovableRangeSetting_Directive = true;
 
-            // 表示ステータスの更新
-            ChangeViewStatus();
+                // 表示ステータスの更新
+                ChangeViewStatus();
+            }
         }
 
         /// <summary>
@@ -2895,7 +2901,10 @@ namespace NorroBex.Modules.Ripple.ViewModels
 
 
                         // マスタ連動停止
-                        TraceExec();
+                        if (IsTraceStart)
+                        {
+                            TraceExec();
+                        }
 
                         IsTraceStart = false;
 
