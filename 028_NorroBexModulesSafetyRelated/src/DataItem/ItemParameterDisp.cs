@@ -634,9 +634,9 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
                         // Not a class parameter/or a multi-word parameter
                         if (this.ClassNo == 0 && other.ClassNo == 0)
                         {
-                            // A null Unit on this side throws NullReferenceException, while a null
-                            // unit on the other side makes the items unequal.
-                            if (this.Unit.CompareTo(other.Unit) == 0)
+                            // Two null units match, while a null unit on only one side makes the
+                            // items unequal.
+                            if (string.Compare(this.Unit, other.Unit) == 0)
                             {
                                 // Match if the unit is the same
                                 isResult = true;
