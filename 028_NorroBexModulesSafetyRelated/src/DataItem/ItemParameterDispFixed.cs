@@ -190,8 +190,11 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 		/// <returns>HashCode</returns>
 		public override int GetHashCode()
 		{
-			// Hash comes from the base object, not from the fields that Equals compares.
-			return base.GetHashCode();
+			// Hash comes from the same fields that Equals compares.
+			int hash = this.ParameterId.GetHashCode();
+			hash = (hash * 397) ^ (this.Unit == null ? 0 : this.Unit.GetHashCode());
+			hash = (hash * 397) ^ this.BaseEditType;
+			return hash;
 		}
 
 		/// <summary>
