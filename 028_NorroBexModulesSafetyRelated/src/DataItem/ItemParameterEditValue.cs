@@ -1059,7 +1059,7 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 							break;
 						case 1:
 							//HEX変換
-							hexStr = this.AxisVal.ToString("X" + nibbleCountFormat).ToUpper();
+							hexStr = ((UInt32)this.InitialValue).ToString("X" + nibbleCountFormat).ToUpper();
 
 							//文字列の長さ
 							len = hexStr.Length / 2;
@@ -1121,7 +1121,7 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 						case 1:
 							//数値をHex文字列に変換後、１６進数にしアスキー変換をし文字列にする
 													//HEX変換
-							hexStr = this.AxisVal.ToString("X").ToUpper();
+							hexStr = ((UInt32)this.InitialValue).ToString("X").ToUpper();
 
 							//文字列の長さ
 							len = hexStr.Length / 2;
