@@ -90,8 +90,18 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Uses the object's default hash, not one built from the compared fields.
-            return base.GetHashCode();
+            // Built from the same six fields that Equals compares.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.ParameterId.GetHashCode();
+                hash = hash * 31 + this.NibbleDataId.GetHashCode();
+                hash = hash * 31 + this.Pos;
+                hash = hash * 31 + this.Size;
+                hash = hash * 31 + this.InitialValue.GetHashCode();
+                hash = hash * 31 + (this.NibbleName == null ? 0 : this.NibbleName.GetHashCode());
+                return hash;
+            }
         }
 
         /// <summary>
