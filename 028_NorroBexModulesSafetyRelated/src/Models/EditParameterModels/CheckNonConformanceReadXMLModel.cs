@@ -226,10 +226,14 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                                             (x.ClassPos == checkTable.SrcClassPos)).FirstOrDefault();
 
             // Lookups by ID, class flag and class position return null when the edited list lacks
-            // that parameter; the judge methods receive that null as it is.
+            // that parameter; such a rule is skipped.
             var tgKey = paramList.Where(x => (x.ParameterId == checkTable.TargetParameterId) &&
                                             (x.ClassFlg == checkTable.TargetClassFlg) &&
                                             (x.ClassPos == checkTable.TargetClassPos)).FirstOrDefault();
+            if (srcKey == null || tgKey == null)
+            {
+                return false;
+            }
 
             //変更されたASearch2チェックテーブルのカテゴリを探す。
             var targetCategory = paramList.Where(x => (x.ParameterId == checkTable.TargetParameterId) && (x.CategoryName != null)).FirstOrDefault();
@@ -315,8 +319,11 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                         // 軸番0の同じパラメータが含まれている場合、軸番0のパラメータを不適合リストへ設定
                         var targetParam = paramList.Where(x => (x.ParameterId == srcKey.ParameterId) && (x.ClassFlg == true)).FirstOrDefault();
                         // For a per-axis entry, the class-flagged entry of the same parameter ID
-                        // is added ahead of it; if there is none, FirstOrDefault adds null.
-                        nonConformanceParam.Add(targetParam);
+                        // is added ahead of it when there is one.
+                        if (targetParam != null)
+                        {
+                            nonConformanceParam.Add(targetParam);
+                        }
                     }
 
                     nonConformanceParam.Add(srcKey);
