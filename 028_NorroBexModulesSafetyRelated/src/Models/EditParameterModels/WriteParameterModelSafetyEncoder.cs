@@ -516,9 +516,9 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 int readLoopCount = (readLength + READ_SIZE - 1) / READ_SIZE;
                 foreach (int index in Enumerable.Range(0, readLoopCount))
                 {
-                    // Every read uses the category start address and a fixed size of 8 with no
-                    // password.
-                    result = SetP0Command(P0Command.ReadNVS, 0, address, (byte)READ_SIZE);
+                    // Each read starts 8 bytes after the previous one from the category start
+                    // address, with a fixed size of 8 and no password.
+                    result = SetP0Command(P0Command.ReadNVS, 0, (byte)(address + index * READ_SIZE), (byte)READ_SIZE);
                     if (result.IsError())
                     {
                         return result;
@@ -652,7 +652,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 int readLoopCount = (readLength + READ_SIZE - 1) / READ_SIZE;
                 foreach (int index in Enumerable.Range(0, readLoopCount))
                 {
-                    result = SetP0Command(P0Command.ReadNVS, 0, address, (byte)READ_SIZE);
+                    result = SetP0Command(P0Command.ReadNVS, 0, (byte)(address + index * READ_SIZE), (byte)READ_SIZE);
                     if (result.IsError())
                     {
                         return result;
