@@ -293,8 +293,8 @@ namespace NorroBex.Modules.SafetyRelated.Models
             string strPcNumber = string.Empty;
             // Only the first two characters of each formatted EditType are compared with those of
             // the formatted values 501 and 1501; items with any other prefix are skipped.
-            string checkAxis = 501.ToString("%04X").Substring(0, 2);
-            string checkAxis2 = 1501.ToString("%04X").Substring(0, 2);
+            string checkAxis = 501.ToString("X4").Substring(0, 2);
+            string checkAxis2 = 1501.ToString("X4").Substring(0, 2);
             string stredittype = string.Empty;
 
             //軸の結合状態を取得する
@@ -303,7 +303,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             //構造体を分解して必要なitemを探す
             foreach (var item in _ObservableParamModel.GetAxisParameterEditlist(headerData, false))
             {
-                stredittype = item.EditType.ToString("%04X").Substring(0, 2);
+                stredittype = item.EditType.ToString("X4").Substring(0, 2);
 
                 if (stredittype != checkAxis && stredittype != checkAxis2)
                 {
