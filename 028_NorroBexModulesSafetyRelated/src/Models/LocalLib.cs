@@ -52,9 +52,8 @@ namespace NorroBex.Modules.SafetyRelated.Models
                 {
                     using (BinaryWriter bw = new BinaryWriter(fs))
                     {
-                        // The length is cast to ushort, so data over 65535 bytes gets only its low
-                        // 16 bits of length written. For example, 65540 bytes writes 4.
-                        int size = (ushort)data.Length;
+                        // The whole data array is written.
+                        int size = data.Length;
                         bw.Write(data, 0, size);
                     }
                 }
@@ -84,13 +83,12 @@ namespace NorroBex.Modules.SafetyRelated.Models
 
             try
             {
-                using (FileStream stream = new FileStream(filePath, FileMode.Open))
+                using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (BinaryReader reader = new BinaryReader(stream))
                     {
-                        // Same ushort cast: a file larger than 65535 bytes is read only up to its
-                        // length modulo 65536.
-                        int size = (ushort)stream.Length;
+                        // The whole file is read.
+                        int size = (int)stream.Length;
                         data = reader.ReadBytes(size);
                     }
                 }
