@@ -1713,6 +1713,11 @@ namespace NorroBex.Modules.SafetyRelated.Models
                                         {
                                             continue;
                                         }
+                                        //上下限値に置き換え
+                                        if (itemparamGet.ClassNo == 0)
+                                        {
+                                            pasteVal = ClampCopyVal(itemparamGet, pasteVal);
+                                        }
                                     }
                                     else if (rc == -1)//貼り付け中止
                                     {
@@ -1756,6 +1761,28 @@ namespace NorroBex.Modules.SafetyRelated.Models
             //貼り付け終了
             ret = true;
             return ret;
+        }
+
+        /// <summary>
+        /// 貼り付け値を上下限値の範囲に収める
+        /// </summary>
+        /// <param name="info">貼り付け先のパラメータ編集情報</param>
+        /// <param name="value">貼り付け値</param>
+        /// <returns>上下限値の範囲に収めた値</returns>
+        private uint ClampCopyVal(ItemParameterEditValue info, uint value)
+        {
+            if (info.EditType == 1 || 11 == info.EditType ||
+                    ParameterCommon.CHECK_CommonEditType(info.EditType, 1))
+            {
+                if ((int)value < info.Min) { return (uint)info.Min; }
+                if ((int)value > info.Max) { return (uint)info.Max; }
+            }
+            else
+            {
+                if (value < (uint)info.Min) { return (uint)info.Min; }
+                if (value > (uint)info.Max) { return (uint)info.Max; }
+            }
+            return value;
         }
 
         /// <summary>
@@ -2148,6 +2175,9 @@ namespace NorroBex.Modules.SafetyRelated.Models
             if (bRefUnitSelectedFlg && info.RefUnitFlg)
             {
                 string tmpVal = sCheckVal;
+                decimal decCheckVal;
+                if (!decimal.TryParse(sCheckVal, out decCheckVal))
+                { return ret; }
                 switch (info.DispType)
                 {
                     case 1: // 符号付き10進
@@ -2868,8 +2898,14 @@ namespace NorroBex.Modules.SafetyRelated.Models
                                         paramItem.UnitMultiplier_Conversion = (float)(paramItem.UnitMultiplier * (nDecimalPos == 0 ? 1 : Math.Pow(0.1, nDecimalPos)));
                                         // For example, multiplier 1 with position 2 gives 0.01,
                                         // and the display becomes "0.01" followed by the new unit
-                                        // name.
-                                        paramItem.Unit_Conversion = ((Decimal)paramItem.UnitMultiplier_Conversion).ToString().TrimEnd('0') + paramItem.UnitName_Conversion;
+                                        // name. A whole value such as 10 keeps its zeros, because
+                                        // only text with a decimal separator is trimmed.
+                                        string strMultiplier = ((Decimal)paramItem.UnitMultiplier_Conversion).ToString();
+                                        if (strMultiplier.Contains(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator))
+                                        {
+                                            strMultiplier = strMultiplier.TrimEnd('0');
+                                        }
+                                        paramItem.Unit_Conversion = strMultiplier + paramItem.UnitName_Conversion;
                                     }
                                 }
 
