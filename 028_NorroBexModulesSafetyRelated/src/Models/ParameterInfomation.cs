@@ -113,7 +113,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
         public int Size()
         {
             // The trailing 4 is the CRC32 that follows the parameter list. GetBytes writes that
-            // CRC at Size() - 4 without adding any offset.
+            // CRC at Size() - 4 past the given offset.
             return ParameterInfomationHeader.Size() + CommitInformation.Size + _Data.Size() + 4;
         }
 
@@ -150,11 +150,11 @@ namespace NorroBex.Modules.SafetyRelated.Models
             _Header.GetBytes(bytes, offset);
 
             // ヘッダCRC
-            int i = ParameterInfomationHeader.Size() - 2;
+            int i = ParameterInfomationHeader.Size() - 2 + offset;
 
-            // CalculateCrc reads from the start of the array and ignores offset, so the header CRC
-            // is only correct when offset is 0.
-            _Header.CalculateCrc(bytes);
+            // CalculateCrc reads from the start of the array, so it is given the bytes from offset
+            // onward.
+            _Header.CalculateCrc(bytes.Skip(offset).ToArray());
 
             byte[] crc = BitConverter.GetBytes(_Header.CRC16);
 
@@ -165,14 +165,14 @@ namespace NorroBex.Modules.SafetyRelated.Models
             arrayLength = CommitInformation.Size + _Data.Size();
             // The CRC32 covers the commit flags and the parameter list, starting just after the
             // header and stopping before the trailing CRC.
-            crc = bytes.Skip(ParameterInfomationHeader.Size()).Take(arrayLength).ToArray();
+            crc = bytes.Skip(ParameterInfomationHeader.Size() + offset).Take(arrayLength).ToArray();
 
             _CRC32 = _functionServo.YeCalculateCrc32IF(ref crc, (uint)crc.Length, 0x00000000, 0);
 
             // 安全機能パラメータCRC
             crc = BitConverter.GetBytes(_CRC32);
 
-            i = Size() - 4;
+            i = Size() - 4 + offset;
 
             bytes[i] = crc[0];
             bytes[i + 1] = crc[1];
