@@ -119,8 +119,8 @@ namespace NorroBex.Modules.SafetyRelated.Models
             }
             else
             {
-                // If offset and size are both 0, the whole array is used, and size stays 0 as the
-                // length passed in.
+                // If offset and size are both 0, the whole array is used, and size becomes the
+                // array length.
                 if (offset != 0 || size != 0)
                 {
                     tmp = new byte[size];
@@ -129,6 +129,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                 else
                 {
                     tmp = data;
+                    size = tmp.Length;
                 }
             }
 
