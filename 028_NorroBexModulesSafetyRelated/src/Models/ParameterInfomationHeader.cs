@@ -112,7 +112,8 @@ namespace NorroBex.Modules.SafetyRelated.Models
                     ParameterCount,
                     ParameterFilever,
                     OriginalContainerFilever,
-                    OriginalContainerFileName
+                    OriginalContainerFileName,
+                    CRC16
                 };
             foreach (object data in bitConvertData)
             {
