@@ -363,6 +363,10 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels
 
                 // サイズ変更イベント
                 grid.ResizedColumn -= this.FlexGridItem_ResizedColumn;
+
+                // 言語変更の受信先を登録解除
+                this._EventAggregator.GetEvent<LocaleChangedEvent>().
+                    Unsubscribe(this.LocaleChanged);
             }
 
             // Set even when disposing is false, so a later Dispose call does nothing.
