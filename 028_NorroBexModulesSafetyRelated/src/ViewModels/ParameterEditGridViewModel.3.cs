@@ -185,6 +185,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                     if (fgCol.Tag == null)
                     {
                         this.RemoveAxisCol(prevAxisIds);
+                        this._pwService.CloseProgressWindow(0);
                         return;
                     }
                     // The progress count only advances for columns that were filled successfully.
@@ -300,7 +301,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                     }
                     strVal = edVal.GetDispVal(this._ChoiceSelectedFlg, this._RefUnitSelectedFlg, _Select_NoData);
                 }
-                else if (rowDat.ClassFlg)
+                else if (rowDat.ClassFlg && !(rowDat.DecDataId > 0))
                 {
                     edVal = axisData.Find(x => x.ParameterId == rowDat.ParameterId && x.ClassFlg && x.ClassPos == 0);
                     if (edVal == null)
