@@ -40,7 +40,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                 {
                     foreach (var item in axisData.Where(p => p.ClassNo == 0L))
                     {
-                        foreach (var target in _ParamEditableTable.Where(p => p.Key.Item2 == item.ParameterId))
+                        foreach (var target in _ParamEditableTable.Where(p => p.Key.Item1 == item.ParameterId && p.Key.Item2 == headAxisVal))
                         {
                             SetEditReadOnly(item, target);
                         }
@@ -48,7 +48,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                 }
                 else
                 {
-                    foreach (var target in _ParamEditableTable.Where(p => p.Key.Item2 == itemEdit.ParameterId))
+                    foreach (var target in _ParamEditableTable.Where(p => p.Key.Item1 == itemEdit.ParameterId && p.Key.Item2 == headAxisVal))
                     {
                         SetEditReadOnly(itemEdit, target);
                     }
@@ -317,8 +317,8 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                     string cell_val = ((string)grid[e.Row, e.Column]).ToUpper();
                                     var currentVal = editor.Tag as ItemParameterEditValue;
                                     // The header for a sub-field edit is the first ClassNo 0 entry
-                                    // in this column whose EditType is not negative.
-                                    targetEdit = valCollection.Find(p => p.ClassNo == 0 && p.EditType >= 0);
+                                    // of the same parameter in this column whose EditType is not negative.
+                                    targetEdit = valCollection.Find(p => p.ParameterId == editVal.ParameterId && p.ClassNo == 0 && p.EditType >= 0);
                                     if (targetEdit != null && !string.IsNullOrEmpty(editor.Text))
                                     {
                                         string cell_val_new = editor.Text;
