@@ -205,7 +205,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             // uint.MaxValue is the "not found" value. It is also left in place when the column
             // index is past the last column.
             componentId = uint.MaxValue;
-            if ((FlexGridItem.Columns.Count() - 1) >= iCol)
+            if (iCol >= 0 && (FlexGridItem.Columns.Count() - 1) >= iCol)
             {
                 // The axis is identified by the column's binding path, so the column binding names
                 // must match the names that the parameter model maps to axes.
