@@ -89,6 +89,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 				ret = writeParameterViewModel.OpenContainerFile(asmxVersion);
 				if (!ret)
 				{//not-exsiting-axis
+					ret = true;
 					return true;
 				}
 
