@@ -687,12 +687,20 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
     /// <returns>編集中のパラメータ情報</returns>
     public IList<ItemParameterEditValue> GetParamEditValList()
     {
-      IList<ItemParameterEditValue> result = null;
+      List<ItemParameterEditValue> result = null;
       foreach (KeyValuePair<uint, ItemParameterHeader> pair in _observableParameterModel.DictAxisInfo)
       {
         // 自軸情報
         // 編集中データからパラメータのみ抽出
-        result = _observableParameterModel.GetAxisParameterEditedlist(pair.Value);
+        IList<ItemParameterEditValue> axisList = _observableParameterModel.GetAxisParameterEditedlist(pair.Value);
+        if (axisList != null)
+        {
+          if (result == null)
+          {
+            result = new List<ItemParameterEditValue>();
+          }
+          result.AddRange(axisList);
+        }
       }
 
       return result;
