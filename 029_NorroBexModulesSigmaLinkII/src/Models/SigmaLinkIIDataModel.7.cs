@@ -570,11 +570,11 @@ namespace NorroBex.Modules.SigmaLinkII.Models
                         NodeAddressItem addr = new NodeAddressItem();
                         addr.ComponentID = compList[(int)i];
                         addr.MasterNo = mas;
-                        // NodeAddress is filled from slv_node_format and NodeFormat from
-                        // slv_node_address; code that reads these fields depends on this
+                        // NodeAddress is filled from slv_node_address and NodeFormat from
+                        // slv_node_format; code that reads these fields depends on this
                         // assignment.
-                        addr.NodeAddress = nodeInfo.slv_node_format;
-                        addr.NodeFormat = nodeInfo.slv_node_address;
+                        addr.NodeAddress = nodeInfo.slv_node_address;
+                        addr.NodeFormat = nodeInfo.slv_node_format;
 
                         int tmpType = 0;
                         bool hitFlg = false;
