@@ -224,7 +224,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
                 return;
             }
             // 指定要素がnullの時は処理しない
-            while (item.AxisView != null && item.AxisView.GridViewModel != null)
+            if (item.AxisView != null && item.AxisView.GridViewModel != null)
             {
                 var ret = item.AxisView.GridViewModel as SigmaLinkIIGridViewModel;
                 var gridCompID = ret.GetAxisComponentID();
