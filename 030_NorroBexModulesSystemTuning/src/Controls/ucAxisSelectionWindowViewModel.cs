@@ -271,13 +271,35 @@ namespace NorroBex.Modules.SystemTuning.Controls
             if (SelectionAxisItems != null)
             {
                 // Reads the backing field that the IsChecked binding has already updated, so every
-                // row follows the new state of the select-all checkbox.
+                // enabled row follows the new state of the select-all checkbox, up to the cap.
                 bool IsCheck = _isAllCheck;
+                int nChkCount = 0;
                 foreach (var axisItem in SelectionAxisItems)
                 {
                     ucSystemTuningAxisViewModel vm = axisItem.DataContext as ucSystemTuningAxisViewModel;
-                    vm.IsCheck = IsCheck;
+                    if (vm.IsCheck)
+                    {
+                        nChkCount += 1;
+                    }
                 }
+                foreach (var axisItem in SelectionAxisItems)
+                {
+                    ucSystemTuningAxisViewModel vm = axisItem.DataContext as ucSystemTuningAxisViewModel;
+                    if (!vm.CheckEnabled || vm.IsCheck == IsCheck)
+                    {
+                        continue;
+                    }
+                    if (IsCheck && nChkCount >= this.LimitMaxSelection)
+                    {
+                        break;
+                    }
+                    vm.IsCheck = IsCheck;
+                    if (IsCheck)
+                    {
+                        nChkCount += 1;
+                    }
+                }
+                ClickSelectionAxisIsChecklist(null);
             }
         }
         private bool _isAllCheck = false;
