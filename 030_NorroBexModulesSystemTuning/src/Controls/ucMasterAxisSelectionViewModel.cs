@@ -210,14 +210,25 @@ namespace NorroBex.Modules.SystemTuning.Controls
                 {
                     // 現状選択されているコンポネントIDを取得
                     selectAxisId = (uint)this._selectedAxisItem.Tag;
+                    bool reselected = false;
                     foreach (TextBlock item in this.AxisItems)
                     {
                         // 現状選択されているコンポネントIDと合致した場合
                         if ((uint)item.Tag == selectAxisId)
                         {
                             this.SelectedAxisItem = item;
+                            reselected = true;
                             break;
                         }
+                    }
+                    if (!reselected)
+                    {
+                        ItemSystemTuningAxis oldMasterAxis = this._AxisInfoList.FirstOrDefault(x => x.CompornentId == selectAxisId);
+                        if (oldMasterAxis != null)
+                        {
+                            oldMasterAxis.MasterFlg = false;
+                        }
+                        this.SelectedAxisItem = newAxisItems[0];
                     }
                 }
                 else
