@@ -2340,7 +2340,7 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
 
                 //同期位置モード対象の軸でチューニングモード設定を行っていない軸をリストに格納する
                 foreach (ItemSystemTuningAxis item in _TuningAxises.Where(x =>
-                                    x.AxisCtrlEnabeld == true && x.SynchroModeFlg == true && x.MasterFlg == false))
+                                    masterItem != null && x.AxisCtrlEnabeld == true && x.SynchroModeFlg == true && x.MasterFlg == false))
                 {
                     bool bRet = true;
                     //マスターの軸がNETMCの場合に、同期調整対象の軸がNETMC以外の場合は同期調整をNGとする
