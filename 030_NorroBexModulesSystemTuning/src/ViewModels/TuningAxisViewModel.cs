@@ -314,12 +314,22 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                         break;
                 }
 
-                // SetDispLevel is called here whatever the tuning type is. It reads FFSource[0] as
-                // well as FBSource[0], so both collections must hold an item once tuning has
-                // started.
+                // The FF/FB types write both levels with SetDispLevel, which reads FFSource[0] as
+                // well as FBSource[0]. The level type writes only FBSource[0] with SetLevel.
                 if (_AdjustStartFlg)
                 {
-                    bret_SyncroUpdateVal = SetDispLevel();
+                    switch (_AxisInfo.TuningType)
+                    {
+                        case SystemTuningCommon.TUNING_FF_FB:
+                        case SystemTuningCommon.TUNING_FF_FB_PHASE:
+                            bret_SyncroUpdateVal = SetDispLevel();
+                            break;
+
+                        case SystemTuningCommon.TUNING_LEVEL:
+                        default:
+                            bret_SyncroUpdateVal = SetLevel();
+                            break;
+                    }
                 }
             }
             finally
@@ -2473,6 +2483,8 @@ namespace NorroBex.Modules.SystemTuning.ViewModels
                 _eventAggregator.GetEvent<SynchroFFUpDownEvents>().Unsubscribe(SynchroFFUpDown);
                 _eventAggregator.GetEvent<SynchroFBUpDownEvents>().Unsubscribe(SynchroFBUpDown);
                 _eventAggregator.GetEvent<ChangeTuningModeEvents>().Unsubscribe(ChangeTuningMode);
+
+                DeleteOneParaMonitor(CompornentId);
 
                 _AxisInfo.StartTuningCommand = null;
                 _AxisInfo.ResetTuningCommand = null;
