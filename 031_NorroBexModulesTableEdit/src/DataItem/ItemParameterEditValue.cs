@@ -885,7 +885,17 @@ namespace NorroBex.Modules.TableEdit.DataItem
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.ParameterId.GetHashCode();
+                hash = hash * 31 + (this.Unit == null ? 0 : this.Unit.GetHashCode());
+                hash = hash * 31 + this.FrameNumber.GetHashCode();
+                hash = hash * 31 + this.TableNumber.GetHashCode();
+                hash = hash * 31 + this.ColumnNumber.GetHashCode();
+                hash = hash * 31 + this.RowNumber.GetHashCode();
+                return hash;
+            }
         }
 
         public bool Equals(ItemParameterDispFixed other)
@@ -949,7 +959,17 @@ namespace NorroBex.Modules.TableEdit.DataItem
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.ParameterId.GetHashCode();
+                hash = hash * 31 + this.NibbleDataId.GetHashCode();
+                hash = hash * 31 + this.Pos.GetHashCode();
+                hash = hash * 31 + this.Size.GetHashCode();
+                hash = hash * 31 + this.InitialValue.GetHashCode();
+                hash = hash * 31 + (this.NibbleName == null ? 0 : this.NibbleName.GetHashCode());
+                return hash;
+            }
         }
 
         /// <summary>
