@@ -478,7 +478,12 @@ namespace NorroBex.Modules.TableEdit.Models
             string layoutPath = "";
 
             //レイアウトファイルパス作成
-            createLayoutFilePath(ref servoInfo, ref layoutPath);
+            if (!createLayoutFilePath(ref servoInfo, ref layoutPath))
+            {
+                // No layout for this drive: the table model is left empty.
+                TableEditModelData._root = new TableEditModel_Form(string.Empty, 0);
+                return;
+            }
 
             // XMLファイルを開く
             fileStream = new FileStream(layoutPath, FileMode.Open);
