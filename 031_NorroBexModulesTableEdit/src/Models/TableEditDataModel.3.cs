@@ -410,9 +410,10 @@ namespace NorroBex.Modules.TableEdit.Models
             // Delete handler registered when retrieving data
             item.PropertyChanged -= PropertyChangedItemParameterEditValue;
 
-            // AxisVal is cleared before the loop so that the copied value of the first piece is
-            // not ORed in twice.
+            // AxisVal and InitialValue are cleared before the loop so that the copied values of
+            // the first piece are not ORed in twice.
             item.AxisVal = 0;
+            item.InitialValue = 0;
             foreach (var n in nibbles)
             {
                 // Each piece is masked to its NonvolatileAddressValidBit width and shifted up by
