@@ -745,9 +745,8 @@ namespace NorroBex.Modules.TableEdit.Models
                     commentInfoData.Comment = string.Empty;
                     if ((AxisInfoDict != null) && AxisInfoDict.ContainsKey(axisIdList[i]))
                     {
-                        // The membership test uses axis i, but the text is always read from the
-                        // first axis's entry.
-                        commentInfoData.AxisComment = AxisInfoDict[axisIdList[0]].AxisComments;
+                        // The membership test and the text both use axis i's entry.
+                        commentInfoData.AxisComment = AxisInfoDict[axisIdList[i]].AxisComments;
                     }
                     else
                     {
