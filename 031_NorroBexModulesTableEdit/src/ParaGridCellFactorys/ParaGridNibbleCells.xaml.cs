@@ -14,12 +14,11 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
     public partial class ParaGridNibbleCells : UserControl
     {
         // フィールド
-        static bool _ChoiceSelectedFlg = false;
+        bool _ChoiceSelectedFlg = false;
         /// <summary>
-        /// Static fields are shared by all cells, so every nibble cell displays with the options of
-        /// the most recently built one.
+        /// Each cell holds its own display options.
         /// </summary>
-        static string _SelectNoDataStr = string.Empty;
+        string _SelectNoDataStr = string.Empty;
 
         private static Brush _brNothingValue = Brushes.DimGray;
         private static Brush _brValue = Brushes.Transparent;
@@ -134,8 +133,8 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 myUserControl._root.Background = _brValue;
             }
 
-            // Passes the shared static flags, not values held by this instance.
-            myUserControl._txtNibbleValue.Text = rowdat.GetDispVal(_ChoiceSelectedFlg, _SelectNoDataStr);
+            // Passes the values held by this instance.
+            myUserControl._txtNibbleValue.Text = rowdat.GetDispVal(myUserControl._ChoiceSelectedFlg, myUserControl._SelectNoDataStr);
         }
         
     }
