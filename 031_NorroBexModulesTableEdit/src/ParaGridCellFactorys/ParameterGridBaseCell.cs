@@ -289,10 +289,10 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 // パラメータ編集値の作成
                 object objTag = col.Tag;
                 // The edit value is found by ParameterId, ClassFlg and ClassPos, not by RowNumber.
-                ItemParameterEditValue parameterEditValue = ((List<ItemParameterEditValue>)objTag).Find(
+                ItemParameterEditValue parameterEditValue = (objTag == null || rowDat == null) ? null : ((List<ItemParameterEditValue>)objTag).Find(
                     x => x.ParameterId == rowDat.ParameterId && x.ClassFlg == rowDat.ClassFlg && x.ClassPos == rowDat.ClassPos);
                 // 読取専用の時
-                if (TableEditCommon.CHECK_ReadOnlyType(parameterEditValue.EditType))
+                if (parameterEditValue != null && TableEditCommon.CHECK_ReadOnlyType(parameterEditValue.EditType))
                 {
                     // Read-only rows get the base editor disabled, so no input is accepted.
                     var editorCjsm = base.CreateCellEditor(grid, cellType, rng);
@@ -302,7 +302,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
 
                 // Only rows with ClassNo 0 get a custom editor. All other rows fall through to the
                 // base editor.
-                if (objTag != null && rowDat != null && parameterEditValue.ClassNo == 0)
+                if (objTag != null && rowDat != null && parameterEditValue != null && parameterEditValue.ClassNo == 0)
                 {
                     if (!parameterEditValue.ClassFlg &&
                         TableEditCommon.CHECK_NumberType(parameterEditValue.EditType))
