@@ -46,6 +46,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
             }
 
             // サプリメント・ウインドウ
+            _Ctrl.LayoutUpdated -= _Ctrl_LayoutUpdated;
             _Ctrl.LayoutUpdated += _Ctrl_LayoutUpdated;
             // オープン
             CreateOpen();
@@ -105,6 +106,10 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
         /// </summary>
         private void SetHwndSource()
         {
+            if (_hwndSource != null)
+            {
+                _hwndSource.RemoveHook(WndProc);
+            }
             _hwndSource = PresentationSource.FromVisual(_Ctrl) as HwndSource;
             if (_hwndSource == null)
             {
@@ -134,7 +139,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 }
                 else if (wParam.ToInt32() == 1)
                 {
-                    // Activation creates a new panel through CreateOpen.
+                    // Activation opens the panel through CreateOpen when none is shown.
                     CreateOpen();
                 }
             }
@@ -152,6 +157,10 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 return;
             }
             if (PresentationSource.FromVisual(_Ctrl) == null)
+            {
+                return;
+            }
+            if (ucWindow != null)
             {
                 return;
             }
@@ -196,7 +205,10 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 // サプリメント・ウインドウ
                 _Ctrl.LayoutUpdated -= _Ctrl_LayoutUpdated;
                 _Ctrl = null;;
-                _hwndSource.RemoveHook(WndProc);
+                if (_hwndSource != null)
+                {
+                    _hwndSource.RemoveHook(WndProc);
+                }
                 _hwndSource = null;
                 ThisSourceHandle = IntPtr.Zero;
             }
