@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Globalization;
 
 namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
 {
@@ -52,7 +53,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 // The multiplier passes through decimal and has trailing zeros trimmed, so only
                 // real fraction digits remain. Example: 0.25 gives "0.25", split into ["0","25"],
                 // so 2 digits. 10 gives "1", a single part, so the integer path.
-                string[] strSplit = ((decimal)_UnitMultiplier).ToString().TrimEnd('0').Split(new char[] { '.' });
+                string[] strSplit = ((decimal)_UnitMultiplier).ToString(CultureInfo.InvariantCulture).TrimEnd('0').Split(new char[] { '.' });
                 if (strSplit.Length == 2)
                 {
                     _cPoint = strSplit[1].ToCharArray();
