@@ -19,9 +19,9 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
         // 再取得表示背景色
         private static Brush _brNeedFlashValue = new SolidColorBrush(Color.FromArgb(255, 253, 181, 12));
         /// <summary>選択画面サポートdisp使用フラグ</summary>
-        private static bool _ChoiceSelectedFlg;
+        private bool _ChoiceSelectedFlg;
         /// <summary>選択窓内: "==None==" Display</summary>
-        private static string _SelectNoDataStr;
+        private string _SelectNoDataStr;
 
         public ParaGridDecCells(bool choiceFlg, string selectNoDataStr)
         {
@@ -30,8 +30,8 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
             _txtDecValue.VerticalAlignment = VerticalAlignment.Center;
             _txtDecValue.Margin = new Thickness(0);
 
-            // These fields are static. Each new cell overwrites them, and ValueChanged in every
-            // cell uses the values from the most recently created one.
+            // These fields belong to this cell, and ValueChanged uses them when it sets this
+            // cell's text.
             _ChoiceSelectedFlg = choiceFlg;
             _SelectNoDataStr = selectNoDataStr;
             // Choice text is left-aligned with left padding. Numbers are right-aligned with right
@@ -106,7 +106,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
             }
             // The text comes from the edit value, not from e.NewValue. The bound value only
             // triggers the refresh.
-            sender._txtDecValue.Text = rowdata.GetDispVal(_ChoiceSelectedFlg, _SelectNoDataStr);
+            sender._txtDecValue.Text = rowdata.GetDispVal(sender._ChoiceSelectedFlg, sender._SelectNoDataStr);
         }
 
         /// <summary>
