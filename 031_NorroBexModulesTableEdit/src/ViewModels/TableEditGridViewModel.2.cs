@@ -364,7 +364,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 return;
             }
 
-            columnFilterBorder = columnHeaders.Children[1] as Border;
+            columnFilterBorder = columnHeaders.Children[iCol] as Border;
             if (columnFilterBorder != null)
             {
                 Grid columnFilterGrid = columnFilterBorder.Child as Grid;
