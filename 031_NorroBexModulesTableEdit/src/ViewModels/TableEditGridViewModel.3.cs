@@ -289,10 +289,11 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                                 string iVal = values[rowCount, colCount];
                                 ItemParameterEditValue iParaEV = ParaEV[rowStart + rowCount];
 
-                                // Read-only cells, cells with a read error and values rejected by
-                                // CheckEditData are skipped without a message. The rest of the
-                                // block is still pasted.
-                                if (!TableEditCommon.CHECK_ReadOnlyType(iParaEV.EditType) &&
+                                // Empty cells, read-only cells and cells with a read error are
+                                // skipped without a message, and values rejected by CheckEditData
+                                // are skipped too. The rest of the block is still pasted.
+                                if (!string.IsNullOrEmpty(iVal) &&
+                                    !TableEditCommon.CHECK_ReadOnlyType(iParaEV.EditType) &&
                                     !iParaEV.ReadErrFlg &&
                                     CheckEditData(iVal, iParaEV))
                                 {
@@ -409,9 +410,9 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             {
                 return new string[0, 0];
             }
-            // RemoveEmptyEntries collapses empty cells. For example, "a\t\tb" gives two columns,
-            // "a" and "b", so later values shift left.
-            string[] cols = rows[0].Split(new string[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
+            // Empty cells are kept. For example, "a\t\tb" gives three columns,
+            // "a", "" and "b", so later values stay in their columns.
+            string[] cols = rows[0].Split(new string[] { "\t" }, StringSplitOptions.None);
             List<string> elms = new List<string>();
 
             // 雑な回避方法です。
@@ -437,7 +438,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             // 行単位で 2 重配列に代入する
             for (int i = 0; i < work.Length; i++)
             {
-                cols = work[i].Split(new string[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
+                cols = work[i].Split(new string[] { "\t" }, StringSplitOptions.None);
 
                 for (int j = 0; j < cols.Length && j < aryValues.GetLength(1); j++)
                 {
