@@ -421,7 +421,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 {
                     for (int j = 0; j < _tableTabControl[i].Items.Count; j++)
                     {
-                        if (FlexGridItem[FrameTabControl.SelectedIndex, TableTabControl[FrameTabControl.SelectedIndex].SelectedIndex] != null)
+                        if (_flexGridItem[i, j] != null)
                         {
                             _flexGridItem[i, j].LayoutUpdated -= FlexGridItem_LayoutUpdated;
                             _flexGridItem[i, j].ColumnHeaders.MouseLeave -= ColumnHeaders_MouseLeave;
