@@ -427,6 +427,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                         }
                         else
                         {
+                            _flexGridItem[t, r].LayoutUpdated -= FlexGridItem_LayoutUpdated;
                             _flexGridItem[t, r].LayoutUpdated += FlexGridItem_LayoutUpdated;
                         }
                     }
@@ -465,7 +466,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             if (lcid != 0x0000)                                                                 // DBインストール時の言語CultureInfo取得済みの場合
             {
                 // LCIDからCultureInfoを作成
-                _DbSelectLanguage = new CultureInfo(lcid, false);
+                _DbSelectLanguage = new CultureInfo(lcid & 0xff, false);
             }
             else                                                                                // DBインストール時の言語CultureInfo取得していない場合→OS言語から取得
             {
@@ -478,8 +479,8 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             if (_DbSelectLanguage != null)
             {
                 // Names are compared, not LCIDs, because both sides are neutral cultures built
-                // from a masked LCID. A culture with a region, such as one from a nonzero DB LCID
-                // like "ja-JP", does not match "ja" and falls through to English.
+                // from a masked LCID. A nonzero DB LCID with a region, like "ja-JP", is masked to
+                // its neutral culture as well.
                 if (_DbSelectLanguage.Name == _CultureInfoJa.Name)                              // ja-JP
                 {
                     _Select_NoData = _resourceService.GetResourceString(_resxName, "GRID_SELECTNODATA_JP");
