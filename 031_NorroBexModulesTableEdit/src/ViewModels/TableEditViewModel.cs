@@ -550,6 +550,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             {
                 //ビューの削除
                 if (_teGridView != null
+                    && _localRegionManager != null
                     && _localRegionManager.Regions.ContainsRegionWithName("TableEditGridRegion"))
                 {
                     // The view is removed first, then the region name is unregistered from the
@@ -558,6 +559,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                     _localRegionManager.Regions.Remove("TableEditGridRegion");
                 }
                 if (_teMenuView != null
+                    && _localRegionManager != null
                     && _localRegionManager.Regions.ContainsRegionWithName("TableEditMenuRegion"))
                 {
                     _localRegionManager.Regions["TableEditMenuRegion"].Remove(_teMenuView);
@@ -568,10 +570,10 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                 _eventAggregator.GetEvent<AddFunctionServoEvents>().Unsubscribe(AddComponent);
 
                 //ビューモデルの解除
-                _tableEditGridViewModel.Dispose();
+                if (_tableEditGridViewModel != null) _tableEditGridViewModel.Dispose();
                 // Nulled so that later Close calls skip these view models.
                 _tableEditGridViewModel = null;
-                _tableEditMenuViewModel.Dispose();
+                if (_tableEditMenuViewModel != null) _tableEditMenuViewModel.Dispose();
                 _tableEditMenuViewModel = null;
                 _observableTableEditModel.Dispose();
                 _observableTableEditModel = null;
