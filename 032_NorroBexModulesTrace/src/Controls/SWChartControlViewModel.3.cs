@@ -320,7 +320,7 @@ namespace NorroBex.Modules.Trace.Controls
 					tempSeries.Visibility = System.Windows.Visibility.Collapsed;
 					m_Chart.Data.Children.Add(tempSeries);
 
-					m_BaseX.Max = (fileData.SamplingCycle * fileData.SettingCycle * fileData.SamplingCount) / 1000;
+					m_BaseX.Max = ((double)fileData.SamplingCycle * fileData.SettingCycle * fileData.SamplingCount) / 1000.0;
 					// Integer division trims SamplingCount down to a whole multiple of REF_POINT
 					// for the grid. For example, with SamplingCount 1050 and REF_POINT 100,
 					// refPoint is 10. refCycle then covers 1000 samples, and the major unit is a
