@@ -154,10 +154,9 @@ namespace NorroBex.Modules.Trace.Controls
                                 }
                             }
 
-                            // Integer division runs before the value is stored. For example,
-                            // 2*1*1500/1000 gives 3, where 3.0 would not be truncated but
-                            // 2*1*1499/1000 also gives 2.
-                            m_BaseX.Max = (FileData.SamplingCycle * FileData.SettingCycle * FileData.SamplingCount) / 1000u;
+                            // The division is done in double, so the maximum is not truncated.
+                            // For example, 2*1*1499/1000 gives 2.998.
+                            m_BaseX.Max = ((double)FileData.SamplingCycle * FileData.SettingCycle * FileData.SamplingCount) / 1000d;
                             // The sample count is rounded down to a multiple of REF_POINT, so
                             // gridlines fall on whole blocks. A count below REF_POINT gives 0, and
                             // MajorUnit then becomes 0.
