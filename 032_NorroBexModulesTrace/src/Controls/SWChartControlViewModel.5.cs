@@ -39,7 +39,7 @@ namespace NorroBex.Modules.Trace.Controls
 			// Skip rebuilding when the list already fits the current precision mode. In
 			// high-precision mode it holds more units than m_YUnit, and in normal mode it holds
 			// exactly as many.
-			if ((this.RangeComboInfo != null && this.m_HighPrecisionFlg && this.RangeComboInfo.Count > this.m_YUnit.Length) || (!this.m_HighPrecisionFlg && this.RangeComboInfo.Count == this.m_YUnit.Length))
+			if ((this.RangeComboInfo != null && this.m_HighPrecisionFlg && this.RangeComboInfo.Count > this.m_YUnit.Length) || (this.RangeComboInfo != null && !this.m_HighPrecisionFlg && this.RangeComboInfo.Count == this.m_YUnit.Length))
 			{
 				return;
 			}
@@ -267,9 +267,8 @@ namespace NorroBex.Modules.Trace.Controls
 						#endregion IO軸系
 						#region X軸Graph系
 
-						// Integer arithmetic applies if these fields are integral, so the quotient
-						// may be truncated before it is stored.
-						m_BaseX.Max = _mData.SamplingCycle * _mData.SettingCycle * _mData.SamplingCount / 1000;
+						// The division is done in double, so the quotient is not truncated.
+						m_BaseX.Max = (double)_mData.SamplingCycle * _mData.SettingCycle * _mData.SamplingCount / 1000d;
 						int iRefCnt = (int)_mData.SamplingCount / (REF_POINT);					// 500点で何回分のサンプルカウント数になるか
 						// DBOW is the time covered by the largest whole multiple of REF_POINT
 						// samples. Major ticks split it into five and minor ticks halve that, so a
@@ -306,7 +305,7 @@ namespace NorroBex.Modules.Trace.Controls
 						#region 高精度切り替え対応
 						// Overlay points are cut off at the base recording's last sample time.
 						// This keeps a longer overlay from widening the X axis.
-						double _MaxOver = (double)(_bData.DataSize - 1) * (double)_mData.SamplingCycle * _mData.SettingCycle / ((double)1000);
+						double _MaxOver = (double)(_bData.DataSize - 1) * (double)_bData.SamplingCycle * _bData.SettingCycle / ((double)1000);
 
 						xValuesSource = new List<double>();
 						for (int iPNo = 0; iPNo < _mData.DataSize; iPNo++)
