@@ -59,11 +59,14 @@ namespace NorroBex.Modules.Trace.Controls
 
                 // Key carries the connect key, so the dialog result can be mapped back to the
                 // series below.
-                listData.Add( new SWDataInfo( xySeries ) {
+                SWDataInfo dataItem = new SWDataInfo( xySeries ) {
 					IsShow = xySeries.IsShow,
-					DataNm = strName,
-					Key = tagCI.ConnectKey
-				} );
+					DataNm = strName
+				};
+				if( tagCI != null ) {
+					dataItem.Key = tagCI.ConnectKey;
+				}
+				listData.Add( dataItem );
 
 				listSeries.Add( xySeries );
 			}
@@ -119,7 +122,7 @@ namespace NorroBex.Modules.Trace.Controls
 
 						// The series is found again by connect key, not by list position, so a
 						// reordered dialog list still maps correctly.
-						SWXYDataSeries series = listSeries.FirstOrDefault( x => x.Tag != null && ( (AxisDataConnectionInfo)x.Tag ).ConnectKey == dataInfo.Key );
+						SWXYDataSeries series = listSeries.FirstOrDefault( x => x.Tag is AxisDataConnectionInfo && ( (AxisDataConnectionInfo)x.Tag ).ConnectKey == dataInfo.Key );
 
 						if( series != null ) {
 							series.IsShow = dataInfo.IsShow;
@@ -519,7 +522,7 @@ namespace NorroBex.Modules.Trace.Controls
             }
 
             //AXIS Y軸の基本位置を算出 全域の中間をスライダーの下にいかないように定義する
-            int iMichi = (int)((int)(dblMichinOld / dbOffsetUnit) * dbOffsetUnit);
+            double iMichi = (int)(dblMichinOld / dbOffsetUnit) * dbOffsetUnit;
 			AxisMajorUnit[(int)( axis.Tag )].BasePosition = iMichi;
 			// Both limits are cleared first, so the new Min is never checked against an old Max.
 			axis.Min = double.NaN;
