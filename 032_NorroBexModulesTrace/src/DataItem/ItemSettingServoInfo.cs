@@ -137,9 +137,8 @@ namespace NorroBex.Modules.Trace.DataItem
                 BaseSettingData.TargetAxesInfo.Add(addItem);
             }
 
-            // Point is not copied back here, although CreateEditSettingData copies it into the
-            // edit copy, so the live TargetParamInfo entries keep Point at whatever a new
-            // TraceDataPrm holds.
+            // Point is copied back here, as CreateEditSettingData copies it into the edit copy,
+            // so the live TargetParamInfo entries keep their Point values.
             BaseSettingData.TargetParamInfo = new List<TraceDataPrm>();
             foreach (var item in EditSettingData.TargetParamInfo)
             {
@@ -150,6 +149,7 @@ namespace NorroBex.Modules.Trace.DataItem
                 addItem.Status = item.Status;
                 addItem.Name = item.Name;
                 addItem.Unit = item.Unit;
+                addItem.Point = item.Point;
                 BaseSettingData.TargetParamInfo.Add(addItem);
             }
 
