@@ -125,6 +125,7 @@ namespace NorroBex.Modules.Trace.DataItem
             dest.TriggerDisplay = this.TriggerDisplay;
             //アナログトレースデータのコピー
             dest.AnalogTraceData = new List<ItemTraceData>();
+            if (this.AnalogTraceData != null)
             foreach (ItemTraceData item in this.AnalogTraceData)
             {
                 ItemTraceData analogDest = new ItemTraceData();
@@ -149,6 +150,7 @@ namespace NorroBex.Modules.Trace.DataItem
 
             //IOトレースデータのコピー
             dest.IOTraceData = new List<ItemTraceData>();
+            if (this.IOTraceData != null)
             foreach (ItemTraceData item in this.IOTraceData)
             {
                 // Same rebuild as the analog list so both lists stay independent of the source.
