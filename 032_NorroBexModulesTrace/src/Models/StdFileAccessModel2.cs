@@ -775,9 +775,8 @@ namespace NorroBex.Modules.Trace.Models
 
                 field = "CommentCnt";
                 field += ",";
-                // The length of the comment text is written here. Since the line is split on
-                // commas when read back, only the part of the comment before its first comma is
-                // restored.
+                // The length of the comment text is written here. The line is split on commas
+                // when read back, and the reader joins the parts again with commas.
                 field += data.Comment.Length;
 
                 writer.WriteLine(field);
@@ -1014,8 +1013,7 @@ namespace NorroBex.Modules.Trace.Models
 
                 field = "ButtonState";
                 field += ",";
-                // Written as hex ("0x" plus four digits). On read, UInt32.TryParse does not accept
-                // this form, so the value comes back as 0.
+                // Written as hex ("0x" plus four digits). The reader parses this form as hex.
                 field += "0x" + data.GDataButton.ToString("X4");
 
                 writer.WriteLine(field);
@@ -1896,7 +1894,7 @@ namespace NorroBex.Modules.Trace.Models
                 item = GetValue("Comment", fileData);
                 if (item != null)
                 {
-                    dataInfo.Comment = item[0];
+                    dataInfo.Comment = string.Join(",", item);
                 }
 
                 // Servo info must load before the traces, because a failure here stops the read
@@ -2235,8 +2233,8 @@ namespace NorroBex.Modules.Trace.Models
                 item = GetValue("ScrollbarPos", fileData);
                 if (item != null)
                 {
-                    UInt32.TryParse(item[0], out uiTemp);
-                    dataInfo.GDataScrollBarPos = uiTemp;
+                    double.TryParse(item[0], out temp);
+                    dataInfo.GDataScrollBarPos = (uint)temp;
                 }
 
                 item = GetValue("I/OSelect", fileData);
@@ -2256,7 +2254,10 @@ namespace NorroBex.Modules.Trace.Models
                 item = GetValue("ButtonState", fileData);
                 if (item != null)
                 {
-                    UInt32.TryParse(item[0], out uiTemp);
+                    if (!(item[0].StartsWith("0x") && UInt32.TryParse(item[0].Substring(2), System.Globalization.NumberStyles.HexNumber, null, out uiTemp)))
+                    {
+                        UInt32.TryParse(item[0], out uiTemp);
+                    }
                     dataInfo.GDataButton = uiTemp;
                 }
 
