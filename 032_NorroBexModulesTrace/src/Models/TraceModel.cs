@@ -160,6 +160,7 @@ namespace NorroBex.Modules.Trace.Models
                                 servoInfo.IsWithSetting = true;
                             }
                         }
+                        this.m_ServoInfo.Remove(isi);
                         this.m_ServoInfo.Add(servoInfo);
 
                         data = new MaTraceFileData();
@@ -231,7 +232,7 @@ namespace NorroBex.Modules.Trace.Models
             UInt32 remoteMode = 0;
 
             // Single-axis limited mode is recognised only when the query succeeds and returns 1.
-            if (_functionServo.YeMaTraceGetSingleAxisLimitedModeIF(compornentList[0], ref remoteMode) == 0)
+            if (_functionServo.YeMaTraceGetSingleAxisLimitedModeIF(compornentList[0], ref remoteMode) == 1)
             {
                 if (remoteMode == 1)
                 {
@@ -268,6 +269,7 @@ namespace NorroBex.Modules.Trace.Models
             }
 
             itemServoInfo.SeriesID = itemServoInfo.ReserveAxesInfo[0].SeriesID;
+            List<uint> begunIds = new List<uint>();
 
             // Runs once. Each break abandons the build, so the method returns null and AddNewServo
             // adds nothing. When offline, no drive query is made and the entry is built from
@@ -299,6 +301,7 @@ namespace NorroBex.Modules.Trace.Models
                             result = false;
                             break;
                         }
+                        begunIds.Add(id);
                     }
                     if (!result)
                     {
@@ -378,6 +381,15 @@ namespace NorroBex.Modules.Trace.Models
 
                 blnResult = true;
             } while (false);
+
+            if (blnResult == false && bOnFlg == true)
+            {
+                foreach (uint id in begunIds)
+                {
+                    _functionServo.YeMaTraceEndIF(id);
+                }
+                _funcCallService.FunctionUnlock(SigmaFuncExecuteID.TRACE, servoCompId);
+            }
 
             if (blnResult == true)
             {
@@ -2428,11 +2440,15 @@ namespace NorroBex.Modules.Trace.Models
                                      System.Windows.Forms.MessageBoxButtons.OK,
                                      System.Windows.Forms.MessageBoxIcon.None,
                                      System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                            this._functionConnect.Disconnect(servo);
+                            this._componentService.RemoveComponent(servo);
                             return result;
                         }
                         if (result1 != 0)
                         {
                             _errorService.SetError(result1);
+                            this._functionConnect.Disconnect(servo);
+                            this._componentService.RemoveComponent(servo);
                             return result;
                         }
 
@@ -2591,11 +2607,14 @@ namespace NorroBex.Modules.Trace.Models
                                         msg = _resourceService.GetResourceString(resxName, "MB_ERR_NOSUPPORT_NODEFINE_EXP");
                                     }
                                     _messageBoxService.ShowMsg(msg, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                                    this._functionConnect.Disconnect(servo);
+                                    this._componentService.RemoveComponent(servo);
                                 }
                                 else if (result1 != 0)
                                 {
                                     _errorService.SetError(result1);
-
+                                    this._functionConnect.Disconnect(servo);
+                                    this._componentService.RemoveComponent(servo);
                                 }
                                 else
                                 {
