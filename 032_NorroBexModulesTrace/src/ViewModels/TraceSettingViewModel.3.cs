@@ -227,9 +227,9 @@ namespace NorroBex.Modules.Trace.ViewModels
                             {
                                 if (ioAList[n] == 1)
                                 {
-                                    // Unlike the analog branch, this indexes with targetFlag
-                                    // itself rather than targetFlag - 1.
-                                    TriggerTargetAItem = AorA.ToList()[targetFlag];
+                                    // As in the analog branch, this indexes with targetFlag - 1
+                                    // to make the position zero-based.
+                                    TriggerTargetAItem = AorA.ToList()[targetFlag - 1];
                                 }
                                 else
                                 {
@@ -301,7 +301,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                             {
                                 if (ioAList[n] == 1)
                                 {
-                                    TriggerTargetBItem = AorA.ToList()[targetFlag];
+                                    TriggerTargetBItem = AorA.ToList()[targetFlag - 1];
                                 }
                                 else
                                 {
