@@ -66,9 +66,8 @@ namespace NorroBex.Modules.Trace.ViewModels
             {
                 // A missing entry or the fourth slot on a series below 10 gets id 32767 and colour
                 // -1, so no combo item is expected to match and the slot falls back to its default
-                // colour. The null check only runs when there are at least four entries; with
-                // fewer, DataTrace[i] is indexed directly.
-                if (listData.DataTrace.Count > 3 && listData.DataTrace[i] == null || (i == 3 && m_ServoInfo.SeriesID < 10))
+                // colour. A slot beyond the end of the list is treated as missing.
+                if (i >= listData.DataTrace.Count || listData.DataTrace[i] == null || (i == 3 && m_ServoInfo.SeriesID < 10))
                 {
                     id = 32767;
                     color = -1;
@@ -168,7 +167,7 @@ namespace NorroBex.Modules.Trace.ViewModels
             {
                 // Same rule as the analog slots: a missing entry or the fourth slot on a series
                 // below 10 is treated as empty with id 32767 and colour -1.
-                if (listData.IOTrace.Count > 3 && listData.IOTrace[i] == null || (i == 3 && m_ServoInfo.SeriesID < 10))
+                if (i >= listData.IOTrace.Count || listData.IOTrace[i] == null || (i == 3 && m_ServoInfo.SeriesID < 10))
                 {
                     id = 32767;
                     color = -1;
