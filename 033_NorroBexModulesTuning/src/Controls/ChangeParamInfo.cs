@@ -69,9 +69,9 @@ namespace NorroBex.Modules.Tuning.Controls
         #region IEquatable 実装
 
         /// <summary>
-        /// Equal when IDs match and either both have no nibble or this one has a nibble and the
-        /// other has none. Two instances with nibbles never compare equal, even with the same
-        /// digit, and the result is asymmetric: A.Equals(B) can differ from B.Equals(A).
+        /// Equal when IDs match and either both have no nibble, both have nibbles with the same
+        /// digit, or this one has a nibble and the other has none. The result is asymmetric:
+        /// A.Equals(B) can differ from B.Equals(A).
         /// </summary>
         public bool Equals(ChangeParamInfo other)
         {
@@ -88,7 +88,8 @@ namespace NorroBex.Modules.Tuning.Controls
                     // Nibbleが自分は空。 相手が空でないものを除く
                     if (!((this.NibbleInfo == null) && (other.NibbleInfo != null)))
                     {
-                        if ((this.NibbleInfo == null) || (other.NibbleInfo == null))
+                        if ((this.NibbleInfo == null) || (other.NibbleInfo == null)
+                            || (this.NibbleInfo.digit == other.NibbleInfo.digit))
                         {
                             retval = true;
                         }

@@ -56,5 +56,19 @@ namespace NorroBex.Tests
             Assert.True(func.ReturnParamValue(drive.Axis, ic, true, TuningCommon.SIGMA_AATEX, MultiTuningMode.Pattern1, false));
             Assert.Equal(444, drive.Drive.Prm(0x102u).Value);
         }
+
+        [Fact]
+        public void TwoChangesOfTheSameNibbleDigitAreTheSameChange()
+        {
+            var drive = new FunctionDrive();
+            var first = new NorroBex.Modules.Tuning.Controls.ChangeParamInfo(drive.Container, drive.Axis);
+            var second = new NorroBex.Modules.Tuning.Controls.ChangeParamInfo(drive.Container, drive.Axis);
+            first.ParamInfo.id = second.ParamInfo.id = 368;
+            first.NibbleInfo = new EvlavanServoNIBBLEPRM_INFO { digit = 2 };
+            second.NibbleInfo = new EvlavanServoNIBBLEPRM_INFO { digit = 2 };
+            Assert.True(first.Equals(second));
+            second.NibbleInfo.digit = 1;
+            Assert.False(first.Equals(second));
+        }
     }
 }
