@@ -80,19 +80,16 @@ namespace NorroBex.Modules.Tuning.Controls
         // キー入力制限
         protected override void OnPreviewKeyDown(KeyEventArgs e)
         {
-            // Space and '-' are blocked here when minus is not allowed. Ctrl+V is checked in full
-            // against the text that would result from the paste.
+            // Space is always blocked here, and '-' when minus is not allowed. Ctrl+V and Shift+Insert
+            // are checked in full against the text that would result from the paste.
             base.OnPreviewKeyDown(e);
 
             switch (e.Key)
             {
                 // 半角スペース
                 case Key.Space:
-                    // マイナス記号を無効
-                    if (!MinusApproval)
-                    {
-                        e.Handled = true;
-                    }
+                    // スペースを無効
+                    e.Handled = true;
                     break;
 
                 // キャリッジリターン、バックスペース、デリートは許可
@@ -110,11 +107,13 @@ namespace NorroBex.Modules.Tuning.Controls
                     break;
 
                 // ペーストのみ個別処理
+                case Key.Insert:
                 case Key.V:
                     string checkChr = string.Empty;
 
                     // ペースト動作の場合
-                    if (Keyboard.Modifiers == ModifierKeys.Control)
+                    if ((e.Key == Key.V && (Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control)
+                        || (e.Key == Key.Insert && Keyboard.Modifiers == ModifierKeys.Shift))
                     {
                         // クリップボードデータをチェック
                         IDataObject iData = Clipboard.GetDataObject();
@@ -200,8 +199,8 @@ namespace NorroBex.Modules.Tuning.Controls
                 return;
             }
 
-            // テキストボックスの値が最小値を下回っていたとき
-            if (decimal.Parse(Text) < MinValue)
+            // テキストボックスの値が最小値を下回っていたとき(入力中を除く)
+            if (!IsKeyboardFocused && decimal.Parse(Text) < MinValue)
             {
                 Text = MinValue.ToString();
                 this.Focus();
@@ -221,7 +220,10 @@ namespace NorroBex.Modules.Tuning.Controls
                 if (0 <= Text.IndexOf(".")) // 小数点付き
                 {
                     // 小数点付きの値をテキストボックスにセット
-                    Text = (Math.Truncate(double.Parse(Text) * 10) / 10).ToString("F1");
+                    if (DecimalDigit < Text.Length - Text.IndexOf(".") - 1)
+                    {
+                        Text = Text.Substring(0, Text.IndexOf(".") + DecimalDigit + 1);
+                    }
                 }
                 else
                 {
@@ -442,10 +444,10 @@ namespace NorroBex.Modules.Tuning.Controls
             // 戻り値
             bool ret = false;
 
-            double number;
+            decimal number;
             // Text containing a carriage return is treated as not numeric, which rejects pasted
             // lines that end in a line break.
-            if (!value.Contains("\r") && double.TryParse(value, out number))
+            if (!value.Contains("\r") && decimal.TryParse(value, out number))
             {
                 ret = true;
             }
