@@ -44,6 +44,35 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void AFunctionWithoutALayoutOpensAnEmptyTable()
+        {
+            // no form_layout_003 ships for the stand-in model
+            var model = _drive.Open(3u);
+
+            Assert.Equal(0u, model.GetTableEditModel()._root._frames._num);
+            Assert.Equal(0, model.ParameterData.Length);
+        }
+
+        [Fact]
+        public void PiecesOfOneAddressJoinTheirInitialValuesOnce()
+        {
+            _drive.Open();
+            // Pn100 holds the upper byte and Pn101 the lower byte of one stored word.
+            ItemParameterEditValue high = _drive.Cell(0x100u), low = _drive.Cell(0x101u);
+            low.NonvolatileAddress = high.NonvolatileAddress;
+            high.NonvolatileAddressValidBit = low.NonvolatileAddressValidBit = 8;
+            high.NonvolatileAddressOffsetBit = 8;
+            low.NonvolatileAddressOffsetBit = 0;
+            high.InitialValue = 0x12;
+            low.InitialValue = 0x34;
+            high.EditFlg = low.EditFlg = true;
+
+            ItemParameterEditValue joined = _drive.Model.GetEditParameterList(0).Single(c => c.NonvolatileAddress == high.NonvolatileAddress);
+
+            Assert.Equal(0x1234, joined.InitialValue);
+        }
+
+        [Fact]
         public void ReadingTakesTheDrivesValues()
         {
             _drive.Open();
