@@ -678,7 +678,7 @@ namespace NorroBex.Modules.Trace.Controls
 
                 // X軸サイズの再設定
                 double backupMax = m_BaseX.Max;
-                m_BaseX.Max = (double)((data.SamplingCycle * data.SettingCycle * data.DataSize) / 1000);
+                m_BaseX.Max = (double)data.SamplingCycle * data.SettingCycle * data.DataSize / 1000d;
 
                 // X軸メモリ表示用保持
                 int sizex1 = data.DataSize / REF_POINT;
