@@ -161,5 +161,21 @@ namespace NorroBex.Tests
             Assert.False(_funcCall.IsLaunchFunc(SigmaFuncExecuteID.CDOMonitor, _axis));
             Assert.Empty(_model.DictAxisInfo);
         }
+
+        [Fact]
+        public void EqualParameterItemsHashAlike()
+        {
+            var fixedItems = new HashSet<ItemParameterDispFixed>
+            {
+                new ItemParameterDispFixed { ParameterId = 0x100, Unit = "ms", EditType = 1005 },
+                new ItemParameterDispFixed { ParameterId = 0x100, Unit = "ms", EditType = 5 }
+            };
+            var nibbles = new HashSet<ItemParameterNibble>
+            {
+                new ItemParameterNibble(0x200, 1, 4, 4, 0, "Digit 1"), new ItemParameterNibble(0x200, 1, 4, 4, 0, "Digit 1")
+            };
+            Assert.Single(fixedItems);
+            Assert.Single(nibbles);
+        }
     }
 }
