@@ -151,6 +151,30 @@ namespace NorroBex.Tests
             Assert.False(Value(0x100u).NeedFlashFlg);
         }
 
+        /// <summary>FunctionServo whose flash save the drive refuses.</summary>
+        private class FlashRefusingServo : FunctionServo
+        {
+            public FlashRefusingServo(IComponentService components) : base(components) { }
+
+            public override uint YePrmSaveFlashIF(uint A_0)
+            {
+                return 0;
+            }
+        }
+
+        [Fact]
+        public void AFailedFlashSaveKeepsTheFlashMarks()
+        {
+            _container.RegisterInstance<IFunctionServo>(new FlashRefusingServo(_container.Resolve<IComponentService>()));
+            _model = new ObservableParameterModel(_container);
+            Open();
+            Value(0x100u).NeedFlashFlg = true;
+
+            Assert.NotEqual(1L, _model.FlashWriteParameter(_axis));
+
+            Assert.True(Value(0x100u).NeedFlashFlg);
+        }
+
         /// <summary>
         /// FunctionServo with the confirmation before the initialise (SafetyServoAdapter's warning,
         /// a WPF message box that Mono cannot load) answered OK: the drive's call follows at once.
@@ -234,6 +258,23 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void ANewBackupBeyondTheTenthDropsOnlyTheOldest()
+        {
+            Open();
+            var changed = new List<uint>();
+            for (uint i = 1; i <= 12; i++)
+            {
+                _model.AssistantChangeAxisVal(_axis, 0x100u, i, ref changed);
+                Assert.Equal(1L, _model.ProjectSave(_unit, 1, 0, false));
+            }
+            Assert.Equal(10, _model.GetProjectDataCount(_unit));
+
+            // slot 1 is the newest, slot 2 the one before it
+            _model.ProjectRead(_unit, 2);
+            Assert.Equal(11u, Value(0x100u).AxisVal);
+        }
+
+        [Fact]
         public void ComparingWithTheDriveListsTheDrivesValuesBesideTheEditedOnes()
         {
             Open();
@@ -246,6 +287,27 @@ namespace NorroBex.Tests
 
             Assert.Equal(66u, servo.Single(x => x.ParameterId == 0x100u && x.ClassNo == 0).AxisVal);
             Assert.Equal(5u, Value(0x100u).AxisVal);
+
+            // a hex parameter's digits are listed too, each with the drive's digit
+            _drive.Prm(0x50Au).Value = 0x8C20;
+            servo = new List<ItemParameterEditValue>();
+            Assert.Equal(1L, _model.ReadCompareServoParam(_axis, ref servo));
+            Assert.Equal(0x8C20u, servo.Single(x => x.ParameterId == 0x50Au && x.ClassNo == 0).AxisVal);
+            Assert.Equal(0xCu, servo.Single(x => x.ParameterId == 0x50Au && x.ClassNo != 0 && x.ClassPos == 2).AxisVal);
+        }
+
+        [Fact]
+        public void TheAssistantWritesASingleParameterToTheDrive()
+        {
+            Open();
+            var changed = new List<uint>();
+            _model.AssistantChangeAxisVal(_axis, 0x100u, 66u, ref changed);
+            bool powerOff = false, dataErr = false;
+            string msg = string.Empty;
+
+            _model.WriteCtrlValToServo(_axis, new List<ItemParameterEditValue> { Value(0x100u) }, false, ref powerOff, ref dataErr, ref msg);
+
+            Assert.Equal(66, _drive.Prm(0x100u).Value);
         }
 
         [Fact]
