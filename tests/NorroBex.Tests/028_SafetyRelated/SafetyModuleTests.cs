@@ -95,5 +95,21 @@ namespace NorroBex.Tests
             Assert.Equal(WriteParameterModel.WriteParameterResult.OK, new EncoderResetWindowModel(_drive.Container, _drive.Axis).ResetEncoder(address));
             Assert.Equal(WriteParameterModel.WriteParameterResult.OK, password.WritePasswordRAM(0x1111, 0, address));
         }
+
+        [Fact]
+        public void EncoderParametersOverEightBytesAreReadBackWholeFromNvs()
+        {
+            var encoder = new WriteParameterModelSafetyEncoder(_drive.Servo, _drive.Index);
+            byte[] written = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 };
+            WriteParameterModelSafetyEncoder.WriteRamData ram;
+            Assert.Equal(WriteParameterModel.WriteParameterResult.OK,
+                encoder.WriteRAM(0x10, 0, WriteParameterModelSafetyEncoder.Category.CommunicationParameter, written, out ram));
+            Assert.Equal(WriteParameterModel.WriteParameterResult.OK, encoder.WriteNVS(0));
+
+            byte[] read;
+            Assert.Equal(WriteParameterModel.WriteParameterResult.OK,
+                encoder.ReadNVS(0x10, WriteParameterModelSafetyEncoder.Category.CommunicationParameter, 16, out read));
+            Assert.Equal(written, read);
+        }
     }
 }

@@ -167,6 +167,37 @@ namespace NorroBex.Tests
             Assert.False(broken.CheckCRC);
         }
 
+        [Fact]
+        public void TheParameterInformationFileIsTheSameAtAnOffsetAndCarriesItsHeaderCrc()
+        {
+            var info = new ParameterInfomation(_drive.Container);
+            info.Data.DataList = Parameters(0x0112, 1, 7);
+            info.Header.OriginalContainerFileName = "SAFETY.bin";
+            byte[] whole = info.GetBytes();
+            byte[] buffer = new byte[whole.Length + 10];
+            Assert.Equal(whole, info.GetBytes(buffer, 10).Skip(10));
+
+            // The header alone keeps its CRC16 in bytes 44-45; the list's CRC32 covers the whole list.
+            ushort crc = info.Header.CalculateCrc();
+            Assert.Equal(crc, BitConverter.ToUInt16(info.Header.GetBytes(), 44));
+            Assert.Equal(info.Data.CalculateCrc(), info.Data.CalculateCrc(info.Data.GetBytes()));
+        }
+
+        [Fact]
+        public void AFileOver64KiBIsWrittenAndReadWholeWhileAnotherProgramHasItOpen()
+        {
+            string path = Path.Combine(_dir, "LARGE.sprm");
+            byte[] data = Enumerable.Range(0, 70000).Select(i => (byte)i).ToArray();
+            Assert.True(LocalLib.WriteFile(path, data));
+
+            byte[] read = null;
+            using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.Read))
+            {
+                Assert.True(LocalLib.ReadFile(path, ref read));
+            }
+            Assert.Equal(data, read);
+        }
+
         private static ItemParameterEditValue Value(uint category, uint value)
         {
             return new ItemParameterEditValue { CategoryNameId = category, AxisVal = value, ClassNibbleContent = new Dictionary<uint, string>(), ClassDecContent = new Dictionary<uint, string>() };
