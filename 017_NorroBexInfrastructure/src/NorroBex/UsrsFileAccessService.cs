@@ -368,7 +368,7 @@ namespace NorroBex
         private string[] GetUsrsFileLineDataList(string lineData)
         {
             // The split is on plain commas with no quoting. A comma inside a comment or name
-            // becomes extra fields, and readers of that key see only the first part.
+            // becomes extra fields, which the comment reader joins back together.
             return lineData.Split(',');
         }
         /// <summary>
@@ -1192,13 +1192,13 @@ namespace NorroBex
             buff = GetValue(GetAxisKey(index, "Comment"), dataList);
             if (buff != null)
             {
-                info.Comment = buff[0];
+                info.Comment = string.Join(",", buff);
             }
             // サーボ名称コメント
             buff = GetValue(GetAxisKey(index, "ServoNameComment"), dataList);
             if (buff != null)
             {
-                info.AxisComment = buff[0];
+                info.AxisComment = string.Join(",", buff);
             }
 
             ret = true;
