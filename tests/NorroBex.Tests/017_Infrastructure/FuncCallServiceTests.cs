@@ -17,6 +17,8 @@ namespace NorroBex.Tests
         private readonly FuncCallService _service;
         private readonly uint _unit;
         private readonly uint _axis;
+        private readonly ushort _axisIndex;
+        private readonly SimAxis _simAxis;
 
         /// <summary>
         /// The shell's regions by name. Prism's RegionManager finds its regions through WPF, so the
@@ -50,8 +52,9 @@ namespace NorroBex.Tests
 
             _unit = components.AddComponent(uint.MaxValue);
             _axis = components.AddComponent(_unit);
-            SimAxis axis = SimDrive.MakeAxis(SimDrive.Models[0], "F0001", "Axis F", 400u, 1, 0, false);
-            components.SetComponentAxisIndex(_axis, SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), axis));
+            _simAxis = SimDrive.MakeAxis(SimDrive.Models[0], "F0001", "Axis F", 400u, 1, 0, false);
+            _axisIndex = SimDrive.Attach((ushort)Interlocked.Increment(ref _nextIndex), _simAxis);
+            components.SetComponentAxisIndex(_axis, _axisIndex);
         }
 
         [Fact]
@@ -93,6 +96,18 @@ namespace NorroBex.Tests
             Assert.Equal(0u, _service.FunctionUnlock(SigmaFuncExecuteID.SwAdvTune2, _axis));
             Assert.Equal(0u, _service.GetActiveFuncCountIncludedSafety(_axis));
             Assert.False(_service.IsFunctionOperationStatus());
+        }
+
+        [Fact]
+        public void AServiceScreenLockTheDriveRefusesIsNotCounted()
+        {
+            SimDrive.Detach(_axisIndex);
+            Assert.NotEqual(0u, _service.FunctionLock(SigmaFuncExecuteID.SwAATEX, _axis));
+            SimDrive.Attach(_axisIndex, _simAxis);
+
+            Assert.Equal(0u, _service.FunctionLock(SigmaFuncExecuteID.JOGOPERATION, _axis));
+            Assert.Equal(1u, _service.GetActiveFuncCount(_axis));
+            Assert.Equal(0u, _service.FunctionUnlock(SigmaFuncExecuteID.JOGOPERATION, _axis));
         }
     }
 }

@@ -54,6 +54,12 @@ namespace NorroBex.Tests
             Assert.Equal(0xA0A30001L, _service.CheckSameProjectFileOpenForMPE(project, _dir, ref target));
             Assert.Equal(-1, target);
             Assert.False(File.Exists(answer));
+
+            // An answer without "Error" means the programmer has the file open.
+            File.WriteAllText(answer, "OK\r\n");
+            Assert.Equal(ErrorInfo.E_NO_ERROR, _service.CheckSameProjectFileOpenForMPE(project, _dir, ref target));
+            Assert.NotEqual(-1, target);
+            Assert.False(File.Exists(answer));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Unity;
 using NorroBex.Components.Manager;
@@ -46,7 +47,8 @@ namespace NorroBex.Tests
 
         private static CommentInfoData Comment()
         {
-            return new CommentInfoData { Comment = "Conveyor line 2", AxisComment = "Belt" };
+            // Commas in a comment are written as they are and must read back whole.
+            return new CommentInfoData { Comment = "Conveyor line 2, east", AxisComment = "Belt, left" };
         }
 
         private static UsrsFileDataInfo UsrsData()
@@ -74,8 +76,8 @@ namespace NorroBex.Tests
             Assert.Equal(2, read.AccessLevel);
             Assert.Equal(1, read.AxisCount);
             Assert.Equal("M0400A", read.AxisInfoList[0].motor_str);
-            Assert.Equal("Conveyor line 2", read.CommentList[0].Comment);
-            Assert.Equal("Belt", read.CommentList[0].AxisComment);
+            Assert.Equal("Conveyor line 2, east", read.CommentList[0].Comment);
+            Assert.Equal("Belt, left", read.CommentList[0].AxisComment);
             Assert.Equal(2, read.ParameterList[0].Count);
             Assert.Equal("20E", read.ParameterList[0][1].No);
             Assert.Equal("16777216", read.ParameterList[0][1].Value);
@@ -136,7 +138,7 @@ namespace NorroBex.Tests
             data.SetAxisInfo(new EvlavanServoAXIS_INFO { motor_str = "M0400A" });
             data.SetAxisComment(Comment());
             data.SetSlotInfo(new SlotRegisterData { func_no = 3 });
-            data.SetAxisFlashDump(new List<FlashDumpData> { new FlashDumpData { Dump = "00A1FF0310" } });
+            data.SetAxisFlashDump(new List<FlashDumpData> { new FlashDumpData { Dump = "00A1FF0310" }, new FlashDumpData { Dump = "00A2FF0420" } });
 
             Assert.True(service.WriteFileData(path, data));
             Assert.True(service.ReadFileData(path, out List<TableEditFileData> lines));
@@ -144,8 +146,9 @@ namespace NorroBex.Tests
             Assert.Equal("R0400A", read.ServoInfo.servo_str);
             Assert.Equal(1, read.AxisCount);
             Assert.Equal("M0400A", read.AxisInfoList[0].motor_str);
-            Assert.Equal("Belt", read.CommentList[0].AxisComment);
-            Assert.Equal("00A1FF0310", read.FlashDumpList[0][0].Dump);
+            Assert.Equal("Conveyor line 2, east", read.CommentList[0].Comment);
+            Assert.Equal("Belt, left", read.CommentList[0].AxisComment);
+            Assert.Equal(new[] { "00A1FF0310", "00A2FF0420" }, read.FlashDumpList[0].Select(d => d.Dump));
         }
 
         [Fact]
