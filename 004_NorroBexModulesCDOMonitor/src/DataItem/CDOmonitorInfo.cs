@@ -1731,14 +1731,13 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                     && BaseEditType == other.BaseEditType
                    )
                 {
-                    // Unit.CompareTo is called on this instance, so a top-level row needs a
-                    // non-null Unit. Otherwise it throws NullReferenceException. The comparison
-                    // follows the current culture.
+                    // Two null units match, while a null unit on only one side makes the rows
+                    // unequal. The comparison follows the current culture.
                     if (ClassNo == 0 && other.ClassNo == 0)
                     {
                         // 親要素がないかつ、ユニットも同じならtrue
                         //  ユニットが違うと、単位変換が変わった時？めんどい動きになる
-                        if (0 == Unit.CompareTo(other.Unit))
+                        if (0 == string.Compare(Unit, other.Unit))
                         {
                             ret = true;
                         }

@@ -177,5 +177,14 @@ namespace NorroBex.Tests
             Assert.Single(fixedItems);
             Assert.Single(nibbles);
         }
+
+        [Fact]
+        public void TopLevelRowsWithoutUnitCompareWithoutThrowing()
+        {
+            var row = new ItemParameterDisp { ParameterId = 0x300 };
+
+            Assert.True(row.Equals(new ItemParameterDisp { ParameterId = 0x300 }));
+            Assert.False(row.Equals(new ItemParameterDisp { ParameterId = 0x300, Unit = "ms" }));
+        }
     }
 }
