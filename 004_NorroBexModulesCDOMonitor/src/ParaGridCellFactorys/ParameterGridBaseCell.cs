@@ -711,9 +711,9 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
             {
                 if (bindPath.Equals("ServoVal"))
                 {
-                    // rowDat is dereferenced without a null check in this branch. Class child rows
-                    // in ServoVal are left-aligned in choice mode and right-aligned otherwise.
-                    if ((bdr.Child is TextBlock tb) && (rowDat.ClassNo > 0))
+                    // Class child rows in ServoVal are left-aligned in choice mode and right-aligned
+                    // otherwise.
+                    if ((bdr.Child is TextBlock tb) && (rowDat != null) && (rowDat.ClassNo > 0))
                     {
                         if (ChoiceSelectedFlg == true)
                         {
