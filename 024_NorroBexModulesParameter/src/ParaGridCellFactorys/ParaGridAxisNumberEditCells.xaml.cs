@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using NorroBex.Modules.Parameter.DataItem;
 
@@ -58,9 +59,9 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
                 // Decimal places come from the multiplier: 0.01 gives "01" after the point, so two
                 // places. 10 trims to "1" and has none.
                 if (_RefUnitSelectedFlg && _RefUnitFlg)
-                    num = ((decimal)_UnitMultiplierConversion).ToString().TrimEnd('0').Split('.');
+                    num = ((decimal)_UnitMultiplierConversion).ToString(CultureInfo.InvariantCulture).TrimEnd('0').Split('.');
                 else
-                    num = ((decimal)_UnitMultiplier).ToString().TrimEnd('0').Split('.');
+                    num = ((decimal)_UnitMultiplier).ToString(CultureInfo.InvariantCulture).TrimEnd('0').Split('.');
                 if (num.Length == 2)
                 {
                     _cPoint = num[1].ToCharArray();

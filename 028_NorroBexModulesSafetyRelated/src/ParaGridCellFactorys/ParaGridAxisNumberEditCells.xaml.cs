@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using NorroBex.Modules.SafetyRelated.DataItem;
 
 using System.Windows;
@@ -65,11 +66,11 @@ namespace NorroBex.Modules.SafetyRelated.ParaGridCellFactorys
                 {
                     // Going through decimal avoids exponent notation and trailing zeros are
                     // trimmed, so 0.010 gives "0.01" and splits into "0" and "01".
-                    sp = ((decimal)_UnitMultiplierConversion).ToString().TrimEnd(new char[] { '0' }).Split(new char[] { '.' });
+                    sp = ((decimal)_UnitMultiplierConversion).ToString(CultureInfo.InvariantCulture).TrimEnd(new char[] { '0' }).Split(new char[] { '.' });
                 }
                 else
                 { 
-                    sp = ((decimal)_UnitMultiplier).ToString().TrimEnd(new char[] { '0' }).Split(new char[] { '.' });
+                    sp = ((decimal)_UnitMultiplier).ToString(CultureInfo.InvariantCulture).TrimEnd(new char[] { '0' }).Split(new char[] { '.' });
                 }
 
                 // Two parts mean the multiplier has a fraction; its digits are kept in _cPoint.
