@@ -684,7 +684,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 
             if (col < 0 || cheader.Children.Count < col + 1) { return; }
 
-            var column1HeaderBoard = cheader.Children[2] as System.Windows.Controls.Border;
+            var column1HeaderBoard = cheader.Children[col] as System.Windows.Controls.Border;
 
             if (column1HeaderBoard != null)
             {
