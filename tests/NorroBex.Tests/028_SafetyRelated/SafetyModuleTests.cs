@@ -111,5 +111,24 @@ namespace NorroBex.Tests
                 encoder.ReadNVS(0x10, WriteParameterModelSafetyEncoder.Category.CommunicationParameter, 16, out read));
             Assert.Equal(written, read);
         }
+
+        [Fact]
+        public void AnEmptyValueOrALoneSignInReferenceUnitsIsRefusedNotThrown()
+        {
+            var model = new ParameterDataModel(_drive.Container);
+            foreach (int dispType in new[] { 1, 2 })
+            {
+                var info = new NorroBex.Modules.SafetyRelated.DataItem.ItemParameterEditValue
+                {
+                    EditType = dispType, DispType = dispType, Size = 2, RefUnitFlg = true, Formula = 10
+                };
+                foreach (string typed in new[] { "", "-", "+" })
+                {
+                    int iErr;
+                    model.CheckEditData(typed, info, true, out iErr);
+                    Assert.Equal(3, iErr);
+                }
+            }
+        }
     }
 }
