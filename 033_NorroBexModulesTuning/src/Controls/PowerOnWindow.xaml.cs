@@ -47,9 +47,9 @@ namespace NorroBex.Modules.Tuning.Controls
         {
             base.OnSourceInitialized(e);
 
-            // This reads the style word and discards it. Nothing in this class ever calls
-            // SetWindowLong.
-            GetWindowLong(new WindowInteropHelper(this).Handle, GWL_STYLE);
+            // This reads the style word and writes it back with the system-menu bit cleared.
+            IntPtr handle = new WindowInteropHelper(this).Handle;
+            SetWindowLong(handle, GWL_STYLE, GetWindowLong(handle, GWL_STYLE) & ~WS_SYSMENU);
         }
         #endregion
 
