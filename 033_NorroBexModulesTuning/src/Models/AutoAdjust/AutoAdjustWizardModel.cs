@@ -193,6 +193,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             bool blRestricted = false;
+            bool blCheckErr = false;
             EvlavanServoSETTING_STAT checkResult;
             EvlavanServoSETTING_STAT_INFO[] prmInfoList;
             EvlavanServoPRMINFO prmInfo;
@@ -221,6 +222,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     this._errorService.SetError(axisCompID, status);
                     // A failed check stops the scan of the remaining functions. Restrictions found
                     // before the failure are still shown, and the result is false.
+                    blCheckErr = true;
                     break;
                 }
                 //Used function exists
@@ -287,7 +289,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 // receives false.
                 _msgboxService.ShowMsg(sbMsg.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            else
+            else if (!blCheckErr)
             {
                 bRtn = true;
             }
@@ -1451,7 +1453,10 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
 
                 if (this._functionServo.YeSetPrmValueBatchCompleteIF(this.m_AxisCompID, funcId, ref chkSts, ref dummyNum, ref dummyNum2) != (uint)ForEngineAPI.YE_FN_SUCCESS)
                 {
-                    // If the completion query itself fails, polling stops and blErrFlg is not set.
+                    // If the completion query itself fails, polling stops and blErrFlg is set.
+                    _functionServo.YeGetLastErrorIF(ref status);
+                    this._errorService.SetError(this.m_AxisCompID, status);
+                    blErrFlg = true;
                     loopFlg = 0;
                     break;
                 }
@@ -1529,6 +1534,9 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
 
                 if ( this._functionServo.YeSetPrmValueBatchCompleteIF(this.m_AxisCompID, funId, ref chkSts, ref dummyNum, ref dummyNum2 ) != (uint)ForEngineAPI.YE_FN_SUCCESS )
                 {
+                    _functionServo.YeGetLastErrorIF(ref status);
+                    this._errorService.SetError(this.m_AxisCompID, status);
+                    blErrFlg = true;
                     loopFlg = 0;
                     break;
                 }
@@ -2112,6 +2120,17 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     // A failed End gives false even though inertiaVal has already been filled.
                     return bRtn;
                 }
+            }
+            else
+            {
+                // Was displayed if an error is generated.
+                if (bDispErr)
+                {
+                    uint Status = 0;
+                    _functionServo.YeGetLastErrorIF(ref Status);
+                    this._errorService.SetError(compId, Status);
+                }
+                return bRtn;
             }
             bRtn = true;
             return bRtn;
