@@ -707,7 +707,7 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
                     {
                         ushort axisIndex = 0;
                         // Only the first changed axis decides between SW reset and auto-parameter
-                        // writing. Only that axis is handled afterwards.
+                        // writing.
                         if (IsSupportSwReset(changeParamInfos[0].AxisCompID, ref axisIndex))
                         {
                             // 演算調整条件の変更完了のメッセージを表示して終了
@@ -721,12 +721,10 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
                         else
                         {
                             model.SetAxisCompID(changeParamInfos[0].AxisCompID);
-                            // retbool is already true here, so it stays true whether or not the
-                            // auto-parameter write succeeds.
-                            if (AutoParamProcStart(model, axisIndex, changeParamInfos[0].AxisCompID))
-                            {
-                                retbool = true;
-                            }
+                            // Every changed axis gets auto parameters. The result is false on
+                            // cancel or when any write fails.
+                            var changedAxes = changeParamInfos.Select(x => x.AxisCompID).Distinct().ToList();
+                            retbool = AutoParamProcStart(model, changedAxes.Select(x => (ushort)_componentService.GetComponent(x).GetAxisIndex()).ToList(), changedAxes);
                         }
                     }
                 }
@@ -824,6 +822,7 @@ EXIT:
             string msg = string.Empty;
             Cursor cursor = null;
             bool isMsgboxDisplayed = false;
+            bool resetFailed = false;
             try
             {
                 msg = _resourceService.GetResourceString("NorroBex.Modules.Tuning.Properties.Resources", "MSG_STARTSOFTRESET_MLINK");
@@ -871,8 +870,8 @@ EXIT:
                                 // MP-MLINKのタスクリセット開始
                                 if (!dataModel.MPLinkReset(axisCompID[i]))
                                 {
-                                    // Stopping here still reaches the true result below, so a
-                                    // failed MLINK reset is not reported to the caller.
+                                    // Stopping here makes the method return false.
+                                    resetFailed = true;
                                     break;
                                 }
                             }
@@ -886,6 +885,7 @@ EXIT:
                         if (!dataModel.SwResetStart(axisCompID[i]))
                         {
                             isMsgboxDisplayed = false;
+                            resetFailed = true;
                         }
                         else
                         {
@@ -894,6 +894,7 @@ EXIT:
                                 // MP-MLINKのタスクリセット開始
                                 if (!dataModel.MPLinkReset(axisCompID[i]))
                                 {
+                                    resetFailed = true;
                                     break;
                                 }
                             }
@@ -908,9 +909,8 @@ EXIT:
                     }
                 }
 
-                // Cancelling the confirmation also reaches this line, so the method returns true
-                // whether or not a reset ran.
-                retbool = true;
+                // Cancelling the confirmation or a failed reset makes the method return false.
+                retbool = (retval == DialogResult.OK) && !resetFailed;
             }
             finally
             {
@@ -954,14 +954,14 @@ EXIT:
 
                 Cursor.Current = Cursors.WaitCursor;
 
-                // This stops at the first axis whose auto-parameter write fails. It still returns
-                // true, unlike the single-axis overload.
+                // This stops at the first axis whose auto-parameter write fails and returns
+                // false, as the single-axis overload does.
                 foreach (var item in axisCompID)
                 {
                     bool ok = dataModel.ConnectMPWriteAutoParam(item);
                     if (ok == false)
                     {
-                        break;
+                        goto EXIT_FUNC;
                     }
                 }
 
