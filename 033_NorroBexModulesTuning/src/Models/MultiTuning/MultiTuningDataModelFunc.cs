@@ -469,6 +469,10 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
                     uiAxisCompID, funcId, ref status,
                     ref totalNum, ref completeTarget) != (uint)_Interface.SET_OK)
                 {
+                    errorFlg = true;
+                    this._functionServo.YeGetLastErrorIF(ref errorCode);
+
+                    this._errorService.SetError(uiAxisCompID, errorCode);
                     break;
                 }
 
@@ -493,7 +497,7 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
                 }
             }
 
-            // Only a reported device status above 2 turns the result to false at this point.
+            // A failing status query or a reported device status above 2 turns the result to false at this point.
             if (errorFlg == false)
             {
                 ret = true;
@@ -783,6 +787,10 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
                     axisCompID, funcId, ref status,
                     ref totalNum, ref target) != (uint)_Interface.SET_OK)
                 {
+                    errorFlg = true;
+                    this._functionServo.YeGetLastErrorIF(ref errorCode);
+
+                    this._errorService.SetError(axisCompID, errorCode);
                     break;
                 }
 
