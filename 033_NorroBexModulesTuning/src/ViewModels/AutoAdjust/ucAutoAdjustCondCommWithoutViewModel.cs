@@ -1332,9 +1332,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         // checks can look at different values.
                         iDistance = int.Parse(view.uiNumTxtMoveDistance.Text);
 
-                        // Being inside the configured range is the error case here. Only a
-                        // distance outside it returns true. The message names the range limits.
-                        if ((IC.m_intRangeMin <= iDistance) && (IC.m_intRangeMax >= iDistance))
+                        // Being outside the configured range is the error case here. Only a
+                        // distance inside it returns true. The message names the range limits.
+                        if ((IC.m_intRangeMin > iDistance) || (IC.m_intRangeMax < iDistance))
                         {
                             if (IC.m_intMotorType == 1)
                             {
@@ -2190,8 +2190,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             PitchPrm = new ItemSvPackPrgJogPrm();
             if (GetPJogPrmData(30, ref PrgJogPrmInfo))
             {
-                // Only when function 30 is of type 1 is the pitch read. Otherwise strPitch stays
-                // empty and double.Parse throws.
+                // Only when function 30 is of type 1 is the pitch read. Otherwise the unit
+                // multiplier is left as it is.
                 if (PrgJogPrmInfo.type == 1)
                 {
                     if (!GetSvPrmData(32, ref PitchPrm))
@@ -2199,6 +2199,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         return bRet;
                     }
                     strPitch = PitchPrm.new_data.ToString();
+                }
+                else
+                {
+                    return true;
                 }
                 // Example: a pitch of 2 with multiplier 0.5 gives 10^2 × 0.5 = 50. This becomes
                 // function 30's unit multiplier.
