@@ -554,6 +554,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 			string sName = string.Empty;
 			NumericTextBox numericTextBox = null;
 
+			if (m_ctrlList == null)
+			{
+				return bRet;
+			}
+
 			foreach (Control control in m_ctrlList)
 			{
 				if (control.GetType().Equals(typeof(ComboBox)))    //ComboBoxの場合は次のオブジェクトへ
@@ -927,7 +932,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 				// Parameters that did not change use continue and skip this call.
 				if (m_functionServo.YeSetPrmValueIF(m_AxisCompID, (ushort)0x00000000, wPrmNum, wValue) != 1u)
 				{
-					break;
+					uint errorCode = 0;
+					m_functionServo.YeGetLastErrorIF(ref errorCode);
+					m_errorService.SetError(m_AxisCompID, errorCode);
+					return bRet;
 				}
 			}
 
