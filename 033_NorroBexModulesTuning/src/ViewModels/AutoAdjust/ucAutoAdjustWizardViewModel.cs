@@ -1092,10 +1092,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                             IC.m_conditionAatex.filtertype = VMAutoAdjustCondCommWithout.MechanismSelected;
                             bl_ret = m_DataModel.WriteSvSelectDataAATEX(IC.m_conditionAatex);
                             // If setting the inertia value fails, the switch is left with bl_ret
-                            // still holding the write result. The rest of this case is skipped,
-                            // including the initial-parameter prompt.
+                            // false. The rest of this case is skipped, including the
+                            // initial-parameter prompt.
                             if(!VMAutoAdjustCondCommWithout.SetInertiaValue())
                             {
+                                bl_ret = false;
                                 break;
                             }
                             if(VMAutoAdjustCondCommWithout.m_OrderCommViewNo == (int)ControlState.Inertia_Edit)
@@ -1148,7 +1149,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                                                                      VMAutoAdjustCondCommWithout.m_InitPrmValueList,
                                                                      ushort_EditPermission))
                             {
-
+                                bl_ret = false;
                                 break;
                             }
                         }
