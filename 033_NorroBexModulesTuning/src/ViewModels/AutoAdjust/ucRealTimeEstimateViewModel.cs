@@ -223,9 +223,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             ItemSegmentDispSource item = new ItemSegmentDispSource();
             ObservableCollection<ItemSegmentDispSource> listData = new ObservableCollection<ItemSegmentDispSource>();
             item.SegmentValue = 0;
-            // MinValue is filled from the parameter max and MaxValue from the parameter min.
-            item.MinValue = (uint)m_prmInfo.max;
-            item.MaxValue = (uint)m_prmInfo.min;
+            // MinValue is filled from the parameter min and MaxValue from the parameter max.
+            item.MinValue = (uint)m_prmInfo.min;
+            item.MaxValue = (uint)m_prmInfo.max;
             item.IsBlinkMode = false;
             listData.Add(item);
 
