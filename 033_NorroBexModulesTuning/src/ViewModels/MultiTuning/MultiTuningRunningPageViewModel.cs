@@ -1328,10 +1328,17 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             var axisData = _axisInformation.AsEnumerable<MultiTuningAxisSetting>().FirstOrDefault(e => e.AxisID == uiAxisCompID);
             if (axisData != null)
             {
-                // This always issues the directive-mode abort, whatever DirectiveMode is set to.
+                // The abort issued matches the current DirectiveMode.
                 if (MultiTuningCommon.IsAbortTuningStatus(axisData.TuningStatus))
                 {
-                    _dataModel.AATExAbort(axisData.AxisID);
+                    if (_observableModel.Directive == DirectiveMode.Directive)
+                    {
+                        _dataModel.AATExAbort(axisData.AxisID);
+                    }
+                    else
+                    {
+                        _dataModel.AdvTune2Abort(axisData.AxisID);
+                    }
                 }
 
                 axisData.TuningStatus = MultiTuningCommon.MultiTuningStatus.Abort;
@@ -1686,8 +1693,6 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
                 MsgCOIN = m_MsgExecInit;
 
-                m_StatusMgr.Clear();
-
                 EnabledServoOn = true;
                 SetProgressStatus(TuningCommon.ADVTUNE_EXEC.CANCEL);
                 m_msgboxService.ShowMsg(m_resourceService.GetResourceString(_resxName, "MSG_EXEC_STOP"),
@@ -1737,6 +1742,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             {
                 RunOrderCommManager(cancelToken);
             }, cancelToken);
+
+            if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.CANCEL)
+            {
+                m_StatusMgr.Clear();
+            }
 
             if (_observableModel.ProgressStatus == (int)TuningCommon.ADVTUNE_EXEC.END)
             {
@@ -2533,9 +2543,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     funcId = (ushort)SigmaFuncExecuteID.ADV_TUNE2;
                 }
 
-                // result is overwritten on each axis, so only the write to the last target axis
-                // decides the return value.
-                result = _dataModel.WriteServoValue(setting.AxisID, prmVal, (ushort)PrmIDList.Count, PrmIDList.ToArray(), funcId, (ushort)SigmaBoolean.TRUE);
+                // A failed write on any target axis makes the return value false.
+                if (!_dataModel.WriteServoValue(setting.AxisID, prmVal, (ushort)PrmIDList.Count, PrmIDList.ToArray(), funcId, (ushort)SigmaBoolean.TRUE))
+                {
+                    result = false;
+                }
             });
 
             return result;
@@ -3270,7 +3282,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             uint uiFixFuncID = 0;
             if (m_functionServo.YeGetUParaIDforFixedIDIF(uiAxisCompID, (uint)SigmaParameterNumber._610_VIBRATION_CONTROL_3_FREQUENCY, ref uiFixFuncID) == 1)
             {
-                GetDispPrmValue(uiAxisCompID, uiFixFuncID, ref tmpData, ref prmUnit);
+                if (!GetDispPrmValue(uiAxisCompID, uiFixFuncID, ref tmpData, ref prmUnit))
+                {
+                    return ret;
+                }
                 // Both control frequencies are read in units of 0.1, so 125 is shown as 12.5.
                 resultTuning.ATypeVibeControl = (Double.Parse(tmpData) * 0.1).ToString("F1");
                 resultTuning.ATypeVibeControlUnit = prmUnit;
@@ -3298,7 +3313,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 {
                     break;
                 }
-                GetDispPrmValue(uiAxisCompID, uiFixFuncID, ref tmpData, ref prmUnit);
+                if (!GetDispPrmValue(uiAxisCompID, uiFixFuncID, ref tmpData, ref prmUnit))
+                {
+                    return ret;
+                }
                 if (((ushort)SigmaParameterNumber._605_VIBRATION_SUPPRESSION_1_FREQUENCY) == item)
                 {
                     resultTuning.VibeSuppressionFuncA = (Double.Parse(tmpData) * 0.1).ToString("F1");
