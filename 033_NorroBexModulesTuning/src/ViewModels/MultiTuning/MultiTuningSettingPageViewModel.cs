@@ -250,7 +250,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
         // 設定したままで戻った場合は"指定指令を使用"のチェックは外す。
         if (axisSetting.IsTarget && axisSetting.IsDirectiveInput)
         {
+          axisSetting.PropertyChanged -= MultiTuningSettingPropertyChanged;
           axisSetting.IsDirectiveInput = false;
+          axisSetting.PropertyChanged += MultiTuningSettingPropertyChanged;
           break;
         }
       }
