@@ -1821,23 +1821,19 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                         else
                         {
                             m_OrderCommViewNo = (int)AutoAdjustBaseViewModel.OrderCommViewNo.onLine_OptionTune;
-                            // If program JOG has already begun, SetInit returns true here.
-                            // Everything after this point is skipped for that call, including the
-                            // inertia header, the condition lists, SetOperationPattern and the
-                            // detail-button visibility.
-                            if (IC.m_BeginPrgJogFlg)
+                            // If program JOG has already begun, the begin notice is not sent
+                            // again, and the rest of initialisation still runs.
+                            if (!IC.m_BeginPrgJogFlg)
                             {
-                                return true;
+                                // オンラインプログラムJOG開始通知
+                                if (!m_DataModel.BeginPrgJog())
+                                {
+                                    return false;
+                                }
+                                // Set only after a successful begin, so a failed attempt is retried
+                                // next time.
+                                IC.m_BeginPrgJogFlg = true;
                             }
-
-                            // オンラインプログラムJOG開始通知
-                            if (!m_DataModel.BeginPrgJog())
-                            {
-                                return false;
-                            }
-                            // Set only after a successful begin, so a failed attempt is retried
-                            // next time.
-                            IC.m_BeginPrgJogFlg = true;
                         }
 
                         IsEnableDesignation = false;
@@ -2008,9 +2004,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             }
             catch
             {
-                // Any exception during initialisation is swallowed and reported as success, so
-                // callers cannot tell a partial setup from a full one.
-                return true;
+                // Any exception during initialisation is reported as failure.
+                return false;
             }
             finally
             {
@@ -3271,6 +3266,12 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 {
                     cConfig = SvPackDataDist.new_data.ToString();
                 }
+            }
+            else
+            {
+                // Other entry types keep the unit multiplier read from the drive.
+                blRet = true;
+                return blRet;
             }
 
             dblCoff = System.Math.Pow(10, double.Parse(cConfig)) * SvPackDataDist.unit_multiplier;
