@@ -395,7 +395,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
         private bool CheckIsEdit()
         {
             bool rslt = false;
-            if (!m_InitGainLimitVal.Equals(GainLimitVal))
+            if (!m_InitGainLimitVal.Equals(double.Parse(GainLimitVal)))
             {
                 this.IsNeedAjustReflect = true;
                 rslt = true;
@@ -496,6 +496,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             NumericTextBox numTxtBox = null;
 
+            // Without a control list SetInit could not read the drive, so nothing is applied.
+            if (m_ctrlList == null) { return rslt; }
 
             foreach (System.Windows.Controls.Control control in m_ctrlList)
             {
@@ -622,14 +624,14 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
         private void Pop_Closing(object sender, CancelEventArgs e)
         {
             clsPopUpWindow temp = null;
-            foreach (var win in lstView)
+            foreach (var win in lstView ?? new List<clsPopUpWindow>())
             {
                 // The entry to remove is chosen by the key stored in IC.m_delDescrptId, not by the
                 // sender. If no entry matches, Remove(null) leaves the list unchanged. The key is
                 // cleared afterwards so it cannot match again.
                 if (win.DescriptId == this.IC.m_delDescrptId) { temp = win; break; }
             }
-            this.lstView.Remove(temp);
+            if (this.lstView != null) this.lstView.Remove(temp);
             this.IC.m_delDescrptId = string.Empty;
 
         }
@@ -814,7 +816,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                         // With a single setting, only parameters whose value differs from its
                         // initial snapshot are written. With two or more settings, every parameter
                         // is written to every axis.
-                        if (!(bool2) && this.GainLimitVal == this.m_InitGainLimitVal.ToString()) { continue; }
+                        if (!(bool2) && this.GainLimitVal == this.m_InitGainLimitVal.ToString("F1")) { continue; }
 
                         // The gain limit is shown at one tenth of the raw parameter and is scaled
                         // back here. For example, "12.5" is written as 125.
@@ -842,10 +844,16 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                         }
                     }
 
-                    // The first write that does not return 1 stops the inner loop, and the check
-                    // below then stops the axis loop. Writes already made to earlier parameters or
-                    // axes are kept.
-                    if (m_functionServo.YeSetPrmValueIF(sd.axisID, (ushort)ServoConst.PRMATTR.SWIFTTUNE, pData, iData) != 1) { error = true; break; }
+                    // The first write that does not return 1 is reported and stops the inner loop,
+                    // and the check below then stops the axis loop. Writes already made to earlier
+                    // parameters or axes are kept.
+                    if (m_functionServo.YeSetPrmValueIF(sd.axisID, (ushort)ServoConst.PRMATTR.SWIFTTUNE, pData, iData) != 1)
+                    {
+                        uint errorCode = 0;
+                        m_functionServo.YeGetLastErrorIF(ref errorCode);
+                        m_errorService.SetError(sd.axisID, errorCode);
+                        error = true; break;
+                    }
 
                 
                
@@ -855,7 +863,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             }
             #endregion
 
-            RsltIsCmp = true;
+            RsltIsCmp = !error;
 
           
 
