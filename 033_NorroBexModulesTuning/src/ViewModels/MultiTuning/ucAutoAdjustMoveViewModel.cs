@@ -534,9 +534,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     // The second check reads the text box directly rather than MoveDistance, so
                     // both must show the same value.
                     val = int.Parse(oview.uiNumTxtMoveDistance.Text);
-                    // A value inside the configured range gives the range error message; only a
-                    // value outside it sets CheckFlag to true.
-                    if (this.IC.m_intRangeMin <= val && this.IC.m_intRangeMax >= val)
+                    // A value outside the configured range gives the range error message; only a
+                    // value inside it sets CheckFlag to true.
+                    if (this.IC.m_intRangeMin > val || this.IC.m_intRangeMax < val)
                     {
                         // The message key depends on motor type: linear, rotary table, or another
                         // type.
@@ -604,9 +604,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                     // The same move value goes to every axis, and the display text computed for
                     // the shared axis is copied to each one.
                     sd.IC.m_condition.move = int.Parse(this.MoveDistance);
-                    // setflg keeps only the last axis's write result, so an earlier failure is
-                    // hidden if a later write succeeds.
-                    setflg = sd.autoAdjustModel.WriteSvSelectData(
+                    // setflg stays false once any axis's write fails, so an earlier failure is
+                    // not hidden by a later success.
+                    setflg &= sd.autoAdjustModel.WriteSvSelectData(
                         sd.IC.m_condition,
                         EvlavanServoADVTUNE2_CONDITION_WRITE_PATTERN.MOVEONLY);
 
@@ -622,7 +622,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             {
                 popupcloseflg = true;
             }
-            // The popup closes only when validation passed and the last write succeeded; a failure
+            // The popup closes only when validation passed and every write succeeded; a failure
             // leaves it open.
             if (popupcloseflg)
             {
