@@ -408,11 +408,11 @@ namespace NorroBex.Modules.Tuning.ViewModels
 		#region 一時停止ボタン押下
 		/// <summary>
 		/// Pause only requests cancellation. The current row still finishes, including its 2 s
-		/// wait, and the buttons return to idle at once, before the worker has stopped.
+		/// wait, and the buttons return to idle once the worker has stopped.
 		/// </summary>
 		private void OnPause()
 		{
-			ChangeBtnEnabled(false);
+			EnabledPause = false;
 			//動作をキャンセル
 			if (m_TokenSource != null)
 			{
