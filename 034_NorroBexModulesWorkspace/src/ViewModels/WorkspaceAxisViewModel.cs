@@ -563,9 +563,7 @@ namespace NorroBex.Modules.Workspace.ViewModels
         {
             if (_MonitorRunFlg == false)
             {
-                monitorStart = model.StartSpecifiedMonitor();
-
-                _MonitorRunFlg = monitorStart;
+                _MonitorRunFlg = model.StartSpecifiedMonitor();
 
                 if (model.DICT_MEANING.ContainsKey(WorkspaceAxisModel.DispStatusID.HBB) == true)
                 {
@@ -681,8 +679,8 @@ namespace NorroBex.Modules.Workspace.ViewModels
             }
 
 
-            // monitorStart is set only by StatusDisp and StartTimer. When it is false, any running
-            // device monitor is stopped here on the next tick.
+            // monitorStart is set only by StatusDisp. When it is false, any running device monitor
+            // is stopped here on the next tick.
             if (monitorStart == true)
             {
                 if (_MonitorRunFlg == false)
@@ -732,6 +730,11 @@ namespace NorroBex.Modules.Workspace.ViewModels
                 {
                     return model.GetSpecifiedMonitorData(ref arrayStatus, ref wAlarm, ref statusPower);
                 });
+
+                if (myTimer == null || model == null)
+                {
+                    return;
+                }
 
                 if (monitorResult == true)
                 {
