@@ -518,9 +518,10 @@ namespace NorroBex.Modules.Workspace.ViewModels
                 this.AxisListItems[i] = null;
             }
 
-            // BeginDisconnect is not unsubscribed here, so this instance can still receive that
-            // event after Dispose while AxisListItems holds null entries.
+            // All subscribed events are released here, so no handler runs after Dispose while
+            // AxisListItems holds null entries.
             eventAggregator.GetEvent<ApplicationEvents.ConnectedEvents>().Unsubscribe(AfterConnect);
+            eventAggregator.GetEvent<ApplicationEvents.BeginDisconnectEvents>().Unsubscribe(BeginDisconnect);
             eventAggregator.GetEvent<ApplicationEvents.DisConnectedEvents>().Unsubscribe(AfterConnect);
             model = null;
         }
@@ -661,10 +662,9 @@ namespace NorroBex.Modules.Workspace.ViewModels
             }
             else
             {
-                // Only the axis that raised this event decides between Warning and Alarm. If one
-                // axis is in Alarm and another then reports Warning, the frame shows Warning even
-                // though the alarm is still listed.
-                if (status == WorkspaceAxisModel.Status.Warning)
+                // Any listed axis in Alarm or Err makes the frame show Alarm; otherwise only
+                // warnings are listed and the frame shows Warning.
+                if (!alarmList.Values.Any(s => s == WorkspaceAxisModel.Status.Alarm || s == WorkspaceAxisModel.Status.Err))
                 {
                     tmpstatus = WorkspaceServoModel.Status.Warning;
                 }
@@ -702,10 +702,11 @@ namespace NorroBex.Modules.Workspace.ViewModels
         /// </summary>
         private void ConnectBtn()
         {
-            // Online and Alarm count as connected and offer a disconnect. Offline and Warning fall
+            // Online, Alarm and Warning count as connected and offer a disconnect. Offline falls
             // through to the connect prompt.
             if ((Status == WorkspaceServoModel.Status.Online) 
-             || (Status == WorkspaceServoModel.Status.Alarm))
+             || (Status == WorkspaceServoModel.Status.Alarm)
+             || (Status == WorkspaceServoModel.Status.Warning))
             {
                 string resourceDisConnectMsg = resourceService.GetResourceString(resxName, "DisconnectMsg");
                 // The request is published only when the user confirms. Cancel returns without any
