@@ -638,6 +638,7 @@ namespace NorroBex.Modules.SystemTuning.Models
 
                     if (_functionServo.YeSetPrmValueBatchCompleteIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, ref mon_status, ref num, ref num_of_ReadList) != YE_OK)
                     {
+                        bCheckError = true;
                         execute_status = (ushort)YeExecStat.NOTSTART;
                         break;
                     }
