@@ -29,9 +29,12 @@ namespace NorroBex.Tests
         private readonly FunctionDrive _drive = new FunctionDrive(new Texts());
         private readonly uint _axis2;
         private readonly SimAxis _drive2;
+        private readonly uint _offline;
 
         public TuningJobTests()
         {
+            _offline = _drive.Components.AddComponent(uint.MaxValue);
+            _drive.Components.SetComponentAxisIndex(_offline, 999);
             _axis2 = _drive.Components.AddComponent(_drive.Unit);
             _drive2 = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
             _drive.Components.SetComponentAxisIndex(_axis2, SimDrive.Attach((ushort)(ushort.MaxValue - 1), _drive2));
@@ -64,6 +67,8 @@ namespace NorroBex.Tests
             // The condition page's GetParamValueInfo (its view model is WPF): the level's ids, then the
             // batch read of target 0x8D6D into the lists the automatic page shows and restores.
             var model = Model(_drive.Axis);
+            // Page 0's usage check: a check that cannot be made refuses the tuning.
+            Assert.False(model.CheckAdvTuneUsageRestrictions(_offline));
             Assert.True(model.BeginAdvTune());
             ushort num = 0;
             Assert.True(model.GetAdvTunePrmIDNumber(_drive.Axis, 1, ref num));
@@ -200,6 +205,7 @@ namespace NorroBex.Tests
         public void IdentifiedInertiaIsReadAndWrittenBack()
         {
             uint inertia = 0;
+            Assert.False(Model(_offline).GetInertiaIdentifiedInertiaIF(_offline, ref inertia));
             Assert.True(Model(_drive.Axis).GetInertiaIdentifiedInertiaIF(_drive.Axis, ref inertia));
             Assert.Equal(100u, inertia);
 
