@@ -3,9 +3,9 @@ namespace NorroBex.Infrastructure.Interfaces
 {
     public interface IFunctionServo
     {
-        uint YeDLLInitialAPIIF(ushort A_0);
+        uint YeDLLInitialAPIIF(ushort nSourceID);
         uint YeDLLExitAPIIF();
-        uint YeDLLSetApplicationIDIF(uint A_0);
+        uint YeDLLSetApplicationIDIF(uint nApplicationID);
         uint YeConnectInitializeIF(ushort nAxisIndex, ushort nCommType, ushort nProtocol, ushort nDevice);
         /// <summary>
         /// The info array is passed by ref, so the implementation may replace the caller's array
