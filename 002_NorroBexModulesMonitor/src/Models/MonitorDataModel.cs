@@ -282,12 +282,12 @@ namespace NorroBex.Modules.Monitor.Models
                             // The low 16 bits are read as a signed short, divided by the reference
                             // unit formula and rounded half away from zero. For example, 0xFFFB
                             // with Formula 2 gives -5 / 2 = -2.5, shown as "-3".
-                            ret = Math.Round((decimal)(short)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
+                            ret = Math.Round((short)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
                         }
                         else
                         {
                             // The low 32 bits are read as a signed int before dividing.
-                            ret = Math.Round((decimal)(int)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
+                            ret = Math.Round((int)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
                         }
                     }
                     else if (axisDat.Size == 2)
@@ -308,13 +308,13 @@ namespace NorroBex.Modules.Monitor.Models
                     {
                         if (axisDat.Size == 2)
                         {
-                            ret = Math.Round((decimal)(ushort)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
+                            ret = Math.Round((ushort)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
                         }
                         else
                         {
                             // The unsigned non-2-byte case divides the whole 64-bit value, not
                             // just its low 32 bits.
-                            ret = Math.Round((decimal)data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
+                            ret = Math.Round(data / (decimal)axisDat.Formula, 0, MidpointRounding.AwayFromZero).ToString();
                         }
                     }
                     else if (axisDat.Size == 2)
@@ -1401,7 +1401,7 @@ namespace NorroBex.Modules.Monitor.Models
                 }
             }
             // The array holds one entry per slot, so its length equals m_DataIndex.
-            _functionServo.YeStartSpecifiedMonitorIF(compornentId, ad.m_FuncID, (ushort)6, (ushort)ad.m_DataIndex, ref ad.m_MonItemID);
+            _functionServo.YeStartSpecifiedMonitorIF(compornentId, ad.m_FuncID, 6, (ushort)ad.m_DataIndex, ref ad.m_MonItemID);
 
             return true;
         }

@@ -23,7 +23,7 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
         {
             // The column is always taken from rng.Column, which means only the first column of a
             // multi-column range decides how the range merges.
-            C1.WPF.FlexGrid.Column col = (C1.WPF.FlexGrid.Column)grid.Columns[rng.Column];
+            C1.WPF.FlexGrid.Column col = grid.Columns[rng.Column];
             System.Reflection.PropertyInfo property = col.PropertyInfo;
             string columnName  = col.Binding.Path.Path;
 
@@ -146,16 +146,16 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
 
             // Each axis column's Tag holds its band number as a uint. A column without a Tag stops
             // the merge, and a Tag of any other type makes the cast throw.
-            if (((RowCol)gridHP.Columns[rng.Column]).Tag == null)
+            if (gridHP.Columns[rng.Column].Tag == null)
             {
                 return;
             }
-            uiCheckBandNo = (uint)((RowCol)gridHP.Columns[rng.Column]).Tag;
+            uiCheckBandNo = (uint)gridHP.Columns[rng.Column].Tag;
 
 	        ////右にサーボ情報が続いているか
 	        for (int i = mergeStartIndex + 1; i < gridHP.Columns.Count; i++)
 	        {
-                if (((RowCol)gridHP.Columns[i]).Tag == null)
+                if (gridHP.Columns[i].Tag == null)
                 {
                     break;
                 }
@@ -164,7 +164,7 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
                 strDataDisp = GetServoNmDisplay(gridHP, rng.Row, i);
 
 		        //帯番号を取得
-                uiBandNo = (uint)((RowCol)gridHP.Columns[i]).Tag;
+                uiBandNo = (uint)gridHP.Columns[i].Tag;
 
 		        //サーボ名称、帯数の値が違うか
 		        if (strDataDisp.Equals(System.DBNull.Value.ToString()) || ( !strServo.Equals(strDataDisp) || uiCheckBandNo != uiBandNo ))		
@@ -178,7 +178,7 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
 	        ////左にサーボ情報が続いているか
 	        for (int i = mergeStartIndex - 1; i > 0; i--)
 	        {
-                if (((RowCol)gridHP.Columns[i]).Tag == null)
+                if (gridHP.Columns[i].Tag == null)
                 {
                     break;
                 }
@@ -187,7 +187,7 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
                 strDataDisp = GetServoNmDisplay(gridHP, rng.Row,  i);
 
 	 	        //帯番号を取得
-                uiBandNo = (uint)((RowCol)gridHP.Columns[i]).Tag;
+                uiBandNo = (uint)gridHP.Columns[i].Tag;
 
 		        //サーボ名称、帯数の値が違うか
 		        if (strDataDisp.Equals(System.DBNull.Value.ToString()) || ( !strServo.Equals(strDataDisp) || uiCheckBandNo != uiBandNo ))		

@@ -221,7 +221,7 @@ namespace NorroBex.Modules.Monitor.MonGridCellFactorys
                     {
                         // Cells that are not selected fall back to the background of column 0, not
                         // to their own column's background.
-                        _RowBorderList[cr].Background = (grid.Columns[0] as RowCol).Background;
+                        _RowBorderList[cr].Background = grid.Columns[0].Background;
                     }
                 }
             }

@@ -1389,8 +1389,8 @@ namespace NorroBex.Modules.Monitor.ViewModels
                         var compornentAxisInfo = _componentService.GetComponentAxisInfo(_MonitorModel.DictAxisInfo[keyId].CompornentId);
                         // axis_no packs the servo number in bits 8-15 and the zero-based axis
                         // number in bits 0-7. For example, 0x0203 sends servo 2, axis 4.
-                        servoNo = (int)((compornentAxisInfo.axis_no >> 8) & 0xFF);
-                        axisNo = (int)(compornentAxisInfo.axis_no & 0xFF) + 1;       //プログラム間通信で取得したデータは参照引数が0始まりなので+1する
+                        servoNo = (compornentAxisInfo.axis_no >> 8) & 0xFF;
+                        axisNo = (compornentAxisInfo.axis_no & 0xFF) + 1;       //プログラム間通信で取得したデータは参照引数が0始まりなので+1する
 
                         //指令の送信
                         _interprocComService.SendGetRefUnitInfoReq(servoNo, axisNo);
