@@ -15,7 +15,7 @@ namespace QRMAKERADLib {
 				// asked for.
 				Guid local_guid = new Guid("D4EEA490-B2EB-4A39-8BB5-A241CC27A228");
 				m_ConnectionPointContainer.FindConnectionPoint(ref local_guid, out pLocal);
-				m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pLocal;
+				m_ConnectionPoint = pLocal;
 			}
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
