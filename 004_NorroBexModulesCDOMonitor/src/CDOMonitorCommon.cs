@@ -589,7 +589,7 @@ namespace NorroBex.Modules.CDOMonitor
                     bRet = ushort.TryParse(strVal, out usVal);
                     if (bRet)
                     {
-                        nVal = (uint)usVal;
+                        nVal = usVal;
                     }
                 }
             }
@@ -671,7 +671,7 @@ namespace NorroBex.Modules.CDOMonitor
                     bRet = ushort.TryParse(strVal, out usVal);
                     if (bRet)
                     {
-                        nVal = (uint)usVal;
+                        nVal = usVal;
                     }
                     else
                     {
@@ -732,7 +732,7 @@ namespace NorroBex.Modules.CDOMonitor
 
                 for (int i2 = bitPos + bitSize - 1; i2 >= bitPos; i2--)
                 {
-                    uiTemp = ((value & (toBitMask << (int)i2)) >> (int)i2);
+                    uiTemp = ((value & (toBitMask << i2)) >> i2);
 
                     rtn = rtn | (uiTemp << (bitSize - 1 - cnt));
                     cnt++;
@@ -759,7 +759,7 @@ namespace NorroBex.Modules.CDOMonitor
 
                 for (int i2 = dataPos + dataSize - 1; i2 >= dataPos; i2--)
                 {
-                    uiTemp = ((value & (toBitMask << (int)i2)) >> (int)i2);
+                    uiTemp = ((value & (toBitMask << i2)) >> i2);
 
                     rtn = rtn | (uiTemp << (dataSize - 1 - cnt));
                     cnt++;

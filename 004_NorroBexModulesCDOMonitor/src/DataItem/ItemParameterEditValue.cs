@@ -665,11 +665,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 {
                                     // A size of 2 reinterprets the low 16 bits as signed, so
                                     // 0xFFFF shows as -1. Every other size is read as 32-bit.
-                                    stDispVal = Math.Round((decimal)(short)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((short)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(int)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((int)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -677,11 +677,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //初期値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(short)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((short)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(int)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round(this.InitialValue / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -690,11 +690,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //MIN値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(short)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((short)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(int)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((int)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -702,11 +702,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //MAX値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(short)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((short)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(int)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((int)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -740,7 +740,7 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 }
                                 else
                                 {
-                                    stDispVal = ((int)(this.InitialValue)).ToString().ToUpper();
+                                    stDispVal = this.InitialValue.ToString().ToUpper();
                                 }
 
                                 break;
@@ -819,11 +819,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //現在値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(ushort)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((ushort)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(uint)(this.AxisVal) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round(this.AxisVal / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -831,11 +831,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //初期値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(ushort)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((ushort)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(uint)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((uint)(this.InitialValue) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -844,11 +844,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //MIN値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(ushort)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((ushort)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(uint)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((uint)(this.Min) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -856,11 +856,11 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 //MAX値
                                 if (2 == this.Size)
                                 {
-                                    stDispVal = Math.Round((decimal)(ushort)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((ushort)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
                                 else
                                 {
-                                    stDispVal = Math.Round((decimal)(uint)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                                    stDispVal = Math.Round((uint)(this.Max) / (decimal)this.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                                 }
 
                                 break;
@@ -880,7 +880,7 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                                 }
                                 else
                                 {
-                                    stDispVal = ((uint)(this.AxisVal)).ToString().ToUpper();
+                                    stDispVal = this.AxisVal.ToString().ToUpper();
                                 }
 
                                 break;
@@ -1277,15 +1277,15 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                         case 0:
                             // Choice keys are matched on the low 16 bits only, so values that
                             // differ above bit 15 share a name.
-                            if (this.ClassNibbleContent.ContainsKey((uint)(UInt16)this.AxisVal))
+                            if (this.ClassNibbleContent.ContainsKey((UInt16)this.AxisVal))
                             {
-                                tmp = this.ClassNibbleContent[(uint)(UInt16)this.AxisVal];
+                                tmp = this.ClassNibbleContent[(UInt16)this.AxisVal];
                             }
                             break;
                         case 1:
-                            if (this.ClassNibbleContent.ContainsKey((uint)(UInt16)this.InitialValue))
+                            if (this.ClassNibbleContent.ContainsKey((UInt16)this.InitialValue))
                             {
-                                tmp = this.ClassNibbleContent[(uint)(UInt16)this.InitialValue];
+                                tmp = this.ClassNibbleContent[(UInt16)this.InitialValue];
                             }
                             break;
                         case 2:
@@ -1315,7 +1315,7 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
             {
                 case 0:
                     //現在値
-                    stDispVal = Convert.ToString((Int64)this.AxisVal, 2).PadLeft(this.Size, '0');
+                    stDispVal = Convert.ToString(AxisVal, 2).PadLeft(this.Size, '0');
                     
                     break;
                 case 1:
@@ -1338,15 +1338,15 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                 switch (mode)
                 {
                     case 0:
-                        if (this.ClassNibbleContent.ContainsKey((uint)(UInt16)this.AxisVal))
+                        if (this.ClassNibbleContent.ContainsKey((UInt16)this.AxisVal))
                         {
-                            tmp = this.ClassNibbleContent[(uint)(UInt16)this.AxisVal];
+                            tmp = this.ClassNibbleContent[(UInt16)this.AxisVal];
                         }
                         break;
                     case 1:
-                        if (this.ClassNibbleContent.ContainsKey((uint)(UInt16)this.InitialValue))
+                        if (this.ClassNibbleContent.ContainsKey((UInt16)this.InitialValue))
                         {
-                            tmp = this.ClassNibbleContent[(uint)(UInt16)this.InitialValue];
+                            tmp = this.ClassNibbleContent[(UInt16)this.InitialValue];
                         }
                         break;
                     case 2:
@@ -1419,15 +1419,15 @@ namespace NorroBex.Modules.CDOMonitor.DataItem
                 switch (mode)
                 {
                     case 0:
-                        if (this.ClassNibbleContent.ContainsKey((uint)(UInt16)this.AxisVal))
+                        if (this.ClassNibbleContent.ContainsKey((UInt16)this.AxisVal))
                         {
-                            tmp = this.ClassNibbleContent[(uint)(UInt16)this.AxisVal];
+                            tmp = this.ClassNibbleContent[(UInt16)this.AxisVal];
                         }
                         break;
                     case 1:
-                        if (this.ClassNibbleContent.ContainsKey((uint)(UInt16)this.InitialValue))
+                        if (this.ClassNibbleContent.ContainsKey((UInt16)this.InitialValue))
                         {
-                            tmp = this.ClassNibbleContent[(uint)(UInt16)this.InitialValue];
+                            tmp = this.ClassNibbleContent[(UInt16)this.InitialValue];
                         }
                         break;
                     case 2:

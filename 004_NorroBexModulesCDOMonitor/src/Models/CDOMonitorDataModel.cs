@@ -170,7 +170,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             addGroupInfo = new EvlavanServoUSER_PRM_GPINFO();
             // The added group always comes first. If a later query fails, the error is logged and
             // the list is returned with what was gathered so far.
-            if (_functionServo.YeUserPrmGetAddGroupInfoIF(compornentId, (ushort)2, ref addGroupInfo) != 1)
+            if (_functionServo.YeUserPrmGetAddGroupInfoIF(compornentId, 2, ref addGroupInfo) != 1)
             {
                 // エラーを取得
                 _functionServo.YeGetLastErrorIF(ref errorCode);
@@ -188,7 +188,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
                 return itemCategoryList;
             }
 
-            GroupInfo = new EvlavanServoUSER_PRM_GPINFO[(int)nums];
+            GroupInfo = new EvlavanServoUSER_PRM_GPINFO[nums];
             for (int i = 0; i < nums; i++)
             {
                 GroupInfo[i] = new EvlavanServoUSER_PRM_GPINFO();
@@ -637,7 +637,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
                     continue;
 
                 //ビットパラメータ情報クラス
-                nibbleinfo = new ItemParameterNibble(paramInfo.ParameterId, paramInfo.NibbleDataId, (int)nInfo.pos, (int)nInfo.size, (long)nInfo.initial_value, nInfo.nibble_name);
+                nibbleinfo = new ItemParameterNibble(paramInfo.ParameterId, paramInfo.NibbleDataId, nInfo.pos, nInfo.size, nInfo.initial_value, nInfo.nibble_name);
 
                 //ビットパラメータ情報リスト
                 if (!_nibbleList.Contains(nibbleinfo))
@@ -704,7 +704,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
                 {
                     // Dictionary.Add throws ArgumentException if two elements of one field share a
                     // value, so values must be unique within a field.
-                    nibbleContentDic.Add((uint)nInfo.nibble[k].value, nInfo.nibble[k].nibble_val_name);
+                    nibbleContentDic.Add(nInfo.nibble[k].value, nInfo.nibble[k].nibble_val_name);
                 }
                 nibbleVal.ClassNibbleContent = nibbleContentDic;
 
@@ -746,7 +746,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             if (_interprocComService.AppExecMode == AppExecMode.NorroBex_RTModule_Online)
             {
                 // RTモジュールの場合
-                axisInfo.AxisNm = _productInfoService.GetMotorTypeName((AppExecMode)_interprocComService.AppExecMode, compornentId);
+                axisInfo.AxisNm = _productInfoService.GetMotorTypeName(_interprocComService.AppExecMode, compornentId);
             }
             else if (GetAxisName(compornentId, ref axisName))
             {
@@ -758,13 +758,13 @@ namespace NorroBex.Modules.CDOMonitor.Models
             axisInfo.OnFlg = comp.GetIsOnline();
             
             // アクセスレベル取得
-            axisInfo.AccessLevel = ReadAccessLevel(servoId, (bool)axisInfo.OnFlg, filePath);
+            axisInfo.AccessLevel = ReadAccessLevel(servoId, axisInfo.OnFlg, filePath);
 
             // プロジェクトファイル自動バックアップ Ver.2.0.0.0
             axisInfo.ProjectSaveFlg = false;
 
             // コメント取得
-            axisInfo.AxisComments = ReadAxisComents(compornentId, (bool)axisInfo.OnFlg, filePath);
+            axisInfo.AxisComments = ReadAxisComents(compornentId, axisInfo.OnFlg, filePath);
 
             //通信未サポート判定
             axisInfo.IsSupported = GetUnSupportedState(comp.GetAxisInfo());
@@ -938,7 +938,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
 
             // Returns top-level entries only, ordered by id. Returns null rather than an empty
             // list when there are none, and callers check for null.
-            var edits = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ClassNo == (long)(uint)NvStorageData.BitClass.Parameter).OrderBy(x => x.ParameterId);
+            var edits = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ClassNo == (uint)NvStorageData.BitClass.Parameter).OrderBy(x => x.ParameterId);
             if (edits != null)
             {
                 if (edits.Count() > 0)
@@ -959,7 +959,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             List<ItemParameterEditValue> paraEditList = null;
 
             // Same filter, restricted to entries being edited. Returns an empty list, never null.
-            var edits = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ClassNo == (long)(uint)NvStorageData.BitClass.Parameter && x.EditFlg == true).OrderBy(x => x.ParameterId);
+            var edits = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ClassNo == (uint)NvStorageData.BitClass.Parameter && x.EditFlg == true).OrderBy(x => x.ParameterId);
             if (edits != null)
             {
                 paraEditList = new List<ItemParameterEditValue>(edits);
@@ -978,7 +978,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
             List<ItemParameterEditValue> paraEditList = null;
             ItemParameterEditValue axisVal = null;
 
-            var edits = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ClassNo == (long)(uint)NvStorageData.BitClass.Parameter && x.ParameterId == paramId);
+            var edits = AxisEditDict.Keys.Where(x => x.CompornentId == compornentId && x.ClassNo == (uint)NvStorageData.BitClass.Parameter && x.ParameterId == paramId);
             if (edits != null)
             {
                 paraEditList = new List<ItemParameterEditValue>(edits);
@@ -1439,10 +1439,10 @@ namespace NorroBex.Modules.CDOMonitor.Models
 
             // リアルタイム読み込み処理開始
             //初回処理  paramIDList指定あり
-            bret = _functionServo.YeGetPrmValueBatch_CDOIF((uint)compornentId,                      // 軸番
+            bret = _functionServo.YeGetPrmValueBatch_CDOIF(compornentId,                      // 軸番
                                                             (ushort)NvStorageData.ConfType.CONF_PARAMVALINFO,               //  取得データタイプ
-                                                            (ushort)0,                                     //オフセット指定なし
-                                                            (ushort)0,                                     //予備
+                                                            0,                                     //オフセット指定なし
+                                                            0,                                     //予備
                                                             (ushort)batchMaxCnt,                           // 取得数
                                                             ref paramIDList,                                         //取得Value Param
                                                              ref pParamGetPRM,
@@ -1463,7 +1463,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
                 {
                     status = new EvlavanServoMONITOR_STATUS();
                     // リアルタイム読み込み処理結果状態取得
-                    bret = _functionServo.YeGetPrmValueBatchCompleteIF((uint)compornentId, (ushort)NvStorageData.ConfType.CONF_PARAMVALINFO, ref status, ref cnt);
+                    bret = _functionServo.YeGetPrmValueBatchCompleteIF(compornentId, (ushort)NvStorageData.ConfType.CONF_PARAMVALINFO, ref status, ref cnt);
                     if (bret != (int)NvStorageData.CancelState.RESULT_TRUE)
                     {
                         readFlg = (int)NvStorageData.CancelState.CANCEL_SUCCESS;
@@ -1793,10 +1793,10 @@ namespace NorroBex.Modules.CDOMonitor.Models
 
             // リアルタイム読み込み処理開始
             //初回処理  paramIDList指定あり
-            bret = _functionServo.YeGetPrmValueBatch_CDOIF((uint)compornentId,                      // 軸番
+            bret = _functionServo.YeGetPrmValueBatch_CDOIF(compornentId,                      // 軸番
                                                             (ushort)NvStorageData.ConfType.CONF_PARAMVALINFO,               //  取得データタイプ
-                                                            (ushort)0,                                     //オフセット指定なし
-                                                            (ushort)0,                                     //予備
+                                                            0,                                     //オフセット指定なし
+                                                            0,                                     //予備
                                                             (ushort)batchMaxCnt,                           // 取得数
                                                             ref paramIDList,                                         //取得Value Param
                                                              ref pParamGetPRM,
@@ -1815,7 +1815,7 @@ namespace NorroBex.Modules.CDOMonitor.Models
                 {
                     status = new EvlavanServoMONITOR_STATUS();
                     // リアルタイム読み込み処理結果状態取得
-                    bret = _functionServo.YeGetPrmValueBatchCompleteIF((uint)compornentId, (ushort)NvStorageData.ConfType.CONF_PARAMVALINFO, ref status, ref cnt);
+                    bret = _functionServo.YeGetPrmValueBatchCompleteIF(compornentId, (ushort)NvStorageData.ConfType.CONF_PARAMVALINFO, ref status, ref cnt);
                     if (bret != (int)NvStorageData.CancelState.RESULT_TRUE)
                     {
                         readFlg = (int)NvStorageData.CancelState.CANCEL_SUCCESS;

@@ -33,9 +33,9 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
         {
             // Column Tag holds the list of parameter values for data columns; header or fixed
             // columns without that list span all header rows instead.
-            Column col = grid.ColumnHeaders.Columns[rng.Column] as Column;
+            Column col = grid.ColumnHeaders.Columns[rng.Column];
 
-            List<ItemParameterEditValue> ipe = (col as Column).Tag as List<ItemParameterEditValue>;
+            List<ItemParameterEditValue> ipe = col.Tag as List<ItemParameterEditValue>;
             // The "ServoVal" column is excluded from horizontal merging even if it carries a Tag
             // and goes to the full-height branch below.
             if (cellType == CellType.ColumnHeader && ipe != null && !col.ColumnName.Equals("ServoVal"))
@@ -95,11 +95,11 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
             {
                 // A column without a Tag ends the merge, so merging never crosses into non-data
                 // columns.
-                if (((C1.WPF.FlexGrid.RowCol)gridHP.Columns[i]).Tag == null) break;
+                if (gridHP.Columns[i].Tag == null) break;
 
                 strNxtVal = GetDataDisplay(gridHP, rng.Row, i);
 
-                List<ItemParameterEditValue> ipet = ((C1.WPF.FlexGrid.RowCol)gridHP.Columns[i]).Tag as List<ItemParameterEditValue>;
+                List<ItemParameterEditValue> ipet = gridHP.Columns[i].Tag as List<ItemParameterEditValue>;
                 if (ipet == null) break;
 
                 ItemParameterEditValue ipev = ipet[0];
@@ -117,11 +117,11 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
             // The loop stops before column 0, so column 0 is never pulled into a merge.
             for (int i = iCol - 1; i > 0; i--)
             {
-                if (((C1.WPF.FlexGrid.RowCol)gridHP.Columns[i]).Tag == null) break;
+                if (gridHP.Columns[i].Tag == null) break;
 
                 strNxtVal = GetDataDisplay(gridHP, rng.Row, i);
 
-                List<ItemParameterEditValue> ipet = ((C1.WPF.FlexGrid.RowCol)gridHP.Columns[i]).Tag as List<ItemParameterEditValue>;
+                List<ItemParameterEditValue> ipet = gridHP.Columns[i].Tag as List<ItemParameterEditValue>;
                 if (ipet == null) break;
 
                 ItemParameterEditValue ipev = ipet[0];

@@ -269,7 +269,7 @@ namespace NorroBex.Modules.CDOMonitor.ViewModels
                     // grid.
                     foreach (var item in dockingManager.FloatingWindows)
                     {
-                        LayoutFloatingWindowControl owner = item as LayoutFloatingWindowControl;
+                        LayoutFloatingWindowControl owner = item;
                         var floating = owner.Model as Xceed.Wpf.AvalonDock.Layout.LayoutAnchorableFloatingWindow;
 
                         if (floating != null)
