@@ -546,8 +546,8 @@ namespace NorroBex.Modules.SOMPrmConfig.ViewModels
                 // "-" and the row turns red. The method returns true if at least one row failed.
                 if (_observableSOMPrmConfigModel.m_pSafetyInputErrorPrmIdx[nNum] > 0)
                 {
-                    SOMPrmdata[(int)nNum].strSOMPrmInput = "-".ToString();
-                    SOMPrmdata[(int)nNum].strSOMPrmWriteCheck = "NG";
+                    SOMPrmdata[nNum].strSOMPrmInput = "-".ToString();
+                    SOMPrmdata[nNum].strSOMPrmWriteCheck = "NG";
                     SetRowNGColor(nNum);
                     bRet = true;
                     }
@@ -577,11 +577,11 @@ namespace NorroBex.Modules.SOMPrmConfig.ViewModels
                         // and the method returns true.
                         if (_observableSOMPrmConfigModel.m_pDataList[nNum].lValue.CompareTo(paramValueInfo[nNum].lValue) == 0)
                         {
-                            SOMPrmdata[(int)nNum].strSOMPrmWriteCheck = "OK";
+                            SOMPrmdata[nNum].strSOMPrmWriteCheck = "OK";
                         }
                         else
                         {
-                            SOMPrmdata[(int)nNum].strSOMPrmWriteCheck = "NG";
+                            SOMPrmdata[nNum].strSOMPrmWriteCheck = "NG";
                             SetRowNGColor(nNum);
                             bRet = false;
                         }
