@@ -79,7 +79,7 @@ namespace SWDBJoin64 {
                 }
             } catch (Exception ex) {
 
-                returncode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                returncode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
 
                 comm.LogWrite("LoadAddRegistFileList", string.Format("TableName=DBFileInfo ErrCode={0} SQL={1}", ex.Message, strSql));
 
@@ -174,7 +174,7 @@ namespace SWDBJoin64 {
                 // The first failure stops the loop. Tables before it may already have the column
                 // and an entry in databaseTableNameList. Because the dictionary uses Add, running
                 // this again in the same instance would throw on the duplicate key.
-                returnCode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                returnCode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                 this.comm.LogWrite("AddUpdateKeyColumn", String.Format("{0}:{1}", messsage, ex.Message));
             }
 
@@ -248,7 +248,7 @@ namespace SWDBJoin64 {
             } catch (Exception ex) {
                 // Execution continues after this catch. The connection attempt below then usually
                 // fails on a missing addPath.
-                returnCode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                returnCode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                 if(!backupfile.Equals("") && File.Exists(backupfile)) {
                     File.Delete(backupfile);
                 }
@@ -264,7 +264,7 @@ namespace SWDBJoin64 {
                 connection.Open();
             } catch {
                 // An open failure is reported as ERR_AUTHORY rather than ERR_DEFAULT.
-                returnCode = (int)(Jaltavianet.ErrorCode.ERR_AUTHORY | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                returnCode = Jaltavianet.ErrorCode.ERR_AUTHORY | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                 if (connection != null) {
                     CloseConnection(connection);
                 }
@@ -326,7 +326,7 @@ namespace SWDBJoin64 {
 
                             cmd.Transaction.Commit();
                         } catch (Exception ex) {
-                            returnCode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                            returnCode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                             cmd.Transaction.Rollback();
                             comm.LogWrite("YeDBFileCompactDB(NG)", "TargetTable=" + element + " File=" + backupfile + "ErrCode=" + ex.Message);
                             // This return skips restoring the password with ToSet. The finally
@@ -339,7 +339,7 @@ namespace SWDBJoin64 {
 
                     // データ量が負の場合はSQLが失敗しているためエラー
                     if (recordCount < 0) {
-                        returnCode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                        returnCode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                         comm.LogWrite("YeDBFileCompactDB(NG)", "TargetTable=" + element + " File=" + backupfile + "ErrCode=" + returnCode.ToString("x4"));
                         return returnCode;
                     }
@@ -352,7 +352,7 @@ namespace SWDBJoin64 {
                 }
 
             } catch (Exception ex) {
-                returnCode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                returnCode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                 comm.LogWrite("YeDBFileCompactDB(NG)", " File=" + backupfile + "ErrCode=" + ex.Message);
 
             } finally {
@@ -397,7 +397,7 @@ namespace SWDBJoin64 {
                 connection.Open();
             } catch {
                 // Open時エラー
-                retCode = (int)(Jaltavianet.ErrorCode.ERR_AUTHORY | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                retCode = Jaltavianet.ErrorCode.ERR_AUTHORY | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                 if (connection != null) {
                     CloseConnection(connection);
                 }
@@ -421,7 +421,7 @@ namespace SWDBJoin64 {
                 }
 
             } catch (Exception ex) {
-                retCode = (int)(Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR);
+                retCode = Jaltavianet.ErrorCode.ERR_DEFAULT | JaltaviaDBFilecompError.JALTAVIA_FILECOMPERR;
                 comm.LogWrite("GetDbTableName", string.Format("{0} GetOleDbSchemaTable Error:{1}", DbFilePath, ex.Message));
 
             } finally {

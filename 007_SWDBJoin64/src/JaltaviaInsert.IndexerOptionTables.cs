@@ -26,7 +26,7 @@ namespace SWDBJoin64
         {
             String tableName = "ymodindexpoutsignalnum";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[pout_number]" };
-            return ExecuteInsert("[" + (string)tableName+ "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -37,63 +37,63 @@ namespace SWDBJoin64
         {
             String tableName = "indexlooprange";
             String[] column = { "[servo_id]", "[option_id]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmindexlooprange(String baseFilePath)
         {
             String tableName = "firmindexlooprange";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodindexlooprange(String baseFilePath)
         {
             String tableName = "ymodindexlooprange";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableindexvaluetoitem(String baseFilePath)
         {
             String tableName = "indexvaluetoitem";
             String[] column = { "[servo_id]", "[option_id]", "[id]", "[item]", "[value]", "[string]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmindexvaluetoitem(String baseFilePath)
         {
             String tableName = "firmindexvaluetoitem";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[id]", "[item]", "[value]", "[string]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodindexvaluetoitem(String baseFilePath)
         {
             String tableName = "ymodindexvaluetoitem";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[id]", "[item]", "[value]", "[string]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableStationMoveType(String baseFilePath)
         {
             String tableName = "StationMoveType";
             String[] column = { "[servo_id]", "[option_id]", "[value]", "[movetype]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmstationmovetype(String baseFilePath)
         {
             String tableName = "firmstationmovetype";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[value]", "[movetype]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodstationmovetype(String baseFilePath)
         {
             String tableName = "ymodstationmovetype";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[value]", "[movetype]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -105,21 +105,21 @@ namespace SWDBJoin64
         {
             String tableName = "indexacceleration";
             String[] column = { "[servo_id]", "[option_id]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmindexacceleration(String baseFilePath)
         {
             String tableName = "firmindexacceleration";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodindexacceleration(String baseFilePath)
         {
             String tableName = "ymodindexacceleration";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -131,21 +131,21 @@ namespace SWDBJoin64
         {
             String tableName = "indexdeceleration";
             String[] column = { "[servo_id]", "[option_id]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmindexdeceleration(String baseFilePath)
         {
             String tableName = "firmindexdeceleration";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodindexdeceleration(String baseFilePath)
         {
             String tableName = "ymodindexdeceleration";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -157,21 +157,21 @@ namespace SWDBJoin64
         {
             String tableName = "indexdataoffset";
             String[] column = { "[servo_id]", "[option_id]", "[posprefix]", "[pos]", "[spd]", "[rdst]", "[rspd]", "[acc]", "[dec]", "[pout]", "[evflg]", "[evsel]", "[evtime]", "[nloop]", "[next]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmindexdataoffset(String baseFilePath)
         {
             String tableName = "firmindexdataoffset";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[posprefix]", "[pos]", "[spd]", "[rdst]", "[rspd]", "[acc]", "[dec]", "[pout]", "[evflg]", "[evsel]", "[evtime]", "[nloop]", "[next]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodindexdataoffset(String baseFilePath)
         {
             String tableName = "ymodindexdataoffset";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[posprefix]", "[pos]", "[spd]", "[rdst]", "[rspd]", "[acc]", "[dec]", "[pout]" , "[evflg]", "[evsel]", "[evtime]", "[nloop]", "[next]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -182,21 +182,21 @@ namespace SWDBJoin64
         {
             String tableName = "jogprm";
             String[] column = { "[servo_id]", "[option_id]", "[number]", "[jog_rate_address]", "[data_size]", "[offset]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmjogprm(String baseFilePath)
         {
             String tableName = "firmjogprm";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[number]", "[jog_rate_address]", "[data_size]", "[offset]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodjogprm(String baseFilePath)
         {
             String tableName = "ymodjogprm";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[number]", "[jog_rate_address]", "[data_size]", "[offset]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -208,63 +208,63 @@ namespace SWDBJoin64
         {
             String tableName = "zoneprm";
             String[] column = { "[servo_id]", "[option_id]", "[number]", "[zonep_pos_address]", "[zonen_pos_address]", "[data_size]", "[offset]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmzoneprm(String baseFilePath)
         {
             String tableName = "firmzoneprm";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[number]", "[zonep_pos_address]", "[zonen_pos_address]", "[data_size]", "[offset]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodzoneprm(String baseFilePath)
         {
             String tableName = "ymodzoneprm";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[number]", "[zonep_pos_address]", "[zonen_pos_address]", "[data_size]", "[offset]", "[min_value]", "[max_value]", "[default_value]", "[unit_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableserialmonbufsize(String baseFilePath)
         {
             String tableName = "serialmonbufsize";
             String[] column = { "[servo_id]", "[option_id]", "[bufsize]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmserialmonbufsize(String baseFilePath)
         {
             String tableName = "firmserialmonbufsize";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[bufsize]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodserialmonbufsize(String baseFilePath)
         {
             String tableName = "ymodserialmonbufsize";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[bufsize]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableserialmoncmdinfo(String baseFilePath)
         {
             String tableName = "serialmoncmdinfo";
             String[] column = { "[servo_id]", "[option_id]", "[fixed_id]", "[address]", "[size]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmserialmoncmdinfo(String baseFilePath)
         {
             String tableName = "firmserialmoncmdinfo";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[fixed_id]", "[address]", "[size]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodserialmoncmdinfo(String baseFilePath)
         {
             String tableName = "ymodserialmoncmdinfo";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[fixed_id]", "[address]", "[size]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -272,21 +272,21 @@ namespace SWDBJoin64
         {
             String tableName = "serialmonctrlcode";
             String[] column = { "[servo_id]", "[option_id]", "[disp_flag]", "[ctrl_code]", "[disp_text_id]", "[disp_text]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmserialmonctrlcode(String baseFilePath)
         {
             String tableName = "firmserialmonctrlcode";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[disp_flag]", "[ctrl_code]", "[disp_text_id]", "[disp_text]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodserialmonctrlcode(String baseFilePath)
         {
             String tableName = "ymodserialmonctrlcode";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[disp_flag]", "[ctrl_code]", "[disp_text_id]", "[disp_text]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -294,21 +294,21 @@ namespace SWDBJoin64
         {
             String tableName = "serialmondelimiter";
             String[] column = { "[servo_id]", "[option_id]", "[value]", "[delimiter_code]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmserialmondelimiter(String baseFilePath)
         {
             String tableName = "firmserialmondelimiter";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[value]", "[delimiter_code]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodserialmondelimiter(String baseFilePath)
         {
             String tableName = "ymodserialmondelimiter";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[value]", "[delimiter_code]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -316,21 +316,21 @@ namespace SWDBJoin64
         {
             String tableName = "MultiSize";
             String[] column = { "[servo_id]", "[option_id]", "[address]", "[size]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefirmMultiSize(String baseFilePath)
         {
             String tableName = "firmMultiSize";
             String[] column = { "[servo_id]", "[option_id]", "[firm_id]", "[change_type]", "[address]", "[size]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableymodMultiSize(String baseFilePath)
         {
             String tableName = "ymodMultiSize";
             String[] column = { "[servo_id]", "[option_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[change_type]", "[address]", "[size]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -342,7 +342,7 @@ namespace SWDBJoin64
         {
             String tableName = "ymodCombination";
             String[] column = { "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[conbi_type]", "[conbi_id]", "[conbi_ver]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace SWDBJoin64
         {
             String tableName = "AlarmDiagName";
             String[] column = { "[option_id]", "[option_type]", "[ymod_id]", "[ymod_type]", "[country_id]", "[string_id]", "[string_type]", "[string]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -364,7 +364,7 @@ namespace SWDBJoin64
         {
             String tableName = "IoName";
             String[] column = { "[option_id]", "[option_type]", "[ymod_id]", "[ymod_type]", "[country_id]", "[string_id]", "[string]", "[string_type]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
         /// <summary>
         /// The Option tables keep firm and ymod identifiers in one row, using [firm_id], [ymod_id],
@@ -375,20 +375,20 @@ namespace SWDBJoin64
         {
             String tableName = "OptionAnalogtrace";
             String[] column = { "[option_type]", "[option_id]", "[analog_id]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[size]", "[target_name_id]", "[target_name]", "[display_flag]", "[unit_str_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[conversion_type]", "[limit]", "[max_level]", "[min_level]", "[default_flag]", "[target]", "[order]", "[access_level]", "[sv_control_type]", "[info]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableoptionmodel(String baseFilePath)
         {
             String tableName = "optionmodel";
             String[] column = { "[option_type]", "[option_id]", "[name_string]", "[comment_id]", "[comment]", "[help]", "[area]", "[info]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
         int LocalInsertTableOptionIotrace(String baseFilePath)
         {
             String tableName = "OptionIotrace";
             String[] column = { "[option_type]", "[option_id]", "[value]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[io_name_id]", "[io_name]", "[reverse]", "[default_flag]", "[io_id]", "[target]", "[order]", "[access_level]", "[sv_control_type]", "[info]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
         /// <summary>
         /// This list has 38 columns. [fixed_id] and [extension_flag] are the last two.
@@ -397,7 +397,7 @@ namespace SWDBJoin64
         {
             String tableName = "OptionUpara";
             String[] column = { "[option_id]", "[option_type]", "[Parameter_id]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[user_constant]", "[category_name_id]", "[category_name]", "[parameter_name_id]", "[parameter_name]", "[nibble_data_id]", "[dec_data_id]", "[decdata_num]", "[nonvolatile_address]", "[volatile_address]", "[ExtAxis]", "[size]", "[max]", "[min]", "[max_check]", "[min_check]", "[initial_value]", "[unit_str_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[edit_type]", "[disp_type]", "[user_level]", "[access_level]", "[sv_control_type]", "[control_mode]", "[effective_timing]", "[fixed_id]", "[extension_flag]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
         int LocalInsertTableOptionMon(String baseFilePath)
         {
@@ -415,7 +415,7 @@ namespace SWDBJoin64
                 // This is the same list as above with [fixed_id] added as the last column.
                 column = new String[] { "[option_id]", "[option_type]", "[monitor_id]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[user_constant]", "[category_name_id]", "[category_name]", "[monitor_name_id]", "[monitor_name]", "[display_type]", "[on_content_id]", "[on_content]", "[off_content_id]", "[off_content]", "[unit_str_id]", "[unit]", "[unit_multiplier]", "[unit_name]", "[size]", "[address]", "[bit_position]", "[access_level]", "[sv_control_type]", "[dec_data_id]", "[decdata_num]", "[fixed_id]" };
             }
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -427,13 +427,13 @@ namespace SWDBJoin64
         {
             String tableName = "OptionMonAddress";
             String[] column = { "[option_id]", "[option_type]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[fixed_id]", "[size]", "[address]", "[bit_position]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
         int LocalInsertTableOptionDispAl(String baseFilePath)
         {
             String tableName = "OptionDispAl";
             String[] column = { "[option_id]", "[option_type]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[alarm_code]", "[indexer_alarm_code]", "[alarm_display]", "[alarm_type]", "[alarm_level]", "[alarm_category_id]", "[alarm_category]", "[alarm_name_id]", "[alarm_name]", "[alarm_meaning_id]", "[alarm_meaning]", "[alo]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -445,14 +445,14 @@ namespace SWDBJoin64
         {
             String tableName = "OptionAlarmDiag";
             String[] column = { "[option_id]", "[option_type]", "[alarm_code]", "[alarm_name]", "[type]", "[priority]", "[factor]", "[factor_str]", "[confirm]", "[confirm_str]", "[plan]", "[plan_str]", "[condition_1]", "[fixed_id_1]", "[value_1]", "[condition_2]", "[fixed_id_2]", "[value_2]", "[condition_3]", "[fixed_id_3]", "[value_3]", "[condition_4]", "[fixed_id_4]", "[value_4]", "[condition_5]", "[fixed_id_5]", "[value_5]", "[condition_6]", "[fixed_id_6]", "[value_6]", "[condition_7]", "[fixed_id_7]", "[value_7]", "[condition_8]", "[fixed_id_8]", "[value_8]", "[condition_9]", "[fixed_id_9]", "[value_9]", "[condition_10]", "[fixed_id_10]", "[value_10]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableOptionSfunc(String baseFilePath)
         {
             String tableName = "OptionSfunc";
             String[] column = { "[option_id]", "[option_type]", "[sfunction_id]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[Offline_flag]", "[use_flag]", "[access_level]", "[encoder_mask]", "[svctrl_inv_mask]", "[reg_spec_ver]", "[powerrating_id]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -460,14 +460,14 @@ namespace SWDBJoin64
         {
             String tableName = "OptionFixedIO";
             String[] column = { "[option_id]", "[option_type]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[inout]", "[bit_position]", "[logical_name]", "[physical_name]", "[positive_logic]", "[reverse]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTableOptionIo(String baseFilePath)
         {
             String tableName = "OptionIo";
             String[] column = { "[option_id]", "[option_type]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[ymod_firm_id]", "[change_type]", "[io_code]", "[address]", "[digit]", "[value]", "[logical_name_id]", "[logical_name]", "[physical_name_id]", "[physical_name]", "[positive_logic]", "[reverse]", "[mode_select]", "[input_mode_select]", "[reverse_address]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -479,7 +479,7 @@ namespace SWDBJoin64
         {
             String tableName = "OptionConbination";
             String[] column = { "[option_type]", "[option_id]", "[option_ver]", "[servo_id]", "[servo_ver]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -492,7 +492,7 @@ namespace SWDBJoin64
         {
             String tableName = "AlarmTraceInfo";
             String[] column = { "[servo_id]", "[option_id]", "[id]", "[save_cnt]", "[write_status]", "[data_size]", "[stop]", "[backcount0]", "[backcount1]", "[backcount2]", "[backcount3]", "[backcount4]", "[backcount5]", "[backcount6]", "[backcount7]", "[backcount8]", "[backcount9]", "[address0]", "[address1]", "[address2]", "[address3]", "[address4]", "[address5]", "[address6]", "[address7]", "[status]", "[mode]", "[data_length]", "[points]", "[sampling_period]", "[sampling_time]", "[sampling_period_range_lower]", "[sampling_period_range_upper]", "[trigger_condition]", "[disp_order]", "[monitor_id]", "[offset]", "[disp_type]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
 
@@ -527,7 +527,7 @@ namespace SWDBJoin64
             }
             // This is the one table merged by updating rows that already exist, so it goes through
             // ExecuteUpdateInsert with the key list and the full column list passed separately.
-            return ExecuteUpdateInsert("[" + (string)tableName + "]", dupflycolumn, column, baseFilePath);
+            return ExecuteUpdateInsert("[" + tableName + "]", dupflycolumn, column, baseFilePath);
         }
 
         /// <summary>
@@ -537,7 +537,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_Upara(String baseFilePath, string tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
 
@@ -547,7 +547,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_Mon(String baseFilePath, string tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
         /// <summary>
@@ -556,7 +556,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_sfunc(String baseFilePath, string tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
         /// <summary>
@@ -565,7 +565,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_DispAl(String baseFilePath, string tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
         /// <summary>
@@ -574,7 +574,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_Io(String baseFilePath, string tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
         /// <summary>
@@ -586,7 +586,7 @@ namespace SWDBJoin64
         {
             String tableName = "OptionUparaRange";
             String[] column = { "[option_id]", "[option_type]", "[Parameter_id]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[change_type]", "[ymod_firm_id]", "[ExtAxis]", "[sv_control_type]", "[range_type]", "[max_off]", "[max_on]", "[min_off]", "[min_on]", "[initial_value]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -597,7 +597,7 @@ namespace SWDBJoin64
         {
             String tableName = "OptionUparaLimit";
             String[] column = { "[option_id]", "[option_type]", "[Parameter_id]", "[firm_id]", "[ymod_id]", "[ymod_type]", "[change_type]", "[ymod_firm_id]", "[ExtAxis]", "[sv_control_type]", "[script]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -606,7 +606,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_UparaRange(String baseFilePath, String tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace SWDBJoin64
         /// </summary>
         int LocalInsertTable_UparaLimit(String baseFilePath, String tableName)
         {
-            return ExecuteCreate("[" + (string)tableName + "]", baseFilePath);
+            return ExecuteCreate("[" + tableName + "]", baseFilePath);
         }
 
         /// <summary>
@@ -626,7 +626,7 @@ namespace SWDBJoin64
         {
             String tableName = "DynamicMenuName";
             String[] column = { "[servo_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[option_id]", "[sfunction_id]", "[func_no]", "[name_id]", "[country_id]", "[name]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTabledynamicmenuinfo(String baseFilePath)
@@ -637,14 +637,14 @@ namespace SWDBJoin64
             String[] column = { "[servo_id]","[ymod_id]","[ymod_type]","[ymod_ver]","[option_id]","[sfunction_id]","[func_no]","[name_id]","[name]","[name_detail_id]","[name_detail]",
                 "[category_no]","[is_multi_control]","[tree_parent_no]","[tree_child_no]"
             };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         int LocalInsertTablefparaextension(String baseFilePath)
         {
             String tableName = "FparaExtension";
             String[] column = { "[servo_id]","[ymod_id]","[ymod_type]","[ymod_ver]","[option_id]","[func_no]","[extension]","[extension_name_id]","[extension_name]" };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
         }
 
         /// <summary>
@@ -656,7 +656,7 @@ namespace SWDBJoin64
             String tableName = "FparaLabel";
             String[] column = { 
                 "[servo_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[option_id]", "[func_no]", "[label_id]", "[label]"};
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
 
         }
         
@@ -669,7 +669,7 @@ namespace SWDBJoin64
             String tableName = "FparaLabelName";
             String[] column = {
                 "[servo_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[option_id]", "[func_no]", "[label_id]", "[country_id]", "[label]"};
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
 
         }
         
@@ -683,7 +683,7 @@ namespace SWDBJoin64
             String[] column = { "[servo_id]", "[ymod_id]", "[ymod_type]", "[ymod_ver]", "[option_id]", "[func_no]", "[list_id]", "[name_id]"
             , "[value]", "[name]"
             };
-            return ExecuteInsert("[" + (string)tableName + "]", column, baseFilePath);
+            return ExecuteInsert("[" + tableName + "]", column, baseFilePath);
 
         }
         

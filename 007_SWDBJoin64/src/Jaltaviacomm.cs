@@ -30,84 +30,84 @@ namespace SWDBJoin64 {
         public const int DB_OK = 0;   // 正常終了
 
         // versioncheck
-        public const int DB_VERSIONCHECK_SYSTOOLVERERR = unchecked((int)0x2C0E0001);  // システムのツールバージョン形式エラー
-        public const int DB_VERSIONCHECK_DBTOOLVERERR = unchecked((int)0x2C0E0002);   // DBのツールバージョン形式エラー
-        public const int DB_VERSIONCHECK_SYSDBASEVERERR = unchecked((int)0x2C0E0003);   // システムのDBバージョン形式エラー
-        public const int DB_VERSIONCHECK_DBDBASEVERERR = unchecked((int)0x2C0E0004);   // DBのDBバージョン形式エラー
-        public const int DB_VERSIONCHECK_SWDDBCONNECTERR = unchecked((int)0x2C0E0005);  // SWDのsystem.mdb接続エラー
-        public const int DB_VERSIONCHECK_SWDDBGETINFOERR = unchecked((int)0x2C0E0006);  // SWDのsystem.mdbの情報取得エラー
-        public const int DB_VERSIONCHECK_SWDDBGETDATAERR = unchecked((int)0x2C0E0007);  // SWDのsystem.mdbの情報取得データが０
+        public const int DB_VERSIONCHECK_SYSTOOLVERERR = unchecked(0x2C0E0001);  // システムのツールバージョン形式エラー
+        public const int DB_VERSIONCHECK_DBTOOLVERERR = unchecked(0x2C0E0002);   // DBのツールバージョン形式エラー
+        public const int DB_VERSIONCHECK_SYSDBASEVERERR = unchecked(0x2C0E0003);   // システムのDBバージョン形式エラー
+        public const int DB_VERSIONCHECK_DBDBASEVERERR = unchecked(0x2C0E0004);   // DBのDBバージョン形式エラー
+        public const int DB_VERSIONCHECK_SWDDBCONNECTERR = unchecked(0x2C0E0005);  // SWDのsystem.mdb接続エラー
+        public const int DB_VERSIONCHECK_SWDDBGETINFOERR = unchecked(0x2C0E0006);  // SWDのsystem.mdbの情報取得エラー
+        public const int DB_VERSIONCHECK_SWDDBGETDATAERR = unchecked(0x2C0E0007);  // SWDのsystem.mdbの情報取得データが０
 
         // 汎用
-        public const int DB_NG = unchecked((int)0x2C0E00FF);          // 処理異常またはスキップ
-        public const int DB_NODIRECTORY = unchecked((int)0x2C0E00FE);        // ディレクトリ無し
-        public const int DB_LOGOUTPUTERR = unchecked((int)0x2C0E00FD);        // ログ出力エラー
+        public const int DB_NG = unchecked(0x2C0E00FF);          // 処理異常またはスキップ
+        public const int DB_NODIRECTORY = unchecked(0x2C0E00FE);        // ディレクトリ無し
+        public const int DB_LOGOUTPUTERR = unchecked(0x2C0E00FD);        // ログ出力エラー
 
         // <FilesCopy>
-        public const int DB_FILESCOPY_ARGUMENT = unchecked((int)0x2C0E0011);   // 引数異常
-        public const int DB_FILESCOPY_FILEDELETEERR = unchecked((int)0x2C0E0012);   // ファイル削除エラー
-        public const int DB_FILESCOPY_FOLDERDELETEERR = unchecked((int)0x2C0E0013);   // フォルダ削除エラー
-        public const int DB_FILESCOPY_FILECOPYERR = unchecked((int)0x2C0E0014);   // ファイルコピーエラー
-        public const int DB_FILESCOPY_SWDNOFOLDER = unchecked((int)0x2C0E0015);   // swdにフォルダが存在しない
-        public const int DB_FILESCOPY_SWDNOFILE = unchecked((int)0x2C0E0016);   // フォルダにファイル存在しない
-        public const int DB_FILESCOPY_UNZIPERR = unchecked((int)0x2C0E0017);   // Unzipエラー
-        public const int DB_FILESCOPY_NOACCDBFILE = unchecked((int)0x2C0E0018);   // accdbファイルが存在しない
-        public const int DB_FILESCOPY_DBNAMEFULLWIDTH = unchecked((int)0x2C0E0019);   // accdbファイル名に全角スペースが使用されている
-        public const int DB_FILESCOPY_ACCDBDATEERR = unchecked((int)0x2C0E001A);   // accdbファイル日付エラー
-        public const int DB_FILESCOPY_ACCDBTYPEERR = unchecked((int)0x2C0E001B);   // accdbファイル名(Type)エラー
-        public const int DB_FILESCOPY_SAMEACCDBERR = unchecked((int)0x2C0E001C);   // 同名のaccdbが存在する
+        public const int DB_FILESCOPY_ARGUMENT = unchecked(0x2C0E0011);   // 引数異常
+        public const int DB_FILESCOPY_FILEDELETEERR = unchecked(0x2C0E0012);   // ファイル削除エラー
+        public const int DB_FILESCOPY_FOLDERDELETEERR = unchecked(0x2C0E0013);   // フォルダ削除エラー
+        public const int DB_FILESCOPY_FILECOPYERR = unchecked(0x2C0E0014);   // ファイルコピーエラー
+        public const int DB_FILESCOPY_SWDNOFOLDER = unchecked(0x2C0E0015);   // swdにフォルダが存在しない
+        public const int DB_FILESCOPY_SWDNOFILE = unchecked(0x2C0E0016);   // フォルダにファイル存在しない
+        public const int DB_FILESCOPY_UNZIPERR = unchecked(0x2C0E0017);   // Unzipエラー
+        public const int DB_FILESCOPY_NOACCDBFILE = unchecked(0x2C0E0018);   // accdbファイルが存在しない
+        public const int DB_FILESCOPY_DBNAMEFULLWIDTH = unchecked(0x2C0E0019);   // accdbファイル名に全角スペースが使用されている
+        public const int DB_FILESCOPY_ACCDBDATEERR = unchecked(0x2C0E001A);   // accdbファイル日付エラー
+        public const int DB_FILESCOPY_ACCDBTYPEERR = unchecked(0x2C0E001B);   // accdbファイル名(Type)エラー
+        public const int DB_FILESCOPY_SAMEACCDBERR = unchecked(0x2C0E001C);   // 同名のaccdbが存在する
         // </FilesCopy>
 
         // <FilesCheck>
-        public const int DB_FILESCHECK_NOFOLDER = unchecked((int)0x2C0E0029);   // フォルダ存在しない
-        public const int DB_FILESCHECK_NOTEMPIDEINFO = unchecked((int)0x2C0E002A);   // テンポラリ公開情報ファイル存在しない
-        public const int DB_FILESCHECK_TEMPCONNECTERR = unchecked((int)0x2C0E002B);   // テンポラリ公開情報ファイル接続エラー
-        public const int DB_FILESCHECK_GETTEMPINFOERR = unchecked((int)0x2C0E002C);   // テンポラリ公開情報ファイル情報取得エラー
-        public const int DB_FILESCHECK_GETTEMPDATASERR = unchecked((int)0x2C0E002D);   // テンポラリ公開情報ファイル情報取得データなし
-        public const int DB_FILESCHECK_SWDDBCONNECTERR = unchecked((int)0x2C0E002E);   // SWDのsystem.mdb接続エラー
-        public const int DB_FILESCHECK_SWDDBGETINFOERR = unchecked((int)0x2C0E002F);   // SWDのsystem.mdbの情報取得エラー
-        public const int DB_FILESCHECK_SWDDBGETDATAERR = unchecked((int)0x2C0E0030);   // SWDのsystem.mdbの情報取得データが０
-        public const int DB_FILESCHECK_FILENAMEINTEMPERR = unchecked((int)0x2C0E0031);   // acssdb名がTempIDEinfoに存在しない
-        public const int DB_FILESCHECK_GETACCDBDATEERR = unchecked((int)0x2C0E0032);   // acssdb日時の取得エラー
+        public const int DB_FILESCHECK_NOFOLDER = unchecked(0x2C0E0029);   // フォルダ存在しない
+        public const int DB_FILESCHECK_NOTEMPIDEINFO = unchecked(0x2C0E002A);   // テンポラリ公開情報ファイル存在しない
+        public const int DB_FILESCHECK_TEMPCONNECTERR = unchecked(0x2C0E002B);   // テンポラリ公開情報ファイル接続エラー
+        public const int DB_FILESCHECK_GETTEMPINFOERR = unchecked(0x2C0E002C);   // テンポラリ公開情報ファイル情報取得エラー
+        public const int DB_FILESCHECK_GETTEMPDATASERR = unchecked(0x2C0E002D);   // テンポラリ公開情報ファイル情報取得データなし
+        public const int DB_FILESCHECK_SWDDBCONNECTERR = unchecked(0x2C0E002E);   // SWDのsystem.mdb接続エラー
+        public const int DB_FILESCHECK_SWDDBGETINFOERR = unchecked(0x2C0E002F);   // SWDのsystem.mdbの情報取得エラー
+        public const int DB_FILESCHECK_SWDDBGETDATAERR = unchecked(0x2C0E0030);   // SWDのsystem.mdbの情報取得データが０
+        public const int DB_FILESCHECK_FILENAMEINTEMPERR = unchecked(0x2C0E0031);   // acssdb名がTempIDEinfoに存在しない
+        public const int DB_FILESCHECK_GETACCDBDATEERR = unchecked(0x2C0E0032);   // acssdb日時の取得エラー
         // </FilesCheck>
 
         // <FilesDelete>
-        public const int DB_FILESDELETE_DLTFOLDERERR = unchecked((int)0x2C0E0039);   // DBファイル削除エラー
+        public const int DB_FILESDELETE_DLTFOLDERERR = unchecked(0x2C0E0039);   // DBファイル削除エラー
         // </FilesDelete>
 
         // <Rename>
-        public const int DB_RENAME_DLTFILEERR = unchecked((int)0x2C0E0049);   // DBファイル削除エラー
-        public const int DB_RENAME_RENAMEERR = unchecked((int)0x2C0E004A);   // 名称変更エラー
+        public const int DB_RENAME_DLTFILEERR = unchecked(0x2C0E0049);   // DBファイル削除エラー
+        public const int DB_RENAME_RENAMEERR = unchecked(0x2C0E004A);   // 名称変更エラー
         // </Rename>
 
         // <TempRemove>
-        public const int DB_TMPREMOVE_DELETETMP = unchecked((int)0x2C0E0059);   // テンポラリDB削除
+        public const int DB_TMPREMOVE_DELETETMP = unchecked(0x2C0E0059);   // テンポラリDB削除
         // </TempRemove>
 
         // <EmpCopy>
-        public const int DB_EMPCOPY_ADDEXIST = unchecked((int)0x2C0E0069);   // AddフォルダにaccdbDBが存在しない
-        public const int DB_EMPCOPY_EMPTYNOTEXIST = unchecked((int)0x2C0E006A);   // 空アクセスDBが存在しない
-        public const int DB_EMPCOPY_FILECOPYERR = unchecked((int)0x2C0E006B);   // 空アクセスDBコピーエラー
+        public const int DB_EMPCOPY_ADDEXIST = unchecked(0x2C0E0069);   // AddフォルダにaccdbDBが存在しない
+        public const int DB_EMPCOPY_EMPTYNOTEXIST = unchecked(0x2C0E006A);   // 空アクセスDBが存在しない
+        public const int DB_EMPCOPY_FILECOPYERR = unchecked(0x2C0E006B);   // 空アクセスDBコピーエラー
         // </EmpCopy>
 
 
         // DB_InsertAccDB
-        public const int DB_INSERT_NOIDEINFOADD = unchecked((int)0x2C0E0079);   // idiinfoaddが存在しない
-        public const int DB_INSERT_SWDDBCONNECTERR = unchecked((int)0x2C0E007A);   // SWDのsystem.mdb接続エラー
-        public const int DB_INSERT_SWDDBGETINFOERR = unchecked((int)0x2C0E007B);   // SWDのsystem.mdbの情報取得エラー
-        public const int DB_INSERT_SWDDBGETDATAERR = unchecked((int)0x2C0E007C);   // SWDのsystem.mdbの情報取得データが０
-        public const int DB_INSERT_NORESOURCECOPY = unchecked((int)0x2C0E007D);   // resourceフォルダコピーなし
-        public const int DB_INSERT_RESOURCECOPYERR = unchecked((int)0x2C0E007E);   // resorceフォルコピーエラー
-        public const int DB_INSERT_DELIDEINFOADDERR = unchecked((int)0x2C0E007F);   // idiinfoaddファイル削除エラー
-        public const int DB_INSERT_DELSWDFOLDERERR = unchecked((int)0x2C0E0080);   // swdフォルダ削除エラー
-        public const int DB_INSERT_ACCDBTYPEERR = unchecked((int)0x2C0E0081);   // accdbファイル名(Type)エラー
-        public const int DB_INSERT_ACCDBDATEERR = unchecked((int)0x2C0E0082);   // accdbファイル日付エラー
-        public const int DB_INSERT_NOINSERTDB = unchecked((int)0x2C0E0083);   // ファイルに有意なDBが存在しない
-        public const int DB_INSERT_DBNAMEFULLWIDTH = unchecked((int)0x2C0E0084);   // ファイル名の全角エラーが存在する
+        public const int DB_INSERT_NOIDEINFOADD = unchecked(0x2C0E0079);   // idiinfoaddが存在しない
+        public const int DB_INSERT_SWDDBCONNECTERR = unchecked(0x2C0E007A);   // SWDのsystem.mdb接続エラー
+        public const int DB_INSERT_SWDDBGETINFOERR = unchecked(0x2C0E007B);   // SWDのsystem.mdbの情報取得エラー
+        public const int DB_INSERT_SWDDBGETDATAERR = unchecked(0x2C0E007C);   // SWDのsystem.mdbの情報取得データが０
+        public const int DB_INSERT_NORESOURCECOPY = unchecked(0x2C0E007D);   // resourceフォルダコピーなし
+        public const int DB_INSERT_RESOURCECOPYERR = unchecked(0x2C0E007E);   // resorceフォルコピーエラー
+        public const int DB_INSERT_DELIDEINFOADDERR = unchecked(0x2C0E007F);   // idiinfoaddファイル削除エラー
+        public const int DB_INSERT_DELSWDFOLDERERR = unchecked(0x2C0E0080);   // swdフォルダ削除エラー
+        public const int DB_INSERT_ACCDBTYPEERR = unchecked(0x2C0E0081);   // accdbファイル名(Type)エラー
+        public const int DB_INSERT_ACCDBDATEERR = unchecked(0x2C0E0082);   // accdbファイル日付エラー
+        public const int DB_INSERT_NOINSERTDB = unchecked(0x2C0E0083);   // ファイルに有意なDBが存在しない
+        public const int DB_INSERT_DBNAMEFULLWIDTH = unchecked(0x2C0E0084);   // ファイル名の全角エラーが存在する
 
         // BKRemove
-        public const int DB_BKREMOVE_DELIDEINFOADDBKERR = unchecked((int)0x2C0E0089);   // IdeInfoAdd_BK削除エラー
-        public const int DB_BKREMOVE_RENAMEBKERR = unchecked((int)0x2C0E008A);   // 名称変更エラー
+        public const int DB_BKREMOVE_DELIDEINFOADDBKERR = unchecked(0x2C0E0089);   // IdeInfoAdd_BK削除エラー
+        public const int DB_BKREMOVE_RENAMEBKERR = unchecked(0x2C0E008A);   // 名称変更エラー
 
         // 装置作成一覧情報追加DB作成時のメッセージID
         public enum DB_MSG_ID
