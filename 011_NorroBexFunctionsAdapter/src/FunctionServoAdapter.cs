@@ -333,8 +333,8 @@ namespace NorroBex.Functions.Adapter
         { 
             //アプリ情報取得
             Data inputPara = (Data)System.Runtime.InteropServices.Marshal.PtrToStructure(new IntPtr(intPtr), typeof(Data));
-            Int32 ret = (Int32)inputPara.number1;
-            Int32 varZero = (Int32)0;
+            Int32 ret = inputPara.number1;
+            Int32 varZero = 0;
             IFunctionServo functionServo = container.Resolve<IFunctionServo>();
             UInt32 result = 0xFFFFFFFF;
             UInt32 axisNumber = 1;
@@ -347,7 +347,7 @@ namespace NorroBex.Functions.Adapter
 
             // The array is sized from prmNum. If the count query failed, prmNum stays 0 and the
             // array is empty.
-            UInt32[] prmIdList = new UInt32[(int)prmNum];
+            UInt32[] prmIdList = new UInt32[prmNum];
 
             if(functionServo.YeGetPrmIdListIF(axisNumber, ref prmIdList) != 1)
             {
