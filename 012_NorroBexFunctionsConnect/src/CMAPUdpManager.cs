@@ -185,7 +185,7 @@ namespace NorroBex.Functions.Connect
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

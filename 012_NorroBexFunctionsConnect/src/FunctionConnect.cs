@@ -212,7 +212,7 @@ namespace NorroBex.Functions.Connect
                     // whose ownership is released after the loop.
                     if(out_axisinfo == null)
                         out_axisinfo = in_axisinfo;
-                    m_OpenCmMgr.CloseCM(in_mpOpenInfo, in_axisinfo, (ComponentInfo.CMDeviceTypeNum)in_cmdevType);
+                    m_OpenCmMgr.CloseCM(in_mpOpenInfo, in_axisinfo, in_cmdevType);
                 }
                 else if (in_devType == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                 {
@@ -253,7 +253,7 @@ namespace NorroBex.Functions.Connect
                 }
                 else
                 {
-                    this.m_OpenCmMgr.ReleaseOwnershipConnection(in_mpOpenInfo,out_axisinfo,(ComponentInfo.CMDeviceTypeNum)in_cmdevType);
+                    this.m_OpenCmMgr.ReleaseOwnershipConnection(in_mpOpenInfo,out_axisinfo, in_cmdevType);
                 }
             }
 
@@ -620,7 +620,7 @@ namespace NorroBex.Functions.Connect
 
 
 
-                dataout.ulOtherCirNo = (uint)ulCirNo;                   //回路番号の結果を格納しておく
+                dataout.ulOtherCirNo = ulCirNo;                   //回路番号の結果を格納しておく
                 dataout.nCyclicSlaves[0] = (uint)lLoop;                 //サーボ局数
                 dataout.nSlaveTypeID[0][0] = 0;
 
@@ -1104,7 +1104,7 @@ namespace NorroBex.Functions.Connect
 
                                         ushort ushoSearchStatusTmp = aryMPSerchStatus[k];
                                         aryMPSerchStatus[k] = aryMPSerchStatus[k - 1];
-                                        aryMPSerchStatus[k - 1] = (ushort)ushoSearchStatusTmp;
+                                        aryMPSerchStatus[k - 1] = ushoSearchStatusTmp;
                                     }
                                 }
                             }
@@ -1416,7 +1416,7 @@ namespace NorroBex.Functions.Connect
                     // A present version of 0 or 0xffff is not compared. For example, a present
                     // version of 0xffff never raises a version warning, whatever the comparison
                     // side holds.
-                    if (in_ulCmdVer != 0 && (UInt32)0xffff != in_ulCmdVer)
+                    if (in_ulCmdVer != 0 && 0xffff != in_ulCmdVer)
                     {
                         if (in_ulCmdVer != in_comparisonInfo[lLoop].version)
                         {
@@ -1545,7 +1545,7 @@ namespace NorroBex.Functions.Connect
                 // The panel flag is read per axis, but after the loop ctrlSVbit holds the value of
                 // the last axis checked. The final choice between PanelServoModelDoesNotMatch and
                 // ServoModelDoesNotMatch depends on that last value.
-                ctrlSVbit = m_funcServo.YeConnectCMCheckPanelFlagIF((UInt32)in_comparisonInfo[lLoop].axis);
+                ctrlSVbit = m_funcServo.YeConnectCMCheckPanelFlagIF(in_comparisonInfo[lLoop].axis);
                 in_presentAxinfo = in_presentInfo[lLoop];
                 in_comparsionAxinfo = in_comparisonInfo[lLoop];
 
@@ -1623,7 +1623,7 @@ namespace NorroBex.Functions.Connect
                                 out_AyYMOF[i] = new EvlavanServoYMOF_INFO();
                             }
                             EvlavanServoAXIS_INFO getYmodListServo = in_comparisonInfo[lLoop];
-                            if (m_funcServo.YeGetYmodListIF(getYmodListServo.servo, getYmodListServo.option, (ushort)0, ref out_AyYMOF) != 0)
+                            if (m_funcServo.YeGetYmodListIF(getYmodListServo.servo, getYmodListServo.option, 0, ref out_AyYMOF) != 0)
                             {
                                 //取得したY型番一覧に設定側のY型番とY仕様番号があるか
                                 for (int i = 0; i < out_AyYMOF.Length; i++)
@@ -2383,7 +2383,7 @@ namespace NorroBex.Functions.Connect
                     }
                 }
                 // Any non-zero result from the broadcast becomes ERR_NOTFIND_MA.
-                if (udpMgr.SendBroadCast(in_adapterList, out_FindInfo) != (int)0)
+                if (udpMgr.SendBroadCast(in_adapterList, out_FindInfo) != 0)
                 {
                     mapRet = MAPErrorCode.ERR_NOTFIND_MA;
                 }

@@ -47,7 +47,7 @@ namespace NorroBex.Functions.Connect
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

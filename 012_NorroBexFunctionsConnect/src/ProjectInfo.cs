@@ -16,7 +16,7 @@ namespace NorroBex.Functions.Connect
         {
             USBDetectInfo = new EvlavanServoDETECT_INFO();
 
-            SearchStatus = (UInt16)0;
+            SearchStatus = 0;
         }
 
         #region ICloneable メンバ
@@ -35,7 +35,7 @@ namespace NorroBex.Functions.Connect
             clone.USBDetectInfo.nID = (UInt16)this.USBDetectInfo.lNodeID;
             clone.SearchStatus = this.SearchStatus;
 
-            return (object)clone;
+            return clone;
         }
 
         #endregion
@@ -52,7 +52,7 @@ namespace NorroBex.Functions.Connect
         {
             this.MpAxisinfo = new EvlavanServoAXIS_INFO();
             this.MpAxisName = new EvlavanServoAXIS_NAME();
-            this.SearchStatus = (UInt16)0;
+            this.SearchStatus = 0;
         }
 
         #region ICloneable メンバ
@@ -69,7 +69,7 @@ namespace NorroBex.Functions.Connect
             clone.StationComment = this.StationComment;
             clone.SearchStatus = this.SearchStatus;
 
-            return (object)clone;
+            return clone;
         }
 
         #endregion
