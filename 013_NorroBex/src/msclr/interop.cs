@@ -58,12 +58,12 @@ internal class NativeAnsiString : msclr.interop.context_node_base, IDisposable
     {
         // Frees through NativeHeap; the pointer is not reset afterward, so a second Dispose frees
         // it again.
-        NativeHeap.Delete((void*)_ptr);
+        NativeHeap.Delete(_ptr);
     }
 
     unsafe void DoCleanupForFinalizer()
     {
-        NativeHeap.Delete((void*)_ptr);
+        NativeHeap.Delete(_ptr);
     }
 
     [HandleProcessCorruptedStateExceptions]
@@ -71,7 +71,7 @@ internal class NativeAnsiString : msclr.interop.context_node_base, IDisposable
     {
         if (A_0)
         {
-            NativeHeap.Delete((void*)_ptr);
+            NativeHeap.Delete(_ptr);
         }
         else
         {
