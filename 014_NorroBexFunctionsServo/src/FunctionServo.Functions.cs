@@ -780,7 +780,7 @@ namespace NorroBex.Functions.Servo
             CopyString(manualFileName, A_2, MANUAL_PATH_LENGTH);
             uint result = Module1.YeGetManualInfo(axisIndex, A_1, manualFileName);
             A_2 = ConvString(manualFileName, MANUAL_PATH_LENGTH);
-            Module1.im((void*)manualFileName);
+            Module1.im(manualFileName);
             return result;
         }
 
@@ -1390,7 +1390,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* info = ToNative(A_2);
             uint result = Module1.YeAnomalyDetectionSaveFlash(axisIndex, A_1, info);
-            Module1.im((void*)info);
+            Module1.im(info);
             return result;
         }
 
@@ -1415,7 +1415,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* info = ToNative(A_2);
             uint result = Module1.YeAnomalyDetectionSaveFlash(axisIndex, A_1, info);
-            Module1.im((void*)info);
+            Module1.im(info);
             return result;
         }
 
@@ -1834,7 +1834,7 @@ namespace NorroBex.Functions.Servo
             CopyString(name, A_3, BUFFER_SIZE);
             uint result = Module1.YeGetNodeModelTypeName(axisIndex, A_1, A_2, name);
             A_3 = ConvString(name, BUFFER_SIZE);
-            Module1.im((void*)name);
+            Module1.im(name);
             return result;
         }
 
@@ -2265,7 +2265,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* condition = ToNative(A_1);
             uint result = Module1.YeAATExSetCondition(axisIndex, condition);
-            Module1.im((void*)condition);
+            Module1.im(condition);
             return result;
         }
 
@@ -2380,7 +2380,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* condition = ToNative(A_1);
             uint result = Module1.YeAdvTune2SetCondition(axisIndex, condition);
-            Module1.im((void*)condition);
+            Module1.im(condition);
             return result;
         }
 
@@ -2405,7 +2405,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* condition = ToNative(A_1);
             uint result = Module1.YeAdvTune2SetConditionMultiTuning(axisIndex, condition, A_2);
-            Module1.im((void*)condition);
+            Module1.im(condition);
             return result;
         }
 
@@ -2770,7 +2770,7 @@ namespace NorroBex.Functions.Servo
             uint result = Module1.YePrgJogGetRefPoints(axisIndex, A_1, sSetting, pPoints, &pOSVal);
             FromNative(pPoints, A_3);
             A_4 = pOSVal;
-            Module1.im((void*)sSetting);
+            Module1.im(sSetting);
             return result;
         }
 
@@ -2797,7 +2797,7 @@ namespace NorroBex.Functions.Servo
             CopyString(pPattern, A_2, BUFFER_SIZE);
             uint result = Module1.YePrgJogGetDrivePattern(axisIndex, A_1, pPattern);
             A_2 = ConvString(pPattern, BUFFER_SIZE);
-            Module1.im((void*)pPattern);
+            Module1.im(pPattern);
             return result;
         }
 
@@ -3157,7 +3157,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* info = ToNative(A_1);
             uint result = Module1.YeTableRunSetCondition(axisIndex, info);
-            Module1.im((void*)info);
+            Module1.im(info);
             return result;
         }
 
@@ -3182,7 +3182,7 @@ namespace NorroBex.Functions.Servo
             ushort axisIndex = (ushort)m_componentService.GetComponent(A_0).GetAxisIndex();
             byte* info = ToNative(A_1);
             uint result = Module1.YeTableRunMakeRefData(axisIndex, info, A_2);
-            Module1.im((void*)info);
+            Module1.im(info);
             return result;
         }
 
@@ -3690,8 +3690,8 @@ namespace NorroBex.Functions.Servo
             ushort pnResult = A_3;
             uint result = Module1.YeMaTraceCheckTraceID(A_0, idInfo1, idInfo2, &pnResult);
             A_3 = pnResult;
-            Module1.im((void*)idInfo1);
-            Module1.im((void*)idInfo2);
+            Module1.im(idInfo1);
+            Module1.im(idInfo2);
             return result;
         }
 
@@ -3721,7 +3721,7 @@ namespace NorroBex.Functions.Servo
             ushort pnConvID = A_3;
             uint result = Module1.YeMaTraceConvertTraceID(axisIndex, A_1, idInfo2, &pnConvID);
             A_3 = pnConvID;
-            Module1.im((void*)idInfo2);
+            Module1.im(idInfo2);
             return result;
         }
 
@@ -4313,7 +4313,7 @@ namespace NorroBex.Functions.Servo
             CopyString(pstrFilePath, A_0, BUFFER_SIZE);
             uint result = Module1.YeRippleSetDumpFilePath(pstrFilePath);
             A_0 = ConvString(pstrFilePath, BUFFER_SIZE);
-            Module1.im((void*)pstrFilePath);
+            Module1.im(pstrFilePath);
             return result;
         }
 
@@ -4496,7 +4496,7 @@ namespace NorroBex.Functions.Servo
             FromNative(dataValue, A_6);
             FromNative(download_data, A_7);
             A_8 = error;
-            Module1.im((void*)name);
+            Module1.im(name);
             return result;
         }
 
@@ -4548,9 +4548,9 @@ namespace NorroBex.Functions.Servo
             FromNative(dataValue, A_6);
             FromNative(upload_data, A_7);
             // The caller gets the file at the size the drive reports (its parsers read the CRC at the end).
-            Array.Resize(ref A_7, Math.Min((int)filesize, A_7.Length));
+            Array.Resize(ref A_7, Math.Min(filesize, A_7.Length));
             A_8 = prosize;
-            Module1.im((void*)name);
+            Module1.im(name);
             return result;
         }
 
@@ -4685,7 +4685,7 @@ namespace NorroBex.Functions.Servo
             {
                 CopyPacked(A_1, A_0, false);
             }
-            Module1.im((void*)A_0);
+            Module1.im(A_0);
         }
 
         //

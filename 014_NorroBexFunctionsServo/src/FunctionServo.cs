@@ -252,8 +252,8 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = modelBuffer[i];
             }
 
-            Module1.delete((void*)generationBuffer, 4u);
-            Module1.delete((void*)modelBuffer, 4u);
+            Module1.delete(generationBuffer, 4u);
+            Module1.delete(modelBuffer, 4u);
             return result;
         }
 
@@ -305,7 +305,7 @@ namespace NorroBex.Functions.Servo
                 A_3[i].lYmodVer = (uint)*(int*)(entry + 8);
             }
 
-            Module1.delete((void*)buffer, 12u);
+            Module1.delete(buffer, 12u);
             return result;
         }
 
@@ -363,7 +363,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -394,7 +394,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -425,7 +425,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -456,7 +456,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -487,7 +487,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -523,7 +523,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 2u);
+            Module1.delete(buffer, 2u);
             return result;
         }
 
@@ -679,7 +679,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -717,7 +717,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -753,7 +753,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -789,7 +789,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -827,7 +827,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -866,7 +866,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -905,7 +905,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -1003,7 +1003,7 @@ namespace NorroBex.Functions.Servo
                 A_3[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -1052,8 +1052,8 @@ namespace NorroBex.Functions.Servo
                 A_2[i] = modelBuffer[i];
             }
 
-            Module1.delete((void*)generationBuffer, 4u);
-            Module1.delete((void*)modelBuffer, 4u);
+            Module1.delete(generationBuffer, 4u);
+            Module1.delete(modelBuffer, 4u);
             return result;
         }
 
@@ -1144,7 +1144,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i].lYmodVer = (uint)*(int*)(entry + 8);
             }
 
-            Module1.delete((void*)buffer, 12u);
+            Module1.delete(buffer, 12u);
             return result;
         }
 
@@ -1189,7 +1189,7 @@ namespace NorroBex.Functions.Servo
                 A_4[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -1920,7 +1920,7 @@ namespace NorroBex.Functions.Servo
                 A_1[i] = buffer[i];
             }
 
-            Module1.delete((void*)buffer, 2u);
+            Module1.delete(buffer, 2u);
             return result;
         }
 
@@ -1963,7 +1963,7 @@ namespace NorroBex.Functions.Servo
                 A_3[i] = buffer[i];
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -2770,7 +2770,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -2820,7 +2820,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -2869,7 +2869,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -2908,7 +2908,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i] = buffer[i];
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3049,7 +3049,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3098,7 +3098,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3137,7 +3137,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i] = buffer[i];
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3207,7 +3207,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3256,7 +3256,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3378,7 +3378,7 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3764,7 +3764,7 @@ namespace NorroBex.Functions.Servo
             {
                 trace[i] = buffer[i];
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -3806,7 +3806,7 @@ namespace NorroBex.Functions.Servo
             A_2.name = ConvString((sbyte*)(option + 20), 50);
             A_2.unit_name = ConvString((sbyte*)(option + 70), 30);
 
-            Module1.delete((void*)ptr, 100u);
+            Module1.delete(ptr, 100u);
             return result;
         }
 
@@ -4004,7 +4004,7 @@ namespace NorroBex.Functions.Servo
             {
                 trace[i] = buffer[i];
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -4114,7 +4114,7 @@ namespace NorroBex.Functions.Servo
             }
             if (buffer != null)
             {
-                Module1.im((void*)buffer);
+                Module1.im(buffer);
             }
             return result;
         }
@@ -4650,7 +4650,7 @@ namespace NorroBex.Functions.Servo
                 info.cDeviceName = ConvString((sbyte*)(entry + 42), 64);
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -4696,8 +4696,8 @@ namespace NorroBex.Functions.Servo
             }
             A_1 = detected;
 
-            Module1.im((void*)buffer);
-            Module1.im((void*)status);
+            Module1.im(buffer);
+            Module1.im(status);
             return result;
         }
 
@@ -4742,7 +4742,7 @@ namespace NorroBex.Functions.Servo
 
             uint result = Module1.YeConnectSelectServo((_tagDETECT_INFO*)buffer);
 
-            Module1.delete((void*)buffer, 724u);
+            Module1.delete(buffer, 724u);
             return result;
         }
 
@@ -4766,7 +4766,7 @@ namespace NorroBex.Functions.Servo
 
             uint result = Module1.YeConnectSelectDummy((_tagAXIS_INFO*)buffer, A_1);
 
-            Module1.delete((void*)buffer, 654u);
+            Module1.delete(buffer, 654u);
             return result;
         }
 
@@ -4801,8 +4801,8 @@ namespace NorroBex.Functions.Servo
             A_1.SlaveAddr = *(uint*)(output + 6);
             A_1.pHandle = *(uint*)(output + 10);
 
-            Module1.delete((void*)input, 14u);
-            Module1.delete((void*)output, 14u);
+            Module1.delete(input, 14u);
+            Module1.delete(output, 14u);
             return result;
         }
 
@@ -4862,8 +4862,8 @@ namespace NorroBex.Functions.Servo
                 A_2.pSlaveAdrs[i] = output[34 + i];
             }
 
-            Module1.delete((void*)input, 351u);
-            Module1.delete((void*)output, 289u);
+            Module1.delete(input, 351u);
+            Module1.delete(output, 289u);
             return result;
         }
 
@@ -4918,10 +4918,10 @@ namespace NorroBex.Functions.Servo
             }
             A_4 = detected;
 
-            Module1.im((void*)address);
-            Module1.im((void*)buffer);
-            Module1.im((void*)names);
-            Module1.im((void*)status);
+            Module1.im(address);
+            Module1.im(buffer);
+            Module1.im(names);
+            Module1.im(status);
             return result;
         }
 
@@ -4941,15 +4941,15 @@ namespace NorroBex.Functions.Servo
         public virtual unsafe uint YeConnectCMSlotScanIF(ref EvlavanServoMP_OPEN_INFO A_0, ref EvlavanServoMP_SLOT_DATA_OUT A_1)
         {
             byte* openInfo = (byte*)Module1.il(66u);
-            byte* buffer = (byte*)Module1.il((uint)_tagMP_SLOT_DATA_OUT.Size);
+            byte* buffer = (byte*)Module1.il(_tagMP_SLOT_DATA_OUT.Size);
             WriteMpOpenInfo(openInfo, A_0);
             CopySlotData(buffer, A_1, true);
 
             uint result = Module1.YeConnectCMSlotScan((_tagMP_OPEN_INFO*)openInfo, (_tagMP_SLOT_DATA_OUT*)buffer);
 
             CopySlotData(buffer, A_1, false);
-            Module1.delete((void*)openInfo, 66u);
-            Module1.im((void*)buffer);
+            Module1.delete(openInfo, 66u);
+            Module1.im(buffer);
             return result;
         }
 
@@ -4969,7 +4969,7 @@ namespace NorroBex.Functions.Servo
         public virtual unsafe uint YeConnectCMSlotScanDummyIF(ref EvlavanServoMP_OPEN_INFO A_0, ref EvlavanServoMP_SLOT_DATA_OUT A_1)
         {
             byte* openInfo = (byte*)Module1.il(66u);
-            byte* buffer = (byte*)Module1.il((uint)_tagMP_SLOT_DATA_OUT.Size);
+            byte* buffer = (byte*)Module1.il(_tagMP_SLOT_DATA_OUT.Size);
             WriteMpOpenInfo(openInfo, A_0);
             // The caller's slave list goes in first; the native side completes it.
             CopySlotData(buffer, A_1, true);
@@ -4977,8 +4977,8 @@ namespace NorroBex.Functions.Servo
             uint result = Module1.YeConnectCMSlotScanDummy((_tagMP_OPEN_INFO*)openInfo, (_tagMP_SLOT_DATA_OUT*)buffer);
 
             CopySlotData(buffer, A_1, false);
-            Module1.delete((void*)openInfo, 66u);
-            Module1.im((void*)buffer);
+            Module1.delete(openInfo, 66u);
+            Module1.im(buffer);
             return result;
         }
 
@@ -4998,7 +4998,7 @@ namespace NorroBex.Functions.Servo
         public virtual unsafe uint YeConnectCMSlotScanHDIF(ref string A_0, ref EvlavanServoMP_SLOT_DATA_OUT A_1)
         {
             sbyte* path = (sbyte*)Module1.il((uint)BUFFER_SIZE);
-            byte* buffer = (byte*)Module1.il((uint)_tagMP_SLOT_DATA_OUT.Size);
+            byte* buffer = (byte*)Module1.il(_tagMP_SLOT_DATA_OUT.Size);
             CopyString(path, A_0, BUFFER_SIZE);
             CopySlotData(buffer, A_1, true);
 
@@ -5006,8 +5006,8 @@ namespace NorroBex.Functions.Servo
 
             A_0 = ConvString(path, BUFFER_SIZE);
             CopySlotData(buffer, A_1, false);
-            Module1.im((void*)path);
-            Module1.im((void*)buffer);
+            Module1.im(path);
+            Module1.im(buffer);
             return result;
         }
 
@@ -5039,7 +5039,7 @@ namespace NorroBex.Functions.Servo
                 }
                 ReadAxisInfo(buffer, A_1);
             }
-            Module1.delete((void*)buffer, 654u);
+            Module1.delete(buffer, 654u);
             return result;
         }
 
@@ -5070,7 +5070,7 @@ namespace NorroBex.Functions.Servo
                 }
                 ReadAxisInfo(buffer, A_1);
             }
-            Module1.delete((void*)buffer, 654u);
+            Module1.delete(buffer, 654u);
             return result;
         }
 
@@ -5091,7 +5091,7 @@ namespace NorroBex.Functions.Servo
 
             uint result = Module1.YeConnectCheckOptionConbiInfo((_tagAXIS_INFO*)buffer);
 
-            Module1.delete((void*)buffer, 654u);
+            Module1.delete(buffer, 654u);
             return result;
         }
 
@@ -5223,7 +5223,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(370u);
             uint result = Module1.YeGetPrmInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMINFO*)buffer);
             ReadPrmInfo(buffer, A_2);
-            Module1.delete((void*)buffer, 370u);
+            Module1.delete(buffer, 370u);
             return result;
         }
 
@@ -5269,7 +5269,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(370u);
             uint result = Module1.YeGetPrmCDOInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMINFO*)buffer);
             ReadPrmInfo(buffer, A_2);
-            Module1.delete((void*)buffer, 370u);
+            Module1.delete(buffer, 370u);
             return result;
         }
 
@@ -5315,7 +5315,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(370u);
             uint result = Module1.YeGetPrmContainerSafetyInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagPRMINFO*)buffer);
             ReadPrmInfo(buffer, A_2);
-            Module1.delete((void*)buffer, 370u);
+            Module1.delete(buffer, 370u);
             return result;
         }
 
@@ -5373,7 +5373,7 @@ namespace NorroBex.Functions.Servo
             A_2.min_on = ConvString((sbyte*)(buffer + 108), 32);
             A_2.initial_value = ConvString((sbyte*)(buffer + 140), 32);
 
-            Module1.delete((void*)buffer, 172u);
+            Module1.delete(buffer, 172u);
             return result;
         }
 
@@ -5426,7 +5426,7 @@ namespace NorroBex.Functions.Servo
             A_2.sv_control_type = *(ushort*)(buffer + 8);
             A_2.script = ConvString((sbyte*)(buffer + 10), 256);
 
-            Module1.delete((void*)buffer, 266u);
+            Module1.delete(buffer, 266u);
             return result;
         }
 
@@ -5492,7 +5492,7 @@ namespace NorroBex.Functions.Servo
                 info.num = *(ushort*)(entry + 72);
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -5559,8 +5559,8 @@ namespace NorroBex.Functions.Servo
                 }
             }
 
-            Module1.im((void*)buffer);
-            Module1.im((void*)elements);
+            Module1.im(buffer);
+            Module1.im(elements);
             return result;
         }
 
@@ -5600,7 +5600,7 @@ namespace NorroBex.Functions.Servo
                 info.description = ConvString((sbyte*)(entry + 4), 64);
             }
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -5630,7 +5630,7 @@ namespace NorroBex.Functions.Servo
             A_2.digit = *(ushort*)(buffer + 4);
             A_2.value = *(ushort*)(buffer + 6);
 
-            Module1.delete((void*)buffer, 8u);
+            Module1.delete(buffer, 8u);
             return result;
         }
 
@@ -5682,7 +5682,7 @@ namespace NorroBex.Functions.Servo
 
             A_6 = (nint)idList;
             A_7 = (nint)valueList;
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -5732,7 +5732,7 @@ namespace NorroBex.Functions.Servo
 
             A_6 = (nint)idList;
             A_7 = (nint)valueList;
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -5802,7 +5802,7 @@ namespace NorroBex.Functions.Servo
             A_2.error = *(uint*)(status + 8);
             A_3 = total;
 
-            Module1.delete((void*)status, 12u);
+            Module1.delete(status, 12u);
             return result;
         }
 
@@ -5929,8 +5929,8 @@ namespace NorroBex.Functions.Servo
 
             A_7 = (nint)idList;
             A_8 = (nint)resultList;
-            Module1.delete((void*)idBuffer, 4u);
-            Module1.im((void*)valueBuffer);
+            Module1.delete(idBuffer, 4u);
+            Module1.im(valueBuffer);
             return result;
         }
 
@@ -5969,7 +5969,7 @@ namespace NorroBex.Functions.Servo
             A_3 = total;
             A_4 = target;
 
-            Module1.delete((void*)status, 12u);
+            Module1.delete(status, 12u);
             return result;
         }
 
@@ -6019,7 +6019,7 @@ namespace NorroBex.Functions.Servo
 
             A_6 = (nint)idList;
             A_7 = (nint)valueList;
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -6053,7 +6053,7 @@ namespace NorroBex.Functions.Servo
             A_2.error = *(uint*)(status + 8);
             A_3 = total;
 
-            Module1.delete((void*)status, 12u);
+            Module1.delete(status, 12u);
             return result;
         }
 
@@ -6106,7 +6106,7 @@ namespace NorroBex.Functions.Servo
             A_1.error = *(uint*)(status + 8);
             A_2 = target;
 
-            Module1.delete((void*)status, 12u);
+            Module1.delete(status, 12u);
             return result;
         }
 
@@ -6178,7 +6178,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(102u);
             uint result = Module1.YeUserPrmGetAddGroupInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagUSER_PRM_GPINFO*)buffer);
             ReadUserPrmGroup(buffer, A_2);
-            Module1.delete((void*)buffer, 102u);
+            Module1.delete(buffer, 102u);
             return result;
         }
 
@@ -6203,7 +6203,7 @@ namespace NorroBex.Functions.Servo
             {
                 ReadUserPrmGroup(buffer + i * 102, A_1[i] ?? (A_1[i] = new EvlavanServoUSER_PRM_GPINFO()));
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6300,14 +6300,14 @@ namespace NorroBex.Functions.Servo
         //     [System.UInt32]
         public virtual unsafe uint YeGetRefUnitParamInfoIF(uint A_0, ushort A_1, uint A_2, uint A_3, ref EvlavanServoPRMINFO[] A_4)
         {
-            uint count = Math.Max((uint)A_1, (uint)A_4.Length);
+            uint count = Math.Max(A_1, (uint)A_4.Length);
             byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 370u);
             uint result = Module1.YeGetRefUnitParamInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, (_tagPRMINFO*)buffer);
             for (int i = 0; i < A_4.Length && i < A_1; i++)
             {
                 ReadPrmInfo(buffer + i * 370, A_4[i] ?? (A_4[i] = new EvlavanServoPRMINFO()));
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6362,8 +6362,8 @@ namespace NorroBex.Functions.Servo
         //     [System.UInt32]
         private unsafe uint YeSafetyOptionSetPrmValue(uint A_0, ushort A_1, ushort A_2, ref uint[] A_3, ref EvlavanServoPRMVALUEINFO[] A_4, ref nint A_5, ref nint A_6)
         {
-            uint* idBuffer = (uint*)Module1.il(Math.Max((uint)A_2, 1u) << 2);
-            byte* valueBuffer = (byte*)Module1.il(Math.Max((uint)A_2, 1u) * 6u);
+            uint* idBuffer = (uint*)Module1.il(Math.Max(A_2, 1u) << 2);
+            byte* valueBuffer = (byte*)Module1.il(Math.Max(A_2, 1u) * 6u);
             // Exactly A_2 entries are passed; both arrays hold that many, as the caller sized them
             // from the same count.
             for (int i = 0; i < A_2; i++)
@@ -6380,8 +6380,8 @@ namespace NorroBex.Functions.Servo
 
             A_5 = (nint)idList;
             A_6 = (nint)resultList;
-            Module1.delete((void*)idBuffer, 4u);
-            Module1.im((void*)valueBuffer);
+            Module1.delete(idBuffer, 4u);
+            Module1.im(valueBuffer);
             return result;
         }
 
@@ -6412,7 +6412,7 @@ namespace NorroBex.Functions.Servo
             A_1.error = *(uint*)(status + 8);
             A_2 = total;
 
-            Module1.delete((void*)status, 12u);
+            Module1.delete(status, 12u);
             return result;
         }
 
@@ -6527,7 +6527,7 @@ namespace NorroBex.Functions.Servo
         {
             // A group entry is 8 bytes: the action at 0, the axis index at 2 and the monitor ID
             // at 4. At most A_1 entries of the array are passed.
-            ushort count = (ushort)Math.Min((int)A_1, A_2.Length);
+            ushort count = (ushort)Math.Min(A_1, A_2.Length);
             byte* buffer = (byte*)Module1.il(Math.Max(count, (ushort)1) * 8u);
             for (int i = 0; i < count; i++)
             {
@@ -6539,7 +6539,7 @@ namespace NorroBex.Functions.Servo
 
             uint result = Module1.YeAddMonitorGroup(A_0, count, (_tagGROUPINFO*)buffer);
 
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6615,7 +6615,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(400u);
             uint result = Module1.YeGetMonitorInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagMONINFO*)buffer);
             ReadMonInfo(buffer, A_2);
-            Module1.delete((void*)buffer, 400u);
+            Module1.delete(buffer, 400u);
             return result;
         }
 
@@ -6667,7 +6667,7 @@ namespace NorroBex.Functions.Servo
             {
                 CopyMonitorSetting(buffer + i * 82, A_2[i] ?? (A_2[i] = new EvlavanServoMONITORSETTING()), false);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6695,7 +6695,7 @@ namespace NorroBex.Functions.Servo
             {
                 CopyMonitorSetting(buffer + i * 82, A_2[i] ?? (A_2[i] = new EvlavanServoMONITORSETTING()), false);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6723,7 +6723,7 @@ namespace NorroBex.Functions.Servo
             {
                 CopyMonitorSetting(buffer + i * 82, A_2[i] ?? (A_2[i] = new EvlavanServoMONITORSETTING()), false);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6755,7 +6755,7 @@ namespace NorroBex.Functions.Servo
                 CopyMonitorSetting(buffer + i * 82, A_3[i], true);
             }
             uint result = Module1.YeSetMonitorSetting((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, count, (_tagMONITORSETTING*)buffer);
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6783,7 +6783,7 @@ namespace NorroBex.Functions.Servo
             A_2.id = *(uint*)buffer;
             A_2.value = *(int*)(buffer + 4);
             A_2.str = ConvString((sbyte*)(buffer + 8), 64);
-            Module1.delete((void*)buffer, 72u);
+            Module1.delete(buffer, 72u);
             return result;
         }
 
@@ -6842,7 +6842,7 @@ namespace NorroBex.Functions.Servo
                 info.figure = *(ushort*)(entry + 6);
                 info.value = *(ushort*)(entry + 8);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6876,7 +6876,7 @@ namespace NorroBex.Functions.Servo
                 status.execute_status = *(uint*)(entry + 4);
                 status.error = *(uint*)(entry + 8);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6931,14 +6931,14 @@ namespace NorroBex.Functions.Servo
         //     [System.UInt32]
         public virtual unsafe uint YeGetRefUnitMonitorInfoIF(uint A_0, ushort A_1, uint A_2, uint A_3, ref EvlavanServoMONINFO[] A_4)
         {
-            uint count = Math.Max((uint)A_1, (uint)A_4.Length);
+            uint count = Math.Max(A_1, (uint)A_4.Length);
             byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 400u);
             uint result = Module1.YeGetRefUnitMonitorInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, A_3, (_tagMONINFO*)buffer);
             for (int i = 0; i < A_4.Length && i < A_1; i++)
             {
                 ReadMonInfo(buffer + i * 400, A_4[i] ?? (A_4[i] = new EvlavanServoMONINFO()));
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -6962,7 +6962,7 @@ namespace NorroBex.Functions.Servo
             A_1.data = *(uint*)status;
             A_1.execute_status = *(uint*)(status + 4);
             A_1.error = *(uint*)(status + 8);
-            Module1.delete((void*)status, 12u);
+            Module1.delete(status, 12u);
             return result;
         }
 
@@ -6987,7 +6987,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(216u);
             uint result = Module1.YeGetAlarmInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagALARMINFO*)buffer);
             ReadAlarmInfo(buffer, A_2);
-            Module1.delete((void*)buffer, 216u);
+            Module1.delete(buffer, 216u);
             return result;
         }
 
@@ -7012,7 +7012,7 @@ namespace NorroBex.Functions.Servo
             byte* buffer = (byte*)Module1.il(216u);
             uint result = Module1.YeGetAlarmInfoData((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagALARMINFO*)buffer);
             ReadAlarmInfo(buffer, A_2);
-            Module1.delete((void*)buffer, 216u);
+            Module1.delete(buffer, 216u);
             return result;
         }
 
@@ -7058,7 +7058,7 @@ namespace NorroBex.Functions.Servo
             sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
             uint result = Module1.YeGetProductName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, buffer, BUFFER_SIZE);
             A_2 = ConvString(buffer, BUFFER_SIZE);
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -7139,8 +7139,8 @@ namespace NorroBex.Functions.Servo
             A_3 = ConvString(name, 64);
             A_4 = ConvString(comment, 128);
             A_5 = position;
-            Module1.im((void*)name);
-            Module1.im((void*)comment);
+            Module1.im(name);
+            Module1.im(comment);
             return result;
         }
 
@@ -7244,7 +7244,7 @@ namespace NorroBex.Functions.Servo
                 info.capacity = *(uint*)(entry + 36);
                 info.symbol_str = ConvString((sbyte*)(entry + 40), 16);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -7337,7 +7337,7 @@ namespace NorroBex.Functions.Servo
             uint result = Module1.YeGetAxisName((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), buffer, 64, &extended);
             A_1 = ConvString(buffer, 64);
             A_2 = extended != 0;
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -7443,9 +7443,9 @@ namespace NorroBex.Functions.Servo
             ReadOptionModules(cm, A_0);
             ReadOptionModules(sf, A_1);
             ReadOptionModules(fb, A_2);
-            Module1.im((void*)cm);
-            Module1.im((void*)sf);
-            Module1.im((void*)fb);
+            Module1.im(cm);
+            Module1.im(sf);
+            Module1.im(fb);
             return result;
         }
 
@@ -7494,7 +7494,7 @@ namespace NorroBex.Functions.Servo
             sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
             uint result = Module1.YeGetOptionCardName(A_0, A_1, buffer, BUFFER_SIZE);
             A_2 = ConvString(buffer, BUFFER_SIZE);
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -7551,7 +7551,7 @@ namespace NorroBex.Functions.Servo
                 info.strSrvIFName = ConvString((sbyte*)(entry + 278), 64);
                 info.strSrvImageFile = ConvString((sbyte*)(entry + 342), 128);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -7573,7 +7573,7 @@ namespace NorroBex.Functions.Servo
             sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
             uint result = Module1.YeGetMotorImageName(A_0, buffer, BUFFER_SIZE);
             A_1 = ConvString(buffer, BUFFER_SIZE);
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -7642,7 +7642,7 @@ namespace NorroBex.Functions.Servo
             A_1.nServoYmodClass = *(ushort*)(buffer + 32);
             A_1.nBtoFlag = *(ushort*)(buffer + 34);
             A_1.szServoBtoNo = ConvString((sbyte*)(buffer + 36), 32);
-            Module1.delete((void*)buffer, 68u);
+            Module1.delete(buffer, 68u);
             return result;
         }
 
@@ -7968,7 +7968,7 @@ namespace NorroBex.Functions.Servo
                 info.group = (ushort)values[6];
                 info.mode = values[7];
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8006,7 +8006,7 @@ namespace NorroBex.Functions.Servo
                 info.group = (ushort)values[6];
                 info.mode = values[7];
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8039,7 +8039,7 @@ namespace NorroBex.Functions.Servo
                 info.group = *(ushort*)(entry + 88);
                 info.mode = *(uint*)(entry + 90);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8072,7 +8072,7 @@ namespace NorroBex.Functions.Servo
                 info.group = *(ushort*)(entry + 88);
                 info.mode = *(uint*)(entry + 90);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8110,7 +8110,7 @@ namespace NorroBex.Functions.Servo
                 info.value = *(uint*)entry;
                 info.description = ConvString((sbyte*)(entry + 4), 64);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8139,7 +8139,7 @@ namespace NorroBex.Functions.Servo
             A_2.func_no = *(ushort*)buffer;
             A_2.extension = ConvString((sbyte*)(buffer + 2), 32);
             A_2.extension_name = ConvString((sbyte*)(buffer + 34), 64);
-            Module1.delete((void*)buffer, 98u);
+            Module1.delete(buffer, 98u);
             return result;
         }
 
@@ -8168,8 +8168,8 @@ namespace NorroBex.Functions.Servo
             A_2.func_no = *(ushort*)buffer;
             A_2.extension = ConvString((sbyte*)(buffer + 2), 32);
             A_2.extension_name = ConvString((sbyte*)(buffer + 34), 64);
-            Module1.im((void*)extension);
-            Module1.delete((void*)buffer, 98u);
+            Module1.im(extension);
+            Module1.delete(buffer, 98u);
             return result;
         }
 
@@ -8227,7 +8227,7 @@ namespace NorroBex.Functions.Servo
             A_3.effective_timing = *(ushort*)(buffer + 276);
             A_3.fixed_id = *(uint*)(buffer + 278);
             A_3.help_id = *(int*)(buffer + 282);
-            Module1.delete((void*)buffer, 286u);
+            Module1.delete(buffer, 286u);
             return result;
         }
 
@@ -8257,7 +8257,7 @@ namespace NorroBex.Functions.Servo
             uint result = Module1.YeGetTableEditLabelInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, (_tagTableEditLabelINFO*)buffer);
             A_3.label_id = *(uint*)buffer;
             A_3.label = ConvString((sbyte*)(buffer + 4), 128);
-            Module1.delete((void*)buffer, 132u);
+            Module1.delete(buffer, 132u);
             return result;
         }
 
@@ -8307,7 +8307,7 @@ namespace NorroBex.Functions.Servo
                 info.dbfilename = ConvString((sbyte*)(entry + 80), 128);
                 A_5.Add(info);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8341,7 +8341,7 @@ namespace NorroBex.Functions.Servo
             A_3.first_axis_start_addr = buffer[2];
             A_3.first_axis_size = buffer[3];
             A_3.axis_offset = buffer[4];
-            Module1.delete((void*)buffer, 20u);
+            Module1.delete(buffer, 20u);
             return result;
         }
 
@@ -8421,7 +8421,7 @@ namespace NorroBex.Functions.Servo
                 A_2[i].success = *(ushort*)(entry + 8);
                 A_2[i].value = *(uint*)(entry + 10);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
 
             // The cells are all done in one pass, so the progress notice carries every result,
             // with the last cell's address as the one being processed, and the end notice follows.
@@ -8523,7 +8523,7 @@ namespace NorroBex.Functions.Servo
         {
             // An entry is 212 bytes: the function ID at 0, the number at 4, a 64-byte name at 6,
             // a 128-byte detail at 70, the category at 198 and five ushort flags from 202.
-            uint count = Math.Max((uint)A_1, (uint)A_2.Length);
+            uint count = Math.Max(A_1, (uint)A_2.Length);
             byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 212u);
             uint result = Module1.YeGetDynamicMenuInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagDynamicMenuInfo*)buffer);
             for (int i = 0; i < A_2.Length && i < A_1; i++)
@@ -8541,7 +8541,7 @@ namespace NorroBex.Functions.Servo
                 info.online_use = *(ushort*)(entry + 208);
                 info.offline_use = *(ushort*)(entry + 210);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8576,7 +8576,7 @@ namespace NorroBex.Functions.Servo
                 pwm.SlotNo = *(ushort*)(buffer + 20 + i * 4);
                 pwm.SlotCapacity = *(ushort*)(buffer + 22 + i * 4);
             }
-            Module1.delete((void*)buffer, 84u);
+            Module1.delete(buffer, 84u);
             return result;
         }
 
@@ -8626,7 +8626,7 @@ namespace NorroBex.Functions.Servo
             uint result = Module1.YeSettingStatCheck((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, (_tagSETTING_STAT*)buffer);
             A_2.stat = buffer[0];
             A_2.num = buffer[1];
-            Module1.delete((void*)buffer, 4u);
+            Module1.delete(buffer, 4u);
             return result;
         }
 
@@ -8652,7 +8652,7 @@ namespace NorroBex.Functions.Servo
         public virtual unsafe uint YeSettingStatGetInfoIF(uint A_0, uint A_1, ushort A_2, ref EvlavanServoSETTING_STAT_INFO[] A_3)
         {
             // An entry is 8 bytes: the parameter ID at 0, the digit at 4 and the value at 6.
-            uint count = Math.Max((uint)A_2, (uint)A_3.Length);
+            uint count = Math.Max(A_2, (uint)A_3.Length);
             byte* buffer = (byte*)Module1.il(Math.Max(count, 1u) * 8u);
             uint result = Module1.YeSettingStatGetInfo((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, (_tagNIBBLEPRM_INFO*)buffer);
             for (int i = 0; i < A_3.Length && i < A_2; i++)
@@ -8663,7 +8663,7 @@ namespace NorroBex.Functions.Servo
                 info.digit = *(ushort*)(entry + 4);
                 info.value = *(ushort*)(entry + 6);
             }
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
 
@@ -8691,7 +8691,7 @@ namespace NorroBex.Functions.Servo
             sbyte* buffer = (sbyte*)Module1.il((uint)BUFFER_SIZE);
             uint result = Module1.YeSettingStatGetMessage((ushort)m_componentService.GetComponent(A_0).GetAxisIndex(), A_1, A_2, buffer, BUFFER_SIZE);
             A_3 = ConvString(buffer, BUFFER_SIZE);
-            Module1.im((void*)buffer);
+            Module1.im(buffer);
             return result;
         }
     }
