@@ -12,21 +12,21 @@ namespace NorroBex.Infrastructure
         OK	                        = 0x00000000,
         // The parts name the success value also so:
         NONE = OK, NoError = OK, Success = OK, MP_SUCCESS = OK, MAP_SUCCESS = OK,
-        ERR_INVALID_PRM	            = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0001),
-        ERR_NOTCONNECT_MA	        = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0002),
-        ERR_NOTHING_NETWORKADPTER	= ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0003),
-        ERR_INVALID_NETWORKADPTER	= ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0004),
-        ERR_INVALID_PORTINFODAT	    = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0005),
-        ERR_INVALID_ETHNETPORT	    = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0006),
-        ERR_NOTFIND_MA	            = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0007),
-        ERR_FAIL_CONNECT	        = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0008),
-        ERR_FAIL_DISCONNECT	        = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x0009),
-        ERR_FAIL_REGISTER_READ	    = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x000A),
-        ERR_FAIL_REGISTER_WRITE	    = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x000B),
-        ERR_FAIL_LOADCTL	        = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x000C),
-        ERR_FAIL_CPUCTL	            = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x000D),
-        ERR_CANCEL_SETADPTERIP      = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x000E),
-	    ERR_TMOT_STARTUP_CMSVR	    = ((ulong)MAPErrorCodeID.ERR_BASE_APPE | 0x000F)
+        ERR_INVALID_PRM	            = (MAPErrorCodeID.ERR_BASE_APPE | 0x0001),
+        ERR_NOTCONNECT_MA	        = (MAPErrorCodeID.ERR_BASE_APPE | 0x0002),
+        ERR_NOTHING_NETWORKADPTER	= (MAPErrorCodeID.ERR_BASE_APPE | 0x0003),
+        ERR_INVALID_NETWORKADPTER	= (MAPErrorCodeID.ERR_BASE_APPE | 0x0004),
+        ERR_INVALID_PORTINFODAT	    = (MAPErrorCodeID.ERR_BASE_APPE | 0x0005),
+        ERR_INVALID_ETHNETPORT	    = (MAPErrorCodeID.ERR_BASE_APPE | 0x0006),
+        ERR_NOTFIND_MA	            = (MAPErrorCodeID.ERR_BASE_APPE | 0x0007),
+        ERR_FAIL_CONNECT	        = (MAPErrorCodeID.ERR_BASE_APPE | 0x0008),
+        ERR_FAIL_DISCONNECT	        = (MAPErrorCodeID.ERR_BASE_APPE | 0x0009),
+        ERR_FAIL_REGISTER_READ	    = (MAPErrorCodeID.ERR_BASE_APPE | 0x000A),
+        ERR_FAIL_REGISTER_WRITE	    = (MAPErrorCodeID.ERR_BASE_APPE | 0x000B),
+        ERR_FAIL_LOADCTL	        = (MAPErrorCodeID.ERR_BASE_APPE | 0x000C),
+        ERR_FAIL_CPUCTL	            = (MAPErrorCodeID.ERR_BASE_APPE | 0x000D),
+        ERR_CANCEL_SETADPTERIP      = (MAPErrorCodeID.ERR_BASE_APPE | 0x000E),
+	    ERR_TMOT_STARTUP_CMSVR	    = (MAPErrorCodeID.ERR_BASE_APPE | 0x000F)
     }
 
     /// <summary>

@@ -60,7 +60,7 @@ namespace NorroBex.Infrastructure.Controls
             {
                 return MessageBox.Show(msg, title, btn, icon, defaultBtn);
             }
-            return (DialogResult)window.Dispatcher.Invoke(new System.Func<DialogResult>(() =>
+            return window.Dispatcher.Invoke(new System.Func<DialogResult>(() =>
                 MessageBox.Show(new WpfConvertWin32Window(window), msg, title, btn, icon, defaultBtn)));
         }
 

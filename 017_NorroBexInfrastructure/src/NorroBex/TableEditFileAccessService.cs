@@ -607,7 +607,7 @@ namespace NorroBex
 
             setData = "SpecVersion";                        //項目名
             setData += ",";                                 //セパレータ
-            setData += (System.UInt16)data.ServoInfo.spec_ver;//RSISPEC
+            setData += data.ServoInfo.spec_ver;//RSISPEC
             writer.WriteLine(setData);
 
             setData = "AXIS-NUM";                    //項目名

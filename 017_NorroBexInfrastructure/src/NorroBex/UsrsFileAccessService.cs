@@ -20,15 +20,15 @@ namespace NorroBex
         /// <summary>
         /// OPTION CARD ID （65533 : B_NONE1）
         /// </summary>
-        private const UInt32 DEF_OPTIONID = (UInt32)65533;
+        private const UInt32 DEF_OPTIONID = 65533;
         /// <summary>
         /// OPTION CARD ID （65535 : B_NONE）
         /// </summary>
-        private const UInt32 DEF_OPTIONCARD_NONE = (UInt32)65535;
+        private const UInt32 DEF_OPTIONCARD_NONE = 65535;
         /// <summary>
         /// SVA_SGD7建設中対応（SGD7C )
         /// </summary>
-        private const UInt32 SERVOID_SGD7C = (UInt32)120;
+        private const UInt32 SERVOID_SGD7C = 120;
 
         /// <summary>
         /// Constructor

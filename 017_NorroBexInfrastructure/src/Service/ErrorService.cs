@@ -179,7 +179,7 @@ namespace NorroBex.Infrastructure.Service
 
             // Communication status codes live in the 0x31000000 range. Example: a status value of
             // 5 gives 0x31000005. ShowCommStatusError must build codes the same way.
-            error = (uint)0x31000000 + (uint)status;
+            error = 0x31000000 + (uint)status;
 
             SetError(id, error);
         }
