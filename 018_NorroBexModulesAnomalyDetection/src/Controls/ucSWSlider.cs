@@ -33,7 +33,7 @@ namespace NorroBex.Modules.AnomalyDetection.Controls
             if (Sld != null)
             {
                 // マウスホイールの回転幅から、スライダーの値を設定
-                Sld.Value = Sld.Value + (Sld.SmallChange * (double)e.Delta / 120);
+                Sld.Value = Sld.Value + (Sld.SmallChange * e.Delta / 120);
             }
 
             // ScrollViewer にマウスホイールの操作を渡さない

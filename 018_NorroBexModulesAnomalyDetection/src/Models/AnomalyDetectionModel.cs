@@ -579,7 +579,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                     {
                         // Runs only for a drive reached over USB, after both reset steps have
                         // succeeded: the restarted drive is looked up on USB again.
-                        _functionServo.YeConnectUSBDeviceUpdateIF((ushort)0); // USB or eScope
+                        _functionServo.YeConnectUSBDeviceUpdateIF(0); // USB or eScope
                     }
                     ret = true;
                 }
@@ -1380,7 +1380,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             var monstatus = new EvlavanServoMONITOR_STATUS();
 
             // 最新のトレースデータ転送 処理実施
-            if (_functionServo.YeAnomalyDetectionTransferTraceDataIF(compId, (ushort)1) != 1)
+            if (_functionServo.YeAnomalyDetectionTransferTraceDataIF(compId, 1) != 1)
             {
                 if (bDispErr)
                 {
@@ -1452,14 +1452,14 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             ushort traceTypeNum = 0;
 
             // アサイン可能トレース別（アナログ，デジタル）数取得
-            if (_functionServo.YeAnomalyDetectionGetTraceTypeNumberIF(compId, (ushort)1, ref traceTypeNum) == 1)
+            if (_functionServo.YeAnomalyDetectionGetTraceTypeNumberIF(compId, 1, ref traceTypeNum) == 1)
             {
                 // An array of traceTypeNum prefilled instances is passed to the list call. A count
                 // of 0 yields an empty list.
                 EvlavanServoTRACEANALOGTYPE[] analogInfo = new EvlavanServoTRACEANALOGTYPE[traceTypeNum];
                 for (int i = 0; i < traceTypeNum; i++) analogInfo[i] = new EvlavanServoTRACEANALOGTYPE();
                 // アサイン可能トレース別（アナログ，デジタル）毎の種類一覧取得
-                if (_functionServo.YeAnomalyDetectionGetTraceTypeListIF(compId, (ushort)1, ref analogInfo) == 1)
+                if (_functionServo.YeAnomalyDetectionGetTraceTypeListIF(compId, 1, ref analogInfo) == 1)
                 {
                     // The list is replaced only on full success. On failure, the previous axis's
                     // entries remain.
@@ -1482,12 +1482,12 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             ushort traceTypeNum = 0;
 
             // アサイン可能トレース別（アナログ，デジタル）数取得
-            if (_functionServo.YeAnomalyDetectionGetIOTraceTypeNumberIF(compId, (ushort)1, ref traceTypeNum) == 1)
+            if (_functionServo.YeAnomalyDetectionGetIOTraceTypeNumberIF(compId, 1, ref traceTypeNum) == 1)
             {
                 EvlavanServoTRACEIOTYPE[] ioInfo = new EvlavanServoTRACEIOTYPE[traceTypeNum];
                 for (int i = 0; i < traceTypeNum; i++) ioInfo[i] = new EvlavanServoTRACEIOTYPE();
                 // アサイン可能トレース別（アナログ，デジタル）毎の種類一覧取得
-                if (_functionServo.YeAnomalyDetectionGetIOTraceTypeListIF(compId, (ushort)1, ref ioInfo) == 1)
+                if (_functionServo.YeAnomalyDetectionGetIOTraceTypeListIF(compId, 1, ref ioInfo) == 1)
                 {
                     m_IOInfoList.Clear();
                     m_IOInfoList = ioInfo.ToList().ToList();
@@ -1761,8 +1761,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             {
                 if (_functionServo.YeGetPrmValueBatchIF(compId,
                     IDM_SIGMA_ANOMALYDETECTION,       // ファンクション識別番号（処理ID）
-                                              (ushort)0,              // 履歴番号
-                                              (ushort)0, //0xffff/0,       // パラメータ番号 or スロット番号
+                                              0,              // 履歴番号
+                                              0, //0xffff/0,       // パラメータ番号 or スロット番号
                                               (ushort)Cnt,            // リクエストエレメント数
                                               ref AP_ParamIDList,     // ParamID配列~~
                                               ref AP_OldValue,        // 変更前も（使わず
@@ -1896,9 +1896,9 @@ namespace NorroBex.Modules.AnomalyDetection.Models
 
                 if (_functionServo.YeSetPrmValueBatchIF(compId,
                     IDM_SIGMA_ANOMALYDETECTION, // ファンクション識別番号（処理ID）
-                                              (ushort)0,        // 履歴番号
-                                              (ushort)0,        // パラメータ番号 or スロット番号
-                                              (ushort)cnt,      // リクエストエレメント数
+                                              0,        // 履歴番号
+                                              0,        // パラメータ番号 or スロット番号
+                                              cnt,      // リクエストエレメント数
                                               ref AP_ParamIDList,  // ParamID配列                要求リストの　ParamIDリスト
                                               ref WriteValue,      // 新パラメータ値             新値のリスト
                                               ref AP_OldValue,     // 変更前も（使わず
@@ -2031,7 +2031,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             // Extracts one 4-bit digit of the raw parameter value; nibbleInfo.digit picks which
             // digit, counted from the least significant. Example: rawValue 0x1234 with digit 2
             // gives (0x1234 >> 8) & 0xF = 2. The result is always 0 to 15.
-            value = (ushort)(rawValue >> nibbleInfo.digit * 4 & (uint)0xF);
+            value = (ushort)(rawValue >> nibbleInfo.digit * 4 & 0xF);
             retflg = true;
 
             return retflg;
@@ -2184,7 +2184,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                 return retflg;
             }
 
-            value = (ushort)(rawValue >> nibbleInfo.digit * 4 & (uint)0xF);
+            value = (ushort)(rawValue >> nibbleInfo.digit * 4 & 0xF);
             retflg = true;
 
             return retflg;

@@ -1374,7 +1374,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                                 {
                                     // Content is compared against this view instance to find the
                                     // floating window that hosts it.
-                                    if (((Xceed.Wpf.AvalonDock.Layout.LayoutContent)anchorable).Content.Equals(this.m_mainView))
+                                    if (anchorable.Content.Equals(this.m_mainView))
                                     {
                                         parent = floatingwindow;
                                     }
@@ -2146,7 +2146,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 {
                     for (int i = 0; i < num; i++)
                     {
-                        int elemCount = (int)nibbleinfo[i].num;
+                        int elemCount = nibbleinfo[i].num;
                         // num from the base call sizes the element array. A count of 0 gives an
                         // empty array.
                         nibbleinfo[i].nibble = new EvlavanServoNIBBLE_ELEM[nibbleinfo[i].num];

@@ -475,7 +475,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         /// <returns></returns>
         private int ReConvertTriLeve(EvlavanServoTRACEANALOGTYPE prm, int iVal)
         {
-            double returnVal = (double)iVal;
+            double returnVal = iVal;
 
             switch (prm.conversion_type)
             {
@@ -507,7 +507,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     break;
                 case 11:
                     // Torque against 15000 full scale, e.g. 7500 with max 300 → 150.
-                    returnVal = iVal / 15000d * (double)m_lMAXTRQC;
+                    returnVal = iVal / 15000d * m_lMAXTRQC;
                     break;
                 case 16:
                     GetReCondition(iVal, 18, 16384d, ref returnVal);
@@ -814,7 +814,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                             // 文字列ニブル情報を取得（数値配列）
                             for (int i = 0; i < num; i++)
                             {
-                                int numCount = (int)nibbleinfo[i].num;
+                                int numCount = nibbleinfo[i].num;
                                 nibbleinfo[i].nibble = new EvlavanServoNIBBLE_ELEM[nibbleinfo[i].num];
                                 for (int j = 0; j < numCount; j++)
                                 {

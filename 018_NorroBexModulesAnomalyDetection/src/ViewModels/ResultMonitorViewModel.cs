@@ -1484,7 +1484,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         private void InitChart()
         {
             // X Axis
-            Axis wrkX_Axis = ((C1Chart)Chart).View.AxisX;
+            Axis wrkX_Axis = Chart.View.AxisX;
             wrkX_Axis.AutoMin = false;
             wrkX_Axis.AutoMax = false;
             wrkX_Axis.Min = 0;
@@ -1520,7 +1520,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             m_X_Data = wrkX_Axis_Data;
 
             //Y > Base
-            Axis wrkY_Axis = ((C1Chart)Chart).View.AxisY;
+            Axis wrkY_Axis = Chart.View.AxisY;
             wrkY_Axis.AutoMin = false;
             wrkY_Axis.AutoMax = false;
             wrkY_Axis.Min = Y_MIN_BASE;
@@ -2369,7 +2369,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     // is dropped. Example: period 1 and time 125 give 125 * 1024 / 1000 = 128 (not
                     // 128.0 exactly from 128000 / 1000), and each point is 128 / 1024 = 0.125
                     // apart.
-                    xAxisList.Add((double)iPoint * (double)(m_Head_data.sampling_period * m_Head_data.sampling_time * m_RegistSettingPoint / 1000) / m_RegistSettingPoint);
+                    xAxisList.Add(iPoint * (double)(m_Head_data.sampling_period * m_Head_data.sampling_time * m_RegistSettingPoint / 1000) / m_RegistSettingPoint);
                     // Judgment levels are stored multiplied by 100. 350 plots as 3.5, which is a
                     // flat line on the CH3 axis.
                     data3List.Add((double)(m_JudgmentLevel1 / 100.0));
@@ -2551,7 +2551,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 //X軸最大開設位置
                 if ((m_X_Base.Max != wrkInitInterval) || (m_InitState))
                 {
-                    m_X_Base.Max = (double)wrkInitInterval;
+                    m_X_Base.Max = wrkInitInterval;
                     m_X_Base.MajorUnit = m_X_Base.Max / 5.0;
                     m_X_Base.MinorUnit = m_X_Base.MajorUnit / 2.0;
                     // m_BackupXUnit is the one-fifth unit for the full span, and SetRangeX scales
@@ -2625,7 +2625,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     break;
                 case 11:
                     // Code 11 uses 15000 as full scale against the same maximum.
-                    fBase = (double)iVal / 15000.0 * m_lMAXTRQC;
+                    fBase = iVal / 15000.0 * m_lMAXTRQC;
                     break;
                 case 16:
                     GetReConditionDouble(iVal, 18, 16384.0, ref fBase);
@@ -2637,22 +2637,22 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     GetReConditionDouble(iVal, 19, 10000, ref fBase);
                     break;
                 case 10:
-                    fBase = (double)iVal / 16384.0 * 360.0;
+                    fBase = iVal / 16384.0 * 360.0;
                     break;
                 case 110:
-                    fBase = (double)iVal / 65536.0 * 360.0;
+                    fBase = iVal / 65536.0 * 360.0;
                     break;
                 case 12:
-                    fBase = (double)iVal * 10.0;
+                    fBase = iVal * 10.0;
                     break;
                 case 13:
-                    fBase = (double)iVal / 4096.0;
+                    fBase = iVal / 4096.0;
                     break;
                 case 14:  // 電流センサフィードバック、パワーフィードバック
-                    fBase = (double)iVal / 2048.0 * 100.0;
+                    fBase = iVal / 2048.0 * 100.0;
                     break;
                 case 114:  // 温度検出値
-                    fBase = (double)iVal / 16384.0 * 100.0;
+                    fBase = iVal / 16384.0 * 100.0;
                     break;
             }
             return fBase;
@@ -2758,7 +2758,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     fBase = iVal;
                     break;
                 case 11:
-                    fBase = (double)iVal / 15000.0 * m_lMAXTRQC;
+                    fBase = iVal / 15000.0 * m_lMAXTRQC;
                     break;
                 case 16:
                     GetReConditionDouble(iVal, 18, 16384.0, ref fBase);
@@ -2770,22 +2770,22 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     GetReConditionDouble(iVal, 19, 10000, ref fBase);
                     break;
                 case 10:
-                    fBase = (double)iVal / 16384.0 * 360.0;
+                    fBase = iVal / 16384.0 * 360.0;
                     break;
                 case 110:
-                    fBase = (double)iVal / 65536.0 * 360.0;
+                    fBase = iVal / 65536.0 * 360.0;
                     break;
                 case 12:
-                    fBase = (double)iVal * 10.0;
+                    fBase = iVal * 10.0;
                     break;
                 case 13:
-                    fBase = (double)iVal / 4096.0;
+                    fBase = iVal / 4096.0;
                     break;
                 case 14:  // 電流センサフィードバック、パワーフィードバック
-                    fBase = (double)iVal / 2048.0 * 100.0;
+                    fBase = iVal / 2048.0 * 100.0;
                     break;
                 case 114:  // 温度検出値
-                    fBase = (double)iVal / 16384.0 * 100.0;
+                    fBase = iVal / 16384.0 * 100.0;
                     break;
             }
             // The result is the square root of the scaled value. A negative scaled value gives
@@ -3605,7 +3605,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     fBase = iVal;
                     break;
                 case 11:
-                    fBase = (double)iVal / 15000.0 * m_lMAXTRQC;
+                    fBase = iVal / 15000.0 * m_lMAXTRQC;
                     break;
                 case 16:
                     GetReCondition(iVal, 18, 16384.0, ref fBase);
@@ -3617,22 +3617,22 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     GetReCondition(iVal, 19, 10000, ref fBase);
                     break;
                 case 10:
-                    fBase = (double)iVal / 16384.0 * 360.0;
+                    fBase = iVal / 16384.0 * 360.0;
                     break;
                 case 110:
-                    fBase = (double)iVal / 65536.0 * 360.0;
+                    fBase = iVal / 65536.0 * 360.0;
                     break;
                 case 12:
-                    fBase = (double)iVal * 10.0;
+                    fBase = iVal * 10.0;
                     break;
                 case 13:
-                    fBase = (double)iVal / 4096.0;
+                    fBase = iVal / 4096.0;
                     break;
                 case 14:  // 電流センサフィードバック、パワーフィードバック
-                    fBase = (double)iVal / 2048.0 * 100.0;
+                    fBase = iVal / 2048.0 * 100.0;
                     break;
                 case 114:  // 温度検出値
-                    fBase = (double)iVal / 16384.0 * 100.0;
+                    fBase = iVal / 16384.0 * 100.0;
                     break;
             }
             // The converted level is cut to an integer for display, so fractional engineering
@@ -3764,7 +3764,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 //x軸作成
                 for (int iPoint = 0; iPoint < m_RegistSettingPoint; iPoint++)
                 {
-                    xAxisList.Add((double)iPoint * (double)(info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time * m_RegistSettingPoint / 1000) / m_RegistSettingPoint);
+                    xAxisList.Add(iPoint * (double)(info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time * m_RegistSettingPoint / 1000) / m_RegistSettingPoint);
 
                 }
                 m_ListSpcmAveData1 = new List<ushort>();
@@ -3910,7 +3910,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 //X軸最大開設位置
                 if ((m_X_Base.Max != wrkInitInterval) || (m_InitState))
                 {
-                    m_X_Base.Max = (double)wrkInitInterval;
+                    m_X_Base.Max = wrkInitInterval;
                     m_X_Base.MajorUnit = m_X_Base.Max / 5.0;
                     m_X_Base.MinorUnit = m_X_Base.MajorUnit / 2.0;
                     m_BackupXUnit = m_X_Base.MajorUnit;
@@ -3956,7 +3956,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 //x軸作成
                 for (int iPoint = 0; iPoint < m_RegistSettingPoint; iPoint++)
                 {
-                    xAxisList.Add((double)iPoint * (double)(info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time * m_RegistSettingPoint / 1000) / m_RegistSettingPoint);
+                    xAxisList.Add(iPoint * (double)(info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time * m_RegistSettingPoint / 1000) / m_RegistSettingPoint);
 
                 }
                 m_ListSpcmAveData1 = new List<ushort>();
@@ -4096,7 +4096,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 //X軸最大開設位置
                 if ((m_X_Base.Max != wrkInitInterval) || (m_InitState))
                 {
-                    m_X_Base.Max = (double)wrkInitInterval;
+                    m_X_Base.Max = wrkInitInterval;
                     m_X_Base.MajorUnit = m_X_Base.Max / 5.0;
                     m_X_Base.MinorUnit = m_X_Base.MajorUnit / 2.0;
                     m_BackupXUnit = m_X_Base.MajorUnit;

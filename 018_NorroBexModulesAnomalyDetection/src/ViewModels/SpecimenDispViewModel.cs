@@ -503,8 +503,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             // チャートの初期化
             InitChart();
 
-            Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_POINTS_DISP"), "---", m_RegistSettingPoint);
-            Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_POINTS_DISP"), "---", m_RegistSettingPoint);
+            Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), "---", m_RegistSettingPoint);
+            Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), "---", m_RegistSettingPoint);
 
         }
 
@@ -550,7 +550,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             axisXData.MinorGridStrokeThickness = 0;
             axisXData.MajorTickThickness = 0;
             axisXData.MinorTickThickness = 0;
-            axisXData.Title = _resourceService.GetResourceString(_resxName, (string)"CHART_X_TITLE");
+            axisXData.Title = _resourceService.GetResourceString(_resxName, "CHART_X_TITLE");
             Chart.View.Axes.Add(axisXData);
             this.m_X_Data = axisXData;
 
@@ -774,7 +774,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     // The X values start at 1 rather than 0, so point i lies at i * period * time.
                     // The same list is shared by all four series and is read again by GetPointData
                     // for the CSV time column.
-                    listXVal.Add((double)Index * (double)info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time);
+                    listXVal.Add(Index * (double)info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time);
                 }
 
 
@@ -850,8 +850,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     m_Y_Data3.Min = m_AxisMajorUnit[2].Position - (m_Y_Data3.MajorUnit * 5);
                     m_Y_Data3.Max = m_AxisMajorUnit[2].Position + (m_Y_Data3.MajorUnit * 5);
 
-                    ((System.Windows.Controls.TextBlock)m_Y_Data1.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, (string)"TXT_AVE_WITH_PARAM"), Data1Nm);
-                    ((System.Windows.Controls.TextBlock)m_Y_Data3.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, (string)"TXT_VAR_WITH_PARAM"), Data1Nm);
+                    ((System.Windows.Controls.TextBlock)m_Y_Data1.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, "TXT_AVE_WITH_PARAM"), Data1Nm);
+                    ((System.Windows.Controls.TextBlock)m_Y_Data3.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, "TXT_VAR_WITH_PARAM"), Data1Nm);
                     // Setting the parent check also sets both the average and deviation checks.
                     // Those setters go through SetGroupHeadCheck, which applies the line
                     // visibility.
@@ -927,8 +927,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     m_Y_Data4.Min = m_AxisMajorUnit[3].Position - (m_Y_Data4.MajorUnit * 5);
                     m_Y_Data4.Max = m_AxisMajorUnit[3].Position + (m_Y_Data4.MajorUnit * 5);
 
-                    ((System.Windows.Controls.TextBlock)m_Y_Data2.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, (string)"TXT_AVE_WITH_PARAM"), Data2Nm);
-                    ((System.Windows.Controls.TextBlock)m_Y_Data4.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, (string)"TXT_VAR_WITH_PARAM"), Data2Nm);
+                    ((System.Windows.Controls.TextBlock)m_Y_Data2.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, "TXT_AVE_WITH_PARAM"), Data2Nm);
+                    ((System.Windows.Controls.TextBlock)m_Y_Data4.Title).Text = string.Format(_resourceService.GetResourceString(_resxName, "TXT_VAR_WITH_PARAM"), Data2Nm);
                     IsCheckedD2 = true;
                 }
                 else
@@ -945,13 +945,13 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 // 124.
                 int iMae = info.specimen_data_header.sampling_period * info.specimen_data_header.sampling_time * 1000;
                 iMae = iMae / 1000;
-                double dMae = (double)AnomalyDetectionCommon.ConvertTimeUnit((decimal)iMae, 1000m, 1000000m);
+                double dMae = (double)AnomalyDetectionCommon.ConvertTimeUnit(iMae, 1000m, 1000000m);
                 // The base axis only ever grows. A shorter specimen loaded after a longer one
                 // keeps the wider range until InitChart resets Max to 125.
                 if (m_X_Base.Max < dMae)
                 {
                     // 最大値の更新
-                    m_X_Base.Max = (double)AnomalyDetectionCommon.ConvertTimeUnit((decimal)iMae, 1000m, 1000000m);
+                    m_X_Base.Max = (double)AnomalyDetectionCommon.ConvertTimeUnit(iMae, 1000m, 1000000m);
                     // Sets five major divisions across the span. It is updated only when the range
                     // grows, so the tick spacing stays in step with m_X_Base.Max.
                     m_X_Data.MajorUnit = iMae / 5.0;
@@ -1204,13 +1204,13 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     switch (header.multi_trigger + 1)
                     {
                         case 1:
-                            DispTriCondi = _resourceService.GetResourceString(_resxName, (string)"TRICONDI_A");
+                            DispTriCondi = _resourceService.GetResourceString(_resxName, "TRICONDI_A");
                             break;
                         case 2:
-                            DispTriCondi = _resourceService.GetResourceString(_resxName, (string)"TRICONDI_AANDB");
+                            DispTriCondi = _resourceService.GetResourceString(_resxName, "TRICONDI_AANDB");
                             break;
                         case 3:
-                            DispTriCondi = _resourceService.GetResourceString(_resxName, (string)"TRICONDI_AORB");
+                            DispTriCondi = _resourceService.GetResourceString(_resxName, "TRICONDI_AORB");
                             break;
                         default:
                             DispTriCondi = "---";
@@ -1233,7 +1233,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     header.trigger_condi == 65535)
                 {
                     // トリガ無し
-                    sb.Append(_resourceService.GetResourceString(_resxName, (string)"TRICONDI_NON"));
+                    sb.Append(_resourceService.GetResourceString(_resxName, "TRICONDI_NON"));
                 }
                 else
                 {
@@ -1278,7 +1278,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                         // The axis number is shown one-based, as two hex digits. Example: axisno 0
                         // gives "#01".
-                        sb.Append("#" + ((int)(header.axisno + 1)).ToString("X2"));
+                        sb.Append("#" + (header.axisno + 1).ToString("X2"));
                         sb.Append(" " + strTriName);
                         sb.Append(" " + iLeve.ToString() + strLevelUnit);
                         sb.Append(" " + ConvertEdgeTypeName(subCode3));
@@ -1310,7 +1310,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                             subCode3 = ReConvertIOTriCondi(PIOInfo, subCode3);
                         }
 
-                        sb.Append("#" + ((int)(header.axisno + 1)).ToString("X2"));
+                        sb.Append("#" + (header.axisno + 1).ToString("X2"));
                         sb.Append(" " + strTriName);
                         // IO triggers have no level, so a fixed 0 keeps the same four-field layout
                         // as the analog line.
@@ -1325,7 +1325,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                     header.trigger2_condi == 65535)
                 {
                     // トリガ無し
-                    sb.Append(_resourceService.GetResourceString(_resxName, (string)"TRICONDI_NON"));
+                    sb.Append(_resourceService.GetResourceString(_resxName, "TRICONDI_NON"));
                 }
                 else
                 {
@@ -1362,7 +1362,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                             iLeve = ReConvertTriLeve(AnalogInfo, iLeve);
                         }
 
-                        sb.Append("#" + ((int)(header.axisno + 1)).ToString("X2"));
+                        sb.Append("#" + (header.axisno + 1).ToString("X2"));
                         sb.Append(" " + strTriName);
                         sb.Append(" " + iLeve.ToString() + strLevelUnit);
                         sb.Append(" " + ConvertEdgeTypeName(subCode3));
@@ -1394,7 +1394,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                             subCode3 = ReConvertIOTriCondi(PIOInfo, subCode3);
                         }
 
-                        sb.Append("#" + ((int)(header.axisno + 1)).ToString("X2"));
+                        sb.Append("#" + (header.axisno + 1).ToString("X2"));
                         sb.Append(" " + strTriName);
                         sb.Append(" " + 0.ToString());
                         sb.Append(" " + ConvertEdgeTypeName(subCode3));
@@ -1645,7 +1645,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
                 case 0: // 変換タイプ0，未変換
                 case 4: // 変換タイプ4，未変換　 ※トレースの未変換処理から呼び出されたときにreconvertTrqc()が使われてたので双方を同じにする
-                    fBase = (double)iVal;
+                    fBase = iVal;
                     break;
 
                 case 11: // 最大トルク値変換タイプではない場合
@@ -1781,19 +1781,19 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             switch (edgeType)
             {
                 case 1:
-                    retString = _resourceService.GetResourceString(_resxName, (string)"EDGE_UP");
+                    retString = _resourceService.GetResourceString(_resxName, "EDGE_UP");
                     break;
                 case 2:
-                    retString = _resourceService.GetResourceString(_resxName, (string)"EDGE_DOWN");
+                    retString = _resourceService.GetResourceString(_resxName, "EDGE_DOWN");
                     break;
                 case 3:
-                    retString = _resourceService.GetResourceString(_resxName, (string)"EDGE_UPDOWN");
+                    retString = _resourceService.GetResourceString(_resxName, "EDGE_UPDOWN");
                     break;
                 case 4:
-                    retString = _resourceService.GetResourceString(_resxName, (string)"EDGE_LVOVER");
+                    retString = _resourceService.GetResourceString(_resxName, "EDGE_LVOVER");
                     break;
                 case 5:
-                    retString = _resourceService.GetResourceString(_resxName, (string)"EDGE_LVUNDER");
+                    retString = _resourceService.GetResourceString(_resxName, "EDGE_LVUNDER");
                     break;
             }
 
@@ -1815,8 +1815,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             // スペックデータ
             List<ushort> fixedIDs = new List<ushort>()
             {
-                (ushort)2101,
-                (ushort)2103
+                2101,
+                2103
             };
             // Specimens 0 and 1 keep the default IDs 2101 and 2103. From specimen 2 on, the IDs
             // come from the FixedID tables indexed by m_SpecimenNo - 1. The indexer at 1726
@@ -1833,8 +1833,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 // 異常値検出データ個数(個)を異常値検出ポイント数に変換
                 int registData1PointVal = (int)Math.Ceiling((registData[0] * 1024u) / 10000.0);
                 int registData2PointVal = (int)Math.Ceiling((registData[1] * 1024u) / 10000.0);
-                Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_POINTS_DISP"), registData1PointVal, m_RegistSettingPoint);
-                Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_POINTS_DISP"), registData2PointVal, m_RegistSettingPoint);
+                Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), registData1PointVal, m_RegistSettingPoint);
+                Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), registData2PointVal, m_RegistSettingPoint);
 
 
                 m_DataModel.GetMaxTrqcOsvelccMaxCur(ref m_lMAXTRQC, ref m_lOSVELCC, ref m_lMAXCUR);
@@ -1879,8 +1879,8 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 SetChartData(EditData.SpecimenDataInfo);
 
                 // The point counts come straight from the edited data, not from the drive.
-                Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_POINTS_DISP"), EditData.Data1Poins, m_RegistSettingPoint);
-                Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_POINTS_DISP"), EditData.Data2Poins, m_RegistSettingPoint);
+                Data1Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), EditData.Data1Poins, m_RegistSettingPoint);
+                Data2Poins = string.Format(_resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_POINTS_DISP"), EditData.Data2Poins, m_RegistSettingPoint);
 
             }
 
@@ -1985,7 +1985,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             // サーボON
             if (m_DataModel.GetServoOn(m_AxisCompID, true))
             {
-                strMsg = _resourceService.GetResourceString(_resxName, (string)"MSG_SERVO_ON_GET_ANOMALY_SPECIMEN_DATA");
+                strMsg = _resourceService.GetResourceString(_resxName, "MSG_SERVO_ON_GET_ANOMALY_SPECIMEN_DATA");
                 _messageBoxService.ShowMsg(strMsg, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
@@ -2009,7 +2009,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             string strMsg = string.Empty;
             if (m_AnomalyDataRegist)
             {
-                strMsg = _resourceService.GetResourceString(_resxName, (string)"MSG_NOT_ANOMALY_DATA_REGIST");
+                strMsg = _resourceService.GetResourceString(_resxName, "MSG_NOT_ANOMALY_DATA_REGIST");
                 if (_messageBoxService.ShowMsg(strMsg, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
                 {
                     return false;
@@ -2085,12 +2085,12 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             // 軸種別情報読込み
             GetMotorFormat(selectAxis, ref servoFormat, ref motorFormat);
 
-            resultSB.Append("[" + _resourceService.GetResourceString(_resxName, (string)"CSV_FILE_OUTPUTDATE") + "]"); // [出力日時]
+            resultSB.Append("[" + _resourceService.GetResourceString(_resxName, "CSV_FILE_OUTPUTDATE") + "]"); // [出力日時]
             resultSB.AppendLine("," + fileNametime);
 
-            resultSB.Append("[" + _resourceService.GetResourceString(_resxName, (string)"CSV_FILE_SERVO_FORMAT") + "]"); // [サーボフォーマット]
+            resultSB.Append("[" + _resourceService.GetResourceString(_resxName, "CSV_FILE_SERVO_FORMAT") + "]"); // [サーボフォーマット]
             resultSB.AppendLine("," + servoFormat);
-            resultSB.Append("[" + _resourceService.GetResourceString(_resxName, (string)"CSV_FILE_MOTOR_FORMAT") + "]"); // [モーターフォーマット]
+            resultSB.Append("[" + _resourceService.GetResourceString(_resxName, "CSV_FILE_MOTOR_FORMAT") + "]"); // [モーターフォーマット]
             resultSB.AppendLine("," + motorFormat);
             resultSB.AppendLine(); // 空行追加
 
@@ -2124,17 +2124,17 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         {
             StringBuilder codeSB = new StringBuilder();
             // Any colon in the label text is removed so the first cell holds just the item name.
-            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, (string)"TXT_TRIGGERCONDI").Replace(":", string.Empty) + DELIMITER_CHARA + DispTriCondi);
-            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, (string)"TXT_PRITRI").Replace(":", string.Empty) + DELIMITER_CHARA + DispPriTri + _resourceService.GetResourceString(_resxName, (string)"TXT_PRITRI_UNIT"));
-            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, (string)"TXT_SAMPLINGTIME").Replace(":", string.Empty) + DELIMITER_CHARA + DispSamplingTime + _resourceService.GetResourceString(_resxName, (string)"TXT_SAMPLINGTIME_UNIT"));
-            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, (string)"TXT_TRIGGER_A").Replace(":", string.Empty) + DELIMITER_CHARA + DispTriA);
-            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, (string)"TXT_TRIGGER_B").Replace(":", string.Empty) + DELIMITER_CHARA + DispTriB);
+            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, "TXT_TRIGGERCONDI").Replace(":", string.Empty) + DELIMITER_CHARA + DispTriCondi);
+            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, "TXT_PRITRI").Replace(":", string.Empty) + DELIMITER_CHARA + DispPriTri + _resourceService.GetResourceString(_resxName, "TXT_PRITRI_UNIT"));
+            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, "TXT_SAMPLINGTIME").Replace(":", string.Empty) + DELIMITER_CHARA + DispSamplingTime + _resourceService.GetResourceString(_resxName, "TXT_SAMPLINGTIME_UNIT"));
+            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, "TXT_TRIGGER_A").Replace(":", string.Empty) + DELIMITER_CHARA + DispTriA);
+            codeSB.AppendLine(_resourceService.GetResourceString(_resxName, "TXT_TRIGGER_B").Replace(":", string.Empty) + DELIMITER_CHARA + DispTriB);
 
             codeSB.AppendLine(); // 空行追加
-            codeSB.Append(_resourceService.GetResourceString(_resxName, (string)"TXT_ANOMALYDETECTPOINTS")); // 異常値検出ポイント
-            codeSB.AppendLine("(" + string.Format(_resourceService.GetResourceString(_resxName, (string)"TXT_DATA1_WITH_PARAM"), Data1Nm) + ")" + DELIMITER_CHARA + Data1Poins);
-            codeSB.Append(_resourceService.GetResourceString(_resxName, (string)"TXT_ANOMALYDETECTPOINTS")); // 異常値検出ポイント
-            codeSB.AppendLine("(" + string.Format(_resourceService.GetResourceString(_resxName, (string)"TXT_DATA2_WITH_PARAM"), Data2Nm) + ")" + DELIMITER_CHARA + Data2Poins);
+            codeSB.Append(_resourceService.GetResourceString(_resxName, "TXT_ANOMALYDETECTPOINTS")); // 異常値検出ポイント
+            codeSB.AppendLine("(" + string.Format(_resourceService.GetResourceString(_resxName, "TXT_DATA1_WITH_PARAM"), Data1Nm) + ")" + DELIMITER_CHARA + Data1Poins);
+            codeSB.Append(_resourceService.GetResourceString(_resxName, "TXT_ANOMALYDETECTPOINTS")); // 異常値検出ポイント
+            codeSB.AppendLine("(" + string.Format(_resourceService.GetResourceString(_resxName, "TXT_DATA2_WITH_PARAM"), Data2Nm) + ")" + DELIMITER_CHARA + Data2Poins);
 
             return codeSB.ToString();
         }
@@ -2157,7 +2157,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             bool blData1 = false;
             bool blData2 = false;
 
-            codeSB.Append(_resourceService.GetResourceString(_resxName, (string)"CHART_X_TITLE")); // 時間
+            codeSB.Append(_resourceService.GetResourceString(_resxName, "CHART_X_TITLE")); // 時間
 
             // Series are found by AxisY name, so the column order is always Data1 average, Data2
             // average, Data1 deviation, Data2 deviation, matching the header labels.
@@ -2166,7 +2166,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
             {
                 data1_y = series.ValuesSource as List<double>;
                 data1_x = series.XValuesSource as List<double>;
-                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"TXT_DATA1")); //　データ1
+                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "TXT_DATA1")); //　データ1
                 blData1 = true;
             }
             series = Chart.Data.Children.FirstOrDefault(x => !string.IsNullOrEmpty(x.AxisY) && x.AxisY.Equals(AXIS_DATA2)) as XYDataSeries;
@@ -2179,7 +2179,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 {
                     data1_x = series.XValuesSource as List<double>;
                 }
-                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"TXT_DATA2")); //　データ2
+                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "TXT_DATA2")); //　データ2
                 blData2 = true;
             }
             series = Chart.Data.Children.FirstOrDefault(x => !string.IsNullOrEmpty(x.AxisY) && x.AxisY.Equals(AXIS_DATA3)) as XYDataSeries;
@@ -2190,7 +2190,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 {
                     data1_x = series.XValuesSource as List<double>;
                 }
-                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"TXT_DATA1")); //　データ1
+                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "TXT_DATA1")); //　データ1
             }
             series = Chart.Data.Children.FirstOrDefault(x => !string.IsNullOrEmpty(x.AxisY) && x.AxisY.Equals(AXIS_DATA4)) as XYDataSeries;
             if (series != null)
@@ -2200,19 +2200,19 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                 {
                     data1_x = series.XValuesSource as List<double>;
                 }
-                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"TXT_DATA2")); //　データ2
+                codeSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "TXT_DATA2")); //　データ2
             }
             // The extra trailing delimiter spaces the average and deviation group headers over two
             // data columns when both traces are present.
             if (blData1 && blData2)
             {
-                datSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_SPECIMENDATA_AVE") + DELIMITER_CHARA);
+                datSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_SPECIMENDATA_AVE") + DELIMITER_CHARA);
             }
             else
             {
-                datSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_SPECIMENDATA_AVE"));
+                datSB.Append(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_SPECIMENDATA_AVE"));
             }
-            datSB.AppendLine(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, (string)"DISPPAGE_TXT_SPECIMENDATA_VAR"));
+            datSB.AppendLine(DELIMITER_CHARA + _resourceService.GetResourceString(_resxName, "DISPPAGE_TXT_SPECIMENDATA_VAR"));
             datSB.AppendLine(codeSB.ToString());
             // Every present Y list is indexed with the X list's index, which relies on all series
             // having the same 1000 points.
@@ -2290,7 +2290,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
         {
             bool blRet = false;
 
-            PageTitle = string.Format(_resourceService.GetResourceString( _resxName, (string)"DISPPAGE_TITLE"), iNo);
+            PageTitle = string.Format(_resourceService.GetResourceString( _resxName, "DISPPAGE_TITLE"), iNo);
             m_SpecimenNo = iNo;
 
             blRet = true;

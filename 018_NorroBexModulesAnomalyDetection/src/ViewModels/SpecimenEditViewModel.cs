@@ -982,9 +982,9 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
 
             // 表示データ
             m_RegistAnalogList[0].PrmID = (ushort)SelectUseData1.Val;
-            m_RegistAnalogList[0].val = (ushort)SelectUseData1.AnalogID;
+            m_RegistAnalogList[0].val = SelectUseData1.AnalogID;
             m_RegistAnalogList[1].PrmID = (ushort)SelectUseData2.Val;
-            m_RegistAnalogList[1].val = (ushort)SelectUseData2.AnalogID;
+            m_RegistAnalogList[1].val = SelectUseData2.AnalogID;
             // ↑↑↑ 検体データ設定リスト ↑↑↑
 
 
@@ -1027,7 +1027,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                                 continue;
                             }
                             m_RegistAnalogList[2].PrmID = (ushort)usedataItem.Val;
-                            m_RegistAnalogList[2].val = (ushort)usedataItem.AnalogID;
+                            m_RegistAnalogList[2].val = usedataItem.AnalogID;
                             m_TriggerA = TrigTrace3;
                         }
                         else if (item.PrmType == 2)
@@ -1064,7 +1064,7 @@ namespace NorroBex.Modules.AnomalyDetection.ViewModels
                                 if (usedataItem != null)
                                 {
                                     m_RegistAnalogList[3].PrmID = (ushort)usedataItem.Val;
-                                    m_RegistAnalogList[3].val = (ushort)usedataItem.AnalogID;
+                                    m_RegistAnalogList[3].val = usedataItem.AnalogID;
                                     // Value 4 equals TrigTrace4 (slot 3).
                                     m_TriggerB = 4;
                                 }
