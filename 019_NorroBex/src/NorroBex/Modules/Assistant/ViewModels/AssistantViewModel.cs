@@ -600,11 +600,11 @@ namespace NorroBex.Modules.Assistant.ViewModels
             if (_pIOGridView == null)
             {
                 _pStatusGridView = new MonStatusGrid(_resourceService, _unityContainer);                                  //モニタ画面(ステータスグリッド)のビュー作成
-                MonStatusGridViewModel _MonStatusGridViewModel = _monStatusGridViewModel as MonStatusGridViewModel;
+                MonStatusGridViewModel _MonStatusGridViewModel = _monStatusGridViewModel;
                 _pStatusGridView.StatusGridViewModel = _MonStatusGridViewModel;
 
                 _pIOGridView = new MonIOGrid(_resourceService, _unityContainer);                                          //モニタ画面(I/Oグリッド)のビュー作成
-                MonIOGridViewModel _MonIOGridViewModel = _monIOGridViewModel as MonIOGridViewModel;
+                MonIOGridViewModel _MonIOGridViewModel = _monIOGridViewModel;
                 _pIOGridView.IOGridViewModel = _MonIOGridViewModel;
             }
 
@@ -657,7 +657,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             IOInGridView.ViewModel = _iosignalInputGridPinViewModel;
             InputGrid.Insert(0, IOInGridView);
             //IOタイプの項目が未取得場合処理終了
-            ret = _iosignalInputGridPinViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+            ret = _iosignalInputGridPinViewModel.Start(0);
             // On false the signal and note grids are not created, and the caller closes the panel.
             if (ret == false)
             {
@@ -672,7 +672,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             inputView = IOInGridView0;
             InputGrid.Insert(1, IOInGridView0); 
 
-            _iosignalInputGridViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+            _iosignalInputGridViewModel.Start(0);
 
             //入力ノート作成
             if ((IO_ALLOCATIION_TYPE == IOAllocationType.ID_IO_STAND_ALLOC) 
@@ -740,7 +740,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             outputView = IOOutGridView0;
             OutputGrid.Insert(0, outputView);
             //IOタイプの項目が未取得場合処理終了
-            ret = _iosignalOutputGridPinViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+            ret = _iosignalOutputGridPinViewModel.Start(0);
             if (ret == false)
             {
                 return ret;
@@ -756,7 +756,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 // outputView ends up as the last grid inserted.
                 outputView = IOOutGridView1;
                 OutputGrid.Insert(1, outputView);
-                _iosignalOutputGridViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+                _iosignalOutputGridViewModel.Start(0);
             }
 
             return true;
@@ -802,7 +802,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             settingPositionGrdView.ViewModel = _settingPositionViewModel;
             InputGrid.Insert(0, settingPositionGrdView);
             //IOタイプの項目が未取得場合処理終了
-            ret = _settingPositionViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+            ret = _settingPositionViewModel.Start(0);
             if (ret == false)
             {
                 return ret;
@@ -819,7 +819,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             inputView = IOInGridView;
             InputGrid.Insert(1, IOInGridView);
 
-            _signalAllocateAndMonitorViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+            _signalAllocateAndMonitorViewModel.Start(0);
 
             return true;
         }
@@ -893,7 +893,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 {
                     // The mode is digit keta of the parameter: shift right by keta*4 and mask 0xF.
                     // With AxisVal 0x0120 and keta 1 the mode is 2.
-                    ioallocationMode[0] = (tblPara.AxisVal >> (int)(_ioAllocationtypeList[0].keta * 4)) & (uint)0xf;
+                    ioallocationMode[0] = (tblPara.AxisVal >> _ioAllocationtypeList[0].keta * 4) & 0xf;
                 }
                 else
                 {
@@ -914,7 +914,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                         // 0..2, so one is subtracted. With AxisVal 0x0030 and keta 1 the stored
                         // mode is 2. A digit of 0 wraps to 0xFFFFFFFF because the arithmetic is
                         // unsigned.
-                        ioallocationMode[i] = ((tblPara.AxisVal >> (int)(_ioAllocationtypeList[0].keta * 4)) & (uint)0xf) - 1;
+                        ioallocationMode[i] = ((tblPara.AxisVal >> _ioAllocationtypeList[0].keta * 4) & 0xf) - 1;
                     }
                     else
                     {
@@ -930,7 +930,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 tblPara = _oparameterModel.AssistantGetParameterInfo(_IdList[0], (uint)_ioAllocationtypeList[0].index);
                 if (tblPara != null)
                 {
-                    ioallocationMode[0] = (tblPara.AxisVal >> (int)(_ioAllocationtypeList[0].keta * 4)) & (uint)0xf;
+                    ioallocationMode[0] = (tblPara.AxisVal >> _ioAllocationtypeList[0].keta * 4) & 0xf;
                 }
                 else
                 {
@@ -945,7 +945,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 tblPara = _oparameterModel.AssistantGetParameterInfo(_IdList[0], (uint)_ioAllocationtypeList[0].index);
                 if (tblPara != null)
                 {
-                    ioallocationMode[0] = ((tblPara.AxisVal >> (int)(_ioAllocationtypeList[0].keta * 4)) & (uint)0xf) - 1;
+                    ioallocationMode[0] = ((tblPara.AxisVal >> _ioAllocationtypeList[0].keta * 4) & 0xf) - 1;
                 }
                 else
                 {
@@ -960,7 +960,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 tblPara = _oparameterModel.AssistantGetParameterInfo(_IdList[0], (uint)_ioAllocationtypeList[0].index);
                 if (tblPara != null)
                 {
-                    ioallocationMode[0] = (tblPara.AxisVal >> (int)(_ioAllocationtypeList[0].keta * 4)) & (uint)0xf;
+                    ioallocationMode[0] = (tblPara.AxisVal >> _ioAllocationtypeList[0].keta * 4) & 0xf;
                 }
                 else
                 {
@@ -1495,10 +1495,10 @@ namespace NorroBex.Modules.Assistant.ViewModels
                     // Example with keta 1: digit becomes 0x00F0 and wk becomes 0xFF0F. AxisVal
                     // 0x0152 masked gives 0x0102, and mode 3 shifted gives 0x0030, so the staged
                     // value is 0x0132.
-                    digit <<= (int)(_ioAllocationtypeList[0].keta * 4);
+                    digit <<= _ioAllocationtypeList[0].keta * 4;
                     wk = (ushort)(wk ^ digit);
 
-                    retv = (tblPara.AxisVal & (uint)wk) | (uint)((mode[i] & 0xf) << (int)(_ioAllocationtypeList[0].keta * 4));
+                    retv = (tblPara.AxisVal & wk) | (uint)((mode[i] & 0xf) << _ioAllocationtypeList[0].keta * 4);
                     _oparameterModel.AssistantChangeAxisVal(_IdList[i], (uint)_ioAllocationtypeList[0].index, retv, ref _IndexList);
                 }
             }
@@ -1808,7 +1808,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 IOInGridView.ViewModel = _iosignalInputGridPinViewModel;
                 InputGrid.Insert(0, IOInGridView);
                 //IOタイプの項目が未取得場合処理終了
-                _iosignalInputGridPinViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+                _iosignalInputGridPinViewModel.Start(0);
 
                 //入力信号作成-----------------
                 IOSignalGridView IOInGridView0 = new IOSignalGridView();
@@ -1818,7 +1818,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                
                 InputGrid.Insert(1, IOInGridView0);
 
-                _iosignalInputGridViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+                _iosignalInputGridViewModel.Start(0);
 
 
                 IOSignalGridView IOOutGridView = new IOSignalGridView();
@@ -1830,7 +1830,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 IOOutGridView0.ViewModel = _iosignalOutputGridPinViewModel;
                 outputView = IOOutGridView0;
                 OutputGrid.Insert(0, outputView);
-                _iosignalOutputGridPinViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+                _iosignalOutputGridPinViewModel.Start(0);
 
                 // 出力信号作成
                 IOSignalGridView IOOutGridView1 = new IOSignalGridView();
@@ -1838,7 +1838,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 IOOutGridView1.ViewModel = _iosignalOutputGridViewModel;
                 outputView = IOOutGridView1;
                 OutputGrid.Insert(1, outputView);
-                _iosignalOutputGridViewModel.Start((IOSignalGridViewModel.DispModeType)0);
+                _iosignalOutputGridViewModel.Start(0);
             }
         }
 
@@ -1920,7 +1920,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
             tblPara = _oparameterModel.AssistantGetParameterInfo(_IdList[0], nibbleInfo.prm_id);
             // Multiplication binds tighter than the shift, so this reads digit number digit.
             // Example: AxisVal 0x0100, digit 2 and value 1 give true.
-            if ((tblPara != null) && (((tblPara.AxisVal >> nibbleInfo.digit * 4) & (uint)0xf) == nibbleInfo.value))
+            if ((tblPara != null) && (((tblPara.AxisVal >> nibbleInfo.digit * 4) & 0xf) == nibbleInfo.value))
             {
                 retv = true;
             }
@@ -1948,11 +1948,11 @@ namespace NorroBex.Modules.Assistant.ViewModels
 
             // Example with digit 2: 1 << 8 = 0x100. The staged value sets this digit, and
             // every other digit of the parameter keeps its current value.
-            retv = val << (int)(nibbleInfo.digit * 4);
+            retv = val << nibbleInfo.digit * 4;
             ItemParameterEditValue tblPara = _oparameterModel.AssistantGetParameterInfo(CmpID, nibbleInfo.prm_id);
             if (tblPara != null)
             {
-                retv |= tblPara.AxisVal & ~((uint)0xf << (int)(nibbleInfo.digit * 4));
+                retv |= tblPara.AxisVal & ~((uint)0xf << nibbleInfo.digit * 4);
             }
             _oparameterModel.AssistantChangeAxisVal(CmpID, nibbleInfo.prm_id, retv, ref _IndexList);
 
@@ -2507,7 +2507,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                             {
                                 if (_doc.Content.Equals(_AssistantView))
                                 {
-                                    _OwnerWindow = window as System.Windows.Window;
+                                    _OwnerWindow = window;
                                 }
                             }
                         }
@@ -2673,7 +2673,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 }
                 if (_parameterEditGridViewModel != null)
                 {
-                    ((IDisposable)_parameterEditGridViewModel).Dispose();
+                    _parameterEditGridViewModel.Dispose();
                     _parameterEditGridViewModel = null;
                 }
                 
@@ -2684,7 +2684,7 @@ namespace NorroBex.Modules.Assistant.ViewModels
                 }
                 if (_oparameterModel != null)
                 {
-                    ((IDisposable)_oparameterModel).Dispose();
+                    _oparameterModel.Dispose();
                     _oparameterModel = null;
                 }
                 if (_pEditView != null)
