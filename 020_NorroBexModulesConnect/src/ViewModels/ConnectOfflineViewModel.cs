@@ -735,9 +735,9 @@ namespace NorroBex.Modules.Connect.ViewModels
 				info.nStationNo = (short)((AxisInfo.axis_no & 0xFF) + 1);
 				info.nAxisNo = (short)(AxisInfo.axis);
 
-				info.nUnitNo = (short)(1);
-				info.nAxisRangeStart = (short)(3);
-				info.nAxisRangeEnd = (short)(3);
+				info.nUnitNo = 1;
+				info.nAxisRangeStart = 3;
+				info.nAxisRangeEnd = 3;
 				info.ulType = m_ulType;
 				info.nMasterType = 1;
 				uint compId = _interprocComService.GetAxisCompId(info.nCirNo, info.nStationNo);

@@ -383,10 +383,10 @@ namespace NorroBex.Modules.Connect.ViewModels
                 for (int i = 0; i < nCount; i++)
                 {
                     fnservoinfo = componentService.GetComponentComponentInfo(lstComponents[i]).MDLConInfo.AxisInfo;
-                    mAxisInfos[i] = (EvlavanServoAXIS_INFO)fnservoinfo;
+                    mAxisInfos[i] = fnservoinfo;
                     // Online axis i is paired with offline entry i + 1, so both arrays must keep
                     // the same order.
-                    mAxisInfosOff[i] = (EvlavanServoAXIS_INFO)info[i + 1].MDLConInfo.AxisInfo;
+                    mAxisInfosOff[i] = info[i + 1].MDLConInfo.AxisInfo;
                 }
                 serret = functionConnect.CompareServoInfo(false, deviceType, mAxisInfos, mAxisInfosOff, ref strMessage);
             }
@@ -518,7 +518,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                 for (int i = 0; i < nCount; i++)
                 {
                     fnservoinfo_orig = componentService.GetComponentComponentInfo(lstComponents[i]).MDLConInfo.AxisInfo;
-                    mAxisInfos[i] = (EvlavanServoAXIS_INFO)fnservoinfo_orig;
+                    mAxisInfos[i] = fnservoinfo_orig;
                     // GetPreConnectAxisInfo gets the clone by ref. It can only replace this local,
                     // not the element held in infoList.
                     var tempInfo = (EvlavanServoAXIS_INFO)infoList[i + 1].MDLConInfo.AxisInfo.Clone();

@@ -1086,13 +1086,13 @@ namespace NorroBex.Modules.Connect.ViewModels
             // Drops the detection results held by functionConnect. The device type passed along
             // with the nulls is USB.
             functionConnect.SetMPDetectInfo(
-                (EvlavanServoMP_OPEN_INFO[])null,  // MPサーボ用
-                (EvlavanServoAXIS_INFO[])null,
-                (EvlavanServoAXIS_NAME[])null,
-                (string[])null,
-                (ushort[])null,
+                null,  // MPサーボ用
+                null,
+                null,
+                null,
+                null,
                 ComponentInfo.CMDeviceTypeNum.DEVICE_NONE,
-                (EvlavanServoCMAP_CpcClient)null
+                null
             );
 
             // 検索情報の初期化

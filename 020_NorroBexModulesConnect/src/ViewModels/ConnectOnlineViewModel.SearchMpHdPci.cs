@@ -595,7 +595,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         // cmapinfo starts with.
                         if (remoteForm.Equals((int) RemoteCommunicationform.tcp))
                         {
-                            cmapinfo.nKind = (ushort) 1;
+                            cmapinfo.nKind = 1;
                         }
 
                         //サーチ相手ごとの通信ポート番号を取り出す処理

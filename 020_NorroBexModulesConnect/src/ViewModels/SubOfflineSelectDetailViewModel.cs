@@ -2446,7 +2446,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                         {
                             exclusive = ((opArea >> i) & 0x1) != 0;
                             if (_bOpEnable[i] && exclusive)
-                                _OpIFLock[i] = (short)nOpType;
+                                _OpIFLock[i] = nOpType;
                             else if (_bOpEnable[i])
                                 _OpIFLock[i] = -1;
                         }

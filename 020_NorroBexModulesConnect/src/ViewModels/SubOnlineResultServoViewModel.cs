@@ -440,7 +440,7 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                 if (_currentTrue.Count() > 0 && _currentNull.Count() > 0)
                 {
-                    _IsHeaderChecked = (bool?)null;
+                    _IsHeaderChecked = null;
                 }
                 if (_currentTrue.Count() == 0 && _currentNull.Count() > 0)
                 {
@@ -526,7 +526,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             serialList = GetConnectedServoSerialList();
 
             datas.Clear();
-            for (i = 0; i < (int)nSerchStatus.Length; i++)
+            for (i = 0; i < nSerchStatus.Length; i++)
             {
                 if (nSerchStatus[i] != 0)
                 {
@@ -582,7 +582,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     bFirstFlg = true;
                     // Same folding rule as the MP overload, with a fixed station "00". Example on
                     // USB: (03, 01) and (03, 02) give "03-01" and "03-02" on two lines.
-                    for (j = (i + 1); j < (int)nSerchStatus.Length; j++)
+                    for (j = (i + 1); j < nSerchStatus.Length; j++)
                     {
                         if (nSerchStatus[j] == 0)
                         {
@@ -1141,7 +1141,7 @@ namespace NorroBex.Modules.Connect.ViewModels
             serialList = GetConnectedServoSerialList();
 
             datas.Clear();
-            for (i = 0; i < (int)nSerchStatus.Length; i++)
+            for (i = 0; i < nSerchStatus.Length; i++)
             {
                 if (nSerchStatus[i] != 0)
                 {
@@ -1185,7 +1185,7 @@ namespace NorroBex.Modules.Connect.ViewModels
                     }
 
                     bFirstFlg = true;
-                    for (j = (i + 1); j < (int)nSerchStatus.Length; j++)
+                    for (j = (i + 1); j < nSerchStatus.Length; j++)
                     {
                         if (nSerchStatus[j] == 0)
                         {
