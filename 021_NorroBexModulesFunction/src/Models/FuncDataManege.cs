@@ -314,7 +314,7 @@ namespace NorroBex.Modules.Function.Models
                 // Index 0 is the first DispItem in file order. tree_parent_no and tree_child_no
                 // index into its item list and content list. A number out of range throws
                 // ArgumentOutOfRangeException.
-                m_dispItemsListAdd[0].dataItemList[(int)functionInfo[n].tree_parent_no].contentList[(int)functionInfo[n].tree_child_no].useMenuList.Add(tempUseMenu);
+                m_dispItemsListAdd[0].dataItemList[functionInfo[n].tree_parent_no].contentList[functionInfo[n].tree_child_no].useMenuList.Add(tempUseMenu);
 
                 FuncDataUseMenu tempUseMenuNew = new FuncDataUseMenu();
                 int categID = (int)functionInfo[n].category_no;

@@ -129,11 +129,11 @@ namespace NorroBex.Modules.Function.ViewModels
             uint indexChild = 0;
             if (selectObj.SelectedValue != null)
             {
-                CauseItem parent = selectItem.Parent as CauseItem;
+                CauseItem parent = selectItem.Parent;
                 // The exact type test means a subclass of CauseItem is not taken as a parent.
                 if ((parent != null) && (parent.GetType() == typeof(CauseItem)))
                 {
-                    indexParent = (selectItem.Parent as CauseItem).No;
+                    indexParent = selectItem.Parent.No;
                     indexChild = selectItem.No;
                 }
             }
