@@ -1084,7 +1084,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
                         if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                         {
-                            uint signalVal = (uint)(value.AxisVal & 0x000FFF);
+                            uint signalVal = value.AxisVal & 0x000FFF;
                             int polarVal = (int)(value.AxisVal & 0x00F000) >> 12;
                             int signalIndex = (int)signalVal;
  
@@ -1158,7 +1158,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
                         if (input.ExtAxis == cnt + 1 && input.id == value.ParameterId)
                         {
-                            uint signalVal = (uint)(value.AxisVal & 0x000FFF);
+                            uint signalVal = value.AxisVal & 0x000FFF;
                             int polarVal = (int)(value.AxisVal & 0x00F000) >> 12;
                             int signalIndex = (int)signalVal;
                             if (signalIndex == -1 && (1 == polarVal || 2 == polarVal))
@@ -1271,7 +1271,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 _functionServo.YeGetServoConnectStatusIF(ComponentIdList[cnt], ref servoConnectStatus);
                 if (servoConnectStatus == 0)
                 {
-                    if (_functionServo.YeMakeIOMonitorTableIF(ComponentIdList[cnt], (ushort)3) != 1)
+                    if (_functionServo.YeMakeIOMonitorTableIF(ComponentIdList[cnt], 3) != 1)
                     {
                         _functionServo.YeGetLastErrorIF(ref functionError);
                         _errorService.SetError(this.ComponentIdList[0], functionError);
@@ -1293,8 +1293,8 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 // so entry i of the returned status array lines up with monitorInfoList[cnt][i].
                 uint[] param = monitorIdList[cnt].ToArray();
                 if (_functionServo.YeStartSpecifiedMonitorIF(ComponentIdList[cnt],
-                    (ushort)36230,
-                    (ushort)6,
+                    36230,
+                    6,
                     (ushort)monitorIdList[cnt].Count,
                     ref param) != 1)
                 {
@@ -1390,7 +1390,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     monsts[i] = new EvlavanServoMONITOR_STATUS();
                 }
                 uint ret = _functionServo.YeGetSpecifiedMonitorDataIF(ComponentIdList[cnt],
-                    (ushort)36230,
+                    36230,
                     ref monsts);
                 pMonitorStatus[cnt] = monsts;
                 if (ret != 1)
@@ -1436,12 +1436,12 @@ namespace NorroBex.Modules.IOSignal.DataItem
             for (int cnt = 0; cnt < ComponentIdList.Count; cnt++)
             {
                 if (_functionServo.YeStopSpecifiedMonitorIF(ComponentIdList[cnt],
-                    (ushort)36230) != 1)
+                    36230) != 1)
                 {
                     _functionServo.YeGetLastErrorIF(ref functionError);
                     _errorService.SetError(this.ComponentIdList[0], functionError);
                 }
-                if (_functionServo.YeClearIOMonitorTableIF(ComponentIdList[cnt], (ushort)3) != 1)
+                if (_functionServo.YeClearIOMonitorTableIF(ComponentIdList[cnt], 3) != 1)
                 {
                     _functionServo.YeGetLastErrorIF(ref functionError);
                     _errorService.SetError(this.ComponentIdList[0], functionError);
@@ -1472,7 +1472,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             ushort number = 0;
             if (_functionServo.YeGetMonitorNumberIF(
                 this.ComponentIdList[(int)CmpId],
-                (ushort)3, ref number) != 1)
+                3, ref number) != 1)
             {
                 return 1;
             }
@@ -1491,7 +1491,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 {
                     uint paramId = 0;
                     if (_functionServo.YeGetMonitorIDIF(this.ComponentIdList[(int)CmpId],
-                        (ushort)3, (ushort)cnt, ref paramId) != 1)
+                        3, (ushort)cnt, ref paramId) != 1)
                     {
                         // If fetching an id fails partway, the id list is shorter than number,
                         // while the info list below still has number entries. The unfetched
@@ -1743,7 +1743,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
 
                     for (int j = 0; j < otherStationMonitorList.Count; j++)
                     {
-                        if (value.ParameterId == (long)otherStationMonitorList[j].station_address_prm_id)
+                        if (value.ParameterId == otherStationMonitorList[j].station_address_prm_id)
                         {
                             IOOtherStationStatusList[j].StationAddress = (int)value.AxisVal;
                             if (!fFlag)
@@ -1753,9 +1753,9 @@ namespace NorroBex.Modules.IOSignal.DataItem
                                 fFlag = true;
                             }
                         }
-                        if (value.ParameterId == (long)otherStationMonitorList[j].transmission_bytes_prm_id)
+                        if (value.ParameterId == otherStationMonitorList[j].transmission_bytes_prm_id)
                             IOOtherStationStatusList[j].NumTransByte = (int)(value.AxisVal & SetBitSizeData(otherStationMonitorList[j].transmission_bytes_size));
-                        if (value.ParameterId == (long)otherStationMonitorList[j].offset_address_prm_id)
+                        if (value.ParameterId == otherStationMonitorList[j].offset_address_prm_id)
                         {
                             IOOtherStationStatusList[j].OffsetAddress = (int)(value.AxisVal & SetBitSizeData(otherStationMonitorList[j].offset_address_size));
 
@@ -1767,7 +1767,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
 
                     for (int j = 0; j < otherStationMonitorIOList.Count; j++)
                     {
-                        if (value.ParameterId == (long)otherStationMonitorIOList[j].bit_position_prm_id)
+                        if (value.ParameterId == otherStationMonitorIOList[j].bit_position_prm_id)
                         {
                             Pos = (int)value.AxisVal & 0xFFF;
                             // The bit position is stored as two decimal digits, one per nibble.
@@ -1779,7 +1779,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
 
                     for (int j = 0; j < otherStationMonitorSignalList.Count; j++)
                     {
-                        if (value.ParameterId == (long)otherStationMonitorSignalList[j].allocation_location_prm_id)
+                        if (value.ParameterId == otherStationMonitorSignalList[j].allocation_location_prm_id)
                         {
                             IOOtherStationSignalStatusList[j].ServoAreaIndex = (int)(value.AxisVal & SetBitSizeData(otherStationMonitorSignalList[j].allocation_location_size));
                             switch ((value.AxisVal >> (otherStationMonitorSignalList[j].polarity_digit * 4)) & SetBitSizeData(otherStationMonitorSignalList[j].polarity_size))

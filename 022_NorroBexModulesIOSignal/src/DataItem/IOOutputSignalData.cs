@@ -74,7 +74,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             ushort outputNum = 0;
             // The signal and pin lists are always read from the first component only.
             UInt16 cmpid = (UInt16)ComponentIdList[0];
-            if (_functionServo.YeGetOutputNumberIF((uint)cmpid, ref outputNum) != Constants.YE_SERVO_OK)
+            if (_functionServo.YeGetOutputNumberIF(cmpid, ref outputNum) != Constants.YE_SERVO_OK)
             {
                 _functionServo.YeGetLastErrorIF(ref ret);
                 _errorService.SetError(ComponentIdList[0], ret);
@@ -97,7 +97,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     svOption = GetCtrlMethod();
                 }
 
-                if (_functionServo.YeGetOutputListIF((uint)cmpid, svOption, ref outputInfo) != Constants.YE_SERVO_OK)
+                if (_functionServo.YeGetOutputListIF(cmpid, svOption, ref outputInfo) != Constants.YE_SERVO_OK)
                 {
                     _functionServo.YeGetLastErrorIF(ref ret);
                     _errorService.SetError(ComponentIdList[0], ret);
@@ -105,7 +105,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 }
                 OutputList.Clear();
 
-                EvlavanServoAXIS_INFO axisInfo = _componentService.GetComponentAxisInfo((uint)cmpid);
+                EvlavanServoAXIS_INFO axisInfo = _componentService.GetComponentAxisInfo(cmpid);
                 if (axisInfo.lSeriesID == API_SERIES_MODEL_SGDVMD)
                 {
                     int cnt = 0;
@@ -285,7 +285,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
 
             //物理出力信号リスト取得
             ushort outputPhysicalNum = 0;
-            if (_functionServo.YeGetOutputPhysicalNumberIF((uint)cmpid, ref outputPhysicalNum) != Constants.YE_SERVO_OK)
+            if (_functionServo.YeGetOutputPhysicalNumberIF(cmpid, ref outputPhysicalNum) != Constants.YE_SERVO_OK)
             {
                 _functionServo.YeGetLastErrorIF(ref ret);
                 _errorService.SetError(ComponentIdList[0], ret);
@@ -299,7 +299,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 {
                     outputPhysicalInfo[idx] = new EvlavanServoOUTPUTPHYSICALINFO();
                 }
-                if (_functionServo.YeGetOutputPhysicalNameIF((uint)cmpid, ref outputPhysicalInfo) != Constants.YE_SERVO_OK)
+                if (_functionServo.YeGetOutputPhysicalNameIF(cmpid, ref outputPhysicalInfo) != Constants.YE_SERVO_OK)
                 {
                     _functionServo.YeGetLastErrorIF(ref ret);
                     _errorService.SetError(ComponentIdList[0], ret);
@@ -307,7 +307,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 }
                 OutputPhysicalInfoList.Clear();
 
-                EvlavanServoAXIS_INFO axisInfo = _componentService.GetComponentAxisInfo((uint)cmpid);
+                EvlavanServoAXIS_INFO axisInfo = _componentService.GetComponentAxisInfo(cmpid);
                 if (axisInfo.lSeriesID == API_SERIES_MODEL_SGDVMD)
                 {
                     int cnt = 0;
@@ -471,7 +471,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
 
             // The builders must run after both lists are filled. The relation step comes first
             // because the 7W and MD builders read SelectOutPutSignal.
-            EvlavanServoAXIS_INFO axis = _componentService.GetComponentAxisInfo((uint)cmpid);
+            EvlavanServoAXIS_INFO axis = _componentService.GetComponentAxisInfo(cmpid);
             if (axis.lSeriesID == API_SERIES_MODEL_SGDVMD)
             {
                 MakeOutputRealationParamMD(OutputPhysicalInfoList);//物理出力信号とパラメータの紐づけ
@@ -1533,7 +1533,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                             break;
                         }
                         Id.Add(tmpid);
-                        _functionServo.YeGetMonitorInfoIF(ComponentIdList[(int)CmpId], tmpid, ref monitorInfo[(int)idx]);
+                        _functionServo.YeGetMonitorInfoIF(ComponentIdList[(int)CmpId], tmpid, ref monitorInfo[idx]);
                     }
 
                     monitorIdList.Add(Id);

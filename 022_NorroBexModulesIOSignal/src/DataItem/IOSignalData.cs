@@ -237,7 +237,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 ushort PrmNumber = 0;
                 // If any axis fails to report its parameter count, the load stops with LoadERR and
                 // later axes stay untouched.
-                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], ref PrmNumber) != (uint)FunctionServoOK)
+                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], ref PrmNumber) != FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
                     _functionServo.YeGetLastErrorIF(ref componentId);
@@ -251,7 +251,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 // The ID list is requested only when the count is positive. A count of 0 leaves an
                 // empty array, and that axis ends with an empty list.
                 if (PrmNumber > 0
-                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], ref PrmIdList) != (uint)FunctionServoOK)
+                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], ref PrmIdList) != FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
                     _functionServo.YeGetLastErrorIF(ref componentId);
@@ -266,7 +266,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 {
                     //パラメータ情報を取得
                     EvlavanServoPRMINFO info = new EvlavanServoPRMINFO();
-                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, ref info) != (uint)FunctionServoOK)
+                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, ref info) != FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
                         _functionServo.YeGetLastErrorIF(ref componentId);
@@ -313,7 +313,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             //対象信号名の信号モニタIDを取得
             _functionServo.YeMakeMonitorTableIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN);
             ushort num = 0;
-            if (_functionServo.YeGetMonitorNumberIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, ref num) != (uint)(FunctionServoOK))
+            if (_functionServo.YeGetMonitorNumberIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, ref num) != FunctionServoOK)
             {
                 return LoadERR;
             }
@@ -331,7 +331,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 for (ushort j = 0; j < num; j++)
                 {
                     uint id = 0;
-                    if (_functionServo.YeGetMonitorIDIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, j, ref id) != (uint)(FunctionServoOK))
+                    if (_functionServo.YeGetMonitorIDIF(ComponentIdList[(int)idx], (ushort)YeServomonIOType.YE_SERVOMON_IO_IN, j, ref id) != FunctionServoOK)
                     {
                         // Reading stops at the first failed ID. The monitors gathered up to that
                         // point are still used.
@@ -349,7 +349,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             _functionServo.YeIOChkBeginIF(ComponentIdList[(int)idx]);
             IOCheckListNum = 0;
             uint componentErrorId = new uint();
-            if (_functionServo.YeIOChkGetIONumIF(ComponentIdList[(int)idx], ref IOCheckListNum) != (uint)FunctionServoOK)
+            if (_functionServo.YeIOChkGetIONumIF(ComponentIdList[(int)idx], ref IOCheckListNum) != FunctionServoOK)
             {
                 /// 失敗時は、エラー取得
                 _functionServo.YeGetLastErrorIF(ref componentErrorId);
@@ -488,7 +488,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                         {
                             // In the non-word case, the bit is tested on the full data value. In
                             // the word case below, it is tested on the low 16 bits only.
-                            pMonInfoList[i].IsHi = (((uint)pMonitorStatus[i].data & (1 << pMonInfoList[i].bit_position)) != 0);
+                            pMonInfoList[i].IsHi = ((pMonitorStatus[i].data & (1 << pMonInfoList[i].bit_position)) != 0);
                             // With forced mode on and a forced monitor, the state text gets the
                             // forced-output prefix.
                             if (ForceMode > 0 && pMonInfoList[i].ForceType > 0)
@@ -535,7 +535,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
                         if (pMonInfoList[i].size != (uint)YeServomonitorSize.YE_SERVOMONITOR_W)
                         {
-                            onOff = (((uint)pMonitorStatus[i].data & (1U << pMonInfoList[i].bit_position)) == 0 ? string.Format("Lo:{0}", pMonInfoList[i].off_content) : string.Format("Hi:{0}", pMonInfoList[i].on_content));
+                            onOff = ((pMonitorStatus[i].data & (1U << pMonInfoList[i].bit_position)) == 0 ? string.Format("Lo:{0}", pMonInfoList[i].off_content) : string.Format("Hi:{0}", pMonInfoList[i].on_content));
                         }
                         else
                         {
@@ -579,7 +579,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
                         if (pMonInfoList[i].size != (uint)YeServomonitorSize.YE_SERVOMONITOR_W)
                         {
-                            NoteValue = ((long)pMonitorStatus[i].data);
+                            NoteValue = pMonitorStatus[i].data;
                         }
                         else
                         {
@@ -1120,7 +1120,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             uint ctrlMethod = 0;
 
             // The component ID is truncated to 16 bits before it is passed on.
-            _functionServo.YeGetNibbleSwitchInfoIF((uint)((ushort)ComponentIdList[0]), PRNBL_CTRL_METHOD, ref NibbleInfo);
+            _functionServo.YeGetNibbleSwitchInfoIF((ushort)ComponentIdList[0], PRNBL_CTRL_METHOD, ref NibbleInfo);
             if (NibbleInfo != null)
             {
                 Param = _oparameterModel.AssistantGetParameterInfo(ComponentIdList[0], NibbleInfo.prm_id);
@@ -1174,7 +1174,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 //パラメータ最大個数を取得
                 uint componentId = 0;
                 ushort PrmNumber = 0;
-                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], ref PrmNumber) != (uint)FunctionServoOK)
+                if (_functionServo.YeGetPrmNumberIF(ComponentIdList[servoNum], ref PrmNumber) != FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
                     _functionServo.YeGetLastErrorIF(ref componentId);
@@ -1187,7 +1187,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                 uint[] PrmIdList = new uint[PrmNumber];
 
                 if (PrmNumber > 0
-                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], ref PrmIdList) != (uint)FunctionServoOK)
+                    && _functionServo.YeGetPrmIdListIF(ComponentIdList[servoNum], ref PrmIdList) != FunctionServoOK)
                 {
                     /// 失敗時は、エラー取得
                     _functionServo.YeGetLastErrorIF(ref componentId);
@@ -1202,7 +1202,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     bool add_flag = false;
                     //パラメータ情報を取得
                     EvlavanServoPRMINFO info = new EvlavanServoPRMINFO();
-                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, ref info) != (uint)FunctionServoOK)
+                    if (_functionServo.YeGetPrmInfoIF(ComponentIdList[servoNum], prm_id, ref info) != FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
                         _functionServo.YeGetLastErrorIF(ref componentId);
@@ -1443,7 +1443,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
             flip_open <<= (digit * 4);
             flip_mask ^= flip_open;
             maskedCh = (axisVal & flip_mask);
-            inputVal = maskedCh | (((uint)(convPolarity) & (flip_open_chk)) << (digit * 4));
+            inputVal = maskedCh | ((convPolarity & (flip_open_chk)) << (digit * 4));
         }
 
 
@@ -1561,7 +1561,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
                         if (pMonInfoList[i].size != (uint)YeServomonitorSize.YE_SERVOMONITOR_W)
                         {
-                            pMonInfoList[i].IsHi = (((uint)pMonitorStatus[i].data & (1 << pMonInfoList[i].bit_position)) != 0);
+                            pMonInfoList[i].IsHi = ((pMonitorStatus[i].data & (1 << pMonInfoList[i].bit_position)) != 0);
                             if (ForceMode > 0 && pMonInfoList[i].ForceType > 0)
                             {
                                 onOff = (pMonInfoList[i].IsHi ? global::NorroBex.Modules.IOSignal.Properties.Resources.IO_FORCEOUT + pMonInfoList[i].on_content : global::NorroBex.Modules.IOSignal.Properties.Resources.IO_FORCEOUT + pMonInfoList[i].off_content);
@@ -1605,7 +1605,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
                         if (pMonInfoList[i].size != (uint)YeServomonitorSize.YE_SERVOMONITOR_W)
                         {
-                            if ((((uint)pMonitorStatus[i].data & (1U << pMonInfoList[i].bit_position)) == 0))
+                            if (((pMonitorStatus[i].data & (1U << pMonInfoList[i].bit_position)) == 0))
                             {
                                 onOff = string.Format("{0}", pMonInfoList[i].off_content);
                             }

@@ -186,7 +186,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 
 				item.InitOSPolarityCell(inputSignalData.IOOtherStationSignalStatusList[i]	, inputSignalData.IOOtherStationSignalStatusList[i].PolarityStatus, 3, i);
 
-				itemsSource.Add((OSIOGridData)item);
+				itemsSource.Add(item);
 			}
 
 			return itemsSource;

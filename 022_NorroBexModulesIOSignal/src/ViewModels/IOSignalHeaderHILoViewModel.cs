@@ -202,7 +202,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 
             var functionServo = _container.Resolve<IFunctionServo>();
             // The last argument is the forced level: 1 here, 0 in CheckedLo.
-            if (functionServo.YeIOChkSetForcedIOIF((ushort)IoGridRowData.SignalData.ComponentIdList[0], (ushort)info.ForceID, (ushort)1) != (uint)eYeReturnType.YE_FNC_EXCUTE)
+            if (functionServo.YeIOChkSetForcedIOIF((ushort)IoGridRowData.SignalData.ComponentIdList[0], (ushort)info.ForceID, 1) != (uint)eYeReturnType.YE_FNC_EXCUTE)
             {
                 uint errorData = 0;
                 functionServo.YeGetLastErrorIF(ref errorData);

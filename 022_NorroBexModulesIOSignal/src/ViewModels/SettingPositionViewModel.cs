@@ -735,7 +735,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                 grid[0, i * 8] = str;
                 // The NumTransByte list keeps bytes (units × NUMTRANSBYTES_BASE). StationInfo
                 // keeps units, and only 1 to 3 units count as valid.
-                NumTransByte[i] = (int)(iNumTransByte * NUMTRANSBYTES_BASE);
+                NumTransByte[i] = iNumTransByte * NUMTRANSBYTES_BASE;
                 str = NumTransByte[i].ToString() + " " + Resources.IO_COMBO_FACTOR_BYTE;
                 grid[1, i * 8] = str;
             }
@@ -922,21 +922,21 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                 {
                                     if (j == startcol)
                                     {
-                                        inputSignalData.iSelSignal[k, j] |= (int)0x28000000;//左枠
+                                        inputSignalData.iSelSignal[k, j] |= 0x28000000;//左枠
                                     }
                                     if (k == startrow)
                                     {
-                                        inputSignalData.iSelSignal[k, j] |= (int)0x24000000;//上枠
+                                        inputSignalData.iSelSignal[k, j] |= 0x24000000;//上枠
                                     }
                                     if (j == endcol - 1)
                                     {
-                                        inputSignalData.iSelSignal[k, j] |= (int)0x22000000;//右枠
+                                        inputSignalData.iSelSignal[k, j] |= 0x22000000;//右枠
                                     }
                                     if (k == endrow - 1)
                                     {
-                                        inputSignalData.iSelSignal[k, j] |= (int)0x21000000;//下枠
+                                        inputSignalData.iSelSignal[k, j] |= 0x21000000;//下枠
                                     }
-                                    inputSignalData.iSelSignal[k, j] |= (int)0x20000000;//単一セル
+                                    inputSignalData.iSelSignal[k, j] |= 0x20000000;//単一セル
                                 }
                             }
                         }
@@ -1170,7 +1170,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                 // before the automatic allocation, which uses them.
                                 CheckSignalBitPosition(inputSignalData.iSelSignal, ref inputSignalData.iSignalPos, ref inputSignalData.iSignalBit);
                                 SetIOSignalAutoAllocate(ref inputSignalData.iSelSignal, inputSignalData.iSignalPos, inputSignalData.iSignalBit);
-                                inputSignalData.InitSelSignal(unchecked((long)0xc0000000));
+                                inputSignalData.InitSelSignal(unchecked(0xc0000000));
                                 SetSignalAllocPosition(0x40000000);
                                 _GridView.IoGrid.Invalidate(new CellRange(0, 0, _GridView.IoGrid.Rows.Count - 1, _GridView.IoGrid.Columns.Count - 1));
                                 _GridView.IoGrid.Invalidate(new CellRange(HEADER_ROW_NUM, 0, _GridView.IoGrid.Rows.Count - 1, _GridView.IoGrid.Columns.Count - 1));
@@ -1220,7 +1220,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                         SetOutRangeCell(inputSignalData.iSelSignal, e.Column / BIT_NUM, NumTransByte[e.Column / BIT_NUM]);
                         CheckSignalBitPosition(inputSignalData.iSelSignal, ref inputSignalData.iSignalPos, ref inputSignalData.iSignalBit);
                         SetIOSignalAutoAllocate(ref inputSignalData.iSelSignal, inputSignalData.iSignalPos, inputSignalData.iSignalBit);
-                        inputSignalData.InitSelSignal(unchecked((long)0xc0000000));
+                        inputSignalData.InitSelSignal(unchecked(0xc0000000));
                         SetSignalAllocPosition(0x40000000);
                         _GridView.IoGrid.Invalidate(new CellRange(1, 0, _GridView.IoGrid.Rows.Count - 1, _GridView.IoGrid.Columns.Count - 1));
                         _GridView.IoGrid.Invalidate(new CellRange(HEADER_ROW_NUM, 0, _GridView.IoGrid.Rows.Count - 1, _GridView.IoGrid.Columns.Count - 1));
@@ -1354,8 +1354,8 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                         if ((inputSignalData.iSelSignal[i, j] & selsignal) > 0)
                         {
                             inputSignalData.iSelSignal[i, j] &= ~selsignal;
-                            inputSignalData.iSelSignal[i, j] &= (int)0x7fffffff;
-                            inputSignalData.iSelSignal[i, j] |= (int)0x40000000;
+                            inputSignalData.iSelSignal[i, j] &= 0x7fffffff;
+                            inputSignalData.iSelSignal[i, j] |= 0x40000000;
                         }
                         inputSignalData.SetSignalData(i, j, inputSignalData.iSelSignal[i, j]);
                     }
@@ -1376,7 +1376,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                 }
             }
             inputSignalData.iSelSignal[iSelByteRow, iSelByteColumn] = editData;
-            inputSignalData.iSelSignal[iSelByteRow, iSelByteColumn] |= (int)0x40000000;
+            inputSignalData.iSelSignal[iSelByteRow, iSelByteColumn] |= 0x40000000;
             inputSignalData.SetSignalData(iSelByteRow, iSelByteColumn, inputSignalData.iSelSignal[iSelByteRow, iSelByteColumn]);
             var grid = _GridView.IoGrid;
             CheckSignalBitPosition(inputSignalData.iSelSignal, ref inputSignalData.iSignalPos, ref inputSignalData.iSignalBit);
@@ -1390,7 +1390,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                 inputSignalData.iSignalPos = backiSignalPos;
                 inputSignalData.iSignalBit = backiSignalBit;
             }
-            inputSignalData.InitSelSignal(unchecked((long)0xc0000000));
+            inputSignalData.InitSelSignal(unchecked(0xc0000000));
             SetSignalAllocPosition(0x40000000);
             _GridView.IoGrid.Invalidate(new CellRange(0, 0, _GridView.IoGrid.Rows.Count - 1, _GridView.IoGrid.Columns.Count - 1));
             SignalStatusUpdateFlag = true;
@@ -1568,12 +1568,12 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                             if ((iSelSignal[i, j] & 0x80000000) == 0x80000000)
                             {
                                 //割付済み
-                                iSelSignal[i, j] = unchecked((int)0x40000000);
+                                iSelSignal[i, j] = unchecked(0x40000000);
                             }
                             else if ((iSelSignal[i, j] & 0x40000000) == 0x40000000)
                             {
                                 //範囲内セル割付中
-                                iSelSignal[i, j] = unchecked((int)0x40000000);
+                                iSelSignal[i, j] = unchecked(0x40000000);
                             }
                         }
                     }
@@ -1714,7 +1714,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                 // StationInfo holds the byte count in units of NUMTRANSBYTES_BASE,
                                 // while the NumTransByte list holds plain bytes, so the value is
                                 // divided back here.
-                                StationInfo[iIndexOfOherStaion - 1].NumTransByte = (int)(NumTransByte[i] / NUMTRANSBYTES_BASE);
+                                StationInfo[iIndexOfOherStaion - 1].NumTransByte = NumTransByte[i] / NUMTRANSBYTES_BASE;
                                 // The window is DataSize 4 bytes and must end inside the transfer
                                 // bytes. When the signal's byte is beyond NumTransByte − 5, the
                                 // window is pinned to the last four bytes. For example, with 16
@@ -1722,7 +1722,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                 // 15.
                                 if ((iPos[Index, 0] - HEADER_ROW_NUM) > (NumTransByte[i] - 5))
                                 {
-                                    StationInfo[iIndexOfOherStaion - 1].OffsetAddress = (int)(NumTransByte[i] - 4);
+                                    StationInfo[iIndexOfOherStaion - 1].OffsetAddress = NumTransByte[i] - 4;
                                 }
                                 else
                                 {
@@ -1736,7 +1736,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                 // − HEADER_ROW_NUM − OffsetAddress) × BIT_NUM + bit. For example,
                                 // with 3 header rows and 8 bits, a signal in grid row 7 at bit 5
                                 // in a window starting at byte 2 gives (7 − 3 − 2) × 8 + 5 = 21.
-                                SerVoAreaInfo[iNumberOfArea].BitPosition = ((iPos[Index, 0] - (int)HEADER_ROW_NUM - StationInfo[iIndexOfOherStaion - 1].OffsetAddress) * BIT_NUM) + iBit[Index];
+                                SerVoAreaInfo[iNumberOfArea].BitPosition = ((iPos[Index, 0] - HEADER_ROW_NUM - StationInfo[iIndexOfOherStaion - 1].OffsetAddress) * BIT_NUM) + iBit[Index];
 
                                 iNumberOfArea++;
                                 bAssignedArea[Index] = true;
@@ -1751,7 +1751,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
                                             SignalInfo[kIndex].ServoAreaIndex = iNumberOfArea;
                                             iAreaIndex.Add(iNumberOfArea);
                                             SerVoAreaInfo[iNumberOfArea].OtherStationIndex = iIndexOfOherStaion;
-                                            SerVoAreaInfo[iNumberOfArea].BitPosition = ((iPos[kIndex, 0] - (int)HEADER_ROW_NUM - StationInfo[iIndexOfOherStaion - 1].OffsetAddress) * BIT_NUM) + iBit[kIndex];
+                                            SerVoAreaInfo[iNumberOfArea].BitPosition = ((iPos[kIndex, 0] - HEADER_ROW_NUM - StationInfo[iIndexOfOherStaion - 1].OffsetAddress) * BIT_NUM) + iBit[kIndex];
 
                                             iNumberOfArea++;
                                             bAssignedArea[kIndex] = true;

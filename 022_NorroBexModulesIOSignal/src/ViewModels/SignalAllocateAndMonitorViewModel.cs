@@ -81,7 +81,7 @@ namespace NorroBex.Modules.IOSignal.ViewModels
 		{
 			/* 各種IO信号の割り付け */
 			inputSignalData = _settingPositionViewModel.inputSignalData;
-			signalData = (IOInputSignalData)inputSignalData;
+			signalData = inputSignalData;
 			servoIdNum = servoIdList.Count;
 
 			_inputTimerViewModel = inputTimerViewModel;
