@@ -1351,7 +1351,7 @@ namespace NorroBex.Modules.Parameter
             uint[] nMaskTable = { 0x00, 0x0000000F, 0x000000FF, 0x00000FFF, 0x0000FFFF };
             // nibbleSize indexes the mask table and must be 0–4, otherwise the lookup throws. For
             // value 0x1234: size 1, pos 2 → 0x2, and size 2, pos 1 → 0x23.
-            return (uint)(value & (nMaskTable[nibbleSize] << nibblePos * 4)) >> (nibblePos * 4);
+            return (value & (nMaskTable[nibbleSize] << nibblePos * 4)) >> (nibblePos * 4);
         }
 
         /// <summary>
@@ -1514,7 +1514,7 @@ namespace NorroBex.Modules.Parameter
         {
             // With counts 1–15 this gives IDs 60001–60015. The sum is cut to ushort, so a count
             // above 5535 wraps to a low ID.
-            return (ushort)(ParameterCommon.CATEGORY_ID_CUSTOMIZE_BASE + (ushort)customCount);
+            return (ushort)(ParameterCommon.CATEGORY_ID_CUSTOMIZE_BASE + customCount);
         }
 
         /// <summary>
@@ -1582,7 +1582,7 @@ namespace NorroBex.Modules.Parameter
             {
                 return true;
             }
-            long val = (edit.EditType % 10 == EDIT_TYPE_SIGN) ? (long)(int)value : (long)value;
+            long val = (edit.EditType % 10 == EDIT_TYPE_SIGN) ? (int)value : value;
             return (edit.MinCheck == 0 || edit.Min <= val) && (edit.MaxCheck == 0 || val <= edit.Max);
         }
 

@@ -414,7 +414,7 @@ namespace NorroBex.Modules.Parameter.Models
                 result.SetServoInfo(infoAxis);
 
                 //アクセスレベル　初期値＝1
-                result.SetAccessLevel((ushort)1);
+                result.SetAccessLevel(1);
                 // Access level starts at 1 and is replaced only when AxisInfoDict has an entry for
                 // the first component.
                 if (null != AxisInfoDict)

@@ -525,7 +525,7 @@ namespace NorroBex.Modules.Parameter.Models
             // ParameterEnd has to run while these axes are still in DictAxisInfo, because it
             // treats an axis missing there as already ended and skips its end call, unlock and
             // exit. Its result is overwritten, so only the data model's delete result is returned.
-            ret = (long)this.ParameterEnd(list);
+            ret = this.ParameterEnd(list);
             ret = _parameterDataModel.DeleteServoList(list);
 
             foreach (uint id in list)

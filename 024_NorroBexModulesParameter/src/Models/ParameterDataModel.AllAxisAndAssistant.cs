@@ -168,7 +168,7 @@ namespace NorroBex.Modules.Parameter.Models
         prmValueInfo[i] = new EvlavanServoPRMVALUEINFO();
 
         // 加減値
-        paramInfo = paramList.FirstOrDefault(x => x.ParameterId == (uint)paramIDList[i]);
+        paramInfo = paramList.FirstOrDefault(x => x.ParameterId == paramIDList[i]);
         if (paramInfo != null)
         {
           prmValueInfo[i].lValue = paramInfo.AxisVal;
@@ -205,7 +205,7 @@ namespace NorroBex.Modules.Parameter.Models
 			#endregion
 
       // サーボパラメータデータ書き込み
-      lWriteResult = _functionServo.YeSetPrmValueBatchIF(compornentId, (ushort)ConstData.SOCID_y_prm_value, (ushort)ConstData.COMMAND_W_PARAM, protect, (ushort)paramCount, ref paramIDList, ref prmValueInfo, ref pPrmValueInfoBatchBuf, ref pMonStatusBatchBuf);
+      lWriteResult = _functionServo.YeSetPrmValueBatchIF(compornentId, ConstData.SOCID_y_prm_value, ConstData.COMMAND_W_PARAM, protect, (ushort)paramCount, ref paramIDList, ref prmValueInfo, ref pPrmValueInfoBatchBuf, ref pMonStatusBatchBuf);
       if (lWriteResult != (long)retCode.OK)
       {
         _functionServo.YeGetLastErrorIF(ref toginResult);
@@ -216,7 +216,7 @@ namespace NorroBex.Modules.Parameter.Models
     MonitorServoActiveLOOP:
       monitorStatus = null;
       monitorStatus = new EvlavanServoMONITOR_STATUS();
-      lWriteResult = _functionServo.YeSetPrmValueBatchCompleteIF(compornentId, (ushort)ConstData.SOCID_y_prm_value, ref monitorStatus, ref batchCount, ref protect);
+      lWriteResult = _functionServo.YeSetPrmValueBatchCompleteIF(compornentId, ConstData.SOCID_y_prm_value, ref monitorStatus, ref batchCount, ref protect);
       if (lWriteResult != (long)retCode.OK)
       {
         isExecuting = ExecuteStatus.OFF;
@@ -237,7 +237,7 @@ namespace NorroBex.Modules.Parameter.Models
         case (uint)ExcutiveStatus.EXECUTION:
           if (0 < batchCount)
           {
-            _pwService.ParamCountValue((int)batchCount);
+            _pwService.ParamCountValue(batchCount);
             // batchCount can equal the list length at the end; the check keeps the index inside
             // the array.
             if (batchCount < paramIDList.Length)
@@ -252,7 +252,7 @@ namespace NorroBex.Modules.Parameter.Models
         case (uint)ExcutiveStatus.COMPLETION:
           if (0 < batchCount)
           {
-            _pwService.ParamCountValue((int)batchCount);
+            _pwService.ParamCountValue(batchCount);
           }
           isExecuting = ExecuteStatus.OFF;
           break;
@@ -475,8 +475,8 @@ namespace NorroBex.Modules.Parameter.Models
       _pwService.StartParamName(string.Format("{0}:{1}", paramInfo.UserConstant, paramInfo.ParameterName));		// プログレス　バー更新
 
       // サーボパラメータデータ読み出し
-      lReadResult = _functionServo.YeGetPrmValueBatchIF(compornentId, (ushort)ConstData.SOCID_y_prm_value, (ushort)ConstData.COMMAND_R_PARAM
-                                     , (ushort)0, (ushort)paramCount, ref paramIDList, ref pPrmValueInfoBatchBuf, ref pMonStatusBatchBuf);
+      lReadResult = _functionServo.YeGetPrmValueBatchIF(compornentId, ConstData.SOCID_y_prm_value, ConstData.COMMAND_R_PARAM
+                                     , 0, (ushort)paramCount, ref paramIDList, ref pPrmValueInfoBatchBuf, ref pMonStatusBatchBuf);
       if (lReadResult != (long)retCode.OK)
       {
         _functionServo.YeGetLastErrorIF(ref toginResult);
@@ -487,7 +487,7 @@ namespace NorroBex.Modules.Parameter.Models
     MonitorServoActiveLOOP:
       monitorStatus = null;
       monitorStatus = new EvlavanServoMONITOR_STATUS();
-      lReadResult = _functionServo.YeGetPrmValueBatchCompleteIF(compornentId, (ushort)ConstData.SOCID_y_prm_value, ref monitorStatus, ref batchCount);
+      lReadResult = _functionServo.YeGetPrmValueBatchCompleteIF(compornentId, ConstData.SOCID_y_prm_value, ref monitorStatus, ref batchCount);
       if (lReadResult != (long)retCode.OK)
       {
         isExecuting = ExecuteStatus.OFF;
@@ -505,7 +505,7 @@ namespace NorroBex.Modules.Parameter.Models
           // プログレスバー更新
           if (0 < batchCount)
           {
-            _pwService.ParamCountValue((int)batchCount);
+            _pwService.ParamCountValue(batchCount);
             if (batchCount < paramIDList.Length)
             {
               paramInfo = GetParameterInfo(compornentId, paramIDList[batchCount]);	// プログレス　バー更新
@@ -518,7 +518,7 @@ namespace NorroBex.Modules.Parameter.Models
         case (uint)ExcutiveStatus.COMPLETION:
           if (0 < batchCount)
           {
-            _pwService.ParamCountValue((int)batchCount);
+            _pwService.ParamCountValue(batchCount);
           }
           isExecuting = ExecuteStatus.OFF;
           break;
@@ -719,7 +719,7 @@ namespace NorroBex.Modules.Parameter.Models
 
       bool bServoAbortFlg = true;
       // サーボパラメータ書き込み
-      lWriteResult = _functionServo.YeSetPrmValueBatchIF(compornentId, (ushort)ConstData.SOCID_y_prm_value, (ushort)ConstData.COMMAND_W_PARAM, securityFlg
+      lWriteResult = _functionServo.YeSetPrmValueBatchIF(compornentId, ConstData.SOCID_y_prm_value, ConstData.COMMAND_W_PARAM, securityFlg
                                      , (ushort)paramCount, ref paramIDList, ref prmValueInfo, ref pPrmValueInfoBatchBuf, ref pMonStatusBatchBuf);
       if (lWriteResult != (long)retCode.OK)
       {
@@ -744,7 +744,7 @@ namespace NorroBex.Modules.Parameter.Models
       monitorStatus = new EvlavanServoMONITOR_STATUS();
       // safetyBatch is reported back by the completion call; a value of 1 enables the safety stage
       // after polling.
-      lWriteResult = _functionServo.YeSetPrmValueBatchCompleteIF(compornentId, (ushort)ConstData.SOCID_y_prm_value, ref monitorStatus, ref batchCount, ref safetyBatch);
+      lWriteResult = _functionServo.YeSetPrmValueBatchCompleteIF(compornentId, ConstData.SOCID_y_prm_value, ref monitorStatus, ref batchCount, ref safetyBatch);
       if (lWriteResult != (long)retCode.OK)
       {
         isExecuting = ExecuteStatus.OFF;
@@ -767,7 +767,7 @@ namespace NorroBex.Modules.Parameter.Models
         case (uint)ExcutiveStatus.EXECUTION:
           if (0 < batchCount)
           {
-            _pwService.ParamCountValue((int)batchCount);
+            _pwService.ParamCountValue(batchCount);
             if (batchCount < paramIDList.Length)
             {
               paramInfo = GetParameterInfo(compornentId, paramIDList[batchCount]);	// プログレス　バー更新
@@ -780,7 +780,7 @@ namespace NorroBex.Modules.Parameter.Models
         case (uint)ExcutiveStatus.COMPLETION:
           if (0 < batchCount)
           {
-            _pwService.ParamCountValue((int)batchCount);
+            _pwService.ParamCountValue(batchCount);
           }
           isExecuting = ExecuteStatus.OFF;
           break;
@@ -882,7 +882,7 @@ SafetyMonitor:
 
 
       //セーフティサーボ書込み失敗
-      if (((long)retCode.OK != returnCode) && ((long)SAFETY_CANCEL != returnCode) && (securityFlg == 2))
+      if (((long)retCode.OK != returnCode) && (SAFETY_CANCEL != returnCode) && (securityFlg == 2))
       {
         msgServoSpec = _resourceService.GetResourceString(_resxName, "MB_ERR_PARAM_PCPARAM_WRITE_ALLAXIS");
         sErrMsg = string.Format(msgServoSpec, axisName, drvName);

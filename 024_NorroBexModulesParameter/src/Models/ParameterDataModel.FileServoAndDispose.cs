@@ -777,7 +777,7 @@ namespace NorroBex.Modules.Parameter.Models
 
             // Subtracting the base maps 0xFFFFFFFA..0xFFFFFFFC to cases 0..2. For example, rc
             // 0xFFFFFFFB gives 1. Any other rc matches no case and shows nothing.
-            switch (unchecked(rc - (long)0xFFFFFFFA))
+            switch (unchecked(rc - 0xFFFFFFFA))
             {
                 case 0x02:
                     id = "MB_ERR_PROFINET_WRITE_STATE";

@@ -398,7 +398,7 @@ namespace NorroBex.Modules.Parameter.Models
                 if (ret == 0)
                 {
                     // 該当サーボの情報を取得
-                    bool rt = ReadUsrsFileParamData(retData, (ushort)0x0000, compornentId, true, ref changeIdList);
+                    bool rt = ReadUsrsFileParamData(retData, 0x0000, compornentId, true, ref changeIdList);
                     if (!rt)
                     {
                         // [指定インポート]エラー応答
@@ -762,11 +762,11 @@ namespace NorroBex.Modules.Parameter.Models
                             // In reference units the raw value is divided by Formula and rounded
                             // half away from zero, so 25 with Formula 10 becomes 2.5, which gives
                             // "3".
-                            rt = Math.Round((decimal)(short)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            rt = Math.Round((short)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                         else
                         {
-                            rt = Math.Round((decimal)(int)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            rt = Math.Round((int)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                     }
                     break;
@@ -787,11 +787,11 @@ namespace NorroBex.Modules.Parameter.Models
                     {
                         if (iSize == 2)
                         {
-                            rt = Math.Round((decimal)(ushort)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            rt = Math.Round((ushort)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                         else
                         {
-                            rt = Math.Round((decimal)uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            rt = Math.Round(uAxisVal / (decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                     }
                     break;

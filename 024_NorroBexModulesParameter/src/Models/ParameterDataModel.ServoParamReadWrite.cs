@@ -107,7 +107,7 @@ namespace NorroBex.Modules.Parameter.Models
                         {
                             // Find returns the parent entry (ClassNo 0) with this ID rather than
                             // a nibble sub-entry.
-                            ItemParameterEditValue readItemEditVal = compServoParamInfo.Find(item => item.ParameterId == (long)paramIDList[index] && item.ClassNo == 0);
+                            ItemParameterEditValue readItemEditVal = compServoParamInfo.Find(item => item.ParameterId == paramIDList[index] && item.ClassNo == 0);
                             if (readItemEditVal == null)
                             {
                                 continue;

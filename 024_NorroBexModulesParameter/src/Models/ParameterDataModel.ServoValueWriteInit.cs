@@ -141,7 +141,7 @@ namespace NorroBex.Modules.Parameter.Models
                         if (0 < cnt)
                         {
                             // パラメータ数のカウントアップ
-                            _pwService.ParamCountValue((int)cnt);
+                            _pwService.ParamCountValue(cnt);
                             // cnt can equal the list length once the last parameter is done, so
                             // indexing is guarded.
                             if (cnt < paramIDList.Length)
@@ -160,7 +160,7 @@ namespace NorroBex.Modules.Parameter.Models
                         if (0 < cnt)
                         {
                             // パラメータ数のカウントアップ
-                            _pwService.ParamCountValue((int)cnt);
+                            _pwService.ParamCountValue(cnt);
                         }
                         moni = 0x00;
                         break;
@@ -242,11 +242,11 @@ namespace NorroBex.Modules.Parameter.Models
                         // batch keeps every servo entry the drive reported in cnt.
                         if (mStatus.execute_status == 2)
                         {
-                            prmCnt = (int)cnt;
+                            prmCnt = cnt;
                         }
                         else if (writeMode == 0x02)
                         {
-                            prmCnt = (int)cnt;
+                            prmCnt = cnt;
                         }
                         else
                         {
@@ -272,12 +272,12 @@ namespace NorroBex.Modules.Parameter.Models
                     }
                     else if (writeMode == 0x02)
                     {
-                        prmCnt = (int)cnt;
+                        prmCnt = cnt;
                     }
                 }
                 else if (mStatus.execute_status == 2)
                 {
-                    prmCnt = (int)cnt;
+                    prmCnt = cnt;
                 }
                 else
                 {
@@ -291,12 +291,12 @@ namespace NorroBex.Modules.Parameter.Models
                         // the listed IDs among the first cnt entries.
                         for (int i = 0; i < cnt; i++)
                         {
-                            if (paramIDList[i] == (uint)2818 ||
-                                paramIDList[i] == (uint)2820 ||
-                                paramIDList[i] == (uint)2822 ||
-                                paramIDList[i] == (uint)2824 ||
-                                paramIDList[i] == (uint)2826 ||
-                                paramIDList[i] == (uint)2828)
+                            if (paramIDList[i] == 2818 ||
+                                paramIDList[i] == 2820 ||
+                                paramIDList[i] == 2822 ||
+                                paramIDList[i] == 2824 ||
+                                paramIDList[i] == 2826 ||
+                                paramIDList[i] == 2828)
                             {
                                 break;
                             }
@@ -309,9 +309,9 @@ namespace NorroBex.Modules.Parameter.Models
                         // the first ID in 0xC00..0xC1F or equal to 0xC20.
                         for (int i = 0; i < cnt; i++)
                         {
-                            if ((paramIDList[i] >= (uint)0xc00 && paramIDList[i] <= (uint)0xc0F) ||
-                            (paramIDList[i] >= (uint)0xc10 && paramIDList[i] <= (uint)0xc1F) ||
-                                paramIDList[i] == (uint)0xc20)
+                            if ((paramIDList[i] >= 0xc00 && paramIDList[i] <= 0xc0F) ||
+                            (paramIDList[i] >= 0xc10 && paramIDList[i] <= 0xc1F) ||
+                                paramIDList[i] == 0xc20)
                             {
                                 break;
                             }
@@ -323,7 +323,7 @@ namespace NorroBex.Modules.Parameter.Models
                     {
                         // In write mode 2 the progress so far is kept even on failure, as the
                         // comment above notes.
-                        prmCnt = (int)cnt;
+                        prmCnt = cnt;
                     }
                     else
                     {

@@ -1010,7 +1010,7 @@ namespace NorroBex.Modules.Parameter.Models
                 {
                     // Only hex-numbered entries of axis 0 are loaded; read-only parameters are
                     // never written from the file.
-                    if (uint.TryParse((string)data.Value[0],
+                    if (uint.TryParse(data.Value[0],
                                       NumberStyles.AllowHexSpecifier,
                                       CultureInfo.InvariantCulture,
                                       out paramId))

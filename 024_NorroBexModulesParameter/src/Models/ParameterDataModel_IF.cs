@@ -817,9 +817,9 @@ namespace NorroBex.Modules.Parameter.Models
                                     var item = new ItemParameterNibble(
                                         paramInfo.ParameterId,
                                         paramInfo.NibbleDataId,
-                                        (int)tWebPrmNibbleInfo[i].pos,
-                                        (int)tWebPrmNibbleInfo[i].size,
-                                        (long)tWebPrmNibbleInfo[i].initial_value,
+                                        tWebPrmNibbleInfo[i].pos,
+                                        tWebPrmNibbleInfo[i].size,
+                                        tWebPrmNibbleInfo[i].initial_value,
                                         tWebPrmNibbleInfo[i].nibble_name
                                         );
                                     // A part already in the list is not added again, so reloading
@@ -896,7 +896,7 @@ namespace NorroBex.Modules.Parameter.Models
                                     {
                                         // Dictionary.Add throws when two elements of one part
                                         // share a value.
-                                        ClassNibbleContent.Add((uint)tWebPrmNibbleInfo[i].nibble[cnt].value, tWebPrmNibbleInfo[i].nibble[cnt].nibble_val_name);
+                                        ClassNibbleContent.Add(tWebPrmNibbleInfo[i].nibble[cnt].value, tWebPrmNibbleInfo[i].nibble[cnt].nibble_val_name);
 
                                     }
                                     axis.ClassNibbleContent = ClassNibbleContent;

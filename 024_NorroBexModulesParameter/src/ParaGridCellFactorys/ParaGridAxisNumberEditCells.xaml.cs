@@ -158,7 +158,7 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
             if (long.TryParse(sInputVal, out long val))
             {
                 if (_RefUnitSelectedFlg && _RefUnitFlg)
-                    sRetVal = ((decimal)val * (decimal)_UnitMultiplierConversion).ToString(sStrFormat);
+                    sRetVal = (val * (decimal)_UnitMultiplierConversion).ToString(sStrFormat);
                 else
                     sRetVal = (val * _UnitMultiplier).ToString(sStrFormat);
             }

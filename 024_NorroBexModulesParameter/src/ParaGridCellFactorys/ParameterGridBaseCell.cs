@@ -1006,7 +1006,7 @@ namespace NorroBex.Modules.Parameter.ParaGridCellFactorys
                                         }
                                         else
                                         {
-                                            contents = ((uint)dec.Key).ToString().ToUpper();
+                                            contents = dec.Key.ToString().ToUpper();
                                         }
                                         break;
                                     default:

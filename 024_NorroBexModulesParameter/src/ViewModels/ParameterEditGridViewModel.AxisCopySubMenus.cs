@@ -150,7 +150,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     //3007 end
                     Servo_Edit_Write(CompornentId, false);
                     _pwService.CloseProgressWindow();
-                    ((UIElement)FlexGridItem).Focus();
+                    FlexGridItem.Focus();
                 }
 
                 // This confirmation is shown whether or not the write above ran. Any answer other
@@ -593,7 +593,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         {
                             // The parameter id is widened through uint, so the long value is never
                             // negative.
-                            CompareCtrlVal(CompornentId, (long)(uint)parameterInfo.ParameterId);
+                            CompareCtrlVal(CompornentId, (uint)parameterInfo.ParameterId);
                         }
 
                     }
@@ -605,7 +605,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             _ProcessRunningFlg = false;
             //#3353 ↓
             if (FlexGridItem != null)
-                ((UIElement)FlexGridItem).Focus();
+                FlexGridItem.Focus();
         }
 
         /// <summary>
@@ -647,7 +647,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                         if (_interprocComService.AppExecMode == AppExecMode.MPE720)//2017/12/01-1
                         {
-                            CompareCtrlVal(CompornentId, (long)(uint)parameterInfo.ParameterId);
+                            CompareCtrlVal(CompornentId, (uint)parameterInfo.ParameterId);
                             SetFlagParamNotWriteCtrlVal(CompornentId, true);//201-7
                         }
 
@@ -659,7 +659,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             _ProcessRunningFlg = false;
             //#3388 ↓
             if (FlexGridItem != null)
-                ((UIElement)FlexGridItem).Focus();
+                FlexGridItem.Focus();
         }
         #endregion
 
@@ -840,7 +840,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 // The handler is called directly so that dependent state updates even when Select
                 // raises no change event.
                 FlexGridItem_SelectionChanged(FlexGrid, new CellRangeEventArgs(null, new CellRange(targetRow.Index, colIndex)));//170-1
-                ((UIElement)FlexGrid).Focus();
+                FlexGrid.Focus();
             }
         }
         #endregion

@@ -96,11 +96,11 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                                         // rebuilt from the wrapped value divided by Formula
                                                         // and rounded away from zero to 0 places, which
                                                         // gives the value the device will actually hold.
-                                                        dispDumy = (Math.Round((decimal)((short)signedVal) / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((short)signedVal / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     else
                                                     {
-                                                        dispDumy = (Math.Round((decimal)((Int32)signedVal) / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((Int32)signedVal / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     // The raw value is stored without truncation.
                                                     // TryParse_ParamVal applies the size afterwards.
@@ -113,11 +113,11 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                                     var unsignedVal = (ulong)Math.Round(Convert.ToDecimal(cell.EditValue) * (decimal)editVal.Formula);
                                                     if (editVal.Size == 2)
                                                     {
-                                                        dispDumy = (Math.Round((decimal)((ushort)unsignedVal) / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round((ushort)unsignedVal / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     else
                                                     {
-                                                        dispDumy = (Math.Round((decimal)unsignedVal / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
+                                                        dispDumy = (Math.Round(unsignedVal / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString()).ToUpper();
                                                     }
                                                     paramDumy = unsignedVal.ToString();
                                                     break;
@@ -320,7 +320,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                 ItemParameterEditValue currCellEditVal = cell.Tag as ItemParameterEditValue;
                                 // The header row entry (ClassNo 0) holds the combined value that
                                 // this sub-field is written into.
-                                ItemParameterEditValue headVal = (ItemParameterEditValue)tagCol.Find(x => x.ParameterId == editVal.ParameterId && x.ClassNo == 0);
+                                ItemParameterEditValue headVal = tagCol.Find(x => x.ParameterId == editVal.ParameterId && x.ClassNo == 0);
 
                                 if (headVal != null && string.IsNullOrEmpty(cell.Text) == false)
                                 {
@@ -429,11 +429,11 @@ namespace NorroBex.Modules.Parameter.ViewModels
             if (_EditNGFlg > 0)
             {
                 _EditNGFlg--;
-                FlexGridItem.Dispatcher.BeginInvoke((Action)(() =>
+                FlexGridItem.Dispatcher.BeginInvoke(() =>
                 {
                     FlexGridItem.KeyActionEnter = KeyAction.StartEdit;
                     FlexGridItem.StartEditing(true, e.Row, e.Column);
-                }));
+                });
             }
             else
             {

@@ -462,7 +462,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             {
                                 bool dataFlg = false;
                                 List<ItemParameterEditValue> iParaEVTag =
-                                    (pnlColumnHeaders.Columns[bingName] as C1.WPF.FlexGrid.RowCol).Tag as List<ItemParameterEditValue>;
+                                    pnlColumnHeaders.Columns[bingName].Tag as List<ItemParameterEditValue>;
                                 if (iParaEVTag != null)
                                 {
                                     // The matching entry must agree on ParameterId, Unit, ClassFlg

@@ -962,8 +962,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
             iErr = 5;
             // The member definitions come from the Tag of the currently selected column, so this
             // check assumes the edit is in that column.
-            C1.WPF.FlexGrid.ColumnCollection columns = (FlexGridItem as C1FlexGrid).Columns;
-            C1.WPF.FlexGrid.CellRange cell = (FlexGridItem as C1FlexGrid).Selection;
+            C1.WPF.FlexGrid.ColumnCollection columns = FlexGridItem.Columns;
+            C1.WPF.FlexGrid.CellRange cell = FlexGridItem.Selection;
 
             // Every non-header member field extracted from the value, as a nibble or bit by size
             // and position, must be one of that member's defined choices.

@@ -258,8 +258,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // 1 毎回初期化する処理	
                     //COLUMNの移動を行う。	
                     _CompAxisOriginColIndex = FlexGridItem.Columns[baseAxisBindNm].Index;
-                    ((ObservableCollection<Column>)FlexGridItem.Columns).Move(_CompAxisOriginColIndex, _fixColBindNm.Length);
-                    ((ObservableCollection<Column>)FlexGridItem.Columns).Move(_CompAxisOriginColIndex, _fixColBindNm.Length);
+                    FlexGridItem.Columns.Move(_CompAxisOriginColIndex, _fixColBindNm.Length);
+                    FlexGridItem.Columns.Move(_CompAxisOriginColIndex, _fixColBindNm.Length);
                     FlexGridItem.Select(0, FlexGridItem.Columns[baseCrtlValBindNm].Index, true);
                     // フリーズセル調整	
                     FlexGridItem.FrozenColumns = _fixColBindNm.Length + 2;

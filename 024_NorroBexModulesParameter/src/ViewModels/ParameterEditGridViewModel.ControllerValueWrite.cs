@@ -47,7 +47,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                     foreach (var headerItem in _HeaderItem)
                     {
-                        IComponent compoInfo = _componentService.GetComponent((uint)headerItem.CompornentId);
+                        IComponent compoInfo = _componentService.GetComponent(headerItem.CompornentId);
                         if (compoInfo.GetMpOpenInfo().ulType == 0)
                         {
                             bSelectAxis = true;

@@ -50,7 +50,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     foreach (var unComponentId in complist)
                     {
                         var bindingName = _observableParameterModel.GetAxisBindingName(unComponentId);
-                        SetAxisVal(((RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, unComponentId);
+                        SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, unComponentId);
                         ParamInfoRangeUpdate(unComponentId);
                     }
                     SetProjectSaveMark(unAxisCompornentId, true);
@@ -104,7 +104,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             foreach (var unComponentId in complist)
             {
                 var bindingName = _observableParameterModel.GetAxisBindingName(unComponentId);
-                SetAxisVal(((RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, unComponentId);
+                SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, unComponentId);
                 ParamInfoRangeUpdate(unComponentId);
             }
             this._pwService.CloseProgressWindow(1);
@@ -201,7 +201,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 {
                     continue;
                 }
-                SetAxisVal(((RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, compId);
+                SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, compId);
                 ParamInfoRangeUpdate(compId);
                 SetProjectSaveMark(compId, true);
             }

@@ -192,7 +192,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             string strBindingName = _observableParameterModel.GetAxisBindingName(unCompornentId);
             if (filterGrid.Columns.Contains(strBindingName) == false) { return; }
 
-            List<ItemParameterEditValue> TgCtrlValData = ((RowCol)filterGrid.Columns[strBindingName]).Tag as List<ItemParameterEditValue>;
+            List<ItemParameterEditValue> TgCtrlValData = filterGrid.Columns[strBindingName].Tag as List<ItemParameterEditValue>;
             List<ItemParameterEditValue> cltTgtRfUnitData = _observableParameterModel.GetDataModelAxisEditDict(unCompornentId) as List<ItemParameterEditValue>;
 
             // Fields are copied by index, which assumes both lists hold the same parameters in the
@@ -207,7 +207,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     TgCtrlValData[i].UnitMultiplier_Conversion = cltTgtRfUnitData[i].UnitMultiplier_Conversion;
                     TgCtrlValData[i].Unit_Conversion = cltTgtRfUnitData[i].Unit_Conversion;
                 }
-                ((RowCol)filterGrid.Columns[strBindingName]).Tag = TgCtrlValData;
+                filterGrid.Columns[strBindingName].Tag = TgCtrlValData;
             }
 
             ChangeRowRefUnitDisp();
@@ -240,7 +240,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             //更新対象
             string strBindingName = _observableParameterModel.GetAxisBindingName(unCompornentId);
             if (filterGrid.Columns.Contains(strBindingName) == false) { return; }
-            List<ItemParameterEditValue> TgCtrlValData = ((RowCol)filterGrid.Columns[strBindingName]).Tag as List<ItemParameterEditValue>;
+            List<ItemParameterEditValue> TgCtrlValData = filterGrid.Columns[strBindingName].Tag as List<ItemParameterEditValue>;
             List<ItemParameterEditValue> cltTgtRfUnitData = _observableParameterModel.GetDataModelAxisEditDict(unCompornentId) as List<ItemParameterEditValue>;
             if (TgCtrlValData != null && cltTgtRfUnitData != null && TgCtrlValData.Count == cltTgtRfUnitData.Count)
             {
@@ -257,7 +257,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         tgtAutoRef.AutoReflectionFlg = cltTgtRfUnitData[i].AutoReflectionFlg;
                     }
                 }
-                ((RowCol)filterGrid.Columns[strBindingName]).Tag = TgCtrlValData;
+                filterGrid.Columns[strBindingName].Tag = TgCtrlValData;
             }
 
 
@@ -457,7 +457,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             // FlexGridItem to be set.
             if (FlexGridItem.ColumnHeaders.Columns.Contains(strBindingName) == false) { return; }
 
-            List<ItemParameterEditValue> temp = ((RowCol)FlexGridItem.ColumnHeaders.Columns[strBindingName]).Tag as List<ItemParameterEditValue>;
+            List<ItemParameterEditValue> temp = FlexGridItem.ColumnHeaders.Columns[strBindingName].Tag as List<ItemParameterEditValue>;
 
             if (temp == null) { return; }
 
@@ -518,13 +518,13 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         {
                             string strBindingName = _observableParameterModel.GetAxisBindingName(uiSelectedAxisId);
                             if (FlexGridItem.Columns.Contains(strBindingName) == false) { continue; }
-                            SetAxisVal(((RowCol)FlexGridItem.Columns[strBindingName]).Tag as List<ItemParameterEditValue>, uiSelectedAxisId);
+                            SetAxisVal(FlexGridItem.Columns[strBindingName].Tag as List<ItemParameterEditValue>, uiSelectedAxisId);
                         }
                         Menu_Project_Save();
                     }
                 }
             }
-            ((System.Windows.UIElement)FlexGridItem).Focus();
+            FlexGridItem.Focus();
         }
         /// <summary>
         /// 現在のコントローラ値を取得
@@ -786,24 +786,24 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             // shown.
                             switch (bSelectFlg)
                             {
-                                case (int)0:
+                                case 0:
                                     _CtrlValSelectedFlg = true;
-                                    ((RowCol)filterGrid.Columns[iCol]).Visible = true;
+                                    filterGrid.Columns[iCol].Visible = true;
                                     break;
-                                case (int)1:
+                                case 1:
                                     _CtrlValSelectedFlg = false;
-                                    ((RowCol)filterGrid.Columns[iCol]).Visible = true;
+                                    filterGrid.Columns[iCol].Visible = true;
                                     if (filterGrid.Columns[iCol].ColumnName.IndexOf("Controller") > -1)
                                     {
-                                        ((RowCol)filterGrid.Columns[iCol]).Visible = false;
+                                        filterGrid.Columns[iCol].Visible = false;
                                     }
                                     break;
-                                case (int)2:
+                                case 2:
                                     _CtrlValSelectedFlg = true;
-                                    ((RowCol)filterGrid.Columns[iCol]).Visible = true;
+                                    filterGrid.Columns[iCol].Visible = true;
                                     if (filterGrid.Columns[iCol].ColumnName.IndexOf("Axis") > -1)
                                     {
-                                        ((RowCol)filterGrid.Columns[iCol]).Visible = false;
+                                        filterGrid.Columns[iCol].Visible = false;
                                     }
                                     break;
                             }
@@ -844,24 +844,24 @@ namespace NorroBex.Modules.Parameter.ViewModels
                                 {
                                     switch (bSelectFlg)
                                     {
-                                        case (int)0:
+                                        case 0:
                                             _CtrlValSelectedFlg = true;
-                                            ((RowCol)filterGrid.Columns[iCol]).Visible = true;
+                                            filterGrid.Columns[iCol].Visible = true;
                                             break;
-                                        case (int)1:
+                                        case 1:
                                             _CtrlValSelectedFlg = false;
-                                            ((RowCol)filterGrid.Columns[iCol]).Visible = true;
+                                            filterGrid.Columns[iCol].Visible = true;
                                             if (filterGrid.Columns[iCol].ColumnName.IndexOf("Controller") > -1)
                                             {
-                                                ((RowCol)filterGrid.Columns[iCol]).Visible = false;
+                                                filterGrid.Columns[iCol].Visible = false;
                                             }
                                             break;
-                                        case (int)2:
+                                        case 2:
                                             _CtrlValSelectedFlg = true;
-                                            ((RowCol)filterGrid.Columns[iCol]).Visible = true;
+                                            filterGrid.Columns[iCol].Visible = true;
                                             if (filterGrid.Columns[iCol].ColumnName.IndexOf("Axis") > -1)
                                             {
-                                                ((RowCol)filterGrid.Columns[iCol]).Visible = false;
+                                                filterGrid.Columns[iCol].Visible = false;
                                             }
                                             break;
                                     }
@@ -876,7 +876,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         {
                             // Parameter copy is turned off while only controller values are shown,
                             // and turned on for the other two modes.
-                            if (bSelectFlg == (int)2)
+                            if (bSelectFlg == 2)
                             {
                                 _gridCell.CopyCheckBoxDispFlg = false;
                                 MenuEnabled.ParamCopy = false;
@@ -925,8 +925,8 @@ namespace NorroBex.Modules.Parameter.ViewModels
                 return;
             }
 
-            ctrlValData = ((RowCol)filterGrid.Columns[strCtrlBindingName]).Tag as List<ItemParameterEditValue>;
-            axisValData = ((RowCol)filterGrid.Columns[strAxisBindingName]).Tag as List<ItemParameterEditValue>;
+            ctrlValData = filterGrid.Columns[strCtrlBindingName].Tag as List<ItemParameterEditValue>;
+            axisValData = filterGrid.Columns[strAxisBindingName].Tag as List<ItemParameterEditValue>;
 
             if (ctrlValData == null || axisValData == null)
             {

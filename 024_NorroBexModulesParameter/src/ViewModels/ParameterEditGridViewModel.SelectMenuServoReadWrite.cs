@@ -42,7 +42,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                     // Each axis column carries its parameter value list in its Tag. A column name
                     // that is missing here, or a Tag of another type, makes this null and the Find
                     // below fails.
-                    var values = ((C1.WPF.FlexGrid.RowCol)flexgrid.Columns[bindingName]).Tag as List<ItemParameterEditValue>;
+                    var values = flexgrid.Columns[bindingName].Tag as List<ItemParameterEditValue>;
 
                     // Nibble rows are matched on parameter, edit type and class position, not on
                     // data id. Rows with neither a nibble nor a decimal selection id are not
@@ -83,7 +83,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             //自軸比較用の場合
             if (_CompareFlg == 1)
             {
-                var values = ((C1.WPF.FlexGrid.RowCol)flexgrid.Columns["ServoVal"]).Tag as List<ItemParameterEditValue>;
+                var values = flexgrid.Columns["ServoVal"].Tag as List<ItemParameterEditValue>;
                 if (values == null) return;
 
                 foreach (var value in values)
@@ -155,7 +155,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             continue;
                         }
 
-                        var values = ((C1.WPF.FlexGrid.RowCol)flexgrid.Columns[bindingName]).Tag as List<ItemParameterEditValue>;
+                        var values = flexgrid.Columns[bindingName].Tag as List<ItemParameterEditValue>;
 
                         if (rowDat.SelectNibbleDataId == 0L && rowDat.SelectDecDataId == 0L)
                         {
@@ -191,7 +191,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             //自軸比較用の場合
             if (_CompareFlg == 1)
             {
-                var values = ((C1.WPF.FlexGrid.RowCol)flexgrid.Columns["ServoVal"]).Tag as List<ItemParameterEditValue>;
+                var values = flexgrid.Columns["ServoVal"].Tag as List<ItemParameterEditValue>;
                 if (values == null) return;
 
                 foreach (var value in values)
@@ -637,7 +637,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                             foreach (var unComponentId in complist)
                             {
                                 var bindingName = _observableParameterModel.GetAxisBindingName(unComponentId);
-                                SetAxisVal(((C1.WPF.FlexGrid.RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, unComponentId);
+                                SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, unComponentId);
                                 ParamInfoRangeUpdate(unComponentId);
                             }
 
@@ -688,7 +688,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
                         foreach (var unComponentId in complist)
                         {
                             var bindingName = _observableParameterModel.GetAxisBindingName(unComponentId);
-                            SetAxisVal(((C1.WPF.FlexGrid.RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, unComponentId);
+                            SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, unComponentId);
                             ParamInfoRangeUpdate(unComponentId);
                         }
 
@@ -990,7 +990,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             foreach (var unComponentId in complist)
             {
                 var bindingName = _observableParameterModel.GetAxisBindingName(unComponentId);
-                SetAxisVal(((C1.WPF.FlexGrid.RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, unComponentId);
+                SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, unComponentId);
             }
 
             this._pwService.CloseProgressWindow(1);
@@ -1030,7 +1030,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
             {
                 //一軸分のパラメータ情報を再表示
                 var bindingName = _observableParameterModel.GetAxisBindingName(unComponentId);
-                SetAxisVal(((C1.WPF.FlexGrid.RowCol)FlexGridItem.Columns[bindingName]).Tag as List<ItemParameterEditValue>, unComponentId);
+                SetAxisVal(FlexGridItem.Columns[bindingName].Tag as List<ItemParameterEditValue>, unComponentId);
             }
             if (_interprocComService.AppExecMode == AppExecMode.Online)
             {

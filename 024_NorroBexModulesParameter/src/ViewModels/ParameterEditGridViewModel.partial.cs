@@ -852,7 +852,7 @@ namespace NorroBex.Modules.Parameter.ViewModels
 
                 ValueFilter vFilter = cutomFilter.ValueFilter;
                 IEnumerable<object> values = new List<object>();
-                UInt32 custNo = TransBitShiftValue((int)categoryId - 60000);
+                UInt32 custNo = TransBitShiftValue(categoryId - 60000);
 
                 // If no customize value matches, the filter is left on the converted value alone.
                 vFilter.Values = new object[] { custNo };
