@@ -91,7 +91,7 @@ namespace NorroBex.Infrastructure.Enum
     /// </summary>
     public enum EtDevice
     {
-        MC_YE_IN_SERVO_MASTER = (int)ComponentInfo.DeviceTypeNum.DEVICE_MP,     // 上位コントローラ経由
+        MC_YE_IN_SERVO_MASTER = ComponentInfo.DeviceTypeNum.DEVICE_MP,     // 上位コントローラ経由
     }
 
     /// <summary>

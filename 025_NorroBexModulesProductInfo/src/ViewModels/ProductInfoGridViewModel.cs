@@ -513,7 +513,7 @@ namespace NorroBex.Modules.ProductInfo.ViewModels
                 int rowIndex = e.Row;
                 // The toggle is decided by the text in column 0 of the header row, not by OpenFlg
                 // alone. A header without either mark is not toggled.
-                string nameHead = ((object)(flexGridNi8.Rows[rowIndex])[0]).ToString();
+                string nameHead = (flexGridNi8.Rows[rowIndex])[0].ToString();
 
                 //フレーム名称閉ラベルまたは閉ラベルが存在する場合はトグル動作
                 if (nameHead.IndexOf(_MARK_OPEN) != -1 || nameHead.IndexOf(_MARK_CLOSE) != -1)
