@@ -29,9 +29,9 @@ namespace NorroBex.Modules.Ripple
         /// Power-cycle flags are single bits (1, 2, 4), so they can be combined with OR and tested
         /// with AND.
         /// </summary>
-        public const ushort POWERCYCLE_SET_PSTV = (ushort)(1 << 0); //POWERCYCLE_SET_PSTV
-        public const ushort POWERCYCLE_SET_NGTV = (ushort)(1 << 1); //POWERCYCLE_SET_NGTV
-        public const ushort POWERCYCLE_START_UP = (ushort)(1 << 2); //POWERCYCLE_START_UP
+        public const ushort POWERCYCLE_SET_PSTV = 1 << 0; //POWERCYCLE_SET_PSTV
+        public const ushort POWERCYCLE_SET_NGTV = 1 << 1; //POWERCYCLE_SET_NGTV
+        public const ushort POWERCYCLE_START_UP = 1 << 2; //POWERCYCLE_START_UP
 
         /// <summary>
         /// Six trace data kinds: feedback speed, torque command and electrical angle, each before

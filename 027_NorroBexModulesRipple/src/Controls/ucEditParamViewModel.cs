@@ -171,13 +171,13 @@ namespace NorroBex.Modules.Ripple.Controls
             if (this.m_calledMovableSetting)
             {
                 MovingSpeedMax = "10000";
-                MovingSpeedValMax = (int)10000;
+                MovingSpeedValMax = 10000;
                 VisibilityImage = Visibility.Collapsed;
             }
             else
             {
                 MovingSpeedMax = "100";
-                MovingSpeedValMax = (int)100;
+                MovingSpeedValMax = 100;
                 MovingACTimeExplanation = _resourceService.GetResourceString(_resxName, "LBL_MOVINGACTIME_EXPLANATION");
             }
 

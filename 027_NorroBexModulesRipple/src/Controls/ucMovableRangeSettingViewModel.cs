@@ -1809,10 +1809,10 @@ namespace NorroBex.Modules.Ripple.Controls
 			{
 				// Each model call is marshalled to the UI thread. The drive command is resent
 				// every 500 ms while the button is held.
-				System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-				{
-					resultJogStartDrive = m_DataM.JogStartDrive(dir);
-				}));
+				System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    resultJogStartDrive = m_DataM.JogStartDrive(dir);
+                });
 				//呼び出し成功してないのなら処理を終了する
 				if (resultJogStartDrive == false)
 				{
@@ -1852,12 +1852,12 @@ namespace NorroBex.Modules.Ripple.Controls
 					if (IsMovePosi)
 					{
 						//動作位置へ移動終了、動作位置へ移動ボタンを変更する
-						System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-						{
-							// The button is disabled while the round-trip settings are being
-							// written, then enabled again.
-							EnabledMovePosi = false;
-						}));
+						System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            // The button is disabled while the round-trip settings are being
+                            // written, then enabled again.
+                            EnabledMovePosi = false;
+                        });
 						IsCompStartPos = true;
 
 
@@ -1867,18 +1867,18 @@ namespace NorroBex.Modules.Ripple.Controls
 
 						IsMovePosi = false;
 
-						System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-						{
-							EnabledMovePosi = true;
-						}));
+						System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            EnabledMovePosi = true;
+                        });
 					}
 					//往復をやる
 					else if (IsStartRoundTrip)
 					{
-						System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-						{
-							EnabledStartRoundTrip = false;
-						}));
+						System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            EnabledStartRoundTrip = false;
+                        });
 
 						IsCompStartPos = false;
 
@@ -1891,10 +1891,10 @@ namespace NorroBex.Modules.Ripple.Controls
 						// IsTraceStart is still true here, so this call stops the trace.
 						TraceExec();
 
-						System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-						{
-							EnabledStartRoundTrip = true;
-						}));
+						System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            EnabledStartRoundTrip = true;
+                        });
 					}
 					else
 					{
@@ -1907,11 +1907,11 @@ namespace NorroBex.Modules.Ripple.Controls
 												//信頼性確保対応
 												//処理終了がダイアログ表示前にある
 												//ダイアログ表示が遅れる事があるため、ダイアログ表示を待つ前に各種ボタンを無効化しておく
-					System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-					{
-						EnabledMovePosi = false;
-						EnabledStartRoundTrip = false;
-					}));
+					System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                    {
+                        EnabledMovePosi = false;
+                        EnabledStartRoundTrip = false;
+                    });
 
 					//トレース終了
 					if (IsTraceStart)
@@ -1926,11 +1926,11 @@ namespace NorroBex.Modules.Ripple.Controls
 					if (!string.IsNullOrEmpty(msg))
 					{
 						//異常終了メッセージ表示
-						System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-						{
-							_messageBoxService.ShowMsg(msg,
-								MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
-						}));
+						System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                        {
+                            _messageBoxService.ShowMsg(msg,
+                                MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                        });
 
 					}
 
@@ -1951,11 +1951,11 @@ namespace NorroBex.Modules.Ripple.Controls
 					IsStartRoundTrip = false;
 
 					//信頼性確保対応
-					System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
-					{
-						EnabledMovePosi = true;
-						EnabledStartRoundTrip = true;
-					}));
+					System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                    {
+                        EnabledMovePosi = true;
+                        EnabledStartRoundTrip = true;
+                    });
 					break;
 				case TableRunStatus.INITIAL:   //初期値
 					break;

@@ -142,7 +142,7 @@ namespace NorroBex.Modules.Ripple.Models
         /// <summary>
         /// トレースのサンプリング数
         /// </summary>
-        public UInt32 SamplingCount { get; private set; } = (UInt32)2048;
+        public UInt32 SamplingCount { get; private set; } = 2048;
 
         #region ========2014/01/30 Ver1.2.0.0 総合デバッグ 提出No8.========
         public UInt32 m_MoveSpd { get; set; } = 25;
@@ -291,7 +291,7 @@ namespace NorroBex.Modules.Ripple.Models
             {
                 // The nibble at position digit is read by shifting 4 bits per digit. For example,
                 // digit 2 with regval 0x0310 gives (0x0310 >> 8) & 0xF = 3.
-                curNibVal = (UInt16)(regval >> ((int)nibbleSwInfo.digit * 4) & 0xF);
+                curNibVal = (UInt16)(regval >> (nibbleSwInfo.digit * 4) & 0xF);
 
                 // A false result means the parameter differs from the required value. The before
                 // and after descriptions are filled in for the dialog.
@@ -311,7 +311,7 @@ namespace NorroBex.Modules.Ripple.Models
 
                     string ValName = string.Empty;
                     EvlavanServoNIBBLE_ELEM elemInfo = new EvlavanServoNIBBLE_ELEM();
-                    if (GetNibbleElemValInfo(nibinfo, (Int32)curNibVal, ref elemInfo) == true)
+                    if (GetNibbleElemValInfo(nibinfo, curNibVal, ref elemInfo) == true)
                     {
                         ValName = curNibVal + @" : " + elemInfo.nibble_val_name;
                     }
@@ -360,7 +360,7 @@ namespace NorroBex.Modules.Ripple.Models
                 // Only the target nibble is replaced. For example, digit 1 with value 3 clears
                 // bits 4 to 7 with the mask 0xFF0F and then ORs in 0x30.
                 savedata &= (UInt16.MaxValue ^ (0xF << (nibbleSwInfo.digit * 4)));
-                savedata |= ((Int32)nibbleSwInfo.value << (nibbleSwInfo.digit * 4));
+                savedata |= (nibbleSwInfo.value << (nibbleSwInfo.digit * 4));
                 if (this._functionServo.YeSetPrmValueIF(m_AxisCompID, 0, nibbleSwInfo.prm_id, (uint)savedata) != 1)
                 {
                     this._functionServo.YeGetLastErrorIF(ref setupErr);
@@ -966,7 +966,7 @@ namespace NorroBex.Modules.Ripple.Models
                             itemColor = RippleCommon.COLOR_DEF_ANALOG3;
                             break;
                     }
-                    if (this._functionServo.YeMaTraceGetTraceTypeInfoIF(m_AxisCompID, analogNum, (ushort)2, ref anaInfo) != 1)
+                    if (this._functionServo.YeMaTraceGetTraceTypeInfoIF(m_AxisCompID, analogNum, 2, ref anaInfo) != 1)
                     {
                         break;
                     }
@@ -1081,7 +1081,7 @@ namespace NorroBex.Modules.Ripple.Models
                         itemColor = RippleCommon.COLOR_DEF_ANALOG2;
                         break;
                 }
-                if (this._functionServo.YeMaTraceGetTraceTypeInfoIF(m_AxisCompID, analogNum, (ushort)2, ref anaInfo) != 1)
+                if (this._functionServo.YeMaTraceGetTraceTypeInfoIF(m_AxisCompID, analogNum, 2, ref anaInfo) != 1)
                 {
                     break;
                 }
@@ -1585,11 +1585,11 @@ namespace NorroBex.Modules.Ripple.Models
             // This flag is cleared at once on the caller's thread. TraceCancel is set through the
             // dispatcher at Send priority so that it runs ahead of queued UI work.
             this.m_bTraceProcessing = false;    // IOタイマ処理を止めるため。
-            Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+            Application.Current.Dispatcher.BeginInvoke(() =>
             {
                 this.m_AxisInfo.TraceCancel = 1;
 
-            }), System.Windows.Threading.DispatcherPriority.Send);
+            }, System.Windows.Threading.DispatcherPriority.Send);
             #endregion
             return result;
         }
@@ -1737,10 +1737,10 @@ namespace NorroBex.Modules.Ripple.Models
             {
                 #region ========2016/07/23 Ver.3.3.0.0 不具合QQE-3067対応 ========
                 // イベントの通知
-                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                Application.Current.Dispatcher.BeginInvoke(() =>
                 {
                     this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.ENDOFEXECUTE_TRACE });
-                }));
+                });
                 #endregion
 
                 retTrace = TraceDataTrans(targetAxisInfo);                  // 取得データの展開
@@ -1774,19 +1774,19 @@ namespace NorroBex.Modules.Ripple.Models
 
             if (targetAxisInfo.IsTrigger)
             {
-                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                Application.Current.Dispatcher.BeginInvoke(() =>
                 {
                     // イベントの通知
                     this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.WAIT_TRIGGER });
-                }));
+                });
             }
             else
             {
-                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                Application.Current.Dispatcher.BeginInvoke(() =>
                 {
                     // イベントの通知
                     this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.DETECT_TRIGGER });
-                }));
+                });
             }
 
             #endregion
@@ -1823,11 +1823,11 @@ namespace NorroBex.Modules.Ripple.Models
                 if (ulStatus == 42 && !isDetectTrigger)
                 {
                     isDetectTrigger = true;
-                    Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                    Application.Current.Dispatcher.BeginInvoke(() =>
                     {
                         // イベントの通知
                         this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.DETECT_TRIGGER });
-                    }));
+                    });
                 }
             } while (ulStatus != 2);
 
@@ -1835,11 +1835,11 @@ namespace NorroBex.Modules.Ripple.Models
             {
                 returnVal = 5;  // 正常終了
 
-                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                Application.Current.Dispatcher.BeginInvoke(() =>
                 {
                     // イベントの通知
                     this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.ENDOFEXECUTE_TRACE });
-                }));
+                });
             }
 
             this.m_bTraceProcessing = false;
@@ -1899,10 +1899,10 @@ namespace NorroBex.Modules.Ripple.Models
                 return 2;   // 異常終了
             }
             // トレース計測にトリガは不要 DETECT_TRIGGER を表示
-            Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+            Application.Current.Dispatcher.BeginInvoke(() =>
             {
                 this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.DETECT_TRIGGER });
-            }));
+            });
 
             do
             {
@@ -1929,10 +1929,10 @@ namespace NorroBex.Modules.Ripple.Models
             {
                 returnVal = 5;  // 正常終了
                 // イベントの通知
-                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                Application.Current.Dispatcher.BeginInvoke(() =>
                 {
                     this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.ENDOFEXECUTE_TRACE });
-                }));
+                });
             }
 
             this.m_bTraceProcessing = false;
@@ -2099,11 +2099,11 @@ namespace NorroBex.Modules.Ripple.Models
             EvlavanServoMONITOR_STATUS bCheck = new EvlavanServoMONITOR_STATUS();
             dataSize = (ushort)targetAxisInfo.TraceSetting.DataSize;
             #region ========2015/04/28　Ver.1.3.0.0 Rev2.2 総合デバッグ11周目 No.7 No.8 ========
-            Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+            Application.Current.Dispatcher.BeginInvoke(() =>
             {
                 // イベントの通知
                 this._eventAggregator.GetEvent<SetTraceStatusEvent>().Publish(new SetTraceStatusArgs() { AxisCompID = this.m_AxisCompID, status = TraceStatus.TRANS_DATA });
-            }));
+            });
             #endregion
 
             ushort ushOption = 0;
@@ -2112,7 +2112,7 @@ namespace NorroBex.Modules.Ripple.Models
                 ushOption |= 1;
             }
 
-            if (this._functionServo.YeRippleTraceTransferTraceDataIF(targetAxisInfo.TraceSetting.TargetAxesInfo[0].AxisComponentId, (uint)ushOption, false) != 1)
+            if (this._functionServo.YeRippleTraceTransferTraceDataIF(targetAxisInfo.TraceSetting.TargetAxesInfo[0].AxisComponentId, ushOption, false) != 1)
             {
                 return 2;
             }
@@ -2293,7 +2293,7 @@ namespace NorroBex.Modules.Ripple.Models
                     #endregion
 
 
-                    Double fbPPAdj = (Double)0;
+                    Double fbPPAdj = 0;
                     // This is the peak-to-peak of channel 0. It is stored as the before or after
                     // value depending on IsSetRipple.
                     Double min = targetAxisInfo.TraceSetting.TargetParamInfo[0].Point.Ys[0].Min();
@@ -3845,7 +3845,7 @@ namespace NorroBex.Modules.Ripple.Models
                     this.m_rippleInfo[i] = new EvlavanServoRIPPLE_DATA_INFO();
                 }
 
-                UInt32 gain = this.m_HighPrecisionMode ? (uint)1 : (uint)0;
+                UInt32 gain = this.m_HighPrecisionMode ? 1 : (uint)0;
                 if (this._functionServo.YeRippleGetRippleDataIF(m_AxisCompID, nSampleCount, ref pdTorque, ref pdMechangle, ref this.m_rippleInfo, 1, gain, nGainValue) != 1)
                 {
                     this._functionServo.YeGetLastErrorIF(ref errCode);
@@ -3994,7 +3994,7 @@ namespace NorroBex.Modules.Ripple.Models
             {
                 func = 1;
             }
-            if (this._functionServo.YeServoSetFuncmode_RippleFModeWriteIF(m_AxisCompID, (uint)func) != 0)
+            if (this._functionServo.YeServoSetFuncmode_RippleFModeWriteIF(m_AxisCompID, func) != 0)
             {
                 this._functionServo.YeGetLastErrorIF(ref errCode);
                 this._errorService.SetError(m_AxisCompID, errCode);

@@ -3126,11 +3126,11 @@ namespace NorroBex.Modules.Ripple.ViewModels
 
                                 // BeginInvoke, not Invoke, so the event thread does not wait for
                                 // the user to close the dialog before the flags below are reset.
-                                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                                Application.Current.Dispatcher.BeginInvoke(() =>
                                 {
                                     _msgboxService.ShowMsg(_resourceService.GetResourceString(_resxName, key),
                                                             MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                                }));
+                                });
 
                                 //計測完了せず
                                 IsCompStartPos = false;
