@@ -329,7 +329,7 @@ namespace NorroBex.Modules.SafetyRelated
                     rc = UInt16.TryParse(strVal, out uShortVal);
                     if (rc)
                     {
-                        nVal = (uint)uShortVal;
+                        nVal = uShortVal;
                     }
                     else
                     {
@@ -356,7 +356,7 @@ namespace NorroBex.Modules.SafetyRelated
 
         internal static uint GET_nibbleValue(uint value, int nibbleSize, int nibblePos)
         {
-            uint[] sizeMask = { (uint)0x0, (uint)0xf, (uint)0xff, (uint)0xfff, (uint)0xffff };
+            uint[] sizeMask = { 0x0, 0xf, 0xff, 0xfff, 0xffff };
             return (value & (sizeMask[nibbleSize] << (nibblePos * 4))) >> (nibblePos * 4);
         }
 
@@ -364,7 +364,7 @@ namespace NorroBex.Modules.SafetyRelated
         {
             uint dispVal = 0;
 
-            uint bitMask = (uint)1;
+            uint bitMask = 1;
 
             if (1 < bitSize)
             {
@@ -389,7 +389,7 @@ namespace NorroBex.Modules.SafetyRelated
         {
             uint dispVal = 0;
 
-            uint bitMask = (uint)1;
+            uint bitMask = 1;
 
             if (1 < dataSize)
             {
@@ -430,18 +430,18 @@ namespace NorroBex.Modules.SafetyRelated
         /// <returns></returns>
         internal static uint SET_nibbleValue(uint oldValue, int size, int pos, uint nibbleValue)
         {
-            UInt16[] sizeMask = { (UInt16)0x0, (UInt16)0xf, (UInt16)0xff, (UInt16)0xfff, (UInt16)0xffff };
+            UInt16[] sizeMask = { 0x0, 0xf, 0xff, 0xfff, 0xffff };
             UInt16 uPos = (ushort)pos;
             // サイズ分を出す
             UInt16 mask = sizeMask[size];
             // 桁位置分シフトする
-            mask = (UInt16)(mask << (uPos * (ushort)4));
+            mask = (UInt16)(mask << (uPos * 4));
 
             // 反転
-            UInt16 tmpMask = (UInt16)(mask ^ (UInt16)0xffff);
+            UInt16 tmpMask = (UInt16)(mask ^ 0xffff);
             UInt16 tmpValue = (UInt16)((UInt16)oldValue & tmpMask);
 
-            return (UInt32)(tmpValue | (nibbleValue << (uPos * (ushort)4)));
+            return tmpValue | (nibbleValue << (uPos * 4));
         }
 
         internal static uint SET_bitValue(uint oldValue, int size, int pos, uint bitValue)

@@ -47,7 +47,7 @@ namespace NorroBex.Modules.SafetyRelated.Controls
         /// Slideプロパティ
         /// </summary>
         public static readonly DependencyProperty SlideProperty =
-            DependencyProperty.Register("Slide", typeof(double), typeof(SlidePanel), new PropertyMetadata((double)1.0, new PropertyChangedCallback(OnSlidePropertyChanged)));
+            DependencyProperty.Register("Slide", typeof(double), typeof(SlidePanel), new PropertyMetadata(1.0, new PropertyChangedCallback(OnSlidePropertyChanged)));
 
         /// <summary>
         /// スライド

@@ -616,7 +616,7 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 								}
 								else
 								{
-									sRet = ((Int32)this.InitialValue).ToString().ToUpper();
+									sRet = InitialValue.ToString().ToUpper();
 								}
 								break;
 							case 2:
@@ -650,48 +650,48 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 							case 0:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((Int16)this.AxisVal) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int16)this.AxisVal / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)((Int32)this.AxisVal) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int32)this.AxisVal / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
 							case 1:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((Int16)this.InitialValue) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int16)this.InitialValue / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)this.InitialValue / (decimal)this.Formula), 
+									sRet = System.Math.Round((InitialValue / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
 							case 2:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((Int16)this.Min) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int16)this.Min / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)((Int32)this.Min) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int32)this.Min / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
 							case 3:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((Int16)this.Max) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int16)this.Max / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)((Int32)this.Max) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((Int32)this.Max / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
@@ -745,7 +745,7 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 								}
 								else
 								{
-									sRet = ((UInt32)this.AxisVal).ToString().ToUpper();
+									sRet = AxisVal.ToString().ToUpper();
 								}
 								break;
 							case 1:
@@ -787,48 +787,48 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 							case 0:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((UInt16)this.AxisVal) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((UInt16)this.AxisVal / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)this.AxisVal / (decimal)this.Formula), 
+									sRet = System.Math.Round((AxisVal / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
 							case 1:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((UInt16)this.InitialValue) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((UInt16)this.InitialValue / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)((UInt32)this.InitialValue) / (decimal)this.Formula),
+									sRet = System.Math.Round(((UInt32)this.InitialValue / (decimal)this.Formula),
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
 							case 2:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((UInt16)this.Min) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((UInt16)this.Min / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)((UInt32)this.Min) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((UInt32)this.Min / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
 							case 3:
 								if (this.Size == 2)
 								{
-									sRet = System.Math.Round(((decimal)((UInt16)this.Max) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((UInt16)this.Max / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								else
 								{
-									sRet = System.Math.Round(((decimal)((UInt32)this.Max) / (decimal)this.Formula), 
+									sRet = System.Math.Round(((UInt32)this.Max / (decimal)this.Formula), 
 										0, MidpointRounding.AwayFromZero).ToString().ToUpper();
 								}
 								break;
@@ -1221,15 +1221,15 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 					{
 						case 0:
 							// Labels are keyed on the low 16 bits of the value only.
-							if (this.ClassNibbleContent.ContainsKey((uint)(ushort)this.AxisVal))
+							if (this.ClassNibbleContent.ContainsKey((ushort)this.AxisVal))
 							{
-								sShowCharacter = this.ClassNibbleContent[(uint)(ushort)this.AxisVal];
+								sShowCharacter = this.ClassNibbleContent[(ushort)this.AxisVal];
 							}
 							break;
 						case 1:
-							if (this.ClassNibbleContent.ContainsKey((uint)(ushort)this.InitialValue))
+							if (this.ClassNibbleContent.ContainsKey((ushort)this.InitialValue))
 							{
-								sShowCharacter = this.ClassNibbleContent[(uint)(ushort)this.InitialValue];
+								sShowCharacter = this.ClassNibbleContent[(ushort)this.InitialValue];
 							}
 							break;
 						case 2:
@@ -1284,15 +1284,15 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 				{
 					case 0:
 						// Labels come from the nibble dictionary, keyed on the low 16 bits.
-						if (this.ClassNibbleContent.ContainsKey((uint)(ushort)this.AxisVal))
+						if (this.ClassNibbleContent.ContainsKey((ushort)this.AxisVal))
 						{
-							sShowCharacter = this.ClassNibbleContent[(uint)(ushort)this.AxisVal];
+							sShowCharacter = this.ClassNibbleContent[(ushort)this.AxisVal];
 						}
 						break;
 					case 1:
-						if (this.ClassNibbleContent.ContainsKey((uint)(ushort)this.InitialValue))
+						if (this.ClassNibbleContent.ContainsKey((ushort)this.InitialValue))
 						{
-							sShowCharacter = this.ClassNibbleContent[(uint)(ushort)this.InitialValue];
+							sShowCharacter = this.ClassNibbleContent[(ushort)this.InitialValue];
 						}
 						break;
 					case 2:
@@ -1365,15 +1365,15 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
 					case 0:
 						// Byte values take their labels from the nibble dictionary, keyed on the
 						// low 16 bits.
-						if (this.ClassNibbleContent.ContainsKey((uint)(ushort)this.AxisVal))
+						if (this.ClassNibbleContent.ContainsKey((ushort)this.AxisVal))
 						{
-							sShowCharacter = this.ClassNibbleContent[(uint)(ushort)this.AxisVal];
+							sShowCharacter = this.ClassNibbleContent[(ushort)this.AxisVal];
 						}
 						break;
 					case 1:
-						if (this.ClassNibbleContent.ContainsKey((uint)(ushort)this.InitialValue))
+						if (this.ClassNibbleContent.ContainsKey((ushort)this.InitialValue))
 						{
-							sShowCharacter = this.ClassNibbleContent[(uint)(ushort)this.InitialValue];
+							sShowCharacter = this.ClassNibbleContent[(ushort)this.InitialValue];
 						}
 						break;
 					case 2:

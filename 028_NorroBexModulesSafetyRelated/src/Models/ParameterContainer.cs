@@ -127,7 +127,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
 						Array.Copy(bytes, 0, headerBytes, 0, headerLen_ui);
 						// The header CRC16 is computed over the first 94 bytes, seeded with
 						// 0xFFFF, the same as in ParameterContainerHeader.CalculateCrc.
-						var _header_crc16 = this._functionServo.YeCalculateCrc16IF(ref bytes, headerLen_ui, (UInt16)0xFFFF);
+						var _header_crc16 = this._functionServo.YeCalculateCrc16IF(ref bytes, headerLen_ui, 0xFFFF);
 						if(this._Header.CRC16 == _header_crc16)
 						{
 							// Data length is total minus 96 header bytes minus 4 CRC bytes, e.g.

@@ -190,7 +190,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
 
 			var bytes = this.GetBytes(null);
 			var datalen = bytes.Length - sizeof(UInt16);
-			result = this._functionServo.YeCalculateCrc16IF(ref bytes, (UInt32)datalen, (UInt16)0xFFFF);
+			result = this._functionServo.YeCalculateCrc16IF(ref bytes, (UInt32)datalen, 0xFFFF);
 			this._CRC16 = result;
 
 			return result;

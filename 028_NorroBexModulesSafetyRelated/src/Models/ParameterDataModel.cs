@@ -717,7 +717,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                                 {
                                     // Dictionary.Add throws ArgumentException on a repeated key,
                                     // so element values within one nibble must be distinct.
-                                    dec_Dic.Add((uint)nibbleInfo[num].nibble[ii].value, nibbleInfo[num].nibble[ii].nibble_val_name);
+                                    dec_Dic.Add(nibbleInfo[num].nibble[ii].value, nibbleInfo[num].nibble[ii].nibble_val_name);
                                 }
                                 AxisEdit.ClassNibbleContent = dec_Dic;
 
@@ -1320,7 +1320,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             //最初のハンドルNoの設定
             _pwService.StartAxisID(componentId);
             //最初のパラメータの名称を設定する
-            retParam = GetParameterInfo(componentId, (uint)paramIDList[0]);
+            retParam = GetParameterInfo(componentId, paramIDList[0]);
             // The progress label shows the user constant and the name, separated by a colon.
             _pwService.StartParamName(string.Format("{0}:{1}", retParam.UserConstant, retParam.ParameterName));
 
@@ -1329,7 +1329,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             if (connectStatus == 0)
             {
                 //バッチ処理(パラメータ読み込み)を行う関数
-                ret = _functionServo.YeGetPrmValueBatchIF(componentId, 36151, (ushort)0, (ushort)0, (ushort)paramCount, ref paramIDList, ref target, ref targetSub);
+                ret = _functionServo.YeGetPrmValueBatchIF(componentId, 36151, 0, 0, (ushort)paramCount, ref paramIDList, ref target, ref targetSub);
                 if (ret != 1)
                 {
                     //処理失敗(安全パラメータでのキャンセルはエラーとしない)
@@ -1552,7 +1552,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                     {
                         if (componentId == compList[i])
                         {
-                            if (!ReadUsrsFileParamData(readData, i, (uint)compList[i], editFlag))
+                            if (!ReadUsrsFileParamData(readData, i, compList[i], editFlag))
                             {
                                 string msg = _resourceService.GetResourceString(_resxName, "MB_ERR_READPROJ_ERROR_EXP");
                                 _msgboxService.ShowMsg(msg, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
@@ -1842,11 +1842,11 @@ namespace NorroBex.Modules.SafetyRelated.Models
                             // becomes -2. Division by Formula rounds away from zero: 25 / 10 gives
                             // "3" and -25 / 10 gives "-3". A Formula of 0 would throw
                             // DivideByZeroException.
-                            ret = Math.Round((Decimal)(short)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            ret = Math.Round((short)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                         else
                         {
-                            ret = Math.Round((Decimal)(int)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            ret = Math.Round((int)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                     }
                     else
@@ -1866,11 +1866,11 @@ namespace NorroBex.Modules.SafetyRelated.Models
                     {
                         if (iSize == 2)
                         {
-                            ret = Math.Round((Decimal)(ushort)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            ret = Math.Round((ushort)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                         else
                         {
-                            ret = Math.Round((Decimal)uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
+                            ret = Math.Round(uAxisVal / (Decimal)fFormula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper();
                         }
                     }
                     else
@@ -1950,7 +1950,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             string ret = string.Empty;
             // Pads to iSize binary digits but never truncates. For example, 5 with size 4 gives
             // "0101", and 18 with size 4 gives "10010".
-            ret = Convert.ToString((long)uAxisVal, 2).PadLeft(iSize, '0');
+            ret = Convert.ToString(uAxisVal, 2).PadLeft(iSize, '0');
             return ret;
         }
 

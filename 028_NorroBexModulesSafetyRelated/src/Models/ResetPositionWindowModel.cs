@@ -126,7 +126,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             res = _FunctionServo.YeCommandSetDataIF(
                 _AxisNumber,
                 (uint)ServoPackAddress.MODE_SETTING,
-                (ushort)2,
+                2,
                 (uint)ServoPackSettingValue.RESET_MODE,
                 PRIORITY);
             // If this step fails, the mode was not changed, so no restore to normal mode is sent.
@@ -143,7 +143,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             res = _FunctionServo.YeCommandSetDataIF(
                 _AxisNumber,
                 (uint)ServoPackAddress.RESET_OPTION_COMMAND,
-                (ushort)2,
+                2,
                 mode,
                 PRIORITY);
             if (res != 0)
@@ -153,7 +153,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                 _FunctionServo.YeCommandSetDataIF(
                     _AxisNumber,
                     (uint)ServoPackAddress.MODE_SETTING,
-                    (ushort)2,
+                    2,
                     (uint)ServoPackSettingValue.NORMAL_MODE,
                     PRIORITY);
                 string message = _ResourceService.GetResourceString(_ResxName, "WARNING_ASMX_POSITION_RESET_OPERATION_FAILURE");
@@ -167,7 +167,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             res = _FunctionServo.YeCommandSetDataIF(
                 _AxisNumber,
                 (uint)ServoPackAddress.OPERATION_SETTING,
-                (ushort)2,
+                2,
                 (uint)ServoPackSettingValue.SETTING_RUN,
                 PRIORITY);
             if (res != 0)
@@ -177,7 +177,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                 _FunctionServo.YeCommandSetDataIF(
                     _AxisNumber,
                     (uint)ServoPackAddress.MODE_SETTING,
-                    (ushort)2,
+                    2,
                     (uint)ServoPackSettingValue.NORMAL_MODE,
                     PRIORITY);
                 string message = _ResourceService.GetResourceString(_ResxName, "WARNING_ASMX_POSITION_RESET_OPERATION_FAILURE");
@@ -206,7 +206,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             res = _FunctionServo.YeCommandSetDataIF(
                 _AxisNumber,
                 (uint)ServoPackAddress.MODE_SETTING,
-                (ushort)2,
+                2,
                 (uint)ServoPackSettingValue.ACCESS_MODE,
                 PRIORITY);
             // No return to normal mode is sent on any failure in this method.
@@ -216,7 +216,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                 res = _FunctionServo.YeCommandSetDataIF(
                     _AxisNumber,
                     (uint)ServoPackAddress.SAFETY_MODULE_MODE_REQUEST,
-                    (ushort)2,
+                    2,
                     (uint)settingPassword,
                     PRIORITY);
                 if (res == 0)
@@ -225,7 +225,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
                     res = _FunctionServo.YeCommandSetDataIF(
                         _AxisNumber,
                         (uint)ServoPackAddress.OPERATION_SETTING,
-                        (ushort)2,
+                        2,
                         (uint)ServoPackSettingValue.SETTING_RUN,
                         PRIORITY);
                     if (res == 0)

@@ -90,10 +90,10 @@ namespace NorroBex.Modules.SafetyRelated.Models
 
             // Reset mode has to be written before the run command. If the mode write fails, the
             // run command is never sent.
-            returnValue = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoPackAddress.MODE_SETTING, (ushort)sizeof(UInt16), (uint)ServoPackSettingValue.RESET_MODE, PRIORITY);
+            returnValue = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoPackAddress.MODE_SETTING, sizeof(UInt16), (uint)ServoPackSettingValue.RESET_MODE, PRIORITY);
             if (returnValue == 0)
             {
-                returnValue = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoPackAddress.OPERATION_SETTING, (ushort)sizeof(UInt16), (uint)ServoPackSettingValue.SETTING_RUN, PRIORITY);
+                returnValue = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoPackAddress.OPERATION_SETTING, sizeof(UInt16), (uint)ServoPackSettingValue.SETTING_RUN, PRIORITY);
                 if (returnValue == 0)
                 {
                     result = true;
@@ -137,7 +137,7 @@ namespace NorroBex.Modules.SafetyRelated.Models
             while (isLoop == false)
             {
                 Thread.Sleep(100);
-                returnValue = _FunctionServo.YeCommandGetDataIF(_AxisNumber, (uint)ServoPackAddress.RESET_COMPLETE_STATUS, (ushort)sizeof(UInt16), ref data);
+                returnValue = _FunctionServo.YeCommandGetDataIF(_AxisNumber, (uint)ServoPackAddress.RESET_COMPLETE_STATUS, sizeof(UInt16), ref data);
                 // A failed read ends the poll and returns false, the same result as a timeout.
                 if (returnValue != 0)
                 {

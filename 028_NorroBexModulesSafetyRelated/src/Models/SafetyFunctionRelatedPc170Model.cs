@@ -134,34 +134,34 @@ namespace NorroBex.Modules.SafetyRelated.Models {
             // tables behave the same way.
             switch(parameterID) {
                 case (uint)ParamID.Pc08B:
-                    retVal = (uint)0x102;
+                    retVal = 0x102;
                     break;
                 case (uint)ParamID.Pc08C:
-                    retVal = (uint)2;
+                    retVal = 2;
                     break;
                 case (uint)ParamID.Pc08D:
-                    retVal = (uint)0x103;
+                    retVal = 0x103;
                     break;
                 case (uint)ParamID.Pc08E:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc08F:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc090:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc091:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc092:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc093:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc094:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
             }
 
@@ -176,34 +176,34 @@ namespace NorroBex.Modules.SafetyRelated.Models {
             var retVal = (uint)0;
             switch(parameterID) {
                 case (uint)ParamID.Pc08B:
-                    retVal = (uint)0x106;
+                    retVal = 0x106;
                     break;
                 case (uint)ParamID.Pc08C:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc08D:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc08E:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc08F:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc090:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc091:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc092:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc093:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc094:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
             }
 
@@ -214,34 +214,34 @@ namespace NorroBex.Modules.SafetyRelated.Models {
             var retVal = (uint)0;
             switch(parameterID) {
                 case (uint)ParamID.Pc08B:
-                    retVal = (uint)0xC801;
+                    retVal = 0xC801;
                     break;
                 case (uint)ParamID.Pc08C:
-                    retVal = (uint)2;
+                    retVal = 2;
                     break;
                 case (uint)ParamID.Pc08D:
-                    retVal = (uint)0x102;
+                    retVal = 0x102;
                     break;
                 case (uint)ParamID.Pc08E:
-                    retVal = (uint)3;
+                    retVal = 3;
                     break;
                 case (uint)ParamID.Pc08F:
-                    retVal = (uint)0x103;
+                    retVal = 0x103;
                     break;
                 case (uint)ParamID.Pc090:
-                    retVal = (uint)2;
+                    retVal = 2;
                     break;
                 case (uint)ParamID.Pc091:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc092:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc093:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc094:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
             }
 
@@ -256,34 +256,34 @@ namespace NorroBex.Modules.SafetyRelated.Models {
             var retVal = (uint)0;
             switch(parameterID) {
                 case (uint)ParamID.Pc08B:
-                    retVal = (uint)0xC801;
+                    retVal = 0xC801;
                     break;
                 case (uint)ParamID.Pc08C:
-                    retVal = (uint)2;
+                    retVal = 2;
                     break;
                 case (uint)ParamID.Pc08D:
-                    retVal = (uint)0x106;
+                    retVal = 0x106;
                     break;
                 case (uint)ParamID.Pc08E:
-                    retVal = (uint)2;
+                    retVal = 2;
                     break;
                 case (uint)ParamID.Pc08F:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc090:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc091:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc092:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
                 case (uint)ParamID.Pc093:
-                    retVal = (uint)0x101;
+                    retVal = 0x101;
                     break;
                 case (uint)ParamID.Pc094:
-                    retVal = (uint)1;
+                    retVal = 1;
                     break;
             }
 
@@ -380,7 +380,7 @@ namespace NorroBex.Modules.SafetyRelated.Models {
             }
             // Only the lowest four bits give the operation mode, so 0x21 becomes 1 and selects
             // high resolution.
-            operationMode = (byte)(ParamPc19C.AxisVal & (uint)0xF);
+            operationMode = (byte)(ParamPc19C.AxisVal & 0xF);
 
             var ParamPc1A0 = axisData.Where(x => x.ParameterId == 7104L).FirstOrDefault();
             if(ParamPc1A0 == null) {
@@ -388,7 +388,7 @@ namespace NorroBex.Modules.SafetyRelated.Models {
             }
             // Bits 12-15 of the value hold the encoder mode; for example 0x1234 & 0xF000 = 0x1000,
             // and shifting right by 12 gives 1, the absolute encoder value.
-            encoderMode = (byte)((ParamPc1A0.AxisVal & (uint)0xF000) >> (3 * 4));
+            encoderMode = (byte)((ParamPc1A0.AxisVal & 0xF000) >> (3 * 4));
 
             //※副作用：axisData内も変更される
             for(uint i = (uint)ParamID.Pc08B; i < (uint)ParamID.Pc094 + 1; ++i) {

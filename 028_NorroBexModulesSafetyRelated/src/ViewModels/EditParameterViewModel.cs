@@ -233,8 +233,8 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                     EvlavanServoAXIS_INFO servoInfo = _ComponentService.GetComponentAxisInfo(cmpid);
                     // axis_no packs the group in bits 8-15 and a zero-based axis in bits 0-7. For
                     // example, 0x0203 gives group 2 and axis 4.
-                    _group = (((int)(servoInfo.axis_no)) >> 8) & 0xFF;
-                    _axis = ((int)(servoInfo.axis_no) & 0xFF) + 1;
+                    _group = (servoInfo.axis_no >> 8) & 0xFF;
+                    _axis = (servoInfo.axis_no & 0xFF) + 1;
                     // Two requests are sent per component, one for the reference unit and one for
                     // auto-parameter data.
                     _InterprocComService.SendGetRefUnitInfoReq(_group, _axis);

@@ -387,7 +387,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             string WindowPasswordInputRange = _ResourceService.GetResourceString(_ResxName,PASSWORD_RANGE_OTHER_LEVEL);
 
             // 入力可能な文字列の最大長
-            _PasswordBoxMaxLength = (int)PASSWORD_BOX_TEXT_MAX_LENGTH_DECIMAL;
+            _PasswordBoxMaxLength = PASSWORD_BOX_TEXT_MAX_LENGTH_DECIMAL;
 
             return WindowPasswordInputRange;
         }

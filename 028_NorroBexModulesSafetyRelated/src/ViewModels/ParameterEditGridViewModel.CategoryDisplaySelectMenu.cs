@@ -503,7 +503,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                         // A constant that already appears is not added again, so duplicate IDs in
                         // ioIdList have no effect. When no row matches, the previous value list is
                         // left unchanged.
-                        if ((long)ioIdList[i] == dispData.ParameterId && listOutId.Contains(dispData.DispUserConstant) == false)
+                        if (ioIdList[i] == dispData.ParameterId && listOutId.Contains(dispData.DispUserConstant) == false)
                         {
                             listOutId.Add(dispData.DispUserConstant);
                         }
@@ -670,8 +670,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                     {
                         ItemParameterEditValue values = dispDataList.Find(
                             x => x.ParameterId == rowDat.ParameterId
-                            && !x.ClassFlg && x.BaseEditType == rowDat.BaseEditType && x.ClassPos == rowDat.ClassPos)
-                            as ItemParameterEditValue;
+                            && !x.ClassFlg && x.BaseEditType == rowDat.BaseEditType && x.ClassPos == rowDat.ClassPos);
 
                         if (values != null)
                         {
@@ -682,8 +681,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                     {
                         ItemParameterEditValue values = dispDataList.Find(
                             x => x.ParameterId == rowDat.ParameterId
-                            && x.DecDataId == rowDat.DecDataId)
-                            as ItemParameterEditValue;
+                            && x.DecDataId == rowDat.DecDataId);
 
                         if (values != null)
                         {
@@ -762,7 +760,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                     {
                         ItemParameterEditValue values = dispDataList.Find(
                             x => x.ParameterId == rowDat.ParameterId
-                            && x.RefUnitFlg) as ItemParameterEditValue;
+                            && x.RefUnitFlg);
 
                         if (values != null)
                         {

@@ -156,11 +156,11 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                                             // 40000 becomes -25536.
                                                             if (editVal.Size == 2)
                                                             {
-                                                                nv = Math.Round((decimal)(short)pv_lonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
+                                                                nv = Math.Round((short)pv_lonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
                                                             }
                                                             else
                                                             {
-                                                                nv = Math.Round((decimal)(int)pv_lonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
+                                                                nv = Math.Round((int)pv_lonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
                                                             }
                                                             pv = pv_lonv.ToString();
                                                             break;
@@ -171,11 +171,11 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                                             ulong pv_ulonv = (ulong)Math.Round(Convert.ToDecimal(editor.EditValue) * (decimal)editVal.Formula);
                                                             if (editVal.Size == 2)
                                                             {
-                                                                nv = Math.Round((decimal)(ushort)pv_ulonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
+                                                                nv = Math.Round((ushort)pv_ulonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
                                                             }
                                                             else
                                                             {
-                                                                nv = Math.Round((decimal)pv_ulonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
+                                                                nv = Math.Round(pv_ulonv / (decimal)editVal.Formula, 0, MidpointRounding.AwayFromZero).ToString().ToUpper(); ;
                                                             }
                                                             pv = pv_ulonv.ToString();
                                                             break;
@@ -359,7 +359,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                         // The sub-field and the header row are written only when
                                         // merging changes the header's value. If the header keeps
                                         // the same value, the sub-field also keeps its old value.
-                                        if ((long)targetEdit.AxisVal != retVal)
+                                        if (targetEdit.AxisVal != retVal)
                                         {
                                             int targetRow;
                                             if (FindClassHeaderRow(editVal.ParameterId, targetEdit.Unit, out targetRow))

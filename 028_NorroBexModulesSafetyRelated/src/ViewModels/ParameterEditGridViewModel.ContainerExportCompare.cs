@@ -172,7 +172,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
                                 // The version is one above the imported file's version. The ushort
                                 // sum wraps, so 65535 becomes 0.
                                 _parameterContainer.Header.EngineeringInformation.ContainerFilever =
-                                    (ushort)((ushort)_importOriginalContainerFileVersion + (ushort)1);
+                                    (ushort)(_importOriginalContainerFileVersion + 1);
 
                                 // The full path from the dialog is used here. The header only
                                 // holds the short file name.

@@ -88,7 +88,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             }
 
             //  SERVO値列のHAlignment初期化
-            ((C1.WPF.FlexGrid.RowCol)(FlexGridItem.Columns["ServoVal"])).HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+            FlexGridItem.Columns["ServoVal"].HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             #endregion
 
             #region セル制御初期化
@@ -264,16 +264,16 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             #region イベント登録
             FlexGridItem.SelectionChanging += new EventHandler<CellRangeEventArgs>(FlexGridItem_SelectionChanging);
             FlexGridItem.SelectionChanged += new EventHandler<CellRangeEventArgs>(FlexGridItem_SelectionChanged);
-            ((UIElement)FlexGridItem).PreviewMouseLeftButtonDown += new MouseButtonEventHandler(FlexGridItem_PreviewMouseLeftButtonDown);
+            FlexGridItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(FlexGridItem_PreviewMouseLeftButtonDown);
             FlexGridItem.LayoutUpdated += new EventHandler(FlexGridItem_LayoutUpdated);         // 先頭行機能ビットの最新データ取り込みの為＆試験パラファイル出力時の最新捕捉するために、一行目機能ビットが見える度に内部データ更新する
             FlexGridItem.PrepareCellForEdit += new EventHandler<CellEditEventArgs>(FlexGridItem_PrepareCellForEdit);            // セル編集初期化処理
             FlexGridItem.BeginningEdit += new EventHandler<CellEditEventArgs>(FlexGridItem_BeginningEdit);                      // セル編集開始処理（Ex.Enterキー押下時とか）
             FlexGridItem.CellEditEnding += new EventHandler<CellEditEventArgs>(FlexGridItem_CellEditEnding);                    // 編集中セルからフォーカス移動直前のタイミング
             FlexGridItem.CellEditEnded += new EventHandler<CellEditEventArgs>(FlexGridItem_CellEditEnded);                      // 編集中セルからフォーカス移動した直後のタイミング
-            ((UIElement)FlexGridItem).KeyUp += new System.Windows.Input.KeyEventHandler(FlexGridItem_KeyUp);                    // キーアップ発生時
-            ((UIElement)FlexGridItem).PreviewKeyDown += new KeyEventHandler(FlexGridItem_PreviewKeyDown);                       // キーダウン発生時
-            ((UIElement)FlexGridItem.ColumnHeaders).MouseLeave += new System.Windows.Input.MouseEventHandler(ColumnHeaders_MouseLeave);                    // ヘッダマウス移動時(↑外に出た時のハンドラ)
-            ((UIElement)FlexGridItem.ColumnHeaders).MouseMove += new System.Windows.Input.MouseEventHandler(ColumnHeaders_MouseMove);                      // ヘッダマウス移動時
+            FlexGridItem.KeyUp += new System.Windows.Input.KeyEventHandler(FlexGridItem_KeyUp);                    // キーアップ発生時
+            FlexGridItem.PreviewKeyDown += new KeyEventHandler(FlexGridItem_PreviewKeyDown);                       // キーダウン発生時
+            FlexGridItem.ColumnHeaders.MouseLeave += new System.Windows.Input.MouseEventHandler(ColumnHeaders_MouseLeave);                    // ヘッダマウス移動時(↑外に出た時のハンドラ)
+            FlexGridItem.ColumnHeaders.MouseMove += new System.Windows.Input.MouseEventHandler(ColumnHeaders_MouseMove);                      // ヘッダマウス移動時
             FlexGridItem.ColumnHeaders.Loaded += new RoutedEventHandler(ColumnHeaders_Loaded);
             _fGridFilter.EditorClosed += new EventHandler(_fGridFilter_EditorClosed);                                                       // ヘッダフィルタリング画面Closedイベントハンドラ
             _fGridFilter.EditorOpened += new EventHandler(_fGridFilter_EditorOpened);                                                       // ヘッダフィルタリング画面Openedイベントハンドラ
@@ -349,7 +349,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
         private void ClipboardCellRangeCopy(int iCol, int iRow)
         {
             //  SV値表示状態以外でのみ利用可能
-            if (((C1.WPF.FlexGrid.RowCol)(FlexGridItem.Columns["ServoVal"])).Visible != false)
+            if (FlexGridItem.Columns["ServoVal"].Visible != false)
             {
                 return;
             }
@@ -517,7 +517,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             List <ItemParameterCsv> prmCsvDatas = new List<ItemParameterCsv>();
 
             //　対象カラムが属するFuncIndex,ComponentNoを取得
-            if (((C1.WPF.FlexGrid.RowCol)(FlexGridItem.Columns["ServoVal"])).Visible == false && GetHeaderComponentId(out headerComponentId))
+            if (FlexGridItem.Columns["ServoVal"].Visible == false && GetHeaderComponentId(out headerComponentId))
             {
                 string bufString = Clipboard.GetText();
 
@@ -595,7 +595,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             {
                 if (obj != null)
                 {
-                    var border = obj as System.Windows.Controls.Border;
+                    var border = obj;
                     if (border != null)
                     {
                         var grid = border.Child as System.Windows.Controls.Grid;

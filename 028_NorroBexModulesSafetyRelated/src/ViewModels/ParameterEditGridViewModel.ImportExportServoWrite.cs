@@ -266,7 +266,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
 			for (cnt = 0; cnt < fileName.Length; cnt++)
 			{
 				//...1 character (1-byte) is acquired.
-				checkOneChar = (UInt16)char.Parse(fileName.Substring(cnt, 1));
+				checkOneChar = char.Parse(fileName.Substring(cnt, 1));
 				//Is it a character other than a period?
 				if (46 != checkOneChar)
 				{

@@ -711,7 +711,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels
             // The menu is asked to close before the function is launched. Unlike the other
             // buttons, no dialog is opened from here.
             this.CloseWindow = true;
-            _funcCallService.FuncExecute((SigmaFuncExecuteID)SigmaFuncExecuteID.SafetyRelated, List);
+            _funcCallService.FuncExecute(SigmaFuncExecuteID.SafetyRelated, List);
 
             return;
         }

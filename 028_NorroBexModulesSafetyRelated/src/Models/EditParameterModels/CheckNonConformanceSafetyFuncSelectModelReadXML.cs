@@ -141,7 +141,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 // _p3Value is kept in a field because mode 9 reads it inside
                 // JudgeNonConformanceParameter. For category 1609 it keeps whatever value an
                 // earlier call left.
-                _p3Value = (uint)_p3Prm.AxisVal;
+                _p3Value = _p3Prm.AxisVal;
             }
 
 

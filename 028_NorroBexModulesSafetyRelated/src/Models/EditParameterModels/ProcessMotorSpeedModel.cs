@@ -65,7 +65,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             // 速度制限値（m/s）
 
             double movingRange = speedLimitValParam.AxisVal * (
-                (double)userUnitNumerator / (double)userUnitDenominator / 1000
+                userUnitNumerator / (double)userUnitDenominator / 1000
                 );
 
             return movingRange;

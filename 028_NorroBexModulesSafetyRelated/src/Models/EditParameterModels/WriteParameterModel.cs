@@ -834,7 +834,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             // 2.
             WriteParameterModelContainer.WriteParameterContainerDataSetting containerSetting =
                 DownloadContainerFile.DataPart.DataSettings.FirstOrDefault(
-                    setting => setting.ParmeterNumber == (ushort)0x0068);
+                    setting => setting.ParmeterNumber == 0x0068);
 
             if (containerSetting != null)
             {

@@ -84,7 +84,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             password = 0;
 
             WriteParameterModel.WriteParameterResult resultOfUploadData = UploadData(
-                (ushort) 0xffff,
+                 0xffff,
                 fileName,
                 password,
                 out uploadBytes);

@@ -162,7 +162,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 }
 
                 //モード切り替え
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)P0_MODE, PRIORITY);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, P0_MODE, PRIORITY);
                 if (safetyResult != 0)
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
@@ -177,7 +177,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                     return WriteParameterModel.WriteParameterResult.NG;
                 }
 
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, (ushort)0x02, nonSafeAddress, (ushort)8);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, 0x02, nonSafeAddress, 8);
                 if (safetyResult != 0)
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
@@ -265,7 +265,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 foreach (int index in Enumerable.Range(0, readLoopCount))
                 {
                     int address = (byte)safetyAddress[category].Item1 + index * READ_SIZE;
-                    result = SetP0Command(P0Command.ReadRAM, password, (byte)address, (byte)READ_SIZE);
+                    result = SetP0Command(P0Command.ReadRAM, password, (byte)address, READ_SIZE);
                     if (result.IsError())
                     {
                         return result;
@@ -291,7 +291,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 writeRamData.ReadBytes = readArray.ToArray();
 
                 // CRC読み出し
-                result = SetP0Command(P0Command.ReadRAM, password, (byte)safetyAddress[category].Item2, (byte)sizeof(ushort));
+                result = SetP0Command(P0Command.ReadRAM, password, (byte)safetyAddress[category].Item2, sizeof(ushort));
                 if (result.IsError())
                 {
                     return result;
@@ -343,7 +343,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             }
 
             //モード切り替え
-            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)P0_MODE, PRIORITY);
+            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, P0_MODE, PRIORITY);
             if (safetyResult != 0)
             {
                 return WriteParameterModel.WriteParameterResult.NG;
@@ -395,7 +395,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             }
 
             //モード切り替え
-            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)P0_MODE, PRIORITY);
+            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, P0_MODE, PRIORITY);
             if (safetyResult != 0)
             {
                 return WriteParameterModel.WriteParameterResult.NG;
@@ -479,7 +479,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 }
 
                 //モード切り替え
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)P0_MODE, PRIORITY);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, P0_MODE, PRIORITY);
                 if (safetyResult != 0)
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
@@ -487,12 +487,12 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
 
                 responseArray = new byte[2];
                 safetyResult = _FunctionServo.YeCommandGetDataIF(_AxisNumber, (uint)ServoAddress.MODE_STATUS, (ushort)responseArray.Length, ref responseArray);
-                if ((safetyResult != 0) || (responseArray[0] != (uint)P0_MODE))
+                if ((safetyResult != 0) || (responseArray[0] != P0_MODE))
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
                 }
 
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, (ushort)0x2, nonSafeAddress, PRIORITY);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, 0x2, nonSafeAddress, PRIORITY);
                 if (safetyResult != 0)
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
@@ -518,7 +518,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 {
                     // Each read starts 8 bytes after the previous one from the category start
                     // address, with a fixed size of 8 and no password.
-                    result = SetP0Command(P0Command.ReadNVS, 0, (byte)(address + index * READ_SIZE), (byte)READ_SIZE);
+                    result = SetP0Command(P0Command.ReadNVS, 0, (byte)(address + index * READ_SIZE), READ_SIZE);
                     if (result.IsError())
                     {
                         return result;
@@ -556,7 +556,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 {
                     // The result of restoring cyclic mode is not checked, so a failure here does
                     // not change the returned result.
-                    _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)CYCLIC_MODE, PRIORITY);
+                    _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, CYCLIC_MODE, PRIORITY);
                 }
             }
 
@@ -615,7 +615,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 }
 
                 //モード切り替え
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)P0_MODE, PRIORITY);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, P0_MODE, PRIORITY);
                 if (safetyResult != 0)
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
@@ -623,12 +623,12 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
 
                 responseArray = new byte[2];
                 safetyResult = _FunctionServo.YeCommandGetDataIF(_AxisNumber, (uint)ServoAddress.MODE_STATUS, (ushort)responseArray.Length, ref responseArray);
-                if ((safetyResult != 0) || (responseArray[0] != (uint)P0_MODE))
+                if ((safetyResult != 0) || (responseArray[0] != P0_MODE))
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
                 }
 
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, (ushort)0x2, nonSafeAddress, PRIORITY);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, 0x2, nonSafeAddress, PRIORITY);
                 if (safetyResult != 0)
                 {
                     return WriteParameterModel.WriteParameterResult.NG;
@@ -652,7 +652,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 int readLoopCount = (readLength + READ_SIZE - 1) / READ_SIZE;
                 foreach (int index in Enumerable.Range(0, readLoopCount))
                 {
-                    result = SetP0Command(P0Command.ReadNVS, 0, (byte)(address + index * READ_SIZE), (byte)READ_SIZE);
+                    result = SetP0Command(P0Command.ReadNVS, 0, (byte)(address + index * READ_SIZE), READ_SIZE);
                     if (result.IsError())
                     {
                         return result;
@@ -708,7 +708,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             }
 
             //モード切り替え
-            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, (ushort)0x2, (uint)P0_MODE, PRIORITY);
+            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.MODE, 0x2, P0_MODE, PRIORITY);
             if (safetyResult != 0)
             {
                 return WriteParameterModel.WriteParameterResult.NG;
@@ -716,12 +716,12 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
 
             responseArray = new byte[2];
             safetyResult = _FunctionServo.YeCommandGetDataIF(_AxisNumber, (uint)ServoAddress.MODE_STATUS, (ushort)responseArray.Length, ref responseArray);
-            if ((safetyResult != 0) || (responseArray[0] != (uint)P0_MODE))
+            if ((safetyResult != 0) || (responseArray[0] != P0_MODE))
             {
                 return WriteParameterModel.WriteParameterResult.NG;
             }
 
-            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, (ushort)0x2, nonSafeAddress, PRIORITY);
+            safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.NODE_ADDRESS, 0x2, nonSafeAddress, PRIORITY);
             if (safetyResult != 0)
             {
                 return WriteParameterModel.WriteParameterResult.NG;
@@ -777,7 +777,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
 
                     // The buffer is read as 8 words of 4 bytes, 32 bytes in total.
                     byte[] responseArray = new byte[0x20];
-                    uint safetyResult = _FunctionServo.YeCommandTraceCommIF(_AxisNumber, (uint)ServoAddress.RESPONS_BUFFER, (ushort)0x2, 0x8, ref responseArray);
+                    uint safetyResult = _FunctionServo.YeCommandTraceCommIF(_AxisNumber, (uint)ServoAddress.RESPONS_BUFFER, 0x2, 0x8, ref responseArray);
                     if (safetyResult != 0)
                     {
                         return WriteParameterModel.WriteParameterResult.NG;
@@ -843,7 +843,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 case P0Command.WriteRAM:
                     fullData.Add(0xA2); // Send-header1
                     fullData.Add(0xFF); // Send-header2
-                    fullData.Add((byte)(0x01)); // Send-header3-0
+                    fullData.Add(0x01); // Send-header3-0
                     fullData.Add(address); // Send-header4-0
                     fullData.Add(0x00); // Send-header4-1
                     fullData.Add(size); // Send-header5-0
@@ -906,14 +906,14 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                         commandArray, index * 4, 0x4);
                 }
 
-                uint safetyResult = _FunctionServo.YeCommandTableCommIF(_AxisNumber, (uint)ServoAddress.COMMAND_BUFFER, (ushort)0x0002, 0x000000008, ref commandArray);
+                uint safetyResult = _FunctionServo.YeCommandTableCommIF(_AxisNumber, (uint)ServoAddress.COMMAND_BUFFER, 0x0002, 0x000000008, ref commandArray);
                 if (safetyResult != 0)
                 {
                     result = WriteParameterModel.WriteParameterResult.NG;
                     return result;
                 }
 
-                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.DIRECT_MODE_CONTROL, (ushort)0x2, CONTROL_ON, PRIORITY);
+                safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.DIRECT_MODE_CONTROL, 0x2, CONTROL_ON, PRIORITY);
                 if (safetyResult != 0)
                 {
                     result = WriteParameterModel.WriteParameterResult.NG;
@@ -980,7 +980,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
                 {
                     if (startDirectMode)
                     {
-                        uint safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.DIRECT_MODE_CONTROL, (ushort)0x2, CONTROL_OFF, PRIORITY);
+                        uint safetyResult = _FunctionServo.YeCommandSetDataIF(_AxisNumber, (uint)ServoAddress.DIRECT_MODE_CONTROL, 0x2, CONTROL_OFF, PRIORITY);
                         if (safetyResult != 0)
                         {
                             // A failure to leave direct mode turns an otherwise OK result into NG.

@@ -134,7 +134,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels
                 // still parse, so "-5" gives -5 and is rejected the same way.
                 if (int.TryParse(password, out intPassword))
                 {
-                    InputPassword = (int)intPassword;
+                    InputPassword = intPassword;
                 }
                 else
                 {

@@ -474,7 +474,7 @@ namespace NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels
 
             // エンコーダRWパスワード入力欄出す
             using (var inputPasswordWindow =
-                        new EncoderInputPasswordWindow(new EncoderInputPasswordWindowViewModel(_Container), _ComponentId, (uint)2))
+                        new EncoderInputPasswordWindow(new EncoderInputPasswordWindowViewModel(_Container), _ComponentId, 2))
             {
                 inputPasswordWindow.Owner = System.Windows.Application.Current.MainWindow;
                 bool? result = inputPasswordWindow.ShowDialog();
