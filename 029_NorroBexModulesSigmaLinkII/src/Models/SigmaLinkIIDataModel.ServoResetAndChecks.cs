@@ -981,7 +981,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             // モニタ情報数取得要求 
             if (_functionServo.YeGetMeaningMonGrpNumIF(componentId, groupID, ref statusNum) != (ulong)FUNCTION_STATUS.NORMAL_END || statusNum == 0)
             {
-                statusNum = (ushort)15;
+                statusNum = 15;
             }
 
             // meaningInfo and statusNum are fields, so each call replaces the previous group data.
@@ -998,7 +998,7 @@ namespace NorroBex.Modules.SigmaLinkII.Models
             }
 
             // Function IDs not listed below are ignored, and they get no monitor data.
-            for (int i = 0; i < (int)statusNum; i++)  //PRQA S 0685
+            for (int i = 0; i < statusNum; i++)  //PRQA S 0685
             {
                 switch (meaningInfo[i].func_id)
                 {

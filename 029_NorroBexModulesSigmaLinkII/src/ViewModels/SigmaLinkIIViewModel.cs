@@ -88,16 +88,16 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
             _regionManager = regionManager;
             _eventAggregator = _container.Resolve<IEventAggregator>();
             // サービスのインスタンスを生成
-            _componentService = _container.Resolve<IComponentService>() as IComponentService;
-            _funcCallService = _container.Resolve<IFunctionService>() as IFunctionService;
-            _functionServo = _container.Resolve<IFunctionServo>() as IFunctionServo;
-            _resourceService = _container.Resolve<IResourceService>() as IResourceService;
-            _messageBoxService = _container.Resolve<IMessageBoxService>() as IMessageBoxService;
-            _productInfoService = _container.Resolve<IProductInfoService>() as IProductInfoService;
-            _interprocComService = _container.Resolve<IInterprocessComService>() as IInterprocessComService;
+            _componentService = _container.Resolve<IComponentService>();
+            _funcCallService = _container.Resolve<IFunctionService>();
+            _functionServo = _container.Resolve<IFunctionServo>();
+            _resourceService = _container.Resolve<IResourceService>();
+            _messageBoxService = _container.Resolve<IMessageBoxService>();
+            _productInfoService = _container.Resolve<IProductInfoService>();
+            _interprocComService = _container.Resolve<IInterprocessComService>();
 
 
-            SigmaLinkIIMView = _sigmaLinkIIMView as SigmaLinkIIMainView;
+            SigmaLinkIIMView = _sigmaLinkIIMView;
             // Both subscriptions keep a strong reference to this instance, so Dispose must
             // unsubscribe them, or the handlers stay alive and keep firing.
             _eventAggregator.GetEvent<AddFunctionServoEvents>().Subscribe(AddServo, true);
@@ -191,7 +191,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
             {
                 // The lookup uses the ID held by the grid's view model. If no page matches, the
                 // method returns before the main view is made visible.
-                var newItem = AxisViewList.FirstOrDefault(x => (x.AxisView.GridViewModel as SigmaLinkIIGridViewModel).GetAxisComponentID() == (uint)axisCompId);
+                var newItem = AxisViewList.FirstOrDefault(x => x.AxisView.GridViewModel.GetAxisComponentID() == axisCompId);
                 if (newItem == null)
                 {
                     return;
@@ -209,7 +209,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
         /// </summary>
         private void DeleteAxis(uint axisCompId)
         {
-            var item = AxisViewList.FirstOrDefault(x => (x.AxisView.GridViewModel as SigmaLinkIIGridViewModel).GetAxisComponentID() == (uint)axisCompId);
+            var item = AxisViewList.FirstOrDefault(x => x.AxisView.GridViewModel.GetAxisComponentID() == axisCompId);
             DelAxis(item);
         }
 
@@ -226,7 +226,7 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
             // 指定要素がnullの時は処理しない
             if (item.AxisView != null && item.AxisView.GridViewModel != null)
             {
-                var ret = item.AxisView.GridViewModel as SigmaLinkIIGridViewModel;
+                var ret = item.AxisView.GridViewModel;
                 var gridCompID = ret.GetAxisComponentID();
                 AxisViewList.Remove(item);
                 m_AxisCompIDList.Remove(gridCompID);
