@@ -424,9 +424,9 @@ namespace NorroBex.Modules.SystemTuning.Controls
             this.TuningModeSelected = 0;
             if (_DataModel.GetTuningMode(_Axis, true) == true)
             {
-                if (_TuningModeItems.Exists(x => x.Id == (uint)_Axis.BackupTuningMode) == true)
+                if (_TuningModeItems.Exists(x => x.Id == _Axis.BackupTuningMode) == true)
                 {
-                    this.TuningModeSelected = (uint)_Axis.BackupTuningMode;
+                    this.TuningModeSelected = _Axis.BackupTuningMode;
                 }
                 // 変更したときチューニング種別を比較に使用するため保存する。
                 foreach(ItemComboInfo item in _TuningModeItems)
@@ -590,7 +590,7 @@ namespace NorroBex.Modules.SystemTuning.Controls
                                         System.Windows.Forms.MessageBoxDefaultButton.Button2)
                                 != System.Windows.Forms.DialogResult.OK)
                             {
-                                this.TuningModeSelected = (uint)_Axis.BackupTuningMode;
+                                this.TuningModeSelected = _Axis.BackupTuningMode;
                                 return;
                             }
                         }

@@ -189,7 +189,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                 if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.Friction.PrmInfo) == YE_OK)
                 {
                     status = 0;
-                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                     {
                         if (setError)
                         {
@@ -241,7 +241,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.SpeedControl.PrmInfo) == YE_OK)
                     {
                         status = 0;
-                        if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                        if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                         {
                             if (setError)
                             {
@@ -284,7 +284,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             {
                 if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.Inertia.PrmInfo) == YE_OK)
                 {
-                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref axisInfo.Inertia.ServoValue) == YE_OK)
+                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref axisInfo.Inertia.ServoValue) == YE_OK)
                     {
                         ret = true;
                     }
@@ -313,7 +313,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     goto COMPLETED;
                 }
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                 {
                     if (!setError)
                     {
@@ -351,7 +351,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     goto COMPLETED;
                 }
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                 {
                     if (!setError)
                     {
@@ -382,7 +382,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                 if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmId, ref axisInfo.ModelFollow.PrmInfo) == YE_OK)
                 {
                     status = 0;
-                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) == YE_OK)
+                    if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) == YE_OK)
                     {
                         axisInfo.ModelFollow.ServoValue = (ushort)((0x000F & (status >> axisInfo.ModelFollow.NibbleInfo.digit * 4)));
                         ret = true;
@@ -924,7 +924,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     return false;
 
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                 {
                     if (setError)
                     {
@@ -976,7 +976,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     return false;
 
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                 {
                     if (setError)
                     {
@@ -1017,7 +1017,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                     return false;
 
                 status = 0;
-                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmId, ref status) != YE_OK)
+                if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmId, ref status) != YE_OK)
                 {
                     if (setError)
                     {
@@ -1052,7 +1052,7 @@ namespace NorroBex.Modules.SystemTuning.Models
             if (_functionServo.YeGetPrmInfoIF(axisInfo.CompornentId, prmid, ref axisInfo.FeedFoword.PrmInfo) != YE_OK)
                 return false;
 
-            if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmid, ref axisInfo.FeedFoword.ServoValue) != YE_OK)
+            if (_functionServo.YeGetPrmValueIF(axisInfo.CompornentId, 0, prmid, ref axisInfo.FeedFoword.ServoValue) != YE_OK)
                 return false;
 
             return true;
@@ -1061,7 +1061,7 @@ namespace NorroBex.Modules.SystemTuning.Models
         public bool SetFeedFowordSetting(ItemSystemTuningAxis axisInfo, bool setError = true)
         {
             uint prmid = 265;
-            if (_functionServo.YeSetPrmValueIF(axisInfo.CompornentId, (ushort)0, prmid, 0) != YE_OK)
+            if (_functionServo.YeSetPrmValueIF(axisInfo.CompornentId, 0, prmid, 0) != YE_OK)
             {
                 return false; // Exits If not successful
             }
@@ -1805,13 +1805,13 @@ namespace NorroBex.Modules.SystemTuning.Models
             bool ret = false;
             uint status = 0;
 
-            if (_functionServo.YeGetPrmValueIF(compId, (ushort)0, prm_id, ref status) == YE_OK)
+            if (_functionServo.YeGetPrmValueIF(compId, 0, prm_id, ref status) == YE_OK)
             {
                 // The digit number counts nibbles from the least significant end, so digit 0 is
                 // bits 0 to 3 and digit 3 is bits 12 to 15.
                 status &= ~(0x000Fu << (int)digit * 4);
                 status |= (value << (int)digit * 4);
-                if (_functionServo.YeSetPrmValueIF(compId, (ushort)0, prm_id, status) == YE_OK)
+                if (_functionServo.YeSetPrmValueIF(compId, 0, prm_id, status) == YE_OK)
                 {
                     ret = true;
                 }
@@ -1992,7 +1992,7 @@ namespace NorroBex.Modules.SystemTuning.Models
         /// </summary>
         public uint UpdateConnectUSBDevice()
         {
-            return _functionServo.YeConnectUSBDeviceUpdateIF((ushort)0);
+            return _functionServo.YeConnectUSBDeviceUpdateIF(0);
         }
 
         public bool IsFunctionSupportSoftwareReset(uint servoCompId)
