@@ -304,7 +304,7 @@ namespace NorroBex.Modules.TableEdit.Controls
                 return;
             }
             // バックアップ読込
-            Owner.ReadBackList((uint)SelectServoVal, SelectBackListVal + 1);
+            Owner.ReadBackList(SelectServoVal, SelectBackListVal + 1);
 
             
         }

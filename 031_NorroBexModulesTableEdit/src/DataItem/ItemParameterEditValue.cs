@@ -367,7 +367,7 @@ namespace NorroBex.Modules.TableEdit.DataItem
                                     break;
                                 // 4バイト
                                 default:
-                                    dispVal = ((int)InitialValue).ToString().ToUpper();
+                                    dispVal = InitialValue.ToString().ToUpper();
                                     break;
                             }
                             break;
@@ -422,7 +422,7 @@ namespace NorroBex.Modules.TableEdit.DataItem
                                     break;
                                 // 4バイト
                                 default:
-                                    dispVal = ((UInt32)AxisVal).ToString().ToUpper();
+                                    dispVal = AxisVal.ToString().ToUpper();
                                     break;
                             }
                             break;
@@ -671,15 +671,15 @@ namespace NorroBex.Modules.TableEdit.DataItem
                         case 0:
                             // The lookup key uses only the low 16 bits, e.g. AxisVal 0x12345 looks
                             // up key 0x2345.
-                            if (ClassNibbleContent.ContainsKey((uint)(ushort)AxisVal))
+                            if (ClassNibbleContent.ContainsKey((ushort)AxisVal))
                             {   // コンテンツから名称取得
-                                dispName = ClassNibbleContent[(uint)(ushort)AxisVal];
+                                dispName = ClassNibbleContent[(ushort)AxisVal];
                             }
                             break;
                         case 1:
-                            if (ClassNibbleContent.ContainsKey((uint)(ushort)InitialValue))
+                            if (ClassNibbleContent.ContainsKey((ushort)InitialValue))
                             {   // コンテンツから名称取得
-                                dispName = ClassNibbleContent[(uint)(ushort)InitialValue];
+                                dispName = ClassNibbleContent[(ushort)InitialValue];
                             }
                             break;
                         case 2:
@@ -702,7 +702,7 @@ namespace NorroBex.Modules.TableEdit.DataItem
                 case 0:
                     // The binary text is left-padded with zeros to Size digits, e.g. 5 with Size 8
                     // gives "00000101". Longer text is not shortened.
-                    dispVal = Convert.ToString((long)AxisVal, 2).PadLeft(Size, '0');
+                    dispVal = Convert.ToString(AxisVal, 2).PadLeft(Size, '0');
                     break;
                 case 1:
                     // A negative InitialValue gives its 32-bit two's-complement form, which is 32
@@ -727,15 +727,15 @@ namespace NorroBex.Modules.TableEdit.DataItem
                     case 0:
                         // Bit values use the same ClassNibbleContent table and the same low-16-bit
                         // key as nibble values.
-                        if (ClassNibbleContent.ContainsKey((uint)(ushort)AxisVal))
+                        if (ClassNibbleContent.ContainsKey((ushort)AxisVal))
                         {   // コンテンツから名称取得
-                            dispName = ClassNibbleContent[(uint)(ushort)AxisVal];
+                            dispName = ClassNibbleContent[(ushort)AxisVal];
                         }
                         break;
                     case 1:
-                        if (ClassNibbleContent.ContainsKey((uint)(ushort)InitialValue))
+                        if (ClassNibbleContent.ContainsKey((ushort)InitialValue))
                         {   // コンテンツから名称取得
-                            dispName = ClassNibbleContent[(uint)(ushort)InitialValue];
+                            dispName = ClassNibbleContent[(ushort)InitialValue];
                         }
                         break;
                     case 2:

@@ -349,7 +349,7 @@ namespace NorroBex.Modules.TableEdit.Models
             TableEditModel_Form form = GetTableEditModel()._root;
 
             // フレーム数
-            uint frameNum = (uint)(form._frames._num);
+            uint frameNum = form._frames._num;
             // テーブル数
             uint tableCount = 0;
             // MAX値を求める
@@ -358,7 +358,7 @@ namespace NorroBex.Modules.TableEdit.Models
                 // フレーム情報を格納
                 TableEditModel_Frame frame = form._frames._frameList[frameCount];
                 if (tableCount < frame._tables._num)
-                    tableCount = (uint)(frame._tables._num);
+                    tableCount = frame._tables._num;
             }
 
             // The second dimension is the largest table count over all frames. Frames with fewer

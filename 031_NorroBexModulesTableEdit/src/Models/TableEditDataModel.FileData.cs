@@ -983,7 +983,7 @@ namespace NorroBex.Modules.TableEdit.Models
                             // so the default fill does not leak into the OR of shared bit fields.
                             if (strReplaceDump != dumf)
                             {
-                                uiDumpValu = (uint)(UInt32.Parse(strReplaceDump, NumberStyles.HexNumber));
+                                uiDumpValu = UInt32.Parse(strReplaceDump, NumberStyles.HexNumber);
                             }
 
                             // Only the low ValidBit bits of AxisVal are kept and shifted to
@@ -1111,8 +1111,8 @@ namespace NorroBex.Modules.TableEdit.Models
             retVal = _functionServo.YeGetPrmInitValueBatchIF(
                 componentId,
                 TableEditCommon.IDM_SIGMA_USERCONST,
-                (ushort)0,
-                (ushort)0,
+                0,
+                0,
                 (ushort)iniValueCount,
                 ref paramIDList,
                 ref useCountPtr,

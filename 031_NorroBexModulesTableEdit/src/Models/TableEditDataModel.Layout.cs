@@ -120,7 +120,7 @@ namespace NorroBex.Modules.TableEdit.Models
                                 if (paramItemInfo.isEditable == 0)
                                 {
                                     //編集不可フラグ加算
-                                    cell.EditType = (int)(cell.EditType + 1000);
+                                    cell.EditType = cell.EditType + 1000;
                                 }
                                 
                                 cell.DispType = paramItemInfo.disp_type;
@@ -342,7 +342,7 @@ namespace NorroBex.Modules.TableEdit.Models
                                 if (paramItemInfo.isEditable == 0)
                                 {
                                     //編集不可フラグ加算
-                                    cell.EditType = (int)(cell.EditType + 1000);
+                                    cell.EditType = cell.EditType + 1000;
                                 }
                                 
                                 cell.DispType = paramItemInfo.disp_type;
@@ -594,7 +594,7 @@ namespace NorroBex.Modules.TableEdit.Models
             if (_rayoutTabMax <= xmlModel._frames._num)
             {
                 xmlModel._frames._num = _rayoutTabMax;
-                xmlModel._frames._frameList.RemoveRange((int)_rayoutTabMax, (int)xmlModel._frames._frameList.Count() - (int)_rayoutTabMax);
+                xmlModel._frames._frameList.RemoveRange((int)_rayoutTabMax, xmlModel._frames._frameList.Count() - (int)_rayoutTabMax);
             }
             #endregion
 
@@ -608,7 +608,7 @@ namespace NorroBex.Modules.TableEdit.Models
                 if (_rayoutTabMax <= f._tables._num)
                 {
                     f._tables._num = _rayoutTabMax;
-                    f._tables._tableList.RemoveRange((int)_rayoutTabMax, (int)f._tables._tableList.Count() - (int)_rayoutTabMax);
+                    f._tables._tableList.RemoveRange((int)_rayoutTabMax, f._tables._tableList.Count() - (int)_rayoutTabMax);
                 }
                 #endregion
             }
@@ -643,14 +643,14 @@ namespace NorroBex.Modules.TableEdit.Models
                                 else
                                 {
                                     clm._num = _rayoutColumnMax - col;
-                                    clm._columnList.RemoveRange((int)clm._num, (int)clm._columnList.Count() - (int)clm._num);
+                                    clm._columnList.RemoveRange((int)clm._num, clm._columnList.Count() - (int)clm._num);
                                     col += clm._num;
                                 }
                             }
                             else
                             {
                                 table._columnsNum = j;
-                                table._columnsList.RemoveRange((int)table._columnsNum, (int)table._columnsList.Count() - (int)table._columnsNum);
+                                table._columnsList.RemoveRange((int)table._columnsNum, table._columnsList.Count() - (int)table._columnsNum);
                             }
                         }
                         // In a velocity table only the row count is clamped, because the rows are
@@ -680,14 +680,14 @@ namespace NorroBex.Modules.TableEdit.Models
                                 else
                                 {
                                     rw._num = _rayoutRowMax - row;
-                                    rw._rowList.RemoveRange((int)rw._num, (int)rw._rowList.Count() - (int)rw._num);
+                                    rw._rowList.RemoveRange((int)rw._num, rw._rowList.Count() - (int)rw._num);
                                     row += rw._num;
                                 }
                             }
                             else
                             {
                                 table._rowsNum = j;
-                                table._rowsList.RemoveRange((int)table._rowsNum, (int)table._rowsList.Count() - (int)table._rowsNum);
+                                table._rowsList.RemoveRange((int)table._rowsNum, table._rowsList.Count() - (int)table._rowsNum);
                             }
                         }
                         // In a parameter table the column count is clamped by number only, since
@@ -865,7 +865,7 @@ namespace NorroBex.Modules.TableEdit.Models
 
                 //配列分のニブル情報基本情報を取得
                 EvlavanServoNIBBLE_EX_INFO[] pNibbleExBaseInfo
-                    = new EvlavanServoNIBBLE_EX_INFO[(int)nibbleCount];
+                    = new EvlavanServoNIBBLE_EX_INFO[nibbleCount];
                 for (int j = 0; j < nibbleCount; j++)
                 {
                     pNibbleExBaseInfo[j] = new EvlavanServoNIBBLE_EX_INFO();
@@ -914,8 +914,8 @@ namespace NorroBex.Modules.TableEdit.Models
 
                             //AxisEdit情報作成
                             ItemParameterNibble _item = new ItemParameterNibble(paramInfo.ParameterId,
-                                paramInfo.NibbleDataId, (Int32)pNibbleExBaseInfo[i].pos,
-                                (Int32)pNibbleExBaseInfo[i].size, (Int64)pNibbleExBaseInfo[i].initial_value,
+                                paramInfo.NibbleDataId, pNibbleExBaseInfo[i].pos,
+                                pNibbleExBaseInfo[i].size, pNibbleExBaseInfo[i].initial_value,
                                 pNibbleExBaseInfo[i].nibble_name);
 
                             // An equal nibble item is added only once, so calling this again for
@@ -932,14 +932,14 @@ namespace NorroBex.Modules.TableEdit.Models
                             // ClassNo and ClassPos identify the sub-field by nibble data ID and
                             // bit position within the packed parameter.
                             pParamInfoBuff.ClassNo = paramInfo.NibbleDataId;
-                            pParamInfoBuff.ClassPos = (Int32)pNibbleExBaseInfo[i].pos;
+                            pParamInfoBuff.ClassPos = pNibbleExBaseInfo[i].pos;
                             pParamInfoBuff.ClassPosNm = pNibbleExBaseInfo[i].nibble_name;
                             pParamInfoBuff.ParameterId = paramInfo.ParameterId;
                             pParamInfoBuff.Unit = paramInfo.Unit;
                             pParamInfoBuff.NibbleDataId = paramInfo.NibbleDataId;
                             pParamInfoBuff.DecDataId = paramInfo.DecDataId;
                             pParamInfoBuff.DecdataNum = paramInfo.DecdataNum;
-                            pParamInfoBuff.Size = (Int32)pNibbleExBaseInfo[i].size;
+                            pParamInfoBuff.Size = pNibbleExBaseInfo[i].size;
                             pParamInfoBuff.Max = paramInfo.Max;
                             pParamInfoBuff.Min = paramInfo.Min;
                             pParamInfoBuff.MaxCheck = paramInfo.MaxCheck;
@@ -977,7 +977,7 @@ namespace NorroBex.Modules.TableEdit.Models
                             {
                                 // Dictionary.Add throws on a repeated key, so each value within
                                 // one sub-field must be unique.
-                                nibbleContents.Add((UInt32)pNibbleExBaseInfo[i].nibble[j].value, pNibbleExBaseInfo[i].nibble[j].nibble_val_name);
+                                nibbleContents.Add(pNibbleExBaseInfo[i].nibble[j].value, pNibbleExBaseInfo[i].nibble[j].nibble_val_name);
                             }
 
                             pParamInfoBuff.ClassNibbleContent = nibbleContents;

@@ -118,7 +118,7 @@ namespace NorroBex.Modules.TableEdit.Models
                 data &= 0xFFFF ^ (0xF << nibbleSwInfo.digit * 4);
                 // Puts the new digit value in the cleared slot: value 5 at digit 2 turns 0x1034
                 // into 0x1534.
-                data |= (int)(nibbleSwInfo.value << nibbleSwInfo.digit * 4);
+                data |= nibbleSwInfo.value << nibbleSwInfo.digit * 4;
 
                 // On a failed write the driver error is recorded against this component and the
                 // remaining components are skipped.

@@ -172,7 +172,7 @@ namespace NorroBex.Modules.TableEdit.Models
 
                 lRet = _functionServo.YeSetTableEditValueBatchIF(
                     paramList[0].ComponentId,
-                    (UInt16)0,
+                    0,
                     targetList,
                     (UInt32 axis, ExcutiveStatus status, UInt32[] nextAddress, List<EvlavanServoTableEditRWTargetINFO> valueList) =>
                     {

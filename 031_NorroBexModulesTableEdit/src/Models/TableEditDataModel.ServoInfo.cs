@@ -423,7 +423,7 @@ namespace NorroBex.Modules.TableEdit.Models
                 // field.
                 item.AxisVal |=
                     (uint)
-                    (((long) n.AxisVal & ((1L << (int) n.NonvolatileAddressValidBit) - 1)) << (int) n.NonvolatileAddressOffsetBit);
+                    ((n.AxisVal & ((1L << (int) n.NonvolatileAddressValidBit) - 1)) << (int) n.NonvolatileAddressOffsetBit);
                 // Update Initial Values
                 item.InitialValue |= 
                     ((int) (n.InitialValue & ((1L << (int) n.NonvolatileAddressValidBit) - 1)) << (int) n.NonvolatileAddressOffsetBit);

@@ -785,7 +785,7 @@ namespace NorroBex.Modules.TableEdit.Models
 
                 // For example, with a first axis start address of 0x1000 and an axis offset of
                 // 0x200, the third axis frame (index 2) starts at 0x1400.
-                baseAddress = (uint)((int)serviceTableEditRegister.first_axis_start_addr + (int)serviceTableEditRegister.axis_offset * (int)axisIndex);
+                baseAddress = (uint)((int)serviceTableEditRegister.first_axis_start_addr + (int)serviceTableEditRegister.axis_offset * axisIndex);
                 break;
             }
 

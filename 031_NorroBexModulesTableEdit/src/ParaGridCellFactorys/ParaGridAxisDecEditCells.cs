@@ -191,7 +191,7 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
             // back, so the topmost hint hides while another program is in front.
             if (msg == 0x1C) //WM_ACTIVATEAPP
             {
-                if (wParam.ToInt32() == (int)0)
+                if (wParam.ToInt32() == 0)
                 {
                     if (ucWindow != null)
                     {

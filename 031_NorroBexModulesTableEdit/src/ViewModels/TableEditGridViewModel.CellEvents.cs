@@ -276,7 +276,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                                 string strOldVlue = ((string)g[e.Row, e.Column]).ToUpper();
 
                                 //Class Header
-                                ItemParameterEditValue piContentsCh = ((FrameworkElement)ctrl).Tag as ItemParameterEditValue;
+                                ItemParameterEditValue piContentsCh = ctrl.Tag as ItemParameterEditValue;
                                 // The header is the ClassNo 0 entry with the same parameter and
                                 // unit. Its AxisVal is the packed value that the sub-field gets
                                 // written into.

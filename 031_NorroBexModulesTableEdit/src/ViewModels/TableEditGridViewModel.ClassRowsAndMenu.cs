@@ -322,12 +322,12 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                             x.ClassPos == rowDat.ClassPos);
                         if (axis != null)
                         {
-                            grid[i, sGridHeader] = (object)axis.GetDispVal(_ChoiceSelectedFlg, _Select_NoData);
+                            grid[i, sGridHeader] = axis.GetDispVal(_ChoiceSelectedFlg, _Select_NoData);
                             // In initial-value comparison the ServoVal column shows the initial
                             // value and switches with the same name setting.
                             if (_CompareFlg == 2)
                             {
-                                grid[i, "ServoVal"] = (object)axis.GetInitialDispVal(_ChoiceSelectedFlg, _Select_NoData);
+                                grid[i, "ServoVal"] = axis.GetInitialDispVal(_ChoiceSelectedFlg, _Select_NoData);
                             }
                         }
                     }
@@ -344,7 +344,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                                 grid[i, sGridHeader] = axis.GetDispVal(_ChoiceSelectedFlg, _Select_NoData);
                                 if (_CompareFlg == 2)
                                 {
-                                    grid[i, "ServoVal"] = (object)axis.GetInitialDispVal(_ChoiceSelectedFlg, _Select_NoData);
+                                    grid[i, "ServoVal"] = axis.GetInitialDispVal(_ChoiceSelectedFlg, _Select_NoData);
                                 }
                             }
                         }
@@ -696,7 +696,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                                     }
                                 }
 
-                                SetProjectSaveMark((uint)frameCmpId, true);
+                                SetProjectSaveMark(frameCmpId, true);
                             }
                         }
                     }
@@ -710,7 +710,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             frameNo = _tableTabControl[tabNo].SelectedIndex;
             DispData = _observableTableEditModel.ParameterData[tabNo, frameNo];
             // The current grid is rebound to the refreshed data so the imported values appear.
-            _flexGridItem[tabNo, frameNo].ItemsSource = (IEnumerable)DispData;
+            _flexGridItem[tabNo, frameNo].ItemsSource = DispData;
             _flexGridItem[tabNo, frameNo].Invalidate();
         }
 
@@ -751,7 +751,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                             {
                                 sGridHeaderTmp = _observableTableEditModel.GetColumnBindingName(id);
 
-                                SetProjectSaveMark((uint)id, true);
+                                SetProjectSaveMark(id, true);
                             }
                         }
                     }

@@ -276,7 +276,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                         // シート（グリッド）の範囲内なら
                         for (int colCount = 0; (colCount < values.GetLength(1)) && ((colStart + colCount) < gridPanel.Columns.Count); colCount++)
                         {
-                            ParaEV = (gridPanel.Columns[colStart + colCount] as RowCol).Tag as List<ItemParameterEditValue>;
+                            ParaEV = gridPanel.Columns[colStart + colCount].Tag as List<ItemParameterEditValue>;
                             // Once the column's parameter list has no entry for this row, colCount
                             // is pushed past the end. This ends the inner loop for the row, so the
                             // cells to the right are skipped too.

@@ -851,7 +851,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
                         break;
                 }
             }
-            ((System.Windows.UIElement)(FlexGridItem[FrameTabControl.SelectedIndex, TableTabControl[FrameTabControl.SelectedIndex].SelectedIndex])).Focus();
+            FlexGridItem[FrameTabControl.SelectedIndex, TableTabControl[FrameTabControl.SelectedIndex].SelectedIndex].Focus();
 
             return bRet;
         }
@@ -999,7 +999,7 @@ namespace NorroBex.Modules.TableEdit.ViewModels
             if (info.NonvolatileAddressValidBit != info.NonvolatileAddressOffset)
             {
                 // 16進の桁数で確認する
-                var ss = Convert.ToString((long)i2, 16).ToCharArray();
+                var ss = Convert.ToString(i2, 16).ToCharArray();
                 if ((info.NonvolatileAddressValidBit / 4) < ss.Count())
                 {
                     return bRet;
