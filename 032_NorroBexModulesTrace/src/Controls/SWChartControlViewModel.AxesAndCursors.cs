@@ -116,7 +116,7 @@ namespace NorroBex.Modules.Trace.Controls
 						}
 					}
 
-					axisY.Foreground = (Brush)wnd.SelectBrush;
+					axisY.Foreground = wnd.SelectBrush;
 
 					foreach( SWDataInfo dataInfo in wnd.Datas ) {
 

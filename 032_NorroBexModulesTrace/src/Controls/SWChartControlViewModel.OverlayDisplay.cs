@@ -125,7 +125,7 @@ namespace NorroBex.Modules.Trace.Controls
                                     titleY.Text = string.Format(_resourceService.GetResourceString(_resxName, "SW_CHART_YTITLE_FORMAT_ANLG"), j + 1, data1.Name + data1.Unit);
                                     CDCursorList[j].CursorCDUnit = data1.Unit;
                                     axisY.Foreground = ConvertSolidColorBrushFromInt(data1.ItemColor);
-                                    ((Axis)axisY).DependentAxisConverter = new AxisConverter(y =>
+                                    axisY.DependentAxisConverter = new AxisConverter(y =>
                                     {
                                         return ConvertAnalogAxisYValue(y, axisY);
                                     });
@@ -161,7 +161,7 @@ namespace NorroBex.Modules.Trace.Controls
                             // gridlines fall on whole blocks. A count below REF_POINT gives 0, and
                             // MajorUnit then becomes 0.
                             int count50p = (int)FileData.SamplingCount / REF_POINT;
-                            double MajorUnit = (((long)(FileData.SamplingCycle * FileData.SettingCycle) * ((count50p) * REF_POINT)) / 1000);
+                            double MajorUnit = ((FileData.SamplingCycle * FileData.SettingCycle * ((count50p) * REF_POINT)) / 1000);
                             // One major tick is a fifth of the rounded span, and one minor tick is
                             // half a major tick. The major unit is kept so the original X unit can
                             // be restored later.
@@ -236,8 +236,8 @@ namespace NorroBex.Modules.Trace.Controls
                                         // OriginValuesSource keeps the raw samples. ValuesSource
                                         // is what gets plotted, and for analog traces the two are
                                         // the same list.
-                                        lineData.OriginValuesSource = data1.PlotY[(int)axis.No];
-                                        lineData.ValuesSource = data1.PlotY[(int)axis.No];
+                                        lineData.OriginValuesSource = data1.PlotY[axis.No];
+                                        lineData.ValuesSource = data1.PlotY[axis.No];
                                         lineData.AxisY = axisY.Name;
 
                                         // With the two-way binding, a change to the axis colour
@@ -286,11 +286,11 @@ namespace NorroBex.Modules.Trace.Controls
                                         lineData.Tag = itemAxis;
                                         lineData.ChartType = ChartType.StepsArea;
                                         lineData.XValuesSource = X;
-                                        lineData.OriginValuesSource = data1.PlotY[(int)axis.No];
+                                        lineData.OriginValuesSource = data1.PlotY[axis.No];
                                         // Step values are shifted by the slot's zero position
                                         // minus 1, so each I/O signal gets its own band on the
                                         // chart. OriginValuesSource keeps the unshifted samples.
-                                        lineData.ValuesSource = AddIOOffset(data1.PlotY[(int)axis.No], IOZeroPosi[indx] - 1, indx);
+                                        lineData.ValuesSource = AddIOOffset(data1.PlotY[axis.No], IOZeroPosi[indx] - 1, indx);
                                         lineData.AxisY = axisY.Name;
 
                                         Binding bind = new Binding("Foreground");
@@ -340,15 +340,15 @@ namespace NorroBex.Modules.Trace.Controls
                     CreateDispAxisList(null);
 
                     //チャート描画完了後の処理
-                    m_Chart.Dispatcher.BeginInvoke((System.Action)(() =>
+                    m_Chart.Dispatcher.BeginInvoke(() =>
                     {
                         //ゼロ目盛りの位置も変わるのでポジションを再設定
-                        foreach(var posi in AxisMajorUnit)
+                        foreach (var posi in AxisMajorUnit)
                         {
                             posi.Position = posi.BasePosition;
                         }
                         UpdateZeroMarkPosi();
-                    }), DispatcherPriority.Loaded);
+                    }, DispatcherPriority.Loaded);
                 }
                 finally
                 {

@@ -195,7 +195,7 @@ namespace NorroBex.Modules.Trace.Controls
 							// The X value is the sample index times SamplingCycle times
 							// SettingCycle, divided by 1000. For example, index 500 with a cycle
 							// product of 2 gives 1.0.
-							xValuesSource.Add((double)iPNo * (double)_mData.SamplingCycle * _mData.SettingCycle / ((double)1000));
+							xValuesSource.Add(iPNo * (double)_mData.SamplingCycle * _mData.SettingCycle / 1000);
 						}
 						_MaxXValue = xValuesSource.Max();
 
@@ -305,12 +305,12 @@ namespace NorroBex.Modules.Trace.Controls
 						#region 高精度切り替え対応
 						// Overlay points are cut off at the base recording's last sample time.
 						// This keeps a longer overlay from widening the X axis.
-						double _MaxOver = (double)(_bData.DataSize - 1) * (double)_bData.SamplingCycle * _bData.SettingCycle / ((double)1000);
+						double _MaxOver = (_bData.DataSize - 1) * (double)_bData.SamplingCycle * _bData.SettingCycle / 1000;
 
 						xValuesSource = new List<double>();
 						for (int iPNo = 0; iPNo < _mData.DataSize; iPNo++)
 						{
-							double tPos = (double)iPNo *  _mData.SamplingCycle * _mData.SettingCycle / ((double)1000);	//対象データの時間軸
+							double tPos = (double)iPNo *  _mData.SamplingCycle * _mData.SettingCycle / 1000;	//対象データの時間軸
 
 							if (tPos > _MaxOver)	//横幅発生させない対策
 							{
@@ -384,11 +384,11 @@ namespace NorroBex.Modules.Trace.Controls
 									s0.Tag = xi;
 									s0.ChartType = ChartType.XY_Polyline;
 									s0.XValuesSource = xValuesSource;
-									s0.OriginValuesSource = al.PlotY[(int)axis.No];
+									s0.OriginValuesSource = al.PlotY[axis.No];
 									// Each measured axis gets its own series taken from PlotY by
 									// axis number. OriginValuesSource keeps the unshifted values,
 									// and later offsets are computed from it.
-									s0.ValuesSource = al.PlotY[(int)axis.No];
+									s0.ValuesSource = al.PlotY[axis.No];
 									s0.AxisY = axisY.Name;
 
 									// The stroke is bound to the axis foreground, so changing the
@@ -443,11 +443,11 @@ namespace NorroBex.Modules.Trace.Controls
 									s0.Tag = xi;
 									s0.ChartType = ChartType.XY_Polyline_Step;
 									s0.XValuesSource = xValuesSource;
-									s0.OriginValuesSource = io.PlotY[(int)axis.No];
+									s0.OriginValuesSource = io.PlotY[axis.No];
 									// The I/O values are shifted by the zero position of the axis
 									// slot they are drawn on, so several on/off channels can be
 									// stacked.
-									s0.ValuesSource = AddIOOffset(io.PlotY[(int)axis.No], this.IOZeroPosi[iChNo] - 1, iChNo);
+									s0.ValuesSource = AddIOOffset(io.PlotY[axis.No], this.IOZeroPosi[iChNo] - 1, iChNo);
 									s0.AxisY = axisIOY.Name;
 
 									Binding dataBind = new Binding("Foreground");

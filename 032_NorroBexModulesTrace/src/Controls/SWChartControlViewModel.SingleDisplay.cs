@@ -184,8 +184,8 @@ namespace NorroBex.Modules.Trace.Controls
 								// Every series shares this one X list, so it must hold exactly
 								// DataSize points, matching each PlotY entry.
 								analog.XValuesSource = graphData;
-								analog.OriginValuesSource = maTrace.PlotY[(int)axis.No];
-								analog.ValuesSource = maTrace.PlotY[(int)axis.No];
+								analog.OriginValuesSource = maTrace.PlotY[axis.No];
+								analog.ValuesSource = maTrace.PlotY[axis.No];
 								analog.AxisY = controlAxisY.Name;
 
 								// Visibility is bound two-way to the ExData flag, so toggling the
@@ -194,10 +194,10 @@ namespace NorroBex.Modules.Trace.Controls
 								if (fileDataEx != null)
 								{
 									Binding isActiveData1 = new System.Windows.Data.Binding("DataVisibility");
-									isActiveData1.Source = fileDataEx.AxisDataVisibleAnalog[anlgSelectNo][(int)axis.No];
+									isActiveData1.Source = fileDataEx.AxisDataVisibleAnalog[anlgSelectNo][axis.No];
 									isActiveData1.Mode = BindingMode.TwoWay;
 									analog.SetBinding(DataSeries.VisibilityProperty, isActiveData1);
-									if (fileDataEx.AxisDataVisibleAnalog[anlgSelectNo][(int)axis.No].DataVisibility.Equals(Visibility.Visible))
+									if (fileDataEx.AxisDataVisibleAnalog[anlgSelectNo][axis.No].DataVisibility.Equals(Visibility.Visible))
 									{
 										analog.IsShow = true;
 									}
@@ -280,19 +280,19 @@ namespace NorroBex.Modules.Trace.Controls
 								analog.ChartType = ChartType.Scatter;
 								analog.XValuesSource = graphData;
 
-								analog.OriginValuesSource = maTrace.PlotY[(int)axis.No];
+								analog.OriginValuesSource = maTrace.PlotY[axis.No];
 								// I/O series are drawn shifted by AddIOOffset, while
 								// OriginValuesSource keeps the unshifted values.
-								analog.ValuesSource = AddIOOffset(maTrace.PlotY[(int)axis.No], fileData.GDataintDummy[ioSelectNo], ioSelectNo);
+								analog.ValuesSource = AddIOOffset(maTrace.PlotY[axis.No], fileData.GDataintDummy[ioSelectNo], ioSelectNo);
 								analog.AxisY = controlAxisY.Name;
 
 								if (fileDataEx != null)
 								{
 									Binding isActiveData1 = new System.Windows.Data.Binding("DataVisibility");
-									isActiveData1.Source = fileDataEx.AxisDataVisibleIO[ioSelectNo][(int)axis.No];
+									isActiveData1.Source = fileDataEx.AxisDataVisibleIO[ioSelectNo][axis.No];
 									isActiveData1.Mode = BindingMode.TwoWay;
 									analog.SetBinding(DataSeries.VisibilityProperty, isActiveData1);
-									if (fileDataEx.AxisDataVisibleIO[ioSelectNo][(int)axis.No].DataVisibility.Equals(Visibility.Visible))
+									if (fileDataEx.AxisDataVisibleIO[ioSelectNo][axis.No].DataVisibility.Equals(Visibility.Visible))
 									{
 										analog.IsShow = true;
 									}
@@ -326,7 +326,7 @@ namespace NorroBex.Modules.Trace.Controls
 					// refPoint is 10. refCycle then covers 1000 samples, and the major unit is a
 					// fifth of that.
 					int refPoint = (int)fileData.SamplingCount / SWChartControlViewModel.REF_POINT;
-					double refCycle = (long)(fileData.SamplingCycle * fileData.SettingCycle) * (refPoint * SWChartControlViewModel.REF_POINT) / 1000;
+					double refCycle = fileData.SamplingCycle * fileData.SettingCycle * (refPoint * SWChartControlViewModel.REF_POINT) / 1000;
 					m_BaseX.MajorUnit = refCycle / 5;
 					m_BaseX.MinorUnit = m_BaseX.MajorUnit / 2;
 					m_BackupXUnit = m_BaseX.MajorUnit;

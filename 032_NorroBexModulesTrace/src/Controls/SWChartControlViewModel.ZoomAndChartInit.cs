@@ -684,7 +684,7 @@ namespace NorroBex.Modules.Trace.Controls
                 int sizex1 = data.DataSize / REF_POINT;
                 // DataSize is first rounded down to a multiple of REF_POINT, so the tick spacing
                 // stays on whole reference blocks, with five major divisions across it.
-                double major = (long)(data.SamplingCycle * data.SettingCycle) * (sizex1 * REF_POINT) / 1000;
+                double major = data.SamplingCycle * data.SettingCycle * (sizex1 * REF_POINT) / 1000;
                 m_BaseX.MajorUnit = major / 5;
                 m_BaseX.MinorUnit = m_BaseX.MajorUnit / 2.0;
 

@@ -38,7 +38,7 @@ namespace NorroBex.Modules.Trace.Controls
             };
             this.m_ListOffsetSlider = new List<Slider>()
             {
-                (Slider)m_SwChartView.uiSliderCH1, (Slider)m_SwChartView.uiSliderCH2, (Slider)m_SwChartView.uiSliderCH3, (Slider)m_SwChartView.uiSliderCH4
+                m_SwChartView.uiSliderCH1, m_SwChartView.uiSliderCH2, m_SwChartView.uiSliderCH3, m_SwChartView.uiSliderCH4
             };
             this.m_ListAnlgYScale = new List<StackPanel>()
             {
@@ -470,7 +470,7 @@ namespace NorroBex.Modules.Trace.Controls
         {
             m_Chart.BeginUpdate();
             //軸Yの名称と一致するデータ系列
-            foreach (SWXYDataSeries item in m_Chart.Data.Children.Where(x => x.AxisY.Equals((axis as FrameworkContentElement).Name)))
+            foreach (SWXYDataSeries item in m_Chart.Data.Children.Where(x => x.AxisY.Equals(axis.Name)))
             {
                 // Only series whose values are a List<double> are shifted; a new list is assigned
                 // so the chart picks up the change.
@@ -533,7 +533,7 @@ namespace NorroBex.Modules.Trace.Controls
 
             // Range 0 with false requests automatic scaling.
             SetRangeY(m_ListAxisY[iYNo], iYNo, 0, false);
-            (this.m_Chart as DispatcherObject).Dispatcher.BeginInvoke(new System.Action(() =>
+            m_Chart.Dispatcher.BeginInvoke(new System.Action(() =>
             {
                 m_OnAuto = false;
             }), System.Windows.Threading.DispatcherPriority.Loaded);

@@ -319,7 +319,7 @@ namespace NorroBex.Modules.Trace.Models
                     {
                         break;
                     }
-                    itemServoInfo.TraceSetting.SamplingCycle = (UInt32)nFixTrcCycle;
+                    itemServoInfo.TraceSetting.SamplingCycle = nFixTrcCycle;
 
                     // サンプリング回数
                     UInt16 nMinPeriod = 0;
@@ -328,8 +328,8 @@ namespace NorroBex.Modules.Trace.Models
                     {
                         break;
                     }
-                    itemServoInfo.TraceSetting.MinCycle = (UInt32)nMinPeriod;
-                    itemServoInfo.TraceSetting.MaxCycle = (UInt32)nMaxPeriod;
+                    itemServoInfo.TraceSetting.MinCycle = nMinPeriod;
+                    itemServoInfo.TraceSetting.MaxCycle = nMaxPeriod;
 
                     //トレース対象情報の取得
                     if (!GetTracePrm(itemServoInfo))
@@ -771,7 +771,7 @@ namespace NorroBex.Modules.Trace.Models
                 _functionServo.YeGetServoConnectStatusIF(compornentId, ref errCode);
                 if (errCode != 0)
                 {
-                    accessLevel = (UInt16)1;
+                    accessLevel = 1;
                     return accessLevel;
                 }
                 _functionServo.YePassBeginIF(compornentId);
@@ -937,7 +937,7 @@ namespace NorroBex.Modules.Trace.Models
                     // stored status is kept.
                     if (bData && tp.Id != 32767)
                     {
-                        data.DataTrace[itemcnt_io].Status = (UInt16)1;
+                        data.DataTrace[itemcnt_io].Status = 1;
                     }
                     else
                     {
@@ -985,7 +985,7 @@ namespace NorroBex.Modules.Trace.Models
                     data.IOTrace[itemcnt_io].Name = tp.Name;
                     if (bData && tp.Id != 32767)
                     {
-                        data.IOTrace[itemcnt_io].Status = (UInt16)1;
+                        data.IOTrace[itemcnt_io].Status = 1;
                     }
                     else
                     {
@@ -1888,11 +1888,11 @@ namespace NorroBex.Modules.Trace.Models
                         data.ServoInfo[i].clsOption[j].option_str = mainfo.ServoInfo[i].clsOption[j].option_str;
                     }
 
-                    UInt32 axis_key = (UInt32)(mainfo.ServoInfo[i].axis_no);
+                    UInt32 axis_key = mainfo.ServoInfo[i].axis_no;
                     string motorname = string.Empty;
                     // Reads the product name of kind 26 for the axis whose key is the 1-based
                     // axis_no, and stores it as the motor serial number.
-                    _functionServo.YeGetProductNameIF(axis_key, (UInt32)26, ref motorname);
+                    _functionServo.YeGetProductNameIF(axis_key, 26, ref motorname);
                     data.ServoInfo[i].motor_serial_no = motorname;
                 }
 
@@ -1957,11 +1957,11 @@ namespace NorroBex.Modules.Trace.Models
                         // anything else means traced (1).
                         if (data.DataTrace[i].Id == 32767)
                         {
-                            data.DataTrace[i].Status = (UInt16)0;
+                            data.DataTrace[i].Status = 0;
                         }
                         else
                         {
-                            data.DataTrace[i].Status = (UInt16)1;
+                            data.DataTrace[i].Status = 1;
                         }
                         data.DataTrace[i].Unit = mainfo.DataTrace[i].Unit;
                         data.DataTrace[i].ItemColor = this.ConvertSolidColorBrushFromInt(mainfo.DataTrace[i].ItemColor);
@@ -2016,11 +2016,11 @@ namespace NorroBex.Modules.Trace.Models
                         data.IOTrace[i].Name = mainfo.IOTrace[i].Name;
                         if (data.IOTrace[i].Id == 32767)
                         {
-                            data.IOTrace[i].Status = (UInt16)0;
+                            data.IOTrace[i].Status = 0;
                         }
                         else
                         {
-                            data.IOTrace[i].Status = (UInt16)1;
+                            data.IOTrace[i].Status = 1;
                         }
                         data.IOTrace[i].Unit = mainfo.IOTrace[i].Unit;
                         data.IOTrace[i].ItemColor = this.ConvertSolidColorBrushFromInt(mainfo.IOTrace[i].ItemColor);
@@ -2286,11 +2286,11 @@ namespace NorroBex.Modules.Trace.Models
                     axisinfo.clsOption[j].option_str = fileData.ServoInfo[0].clsOption[j].option_str;
                 }
                 ret.SetServoInfo(axisinfo);
-                ret.SetAccessLevel((UInt16)1);
+                ret.SetAccessLevel(1);
                 ret.SetAxisCount((UInt16)(fileData.MeasureAxes.Count));
                 ret.SetBTOInfo(new EvlavanServoBTO_AXIS_INFO());
-                ret.SetIsSupported((UInt16)(1));
-                ret.SetIsEdited((UInt16)(0));
+                ret.SetIsSupported(1);
+                ret.SetIsEdited(0);
                 int i = 0;
                 foreach (MaTraceServoInfo info in fileData.ServoInfo)
                 {
@@ -3185,13 +3185,13 @@ namespace NorroBex.Modules.Trace.Models
                 // The 32767 check keeps a trigger on an undefined item from matching an unused
                 // slot. The first matching slot wins when the same id appears twice.
                 if (traceCondition.trace1 != 32767 && traceCondition.trace1 == trgPrm.Id)
-                    trgSelid = (UInt16)1;
+                    trgSelid = 1;
                 else if (traceCondition.trace2 != 32767 && traceCondition.trace2 == trgPrm.Id)
-                    trgSelid = (UInt16)2;
+                    trgSelid = 2;
                 else if (traceCondition.trace3 != 32767 && traceCondition.trace3 == trgPrm.Id)
-                    trgSelid = (UInt16)3;
+                    trgSelid = 3;
                 else if (traceCondition.trace4 != 32767 && traceCondition.trace4 == trgPrm.Id)
-                    trgSelid = (UInt16)4;
+                    trgSelid = 4;
             }
             else if (trgPrm.PrmType.Equals(TracePrmType.IO))
             {
@@ -3199,13 +3199,13 @@ namespace NorroBex.Modules.Trace.Models
                 // in the file trigger object. Returns 0 if the parameter is not among the
                 // configured traces.
                 if (traceCondition.io_trace1 != 32767 && traceCondition.io_trace1 == trgPrm.Id)
-                    trgSelid = (UInt16)101;
+                    trgSelid = 101;
                 else if (traceCondition.io_trace2 != 32767 && traceCondition.io_trace2 == trgPrm.Id)
-                    trgSelid = (UInt16)102;
+                    trgSelid = 102;
                 else if (traceCondition.io_trace3 != 32767 && traceCondition.io_trace3 == trgPrm.Id)
-                    trgSelid = (UInt16)103;
+                    trgSelid = 103;
                 else if (traceCondition.io_trace4 != 32767 && traceCondition.io_trace4 == trgPrm.Id)
-                    trgSelid = (UInt16)104;
+                    trgSelid = 104;
             }
 
             return trgSelid;
@@ -3609,7 +3609,7 @@ namespace NorroBex.Modules.Trace.Models
 
             // The batch read fills unmanaged buffers that are polled until the status is final and
             // then copied into PrmValueInfo.
-            result = _functionServo.YeGetPrmValueBatchIF(compornentId, (UInt16)SigmaFuncExecuteID.TRACE, (UInt16)0, (UInt16)0, (UInt16)num, ref paramIDList, ref pPrmVals, ref pPrm);
+            result = _functionServo.YeGetPrmValueBatchIF(compornentId, (UInt16)SigmaFuncExecuteID.TRACE, 0, 0, (UInt16)num, ref paramIDList, ref pPrmVals, ref pPrm);
             if (result != 1)
             {
                 result = 2;

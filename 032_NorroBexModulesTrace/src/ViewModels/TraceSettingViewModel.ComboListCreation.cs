@@ -184,11 +184,11 @@ namespace NorroBex.Modules.Trace.ViewModels
                             // Switching into advanced mode halves the previous value and switching
                             // out doubles it, so a previous 4 × POINTS_BASE is looked up as 2 ×
                             // POINTS_BASE. If no entry matches, the first entry is selected.
-                            iComboValBack = (int)(iComboValBack / 2);
+                            iComboValBack = iComboValBack / 2;
                         }
                         else
                         {
-                            iComboValBack = (int)(iComboValBack * 2);
+                            iComboValBack = iComboValBack * 2;
                         }
                         ItemComboBase item = SamplingComboInfo.FirstOrDefault(x => x.Val == iComboValBack);
                         if (item != null)

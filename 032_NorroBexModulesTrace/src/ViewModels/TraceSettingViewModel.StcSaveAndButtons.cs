@@ -168,7 +168,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                 TriALvVal = setData.TriggerA.TriggerLevel;
                 // No fallback here: the edge type selection becomes null when no entry matches.
                 // The same holds for trigger B.
-                SelectComboTriggerTypeA = TriggerTypeAComboInfo.FirstOrDefault((TriTypeComboItem i) => (int)i.Val == setData.TriggerA.EddgeType);
+                SelectComboTriggerTypeA = TriggerTypeAComboInfo.FirstOrDefault((TriTypeComboItem i) => i.Val == setData.TriggerA.EddgeType);
 
                 NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE setItemB = TriggerTargetComboInfo.FirstOrDefault((NorroBex.Modules.Trace.DataItem.ItemTraceSetInfoE i) => i.Id_Normal == setData.TriggerB.ParamID && i.PrmType == setData.TriggerB.ParamType);
                 if (setItemB == null)
@@ -180,7 +180,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                     TriggerTargetBItem = setItemB;
                 }
                 TriBLvVal = setData.TriggerB.TriggerLevel;
-                SelectComboTriggerTypeB = TriggerTypeBComboInfo.FirstOrDefault((TriTypeComboItem i) =>(int) i.Val == setData.TriggerB.EddgeType);
+                SelectComboTriggerTypeB = TriggerTypeBComboInfo.FirstOrDefault((TriTypeComboItem i) => i.Val == setData.TriggerB.EddgeType);
                 PriTriggerVal = setData.PriTrigger;
                 // SelectOption 0 means no option. In that case the option selection is left as it
                 // was.

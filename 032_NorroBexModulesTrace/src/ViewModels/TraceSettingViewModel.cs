@@ -635,11 +635,11 @@ namespace NorroBex.Modules.Trace.ViewModels
                     // goes through the setter again and is accepted there as an exact multiple.
                     if (input < m_nMin)
                     {
-                        SamplingTimeVal = (int)m_nMin * (int)m_nCycle;
+                        SamplingTimeVal = m_nMin * m_nCycle;
                     }
                     else if (input > m_nMax)
                     {
-                        SamplingTimeVal = (int)m_nMax * (int)m_nCycle;
+                        SamplingTimeVal = m_nMax * m_nCycle;
                     }
                     else
                     {
@@ -652,7 +652,7 @@ namespace NorroBex.Modules.Trace.ViewModels
                         // here. The bound numeric box is still committing the user's text, and a
                         // direct set would be overwritten by it. CalcSampling below still runs
                         // once with the value that is not a multiple.
-                        m_Window.Dispatcher.BeginInvoke(new Action(() => { SamplingTimeVal = (int)num; }), System.Windows.Threading.DispatcherPriority.Render);
+                        m_Window.Dispatcher.BeginInvoke(new Action(() => { SamplingTimeVal = num; }), System.Windows.Threading.DispatcherPriority.Render);
                     }
                 }
                 // This is reached after every accepted change, including the nested calls from the
