@@ -187,10 +187,10 @@ namespace NorroBex.Modules.Tuning
         /// </summary>
         public enum ExecuteID : uint
         {
-            CHECK_MOTION_IM = (uint)SigmaFuncExecuteID.PRG_JOG,
-            CHECK_TUNEESS_IM = (uint)SigmaFuncExecuteID.TuneLessParamID,
-            CHECK_PARAM_IM = (uint)SigmaFuncExecuteID.USERCONST,
-            CHECK_ALLPARAM_IM = (uint)SigmaFuncExecuteID.USERCONST_DIRECT,
+            CHECK_MOTION_IM = SigmaFuncExecuteID.PRG_JOG,
+            CHECK_TUNEESS_IM = SigmaFuncExecuteID.TuneLessParamID,
+            CHECK_PARAM_IM = SigmaFuncExecuteID.USERCONST,
+            CHECK_ALLPARAM_IM = SigmaFuncExecuteID.USERCONST_DIRECT,
         }
     }
 

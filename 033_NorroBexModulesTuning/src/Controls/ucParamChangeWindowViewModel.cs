@@ -357,7 +357,7 @@ namespace NorroBex.Modules.Tuning.Controls
                                 // The base lookup has filled num, the count of values for each
                                 // switch. The value arrays must exist with that length before the
                                 // detail lookup fills them.
-                                int index = (int)m_nibbleinfo[i].num;
+                                int index = m_nibbleinfo[i].num;
                                 m_nibbleinfo[i].nibble = new EvlavanServoNIBBLE_ELEM[m_nibbleinfo[i].num];
                                 for (int j = 0; j < index; ++j)
                                 {

@@ -426,7 +426,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
                 message = _resourceService.GetResourceString(_resxName, "MSG_STARTSOFTRESET_MLINK");
                 // MP3200 MECHATROLINK サーボパック エンコーダタイプのチェック
 
-                bIsMpMlinkReset = CheckMpMlinkResetNecessary((ushort)axisIndex);
+                bIsMpMlinkReset = CheckMpMlinkResetNecessary(axisIndex);
                 if(!bIsMpMlinkReset)
                 {
                     message = _resourceService.GetResourceString(_resxName, "MSG_STARTSOFTRESET");
@@ -467,7 +467,7 @@ namespace NorroBex.Modules.Tuning.ViewModels
                             }
                         }
                         //カスタム処理用
-                        if(_componentService.GetComponentDeviceType((uint)axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
+                        if(_componentService.GetComponentDeviceType(axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                         {
                             _functionServo.YeConnectUSBDeviceUpdateIF(0);
                         }

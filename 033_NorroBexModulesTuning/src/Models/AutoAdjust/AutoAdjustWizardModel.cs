@@ -128,11 +128,11 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 // The mask clears only the chosen digit within the low 16 bits. Any bits above bit
                 // 15 are also cleared. For example, with digit 2 the mask is 0xFFFF ^ 0x0F00 =
                 // 0xF0FF.
-                chgVal &= 0xFFFF ^ (0x000F << (int)(nibbleSwInfo.digit * 4));
+                chgVal &= 0xFFFF ^ (0x000F << nibbleSwInfo.digit * 4);
                 // Places the new digit. For example, 0x1234 with digit 2 and value 3 gives 0x1034
                 // | 0x0300 = 0x1334. The value is expected to fit in 0..15, because higher bits
                 // would spill into the next digit.
-                chgVal |= (nibbleSwInfo.value << (int)nibbleSwInfo.digit * 4);
+                chgVal |= (nibbleSwInfo.value << nibbleSwInfo.digit * 4);
 
                 if (this._functionServo.YeSetPrmValueIF(this.m_AxisCompID, 0, nibbleSwInfo.prm_id, (uint)chgVal) != (int)ForEngineAPI.YE_FN_SUCCESS)
                 {
@@ -155,7 +155,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool GetInertiaPrmInfo(ref EvlavanServoPRMINFO info)
         {
             uint pTuningPrmId = 0;
-            if( this._functionServo.YeGetMormentOfInertiaIDIF(m_AxisCompID, ref pTuningPrmId)== (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if( this._functionServo.YeGetMormentOfInertiaIDIF(m_AxisCompID, ref pTuningPrmId)== ForEngineAPI.YE_FN_SUCCESS)
             {
                 this._functionServo.YeGetPrmInfoIF(m_AxisCompID, pTuningPrmId, ref info);
             }
@@ -215,7 +215,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 checkResult = new EvlavanServoSETTING_STAT();
 
                 //Check whether the function is in use
-                if (this._functionServo.YeSettingStatCheckIF(axisCompID, pgId, ref checkResult) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeSettingStatCheckIF(axisCompID, pgId, ref checkResult) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     uint status = 0;
                     _functionServo.YeGetLastErrorIF(ref status);
@@ -237,8 +237,8 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                         prmInfoList[i] = new EvlavanServoSETTING_STAT_INFO();
                     }
                     //Get list of restriction information
-                    if (this._functionServo.YeSettingStatGetInfoIF(axisCompID, pgId, checkResult.num, ref prmInfoList) != (uint)ForEngineAPI.YE_FN_SUCCESS
-                        || this._functionServo.YeSettingStatGetMessageIF(axisCompID, 50, pgId, ref strProcName) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    if (this._functionServo.YeSettingStatGetInfoIF(axisCompID, pgId, checkResult.num, ref prmInfoList) != ForEngineAPI.YE_FN_SUCCESS
+                        || this._functionServo.YeSettingStatGetMessageIF(axisCompID, 50, pgId, ref strProcName) != ForEngineAPI.YE_FN_SUCCESS)
                     {
                         prmInfoList = null;
                         uint status = 0;
@@ -253,7 +253,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     {
                         prmInfo = new EvlavanServoPRMINFO();
                         //When obtaining the PRM information Functionid
-                        if (this._functionServo.YeGetPrmInfoIF(axisCompID, prmInfoList[i].prm_id, ref prmInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                        if (this._functionServo.YeGetPrmInfoIF(axisCompID, prmInfoList[i].prm_id, ref prmInfo) != ForEngineAPI.YE_FN_SUCCESS)
                         {
                             uint status = 0;
                             _functionServo.YeGetLastErrorIF(ref status);
@@ -307,7 +307,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             // The lock is taken before Begin and is released only by a successful EndAatex. If
             // Begin fails, the lock stays taken.
             this._funcCallService.FunctionLock(SigmaFuncExecuteID.SwAATEX, this.m_AxisCompID);
-            if ( this._functionServo.YeAATExBeginIF(this.m_AxisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YeAATExBeginIF(this.m_AxisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -337,7 +337,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 return blRtn;
             }
 
-            if (this._functionServo.YeAATExEndIF(this.m_AxisCompID ) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if (this._functionServo.YeAATExEndIF(this.m_AxisCompID ) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -370,7 +370,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             if (bNctV)
             {
                 if (this._functionServo.YeAATExGetGainLevelListNumNctVIF(this.m_AxisCompID, ref listNum)
-                    != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -386,7 +386,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                         list[i] = new EvlavanServoAATEX_GAINLEVELLIST();
                     }
                     if (this._functionServo.YeAATExGetGainLevelListNctVIF(this.m_AxisCompID, ref list)
-                        != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                        != ForEngineAPI.YE_FN_SUCCESS)
                     {
                         // If fetching the list fails, the error is not recorded and an empty list
                         // is returned.
@@ -397,7 +397,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             else
             {
                 if (this._functionServo.YeAATExGetGainLevelListNumberIF(this.m_AxisCompID, ref listNum)
-                    != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -411,7 +411,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                         list[i] = new EvlavanServoAATEX_GAINLEVELLIST();
                     }
                     if (this._functionServo.YeAATExGetGainLevelListIF(this.m_AxisCompID, ref list)
-                        != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                        != ForEngineAPI.YE_FN_SUCCESS)
                     {
                         return retList;
                     }
@@ -441,7 +441,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             ushort listNum = 0;
             EvlavanServoAATEX_GAINLEVELLIST[] list = null;
 
-            if (this._functionServo.YeAATExGetFilterTypeListNumberIF(this.m_AxisCompID, ref listNum) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAATExGetFilterTypeListNumberIF(this.m_AxisCompID, ref listNum) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -456,7 +456,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 }
                 // If the count succeeds but the list call fails, an empty list is returned and no
                 // error is recorded.
-                if (this._functionServo.YeAATExGetFilterTypeListIF(this.m_AxisCompID, ref list) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeAATExGetFilterTypeListIF(this.m_AxisCompID, ref list) == ForEngineAPI.YE_FN_SUCCESS)
                 {
                     for (int i = 0; i < listNum; i++)
                     {
@@ -480,7 +480,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             uint status = 0;
 
-            if (this._functionServo.YeAATExGetConditionIF(this.m_AxisCompID, ref Condition) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAATExGetConditionIF(this.m_AxisCompID, ref Condition) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -497,7 +497,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool WriteSvSelectDataAATEX(EvlavanServoAATEX_CONDITION Condition)
         {
             bool blRtn = false;
-            if ( this._functionServo.YeAATExSetConditionIF(this.m_AxisCompID, Condition) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YeAATExSetConditionIF(this.m_AxisCompID, Condition) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -520,7 +520,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             // As with AATEX, the lock is released only by a successful EndAdvTune, and the flag is
             // set even when Begin fails.
             this._funcCallService.FunctionLock(SigmaFuncExecuteID.SwAdvTune2, this.m_AxisCompID);
-            if ( this._functionServo.YeAdvTune2BeginIF(this.m_AxisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YeAdvTune2BeginIF(this.m_AxisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -545,7 +545,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 return blRtn;
             }
 
-            if (this._functionServo.YeAdvTune2EndIF(this.m_AxisCompID ) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if (this._functionServo.YeAdvTune2EndIF(this.m_AxisCompID ) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -572,7 +572,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             uint status = 0;
 
             // Motor category
-            if (this._functionServo.YeGetMotorCategoryIF(this.m_AxisCompID, ref iMotorType) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetMotorCategoryIF(this.m_AxisCompID, ref iMotorType) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -580,7 +580,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 return;
             }
             // Parameter information of the moment of inertia
-            if (this._functionServo.YeGetMormentOfInertiaIDIF(this.m_AxisCompID, ref iInertiaId) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetMormentOfInertiaIDIF(this.m_AxisCompID, ref iInertiaId) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -591,15 +591,15 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
 
             // Nibble switch function 41 tells whether the device is NctV. Its digit is compared
             // with the expected value in prmInfo.value.
-            if (this._functionServo.YeGetNibbleSwitchInfoIF(this.m_AxisCompID, 41, ref prmInfo) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetNibbleSwitchInfoIF(this.m_AxisCompID, 41, ref prmInfo) == ForEngineAPI.YE_FN_SUCCESS)
             {
-                if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, prmInfo.prm_id, ref nowVal) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, prmInfo.prm_id, ref nowVal) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     // Read failures here return without recording an error, and bNctV stays
                     // unchanged.
                     return;
                 }
-                if (this._functionServo.YeGetPrmInfoIF(this.m_AxisCompID, prmInfo.prm_id, ref paramInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeGetPrmInfoIF(this.m_AxisCompID, prmInfo.prm_id, ref paramInfo) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     return;
                 }
@@ -607,9 +607,9 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 int val = 0x000F;
                 // Each digit is 4 bits wide. For example, with digit 1 and nowVal 0x0120, the
                 // shift is 4, the mask is 0x00F0, and val = 0x20 >> 4 = 2.
-                shift = (int)(prmInfo.digit * 0x0004);
+                shift = prmInfo.digit * 0x0004;
                 val = (int)(nowVal & (val << shift));
-                val = (int)(val >> shift);
+                val = val >> shift;
 
                 if (val == prmInfo.value)
                 {
@@ -625,7 +625,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool GetAdvTuneCondition(ref EvlavanServoADVTUNE2_CONDITION Condition)
         {
             uint status = 0;
-            if (this._functionServo.YeAdvTune2GetConditionIF(this.m_AxisCompID, ref Condition) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetConditionIF(this.m_AxisCompID, ref Condition) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -646,7 +646,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             ushort listNum = 0;
             EvlavanServoADVTUNE2_MODELIST[] list = null;
             if ( this._functionServo.YeAdvTune2GetModeListNumberIF(this.m_AxisCompID, ref listNum)
-                != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -659,7 +659,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     list[i] = new EvlavanServoADVTUNE2_MODELIST();
                 }
                 if ( this._functionServo.YeAdvTune2GetModeListIF(this.m_AxisCompID, ref list)
-                    == (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    == ForEngineAPI.YE_FN_SUCCESS)
                 {
                     for (int i = 0; i < listNum; i++)
                     {
@@ -694,7 +694,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             if (bNctV)
             {
                 if (this._functionServo.YeAdvTune2GetGainLevelListNumNctVIF(this.m_AxisCompID, ref listNum)
-                    != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -708,7 +708,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                         list[i] = new EvlavanServoADVTUNE2_GAINLEVELLIST();
                     }
                     if (this._functionServo.YeAdvTune2GetGainLevelListNctVIF(this.m_AxisCompID, ref list)
-                        != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                        != ForEngineAPI.YE_FN_SUCCESS)
                     {
                         // A failed list fetch returns an empty list without recording an error.
                         // Only a failed count is reported.
@@ -719,7 +719,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             else
             {
                 if (this._functionServo.YeAdvTune2GetGainLevelListNumberIF(this.m_AxisCompID, ref listNum)
-                    != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -733,7 +733,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                         list[i] = new EvlavanServoADVTUNE2_GAINLEVELLIST();
                     }
                     if (this._functionServo.YeAdvTune2GetGainLevelListIF(this.m_AxisCompID, ref list)
-                        != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                        != ForEngineAPI.YE_FN_SUCCESS)
                     {
                         return retList;
                     }
@@ -761,7 +761,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             ushort listNum = 0;
             EvlavanServoADVTUNE2_GAINLEVELLIST[] list = null;
 
-            if (this._functionServo.YeAdvTune2GetFilterTypeListNumberIF(this.m_AxisCompID, ref listNum) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetFilterTypeListNumberIF(this.m_AxisCompID, ref listNum) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -774,7 +774,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 {
                     list[i] = new EvlavanServoADVTUNE2_GAINLEVELLIST();
                 }
-                if (this._functionServo.YeAdvTune2GetFilterTypeListIF(this.m_AxisCompID, ref list) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeAdvTune2GetFilterTypeListIF(this.m_AxisCompID, ref list) == ForEngineAPI.YE_FN_SUCCESS)
                 {
                     for (int i = 0; i < listNum; i++)
                     {
@@ -805,7 +805,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             uint status = 0;
             double dMoveLength = 0;
 
-            if (this._functionServo.YeAdvTune2GetMoveSettingInfoIF(this.m_AxisCompID, ref MoveInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetMoveSettingInfoIF(this.m_AxisCompID, ref MoveInfo) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -813,7 +813,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             }
             // The out values are filled one step at a time. After a failure, the values from
             // earlier steps remain set.
-            if (this._functionServo.YeAdvTune2GetErrRangeIF(this.m_AxisCompID, ref iRangeMax, ref iRangeMin) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetErrRangeIF(this.m_AxisCompID, ref iRangeMax, ref iRangeMin) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -822,7 +822,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             // The distance is scaled by the drive's unit multiplier before the rotation count is
             // calculated. For example, 100 × 10 = 1000.
             dMoveLength = (double)iMoveDistance * MoveInfo.unit_multiplex;
-            if (this._functionServo.YeAdvTune2GetRotationIF(this.m_AxisCompID, dMoveLength, ref dRotationNum) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetRotationIF(this.m_AxisCompID, dMoveLength, ref dRotationNum) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -849,8 +849,8 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
 
             // Example: with a distance of 50 and a multiplier of 10, the distance sent for
             // conversion is 500.
-            dMoveLength = (double)iMoveDistance * (double)iUnitMultiplex;
-            if (this._functionServo.YeAdvTune2GetRotationIF(this.m_AxisCompID, dMoveLength, ref dRotationCount) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            dMoveLength = iMoveDistance * (double)iUnitMultiplex;
+            if (this._functionServo.YeAdvTune2GetRotationIF(this.m_AxisCompID, dMoveLength, ref dRotationCount) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -879,7 +879,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool WriteSvSelectData(EvlavanServoADVTUNE2_CONDITION Condition)
         {
             bool blRtns = false;
-            if (this._functionServo.YeAdvTune2SetConditionIF(this.m_AxisCompID, Condition) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2SetConditionIF(this.m_AxisCompID, Condition) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
 
@@ -903,7 +903,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool blRtns = false;
             // The write pattern chooses which parts of the condition the multi-tuning write
             // applies.
-            if (this._functionServo.YeAdvTune2SetConditionMultiTuningIF(this.m_AxisCompID, Condition, (uint)WritePattern) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2SetConditionMultiTuningIF(this.m_AxisCompID, Condition, (uint)WritePattern) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
 
@@ -926,7 +926,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeGetPrmInertiaBeginningLevelIDIF(axisCompID, ref prmId) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetPrmInertiaBeginningLevelIDIF(axisCompID, ref prmId) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 // The lookup uses axisCompID, but the error is recorded against the stored
@@ -949,7 +949,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeGetNibbleSwitchInfoIF(axisCompID, nbswFuncId, ref nblInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetNibbleSwitchInfoIF(axisCompID, nbswFuncId, ref nblInfo) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -969,7 +969,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeAdvTune2GetPrmIDNumberIF(axisCompID, tuneLv, ref num) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetPrmIDNumberIF(axisCompID, tuneLv, ref num) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -989,7 +989,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeAdvTune2GetPrmIDListIF(axisCompID, num, ref list) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2GetPrmIDListIF(axisCompID, num, ref list) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1009,7 +1009,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeAATExGetPrmIDNumberIF(axisCompID, tuneLv, ref num) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAATExGetPrmIDNumberIF(axisCompID, tuneLv, ref num) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1029,7 +1029,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeAATExGetPrmIDListIF(axisCompID, num, ref list) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAATExGetPrmIDListIF(axisCompID, num, ref list) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1055,7 +1055,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeGetPrmValueBatchIF(axisCompID, funcid, target, mode, num, ref idList, ref ptrParamIDList, ref ptrValueList) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetPrmValueBatchIF(axisCompID, funcid, target, mode, num, ref idList, ref ptrParamIDList, ref ptrValueList) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1077,7 +1077,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             long rtnVal = 1;
             uint errStatus = 0;
 
-            if (this._functionServo.YeGetPrmValueBatchCompleteIF(accessId, funcid, ref status, ref totalnum ) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if (this._functionServo.YeGetPrmValueBatchCompleteIF(accessId, funcid, ref status, ref totalnum ) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 rtnVal = 2;
                 _functionServo.YeGetLastErrorIF(ref errStatus);
@@ -1098,7 +1098,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool bRtn = false;
             uint status = 0;
             // Success here is compared against YE_OK, not YE_FN_SUCCESS.
-            if (this._functionServo.YeGetPrmValueBatchCopyIF(ptrParamIDList, ptrValueList, ref valueList) != (uint)ForEngineAPI.YE_OK)
+            if (this._functionServo.YeGetPrmValueBatchCopyIF(ptrParamIDList, ptrValueList, ref valueList) != ForEngineAPI.YE_OK)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1116,7 +1116,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool AdvTuneServoOn(uint axisCompID, ref uint Monitor)
         {
             bool bRtn = false;
-            if (this._functionServo.YeAdvTune2ServoOnIF(axisCompID, ref Monitor) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2ServoOnIF(axisCompID, ref Monitor) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 // On failure, Monitor is overwritten with the last error code, so the caller gets
                 // the error code, not the servo state.
@@ -1136,7 +1136,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool AdvTune2ServoOff(uint axisCompID, ref uint Monitor)
         {
             bool bRtn = false;
-            if (this._functionServo.YeAdvTune2ServoOffIF(axisCompID, ref Monitor) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2ServoOffIF(axisCompID, ref Monitor) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref Monitor);
                 this._errorService.SetError(this.m_AxisCompID, Monitor);
@@ -1156,7 +1156,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeGetFuncTypeIF(axisCompID, funcID, ref type) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetFuncTypeIF(axisCompID, funcID, ref type) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1176,7 +1176,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeAdvTune2ExecuteIF(axisCompID, move_setting) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2ExecuteIF(axisCompID, move_setting) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1196,7 +1196,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint ErrStatus = 0;
-            if (this._functionServo.YeAdvTune2ExecuteCompleteIF(axisCompID, ref status, ref notch_status) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2ExecuteCompleteIF(axisCompID, ref status, ref notch_status) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref ErrStatus);
                 this._errorService.SetError(this.m_AxisCompID, ErrStatus);
@@ -1214,7 +1214,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeAdvTune2AbortIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAdvTune2AbortIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1232,7 +1232,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YeConnectMPWriteAutoParamIF(axisCompID) != (uint)ForEngineAPI.YE_OK)
+            if (this._functionServo.YeConnectMPWriteAutoParamIF(axisCompID) != ForEngineAPI.YE_OK)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1252,7 +1252,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool blErrFlg = false;
             uint status = 0;
 
-            if (this._functionServo.YeSResetBeginIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeSResetBeginIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1261,7 +1261,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
 
             try
             {
-                if (this._functionServo.YeSResetExecuteIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeSResetExecuteIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -1274,7 +1274,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     // after Execute.
                     Thread.Sleep(200);
 
-                    if (this._functionServo.YeSResetExecuteCompleteIF(axisCompID, ref prmRtn) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    if (this._functionServo.YeSResetExecuteCompleteIF(axisCompID, ref prmRtn) != ForEngineAPI.YE_FN_SUCCESS)
                     {
                         _functionServo.YeGetLastErrorIF(ref status);
                         this._errorService.SetError(this.m_AxisCompID, status);
@@ -1305,7 +1305,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             }
             finally
             {
-                if (this._functionServo.YeSResetEndIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeSResetEndIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -1325,20 +1325,20 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             try
             {
                 // Engine of the obey in multi-axis simultaneous.
-                if (this._functionServo.YeSResetBeginIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeSResetBeginIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
                     return blRtn;
                 }
-                if (this._functionServo.YeConnectMPWriteAutoParamIF(axisCompID) != (uint)ForEngineAPI.YE_OK)
+                if (this._functionServo.YeConnectMPWriteAutoParamIF(axisCompID) != ForEngineAPI.YE_OK)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
                     return blRtn;
                 }
 
-                if (this._functionServo.YeConnectMPMechatroLinkResetIF(axisCompID) != (uint)ForEngineAPI.YE_OK)
+                if (this._functionServo.YeConnectMPMechatroLinkResetIF(axisCompID) != ForEngineAPI.YE_OK)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -1347,7 +1347,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             }
             finally
             {
-                if (this._functionServo.YeSResetEndIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeSResetEndIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -1371,7 +1371,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             // 1 keeps the results, while 0 is passed when the parameters are being restored.
             bool blRtn = false;
             uint status = 0;
-            if( this._functionServo.YeAdvTune2SaveAndCompleteIF(this.m_AxisCompID, save) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if( this._functionServo.YeAdvTune2SaveAndCompleteIF(this.m_AxisCompID, save) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1430,7 +1430,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             // Initialize the PRM value
             IntPtr ptrParamIDList = new IntPtr();
             IntPtr ptrValueList = new IntPtr();
-            if (this._functionServo.YeSetPrmValueBatchIF(this.m_AxisCompID, funcId, 0, 0, PrmNum, ref PrmIdList, ref paramInfo, ref ptrParamIDList, ref ptrValueList) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeSetPrmValueBatchIF(this.m_AxisCompID, funcId, 0, 0, PrmNum, ref PrmIdList, ref paramInfo, ref ptrParamIDList, ref ptrValueList) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1451,7 +1451,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 chkSts = null;
                 chkSts = new EvlavanServoMONITOR_STATUS();
 
-                if (this._functionServo.YeSetPrmValueBatchCompleteIF(this.m_AxisCompID, funcId, ref chkSts, ref dummyNum, ref dummyNum2) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeSetPrmValueBatchCompleteIF(this.m_AxisCompID, funcId, ref chkSts, ref dummyNum, ref dummyNum2) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     // If the completion query itself fails, polling stops and blErrFlg is set.
                     _functionServo.YeGetLastErrorIF(ref status);
@@ -1515,7 +1515,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 PrmValueList[i].lValue = PrmInitValue[i];
             }
 
-            if ( this._functionServo.YeSetPrmValueBatchIF(this.m_AxisCompID, funId, 0, 0, PrmNum, ref PrmIdList, ref PrmValueList, ref ptrParamIDList, ref ptrValueList) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YeSetPrmValueBatchIF(this.m_AxisCompID, funId, 0, 0, PrmNum, ref PrmIdList, ref PrmValueList, ref ptrParamIDList, ref ptrValueList) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1532,7 +1532,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 chkSts = null;
                 chkSts = new EvlavanServoMONITOR_STATUS();
 
-                if ( this._functionServo.YeSetPrmValueBatchCompleteIF(this.m_AxisCompID, funId, ref chkSts, ref dummyNum, ref dummyNum2 ) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+                if ( this._functionServo.YeSetPrmValueBatchCompleteIF(this.m_AxisCompID, funId, ref chkSts, ref dummyNum, ref dummyNum2 ) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref status);
                     this._errorService.SetError(this.m_AxisCompID, status);
@@ -1580,11 +1580,11 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint pTuningPrmId = 0;
-            if (this._functionServo.YeGetMormentOfInertiaIDIF(m_AxisCompID, ref pTuningPrmId) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetMormentOfInertiaIDIF(m_AxisCompID, ref pTuningPrmId) == ForEngineAPI.YE_FN_SUCCESS)
             {
-                if (this._functionServo.YeGetPrmInfoIF(this.m_AxisCompID, pTuningPrmId, ref info) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeGetPrmInfoIF(this.m_AxisCompID, pTuningPrmId, ref info) == ForEngineAPI.YE_FN_SUCCESS)
                 {
-                    if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, info.id, ref inertiaVal) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+                    if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, info.id, ref inertiaVal) == ForEngineAPI.YE_FN_SUCCESS)
                     {
                         bRtn = true;
                     }
@@ -1604,17 +1604,17 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             uint pTuningPrmId = 0;
             uint status = 0;
 
-            if (this._functionServo.YeGetMormentOfInertiaIDIF(m_AxisCompID, ref pTuningPrmId) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetMormentOfInertiaIDIF(m_AxisCompID, ref pTuningPrmId) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
             }
-            else if (this._functionServo.YeGetPrmInfoIF(this.m_AxisCompID, pTuningPrmId, ref info) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            else if (this._functionServo.YeGetPrmInfoIF(this.m_AxisCompID, pTuningPrmId, ref info) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
             }
-            else if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, info.id, ref inertiaVal) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            else if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, info.id, ref inertiaVal) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1634,7 +1634,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool SetInertiaValue(EvlavanServoPRMINFO info, uint inertiaVal)
         {
             bool bRtn = false;
-            if (this._functionServo.YeSetPrmValueIF(this.m_AxisCompID, 0, info.id, inertiaVal) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeSetPrmValueIF(this.m_AxisCompID, 0, info.id, inertiaVal) == ForEngineAPI.YE_FN_SUCCESS)
             {
                 bRtn = true;
             }
@@ -1649,7 +1649,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint status = 0;
-            if (this._functionServo.YePrgJogBeginIF(this.m_AxisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YePrgJogBeginIF(this.m_AxisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1676,7 +1676,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 return bRtn;
             }
 
-            if (this._functionServo.YePrgJogEndIF(this.m_AxisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YePrgJogEndIF(this.m_AxisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1697,7 +1697,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool PrgJogServoOn(uint axisCompID, ref uint Monitor)
         {
             bool bRtn = false;
-            if (this._functionServo.YePrgJogServoOnIF(axisCompID, ref Monitor) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YePrgJogServoOnIF(axisCompID, ref Monitor) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 // On failure, Monitor carries the last error code instead of the servo state.
                 _functionServo.YeGetLastErrorIF(ref Monitor);
@@ -1714,7 +1714,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool PrgJogServoOff(uint axisCompID, ref uint Monitor)
         {
             bool bRtn = false;
-            if (this._functionServo.YePrgJogServoOffIF(axisCompID, ref Monitor) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YePrgJogServoOffIF(axisCompID, ref Monitor) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref Monitor);
                 this._errorService.SetError(this.m_AxisCompID, Monitor);
@@ -1731,7 +1731,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool PrgJogStartDrive(uint axisCompID, uint dir)
         {
             bool bRtn = false;
-            if (this._functionServo.YePrgJogStartDriveIF(axisCompID, dir) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YePrgJogStartDriveIF(axisCompID, dir) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -1748,7 +1748,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool PrgJogHaltDrive(uint axisCompID)
         {
             bool bRtn = false;
-            if (this._functionServo.YePrgJogHaltDriveIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YePrgJogHaltDriveIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 uint status = 0;
                 _functionServo.YeGetLastErrorIF(ref status);
@@ -1769,7 +1769,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool bRtn = false;
             uint servoON = 0;
             uint status = 0;
-            if (this._functionServo.YeGetServoOnIF(compId, ref servoON) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetServoOnIF(compId, ref servoON) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 if (setError)
                 {
@@ -1801,7 +1801,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
 
             // The status is filled directly by the execute call and is meaningful only when true
             // is returned.
-            if (this._functionServo.YeAATExExecuteIF(axisCompID, ref status) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAATExExecuteIF(axisCompID, ref status) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref ErrorCode);
                 this._errorService.SetError(this.m_AxisCompID, ErrorCode);
@@ -1820,7 +1820,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool blRtn = false;
             uint status = 0;
 
-            if ( this._functionServo.YeAATExAbortIF(axisCompID) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YeAATExAbortIF(axisCompID) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1840,7 +1840,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool blRtn = false;
             uint ErrorCode = 0;
-            if (this._functionServo.YeAATExExecuteCompleteIF(axisCompID, ref status, ref notch_status) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeAATExExecuteCompleteIF(axisCompID, ref status, ref notch_status) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref ErrorCode);
                 this._errorService.SetError(this.m_AxisCompID, ErrorCode);
@@ -1861,7 +1861,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool blRtn = false;
             uint status = 0;
 
-            if ( this._functionServo.YeAATExSaveAndCompleteIF(this.m_AxisCompID, save) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YeAATExSaveAndCompleteIF(this.m_AxisCompID, save) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref status);
                 this._errorService.SetError(this.m_AxisCompID, status);
@@ -1881,7 +1881,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         {
             bool bRtn = false;
             uint ErrStatus = 0;
-            if ( this._functionServo.YePrgJogGetPrmListNumIF(axisCompID, ref num) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YePrgJogGetPrmListNumIF(axisCompID, ref num) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref ErrStatus);
                 this._errorService.SetError(this.m_AxisCompID, ErrStatus);
@@ -1902,7 +1902,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             bool bRtn = false;
             uint ErrStatus = 0;
 
-            if ( this._functionServo.YePrgJogGetPrmListIF(axisCompID, num, ref list) != (uint)ForEngineAPI.YE_FN_SUCCESS )
+            if ( this._functionServo.YePrgJogGetPrmListIF(axisCompID, num, ref list) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref ErrStatus);
                 this._errorService.SetError(this.m_AxisCompID, ErrStatus);
@@ -1921,7 +1921,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool GetPrmInfo(uint axisCompID, uint prmId, ref EvlavanServoPRMINFO prmInfo)
         {
             uint Status = 0;
-            if (this._functionServo.YeGetPrmInfoIF(axisCompID, prmId, ref prmInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetPrmInfoIF(axisCompID, prmId, ref prmInfo) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref Status);
                 this._errorService.SetError(this.m_AxisCompID, Status);
@@ -1940,13 +1940,13 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool GetNibbleInfo(uint axisCompID, ushort nbswFuncId, ref EvlavanServoPRMINFO paramInfo, ref EvlavanServoNIBBLEPRM_INFO nibbleInfo)
         {
             uint Status = 0;
-            if (this._functionServo.YeGetNibbleSwitchInfoIF(axisCompID, nbswFuncId, ref nibbleInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetNibbleSwitchInfoIF(axisCompID, nbswFuncId, ref nibbleInfo) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref Status);
                 this._errorService.SetError(this.m_AxisCompID, Status);
                 return false;
             }
-            if (this._functionServo.YeGetPrmInfoIF(axisCompID, nibbleInfo.prm_id, ref paramInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetPrmInfoIF(axisCompID, nibbleInfo.prm_id, ref paramInfo) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref Status);
                 this._errorService.SetError(this.m_AxisCompID, Status);
@@ -1971,7 +1971,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
             ushort num = 0;
 
             // A count of zero leads to false, because no entry can match the digit.
-            if (this._functionServo.YeGetPrmNibbleInfoNumIF(axisCompID, (uint)paramInfo.nibble_id, ref num) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetPrmNibbleInfoNumIF(axisCompID, (uint)paramInfo.nibble_id, ref num) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 _functionServo.YeGetLastErrorIF(ref Status);
                 this._errorService.SetError(this.m_AxisCompID, Status);
@@ -1987,7 +1987,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 }
 
                 // Information nibbleswitch acquisition switch
-                if (this._functionServo.YeGetPrmNibbleInfoBaseIF(axisCompID, (uint)paramInfo.nibble_id, ref exInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeGetPrmNibbleInfoBaseIF(axisCompID, (uint)paramInfo.nibble_id, ref exInfo) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref Status);
                     this._errorService.SetError(this.m_AxisCompID, Status);
@@ -2005,7 +2005,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                 }
 
                 // Information nibbleswitch acquisition switch
-                if (this._functionServo.YeGetPrmNibbleInfoIF(axisCompID, (uint)paramInfo.nibble_id, ref exInfo) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeGetPrmNibbleInfoIF(axisCompID, (uint)paramInfo.nibble_id, ref exInfo) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     _functionServo.YeGetLastErrorIF(ref Status);
                     this._errorService.SetError(this.m_AxisCompID, Status);
@@ -2036,7 +2036,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool GetPrmInfoValue(uint prmId, ref uint prmVal)
         {
             bool bRtn = false;
-            if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, prmId, ref prmVal) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeGetPrmValueIF(this.m_AxisCompID, 0, prmId, ref prmVal) == ForEngineAPI.YE_FN_SUCCESS)
             {
                 bRtn = true;
             }
@@ -2051,7 +2051,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool SetInertiaEndIF(uint compId, bool bDispErr = true)
         {
             bool bRtn = false;
-            if (this._functionServo.YeInertiaEndIF(compId) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeInertiaEndIF(compId) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 // Was displayed if an error is generated.
                 if (bDispErr)
@@ -2076,7 +2076,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool SetInertiaBeginIF(uint compId, bool bDispErr = true)
         {
             bool bRtn = false;
-            if (this._functionServo.YeInertiaBeginIF(compId) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeInertiaBeginIF(compId) != ForEngineAPI.YE_FN_SUCCESS)
             {
                 // Was displayed if an error is generated.
                 if (bDispErr)
@@ -2102,9 +2102,9 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
         public bool GetInertiaIdentifiedInertiaIF(uint compId, ref uint inertiaVal, bool bDispErr = true)
         {
             bool bRtn = false;
-            if (this._functionServo.YeInertiaBeginIF(compId) == (uint)ForEngineAPI.YE_FN_SUCCESS)
+            if (this._functionServo.YeInertiaBeginIF(compId) == ForEngineAPI.YE_FN_SUCCESS)
             {
-                if (this._functionServo.YeInertiaIdentifiedInertiaIF(compId, ref inertiaVal) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeInertiaIdentifiedInertiaIF(compId, ref inertiaVal) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     // Was displayed if an error is generated.
                     if (bDispErr)
@@ -2115,7 +2115,7 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     }
                     return bRtn;
                 }
-                if (this._functionServo.YeInertiaEndIF(compId) != (uint)ForEngineAPI.YE_FN_SUCCESS)
+                if (this._functionServo.YeInertiaEndIF(compId) != ForEngineAPI.YE_FN_SUCCESS)
                 {
                     // A failed End gives false even though inertiaVal has already been filled.
                     return bRtn;

@@ -319,7 +319,7 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
                 // A servo whose name cannot be read is skipped together with all of its axes.
                 if (this.GetServoName(servoId, ref servoName))
                 {
-                    var componentIDs = this._componentService.GetComponentList((uint)servoId);
+                    var componentIDs = this._componentService.GetComponentList(servoId);
                     foreach (uint componentId in componentIDs)
                     {
                         string axisTitle = this.GetAxisTitle(componentId);

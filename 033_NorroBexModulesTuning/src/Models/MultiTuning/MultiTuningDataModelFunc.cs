@@ -765,7 +765,7 @@ namespace NorroBex.Modules.Tuning.Models.MultiTuning
             // パラメータ値書込
             if (this._functionServo.YeSetPrmValueBatchIF(
                 axisCompID, funcId, target,
-                (ushort)modeData, prmNum, ref prmIdList,
+                modeData, prmNum, ref prmIdList,
                 ref paramInfo, ref ptrParamIDList, ref ptrValueList) != (uint)_Interface.SET_OK)
             {
                 this._functionServo.YeGetLastErrorIF(ref errorCode);

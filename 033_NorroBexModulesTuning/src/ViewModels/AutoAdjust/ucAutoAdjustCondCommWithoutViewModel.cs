@@ -1670,7 +1670,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 }
                 // This is sized from the count returned by the first call, so the list call must
                 // use the same mode level. An early return here leaves the earlier state in place.
-                PrmIdList = new uint[(int)usPrmNum];
+                PrmIdList = new uint[usPrmNum];
                 if( !m_DataModel.GetAdvTunePrmIDList(m_AxisCompID, IC.m_condition.level, ref PrmIdList))
                 {
                     return;
@@ -1682,7 +1682,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 {
                     return;
                 }
-                PrmIdList = new uint[(int)usPrmNum];
+                PrmIdList = new uint[usPrmNum];
                 if( !m_DataModel.GetAATEXPrmIDList(m_AxisCompID, IC.m_conditionAatex.level, ref PrmIdList))
                 {
                     return;
@@ -1690,7 +1690,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             }
 
 
-            m_SvPacPrmList = new ItemSvPackPrm[(int)usPrmNum];
+            m_SvPacPrmList = new ItemSvPackPrm[usPrmNum];
             for (int i = 0; i < usPrmNum; i++)
             {
                 m_SvPacPrmList[i] = new ItemSvPackPrm();
@@ -1712,7 +1712,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             }
 
             //パラメーター取得
-            EvlavanServoPRMVALUEINFO[] paramValueInfo = new EvlavanServoPRMVALUEINFO[(int)usPrmNum];
+            EvlavanServoPRMVALUEINFO[] paramValueInfo = new EvlavanServoPRMVALUEINFO[usPrmNum];
             for (int i = 0; i < usPrmNum; i++)
             {
                 paramValueInfo[i] = new EvlavanServoPRMVALUEINFO();
@@ -1742,9 +1742,9 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                     return;
                 }
             }
-            initPrmIdList = new uint[(int)usPrmNum];
-            initPrmInitValueList = new uint[(int)usPrmNum];
-            initPrmOldValueList = new uint[(int)usPrmNum];
+            initPrmIdList = new uint[usPrmNum];
+            initPrmInitValueList = new uint[usPrmNum];
+            initPrmOldValueList = new uint[usPrmNum];
             if (!ReadPrmValueSetInertiaValue(usPrmNum, PrmIdList, paramValueInfo, ref initPrmIdList, ref initPrmInitValueList, ref initPrmOldValueList))
             {
                 return;
@@ -1759,7 +1759,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 this.m_InitPrmIdList[i] = initPrmIdList[i];
             }
 
-            m_prmData = new PrmData[(int)usPrmNum];                         // パラメータ情報保持領域を生成
+            m_prmData = new PrmData[usPrmNum];                         // パラメータ情報保持領域を生成
             for (int i = 0; i < usPrmNum; i++)
             {
                 m_prmData[i] = new PrmData();
@@ -1798,7 +1798,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             bool createPoints = false;
 
             // 値を保持するためにVCの値で必要分のメモリを確保する
-            paramValueInfo = new EvlavanServoPRMVALUEINFO[(int)iPrmNum];
+            paramValueInfo = new EvlavanServoPRMVALUEINFO[iPrmNum];
             for (int i = 0; i < iPrmNum; i++)
             {
                 paramValueInfo[i] = new EvlavanServoPRMVALUEINFO();
@@ -1993,7 +1993,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
         {
             for (int i = 0; i < usPrmNum; i++)
             {
-                m_prmData[i].PrmId = (int)m_SvPacPrmList[i].id;
+                m_prmData[i].PrmId = m_SvPacPrmList[i].id;
                 m_prmData[i].PrmValue = 0;
             }
         }
@@ -2094,7 +2094,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 
             PrmInfo = new EvlavanServoPRMINFO();
             if (m_DataModel.GetPrmInfo(axisCompID, PrgJogPrmInfo.paramID, ref PrmInfo) &&
-                m_functionServo.YeGetPrmValueIF(axisCompID, (ushort)0, PrgJogPrmInfo.paramID, ref uiPrmValue) == 1)     // 1 ：SVOK
+                m_functionServo.YeGetPrmValueIF(axisCompID, 0, PrgJogPrmInfo.paramID, ref uiPrmValue) == 1)     // 1 ：SVOK
             {
                 // Nibble entries take their name from the nibble table. m_pn530NibbleID is kept
                 // for GetOperationPattarnData, so the last nibble entry processed decides which
@@ -2117,7 +2117,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         return bRet;
                     }
                     // The nibble position is used as an index without a bounds check.
-                    sName = nibbleInfoBase[(int)PrgJogPrmInfo.nibblePos].nibble_name;
+                    sName = nibbleInfoBase[PrgJogPrmInfo.nibblePos].nibble_name;
                 }
                 else
                 {

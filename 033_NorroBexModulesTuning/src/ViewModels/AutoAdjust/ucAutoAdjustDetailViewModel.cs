@@ -522,8 +522,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 				{
 					sMaxVal = OverShootMax;
 					sMinVal = OverShootMin;
-					numericTextBox.SetMaxValue((decimal)sMaxVal);
-					numericTextBox.SetMinValue((decimal)sMinVal);
+					numericTextBox.SetMaxValue(sMaxVal);
+					numericTextBox.SetMinValue(sMinVal);
 					numericTextBox.MinusApproval = false;			//MinuEnableプロパティ情報セット
 					if (sMinVal < 0)
 					{
@@ -778,7 +778,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 				//単位
 				GainLimitUnit = "[" + prmInfo.unit_name + "]";
 				//入力最大/最小条件
-				GainLimitMaxMin = "(" + ((double)prmInfo.min * 0.1) + " - " + ((double)prmInfo.max * 0.1) + ")";
+				GainLimitMaxMin = "(" + (prmInfo.min * 0.1) + " - " + (prmInfo.max * 0.1) + ")";
 				GainLimitMinusApproval = false;
 				if (GainLimitMin < (double)0.0)
 				{
@@ -873,10 +873,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 		private bool WriteDetailValue()
 		{
 			List<ushort> lstNumPrm = new List<ushort>() {
-					(ushort)1344,		//ゲイン設定
-					(ushort)1377,		//オーバーシュート
-					(ushort)1378,		//調整余裕度
-					(ushort)267		//指令制御
+                    1344,		//ゲイン設定
+					1377,		//オーバーシュート
+					1378,		//調整余裕度
+					267		//指令制御
 			};
 
 			bool bRet = false;
@@ -885,7 +885,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 
 			foreach (ushort wPrm in lstNumPrm)
 			{
-				wPrmNum = (uint)wPrm;
+				wPrmNum = wPrm;
 				switch (wPrm)
 				{
 					//ゲイン上限値[0.1Hz]
@@ -930,7 +930,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 				}
 
 				// Parameters that did not change use continue and skip this call.
-				if (m_functionServo.YeSetPrmValueIF(m_AxisCompID, (ushort)0x00000000, wPrmNum, wValue) != 1u)
+				if (m_functionServo.YeSetPrmValueIF(m_AxisCompID, 0x00000000, wPrmNum, wValue) != 1u)
 				{
 					uint errorCode = 0;
 					m_functionServo.YeGetLastErrorIF(ref errorCode);

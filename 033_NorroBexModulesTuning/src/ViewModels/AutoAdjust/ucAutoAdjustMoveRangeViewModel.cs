@@ -46,7 +46,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 var RotationCount = string.Empty;
                 // This needs IC.m_MoveInfo to be loaded, which SetInit does. If the calculation
                 // fails, the length and revolution texts keep their previous values.
-                if (!m_DataModel.MoveDistanceRelationCalc((int)MoveDistance, IC.m_MoveInfo.unit_multiplex, IC.m_intMotorType, ref MoveLengthCalc, ref RotationCount))
+                if (!m_DataModel.MoveDistanceRelationCalc(MoveDistance, IC.m_MoveInfo.unit_multiplex, IC.m_intMotorType, ref MoveLengthCalc, ref RotationCount))
                 {
                     return  ;
                 }
@@ -202,8 +202,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 
                 // These are the allowed limits from the move info. The check method uses them for
                 // the first, hard-limit error.
-                this.MoveLengthRangeFrom = (int)IC.m_MoveInfo.min;
-                this.MoveLengthRangeTo = (int)IC.m_MoveInfo.max;
+                this.MoveLengthRangeFrom = IC.m_MoveInfo.min;
+                this.MoveLengthRangeTo = IC.m_MoveInfo.max;
 
                 // The setter already recalculates the length and revolution texts, but lines 212
                 // to 221 overwrite both afterwards.
@@ -215,8 +215,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                 // shown as "[mm]".
                 MoveUnit = string.Format("[{0}]", moveInfoUnitName);
 
-                this.ConfigRangeFrom = (int)IC.m_intRangeMin;
-                this.ConfigRangeTo = (int)IC.m_intRangeMax;
+                this.ConfigRangeFrom = IC.m_intRangeMin;
+                this.ConfigRangeTo = IC.m_intRangeMax;
 
                 // For example, move 1234 with unit_multiplex 0.01 gives 12.34, which "0.#" shows
                 // as "12.3". A whole result such as 10 shows as "10".
@@ -254,11 +254,11 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
 
                 // A new ItemAdvTuneMove replaces any earlier one. Its texts are copied after the
                 // overwrites above, so they match what the screen shows.
-                IC.m_SvRegisterCondition.Move.DistMove = (Int32)this.MoveDistance;
-                IC.m_SvRegisterCondition.Move.cDistData = (string)this.MoveLengthCalc;
-                IC.m_SvRegisterCondition.Move.cDistRota = (string)this.RotationCount;
-                IC.m_SvRegisterCondition.Move.cDistDataUnit = (string)this.MoveUnit;
-                IC.m_SvRegisterCondition.Move.cDistRotaUnit = (string)this.RotationUnit;
+                IC.m_SvRegisterCondition.Move.DistMove = MoveDistance;
+                IC.m_SvRegisterCondition.Move.cDistData = MoveLengthCalc;
+                IC.m_SvRegisterCondition.Move.cDistRota = RotationCount;
+                IC.m_SvRegisterCondition.Move.cDistDataUnit = MoveUnit;
+                IC.m_SvRegisterCondition.Move.cDistRotaUnit = RotationUnit;
 
                 return;
             }

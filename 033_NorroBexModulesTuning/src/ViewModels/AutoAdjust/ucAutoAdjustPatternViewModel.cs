@@ -1467,7 +1467,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         // comparison with SelectOpePattarn uses their decimal form.
                         nibDefStrVal = nibDefStrVal + nibPrmId.value.ToString("x");
 
-                        if (nibPrmId.prm_id == (long)nibbleSw.id && nibPrmId.digit == nibbleSw.nibblePos &&
+                        if (nibPrmId.prm_id == nibbleSw.id && nibPrmId.digit == nibbleSw.nibblePos &&
                             SelectOpePattarn == nibPrmId.value.ToString())
                         {
                             chkFlg = true;
@@ -1990,7 +1990,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             {
                 if (m_PrgJogPrmInfo[i].funcID == funcID)
                 {
-                    m_SvPacPrgJogPrmList[i].new_data = (int)value;
+                    m_SvPacPrgJogPrmList[i].new_data = value;
                     ret = true;
                     break;
                 }
@@ -2143,8 +2143,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                         for (int i = 0; i < m_PJogPoint.Length; i++)
                         {
                             m_PJogPoint[i] = new EvlavanServoPJOGPOINT();
-                            m_PJogPoint[i].dXTime = (double)0.00;
-                            m_PJogPoint[i].dYSpeed = (double)0.00;
+                            m_PJogPoint[i].dXTime = 0.00;
+                            m_PJogPoint[i].dYSpeed = 0.00;
                         }
 
                         ret = true;

@@ -1796,7 +1796,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             ushort axisIndex = (ushort)(m_componentService.GetComponent(m_AxisCompID).GetAxisIndex());
 
             //対応機能確認
-            if (m_functionCompatible.IsFunctionSupportIF((ushort)axisIndex, (SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID))
+            if (m_functionCompatible.IsFunctionSupportIF(axisIndex, (SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID))
             {
                 //SWリセット、前提ロック解除チェック
                 if (m_functionService.CanFuncExecute((SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID, m_AxisCompID) != (uint)SigmaReturnCode.SUCCESS)
@@ -1923,7 +1923,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             ushort axisIndex = (ushort)(m_componentService.GetComponent(m_AxisCompID).GetAxisIndex());
 
             //対応機能確認
-            if (m_functionCompatible.IsFunctionSupportIF((ushort)axisIndex, (SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID))
+            if (m_functionCompatible.IsFunctionSupportIF(axisIndex, (SigmaFuncExecuteID)FUNC_EXECUTE_CMD_CTRL_TUNING_ID))
             {
                 // Unlike CheckChangeParamWrite, CanFuncExecute is not consulted before the reset.
                 if (SwResetProcStartIPControl(axisIndex))

@@ -318,8 +318,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             InertiaPrmNumber = m_prmInfo.prm_number;
             InertiaPrmName = m_prmInfo.prm_name;
             InertiaPrmUnit = "[" + m_prmInfo.unit + "]";
-            InertiaPrmValueMin = (decimal)m_prmInfo.min;
-            InertiaPrmValueMax = (decimal)m_prmInfo.max;
+            InertiaPrmValueMin = m_prmInfo.min;
+            InertiaPrmValueMax = m_prmInfo.max;
             InertiaValue = m_inertiaValue;
             InertiaPrmValueFrom = "(";
             InertiaPrmValueTo = ")";

@@ -350,7 +350,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
             arg.unAxisNo = m_axisIndex;
             // The fixed function ID 999 identifies this screen's exit to the event subscribers.
             arg.nFuncID = 999;            
-					arg.nResult = (uint)Define.SMB_EXIT_NORMAL;
+					arg.nResult = Define.SMB_EXIT_NORMAL;
 
             _eventAggregator.GetEvent<FuncMessageTuningGuideEvents>().Publish(arg);
 

@@ -3074,10 +3074,10 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                             // value of 200 gives 2, and a current value of 300 gives OverBl 150,
                             // shown as 15.0. The percent is current/OverBl, so 300/150 gives
                             // 2.000, shown as 200.0 %.
-                            uiFeedBackmaxBl = (decimal)uiFeedBackmaxId / uiFeedBackmaxBl100;
-                            OverBl = (decimal)prmIDReadList[1] / uiFeedBackmaxBl;
+                            uiFeedBackmaxBl = uiFeedBackmaxId / uiFeedBackmaxBl100;
+                            OverBl = prmIDReadList[1] / uiFeedBackmaxBl;
                             resultTuning.FeedBackLevelLimit = (Double.Parse(OverBl.ToString()) * (0.1)).ToString("F1");  //フィードバック指令レベル
-                            tmpData = ((decimal)uiFeedBackLevel / OverBl).ToString("F3");
+                            tmpData = (uiFeedBackLevel / OverBl).ToString("F3");
                             tmpData = (decimal.Parse(tmpData) * 100).ToString("F1");
                             resultTuning.FeedBackLevelCurrentPercent = "(" + tmpData + "%)";
                         }
@@ -3115,7 +3115,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             for (i = 0; i < PrmIDListCt; i++)
             {
                 paramValueInfo[i] = new EvlavanServoPRMVALUEINFO();
-                paramIDs[i] = (uint)paramIDList[i];
+                paramIDs[i] = paramIDList[i];
             }
 
             if(_observableModel.Directive == DirectiveMode.Directive)
@@ -3185,7 +3185,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 {
                     for (int j = 0; j < PrmIDListCt; j++)
                     {
-                        if (paramIDs[j] == (uint)servoMonitor.data)
+                        if (paramIDs[j] == servoMonitor.data)
                         {
                             break;
                         }
@@ -3309,7 +3309,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             List<ushort> ParamIDList = new List<ushort>() { (ushort)SigmaParameterNumber._605_VIBRATION_SUPPRESSION_1_FREQUENCY, (ushort)SigmaParameterNumber._606_VIBRATION_SUPPRESSION_2_FREQUENCY };
             foreach (var item in ParamIDList)
             {
-                if (m_functionServo.YeGetUParaIDforFixedIDIF(uiAxisCompID, (uint)item, ref uiFixFuncID) != 1)
+                if (m_functionServo.YeGetUParaIDforFixedIDIF(uiAxisCompID, item, ref uiFixFuncID) != 1)
                 {
                     break;
                 }
@@ -3426,8 +3426,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             // The device checks use the axis index, not the component ID passed in.
             ushort axisId = (ushort)m_componentService.GetComponent(ServoCompId).GetAxisIndex();
 
-            if (m_componentService.GetComponentDeviceType((uint)axisId) == DeviceTypeNum.DEVICE_MP &&
-                m_componentService.GetComponentCMDeviceType((uint)axisId) == CMDeviceTypeNum.DEVICE_MPCONTROLLER)
+            if (m_componentService.GetComponentDeviceType(axisId) == DeviceTypeNum.DEVICE_MP &&
+                m_componentService.GetComponentCMDeviceType(axisId) == CMDeviceTypeNum.DEVICE_MPCONTROLLER)
             {
                 ret = true;
             }
@@ -3809,7 +3809,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
             {
                 // IDs that cannot be resolved are skipped, so later positions shift. Callers that
                 // index by position depend on every ID resolving.
-                if (m_functionServo.YeGetUParaIDforFixedIDIF(axisCompID, (uint)item, ref uiParamNo) == 1)
+                if (m_functionServo.YeGetUParaIDforFixedIDIF(axisCompID, item, ref uiParamNo) == 1)
                 {
                     PrmIDList.Add(uiParamNo);
                 }
@@ -3838,7 +3838,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
 
             foreach (var item in ParamIDList)
             {
-                if (m_functionServo.YeGetUParaIDforFixedIDIF(axisCompID, (uint)item, ref uiParamNo) == 1)
+                if (m_functionServo.YeGetUParaIDforFixedIDIF(axisCompID, item, ref uiParamNo) == 1)
                 {
                     PrmIDList.Add(uiParamNo);
                 }

@@ -2686,7 +2686,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 m_SvPacPrmList[ii].name = prminfo.prm_name;
                 m_SvPacPrmList[ii].unit = prminfo.unit;
                 m_SvPacPrmList[ii].disp_type = prminfo.disp_type;
-                m_SvPacPrmList[ii].init_data = (int)prminfo.initial_value;
+                m_SvPacPrmList[ii].init_data = prminfo.initial_value;
             }
 
             // 使用するパラメータ値情報を格納する配列のサイズを変更
@@ -3578,7 +3578,7 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                             }
                         }
                         //USB接続時のみ
-                        if (m_componentService.GetComponentDeviceType((uint)axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
+                        if (m_componentService.GetComponentDeviceType(axisIndex) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
                         {
                             m_functionServo.YeConnectUSBDeviceUpdateIF(0);
                         }

@@ -729,8 +729,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 info = new EvlavanServoPRMINFO();
                 this.m_DataModel.GetPrmInfo(m_AxisCompID, (ushort)ServoConst.SERVO_PRM.fgnprmlpmargin, ref info);
                 this.m_DataModel.GetPrmInfoValue(info.id, ref val);
-                OverShootMax = (int)(info.max);
-                OverShootMin = (int)(info.min);
+                OverShootMax = info.max;
+                OverShootMin = info.min;
                 OverShootVal = (int)(val);
                 OverShootPrmId = "(" + info.prm_number + ")";
                 OverShootUnit = "[" + info.unit_name + "]";

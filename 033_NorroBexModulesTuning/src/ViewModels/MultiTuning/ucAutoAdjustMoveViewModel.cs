@@ -416,8 +416,8 @@ namespace NorroBex.Modules.Tuning.ViewModels.MultiTuning
                 this.IC.m_intRangeMax = max;
                 this.IC.m_intRangeMin = min;
 
-                this.MoveLengthRangeFrom = (decimal)this.IC.m_MoveInfo.min;
-                this.MoveLengthRangeTo = (decimal)this.IC.m_MoveInfo.max;
+                this.MoveLengthRangeFrom = IC.m_MoveInfo.min;
+                this.MoveLengthRangeTo = IC.m_MoveInfo.max;
                 this.MoveDistanceMinusApproval = false;
                 // The minus sign is allowed only when the lower limit is below zero; it is reset
                 // to false first so a later call cannot keep an old true.
