@@ -539,7 +539,7 @@ public static unsafe partial class Module1
                 int value = prm == null ? 0 : initial ? prm.Initial : prm.Value;
                 if (entrySize == 10)
                 {
-                    *(ulong*)(entry + 2) = (ulong)(uint)value;
+                    *(ulong*)(entry + 2) = (uint)value;
                 }
                 else
                 {

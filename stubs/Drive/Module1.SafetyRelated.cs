@@ -129,8 +129,8 @@ public static unsafe partial class Module1
         byte[] response = new byte[16];
         Array.Copy(frame, 2, response, 2, 4);
         response[0] = frame[0];
-        uint area = (uint)frame[3];
-        uint size = Math.Min((uint)frame[5], 8u);
+        uint area = frame[3];
+        uint size = Math.Min(frame[5], 8u);
         uint password = (uint)(frame[6] | frame[7] << 8);
         switch (frame[0])
         {

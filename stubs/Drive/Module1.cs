@@ -16,7 +16,7 @@ public static unsafe partial class Module1
     /// <summary>operator new: a zeroed native block of size bytes.</summary>
     public static void* il(uint size)
     {
-        IntPtr block = Marshal.AllocHGlobal(new IntPtr((long)size));
+        IntPtr block = Marshal.AllocHGlobal(new IntPtr(size));
         byte* p = (byte*)block;
         for (uint i = 0; i < size; i++)
         {

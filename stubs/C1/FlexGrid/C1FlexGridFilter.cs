@@ -195,7 +195,7 @@ namespace C1.WPF.FlexGrid
             if (_filter.FilterType == FilterType.Condition || _filter.FilterType == FilterType.Both || _filter.FilterType == FilterType.Likeness)
             {
                 var c = _filter.ConditionFilter.Condition1;
-                c.Operator = string.IsNullOrEmpty(_text.Text) ? (Operator?)null : Operator.Contains;
+                c.Operator = string.IsNullOrEmpty(_text.Text) ? null : Operator.Contains;
                 c.Value = _text.Text;
             }
             _owner.Apply();

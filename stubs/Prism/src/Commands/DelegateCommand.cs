@@ -73,7 +73,7 @@ namespace Microsoft.Practices.Prism.Commands
         }
 
         public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
-            : base(o => executeMethod(), canExecuteMethod == null ? (Func<object, bool>)null : o => canExecuteMethod())
+            : base(o => executeMethod(), canExecuteMethod == null ? null : o => canExecuteMethod())
         {
             if (executeMethod == null)
             {
@@ -100,7 +100,7 @@ namespace Microsoft.Practices.Prism.Commands
         }
 
         public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod)
-            : base(o => executeMethod(Cast(o)), canExecuteMethod == null ? (Func<object, bool>)null : o => canExecuteMethod(Cast(o)))
+            : base(o => executeMethod(Cast(o)), canExecuteMethod == null ? null : o => canExecuteMethod(Cast(o)))
         {
             if (executeMethod == null)
             {
