@@ -65,7 +65,7 @@ namespace NorroBex.Tests
             ItemParameterCategory category = Assert.Single(_model.GetCategoryList());
             Assert.Equal("Position", category.CategoryName);
             Assert.Equal(new[] { "Pn20E", "Pn210", "Pn522" }, _model.ParameterData.Select(x => x.UserConstant).OrderBy(x => x));
-            Assert.All(_model.ParameterData, x => Assert.Equal((uint)category.CategoryId, x.CategoryNameId));
+            Assert.All(_model.ParameterData, x => Assert.Equal(category.CategoryId, x.CategoryNameId));
             Assert.True(_model.DictAxisInfo[_axis].OnFlg);
         }
 

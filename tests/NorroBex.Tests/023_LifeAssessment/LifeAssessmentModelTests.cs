@@ -54,7 +54,7 @@ namespace NorroBex.Tests
             _drive.Drive.Life[2] = 5000;
             _model.UpdateData(false);
 
-            Assert.True(SpinWait.SpinUntil(() => (short)35 == (short)_model.GetData(LifeMonitorItemType.MotorEnv).Value, 5000));
+            Assert.True(SpinWait.SpinUntil(() => 35 == (short)_model.GetData(LifeMonitorItemType.MotorEnv).Value, 5000));
             Assert.Equal((ushort)10000, Shown(LifeMonitorItemType.FanLife));
             Assert.False(_model.IsDisConnectFlag);
         }

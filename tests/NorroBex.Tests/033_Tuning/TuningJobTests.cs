@@ -37,7 +37,7 @@ namespace NorroBex.Tests
             _drive.Components.SetComponentAxisIndex(_offline, 999);
             _axis2 = _drive.Components.AddComponent(_drive.Unit);
             _drive2 = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
-            _drive.Components.SetComponentAxisIndex(_axis2, SimDrive.Attach((ushort)(ushort.MaxValue - 1), _drive2));
+            _drive.Components.SetComponentAxisIndex(_axis2, SimDrive.Attach(ushort.MaxValue - 1, _drive2));
             _drive.Components.SetComponentAxisInfo(_drive.Unit, new EvlavanServoAXIS_INFO { lSeriesID = 13 });
         }
 
