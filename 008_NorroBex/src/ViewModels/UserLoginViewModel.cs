@@ -153,17 +153,17 @@ namespace NorroBex.ViewModels
                 UserAuthority = lstTmpUserInfo[0].UserAuthority
             };
 
-            LoginStateEventArgs loginStateEventArgs = new LoginStateEventArgs();
-            loginStateEventArgs.userInfo = userInfo;
-            loginStateEventArgs.loggedIn = true;
-            _eventAggregator.GetEvent<LoginStateEvents>().Publish(loginStateEventArgs);
-
             if (_userLoginModel.UserLogin(lstTmpUserInfo[0].UniqueNumber) != 0)
             {
                 string strMsg = _resourceService.GetResourceString(RESX_NAME, "LoginLoginFailure");
                 _msgboxService.ShowMsg(strMsg, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
+
+            LoginStateEventArgs loginStateEventArgs = new LoginStateEventArgs();
+            loginStateEventArgs.userInfo = userInfo;
+            loginStateEventArgs.loggedIn = true;
+            _eventAggregator.GetEvent<LoginStateEvents>().Publish(loginStateEventArgs);
 
             CloseWindow = true;
             return;
