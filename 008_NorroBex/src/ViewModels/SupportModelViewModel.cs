@@ -507,11 +507,11 @@ namespace NorroBex.ViewModels
         {
             // Entries that need a reboot are pushed after every other entry before type or name is
             // compared, so newly added models always end up at the bottom of the list.
-            if ( x.Status_id == SupportModelStatus.RebootEequired )
+            if ( x.Status_id == SupportModelStatus.RebootEequired && y.Status_id != SupportModelStatus.RebootEequired )
             {
                 return 1;
             }
-            if ( y.Status_id == SupportModelStatus.RebootEequired )
+            if ( y.Status_id == SupportModelStatus.RebootEequired && x.Status_id != SupportModelStatus.RebootEequired )
             {
                 return -1;
             }
