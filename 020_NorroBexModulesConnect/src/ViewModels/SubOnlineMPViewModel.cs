@@ -1121,15 +1121,15 @@ namespace NorroBex.Modules.Connect.ViewModels
                                 // while a remote PCI device is selected.
                                 this.SelectedRemoteCommunicationform = cInfo.MDLConInfo.Client.nKind == 0 ? 0 : 1;
                                 this.RemotePCIPAddress = cInfo.MDLConInfo.Client.ServerIPAddress;
+                                // Setting the series reruns ChangeRemotePCISeriesType. That can
+                                // switch selectDevice between RemotePCI and RemotePCIExpress, and
+                                // for series 1 it forces the form back to 0, which resets the port,
+                                // so it too comes before RemotePCPort.
+                                this.SelectedRemotePCISeries = cInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                                 this.RemotePCPort = cInfo.MDLConInfo.Client.ServerPortNo;
                                 this.SelectedRemoteCommunicationPort = cInfo.MDLConInfo.Client.nKind;
                                 this.SelectedRemoteCPUNo = (cInfo.MDLConInfo.MP.nCpuNo & 0xff) - 1;
                                 this.SelectedRemoteOptionCPU = (cInfo.MDLConInfo.MP.nCpuNo >> 8) & 0xff;
-                                // Setting the series reruns ChangeRemotePCISeriesType. That can
-                                // switch selectDevice between RemotePCI and RemotePCIExpress, and
-                                // for series 1 it forces the form back to 0, which resets the port
-                                // written two lines above.
-                                this.SelectedRemotePCISeries = cInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                             }
                         }
                         else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
@@ -1146,11 +1146,11 @@ namespace NorroBex.Modules.Connect.ViewModels
                             {
                                 this.SelectedRemoteCommunicationform = cInfo.MDLConInfo.Client.nKind == 0 ? 0 : 1;
                                 this.RemotePCIPAddress = cInfo.MDLConInfo.Client.ServerIPAddress;
+                                this.SelectedRemotePCISeries = cInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                                 this.RemotePCPort = cInfo.MDLConInfo.Client.ServerPortNo;
                                 this.SelectedRemoteCommunicationPort = cInfo.MDLConInfo.Client.nKind;
                                 this.SelectedRemoteCPUNo = (cInfo.MDLConInfo.MP.nCpuNo & 0xff) - 1;
                                 this.SelectedRemoteOptionCPU = (cInfo.MDLConInfo.MP.nCpuNo >> 8) & 0xff;
-                                this.SelectedRemotePCISeries = cInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                             }
                         }
                         else if (cInfo.CMDeviceType == NorroBex.Infrastructure.Interfaces.ComponentInfo.CMDeviceTypeNum.DEVICE_PLC)

@@ -496,13 +496,14 @@ namespace NorroBex.Modules.Connect.ViewModels
                     // communication port.
                     rpci.SelectedRemoteCommunicationform = componentInfo.MDLConInfo.Client.nKind == 0 ? 0 : 1;
                     rpci.RemotePCIPAddress = componentInfo.MDLConInfo.Client.ServerIPAddress;
+                    // A server port id of 6 selects the first series entry (id 0), and any other
+                    // value selects the second. Series 1 resets the form and with it the port, so
+                    // the stored port is written after it.
+                    rpci.SelectedRemotePCISeries = componentInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                     rpci.RemotePCPort = componentInfo.MDLConInfo.Client.ServerPortNo;
                     rpci.SelectedRemoteCommunicationPort = componentInfo.MDLConInfo.Client.nKind;
                     rpci.SelectedRemoteCPUNo = cpu1 - 1;
                     rpci.SelectedRemoteOptionCPU = cpu2;
-                    // A server port id of 6 selects the first series entry (id 0), and any other
-                    // value selects the second.
-                    rpci.SelectedRemotePCISeries = componentInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                 }
                 else if (componentInfo.CMDeviceType == ComponentInfo.CMDeviceTypeNum.DEVICE_PCI_EX)
                 {
@@ -511,11 +512,11 @@ namespace NorroBex.Modules.Connect.ViewModels
 
                     rpci.SelectedRemoteCommunicationform = componentInfo.MDLConInfo.Client.nKind == 0 ? 0 : 1;
                     rpci.RemotePCIPAddress = componentInfo.MDLConInfo.Client.ServerIPAddress;
+                    rpci.SelectedRemotePCISeries = componentInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                     rpci.RemotePCPort = componentInfo.MDLConInfo.Client.ServerPortNo;
                     rpci.SelectedRemoteCommunicationPort = componentInfo.MDLConInfo.Client.nKind;
                     rpci.SelectedRemoteCPUNo = cpu1 - 1;
                     rpci.SelectedRemoteOptionCPU = cpu2;
-                    rpci.SelectedRemotePCISeries = componentInfo.MDLConInfo.Client.nServerPortId == 6 ? 0 : 1;
                 }
 
                 // コンポーネントサービスからMP2300S/MP3300シリーズコンポーネントを取得する
