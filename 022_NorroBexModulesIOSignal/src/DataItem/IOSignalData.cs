@@ -547,14 +547,14 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
 
                         // Dictionary.Add throws on a duplicate signal name. The duplicate is then
-                        // stored under the name plus "-OVERLAP" with "-". A third duplicate would
-                        // throw out of the catch.
+                        // stored under the name plus "-OVERLAP" with "-"; a third or later
+                        // duplicate sets that same entry again.
                         signalStatusList.Add(pMonInfoList[i].SignalName, onOff);
                     }
                     catch
                     {
                         // 重複発生時は、入出力信号名にOVERLAPを付与
-                        signalStatusList.Add(pMonInfoList[i].SignalName + "-OVERLAP", "-");
+                        signalStatusList[pMonInfoList[i].SignalName + "-OVERLAP"] = "-";
                     }
 
                 }

@@ -119,6 +119,25 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void ASignalNameMonitoredThreeTimesIsShownOnceAndOnceAsOverlapped()
+        {
+            var data = new IOInputSignalData(_drive.Container, new List<uint> { _drive.Unit }, _drive.Axes, _drive.Model, null, null, null, 0u);
+            var info = new EvlavanServoMONINFO { on_content = "ON", off_content = "OFF" };
+            var monitors = new List<IOSignaelMoniterData>();
+            for (int i = 0; i < 3; i++)
+            {
+                monitors.Add(new IOSignaelMoniterData(info, IOSignaelMoniterData.MonitorType.SIGANL, "S-ON"));
+            }
+            var status = monitors.Select(m => new EvlavanServoMONITOR_STATUS { execute_status = (uint)YeServomonitorExecuteStatus.YE_SERVOMONITOR_COMPLETE, data = 1 }).ToArray();
+            var signals = new Dictionary<string, string>();
+
+            data.GetMonitorDispInputList(monitors, status, new List<IOSignaelMoniterData>(), signals);
+
+            Assert.Equal(new[] { "S-ON", "S-ON-OVERLAP" }, signals.Keys);
+            Assert.Equal(new[] { "Hi:ON", "-" }, signals.Values);
+        }
+
+        [Fact]
         public void AnOutputIsForcedOnlyWhileTheForcedModeRuns()
         {
             IOOutputSignalData data = Outputs();
