@@ -436,7 +436,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     // IDs of 0 or uint.MaxValue are skipped, and their minfo is left
                     // default-constructed.
                     if (uint.MaxValue != monitorIds[j] && monitorIds[j] > 0
-                        && _functionServo.YeGetMonitorInfoIF(ComponentIdList[0], monitorIds[j], ref minfo[j]) != FunctionServoOK)
+                        && _functionServo.YeGetMonitorInfoIF(ComponentIdList[(int)idx], monitorIds[j], ref minfo[j]) != FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
                         _functionServo.YeGetLastErrorIF(ref componentErrorId);

@@ -138,6 +138,25 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void TheSecondAxisSignalMonitorsAreDescribedByThatAxis()
+        {
+            // a second axis of the unit whose input signal monitor is named otherwise
+            uint axis2 = _drive.Components.AddComponent(_drive.Unit);
+            SimAxis drive2 = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
+            drive2.Monitor(0x005u).Name = "Input Signal Monitor 2";
+            _drive.Components.SetComponentAxisIndex(axis2, SimDrive.Attach(ushort.MaxValue - 1, drive2));
+            var data = new IOInputSignalData(_drive.Container, new List<uint> { _drive.Unit }, new List<uint> { _drive.Axis, axis2 }, _drive.Model, null, null, null, 0u);
+
+            data.StartFunctionServoMonitor(1);
+            List<List<IOSignaelMoniterData>> info = null;
+            data.GetMonitorInfo(ref info);
+
+            IOSignaelMoniterData signal = info[1].Single(m => m.Type == IOSignaelMoniterData.MonitorType.SIGANL && m.id == 0x005u);
+            Assert.Equal("Input Signal Monitor 2", signal.SignalName);
+            Assert.Equal(signal.SignalName, signal.mon_name);
+        }
+
+        [Fact]
         public void AnOutputIsForcedOnlyWhileTheForcedModeRuns()
         {
             IOOutputSignalData data = Outputs();
