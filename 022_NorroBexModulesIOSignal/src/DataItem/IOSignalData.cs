@@ -436,7 +436,7 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     // IDs of 0 or uint.MaxValue are skipped, and their minfo is left
                     // default-constructed.
                     if (uint.MaxValue != monitorIds[j] && monitorIds[j] > 0
-                        && _functionServo.YeGetMonitorInfoIF(ComponentIdList[0], monitorIds[j], ref minfo[j]) != FunctionServoOK)
+                        && _functionServo.YeGetMonitorInfoIF(ComponentIdList[(int)idx], monitorIds[j], ref minfo[j]) != FunctionServoOK)
                     {
                         /// 失敗時は、エラー取得
                         _functionServo.YeGetLastErrorIF(ref componentErrorId);
@@ -547,14 +547,14 @@ namespace NorroBex.Modules.IOSignal.DataItem
                     {
 
                         // Dictionary.Add throws on a duplicate signal name. The duplicate is then
-                        // stored under the name plus "-OVERLAP" with "-". A third duplicate would
-                        // throw out of the catch.
+                        // stored under the name plus "-OVERLAP" with "-"; a third or later
+                        // duplicate sets that same entry again.
                         signalStatusList.Add(pMonInfoList[i].SignalName, onOff);
                     }
                     catch
                     {
                         // 重複発生時は、入出力信号名にOVERLAPを付与
-                        signalStatusList.Add(pMonInfoList[i].SignalName + "-OVERLAP", "-");
+                        signalStatusList[pMonInfoList[i].SignalName + "-OVERLAP"] = "-";
                     }
 
                 }

@@ -119,6 +119,44 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void ASignalNameMonitoredThreeTimesIsShownOnceAndOnceAsOverlapped()
+        {
+            var data = new IOInputSignalData(_drive.Container, new List<uint> { _drive.Unit }, _drive.Axes, _drive.Model, null, null, null, 0u);
+            var info = new EvlavanServoMONINFO { on_content = "ON", off_content = "OFF" };
+            var monitors = new List<IOSignaelMoniterData>();
+            for (int i = 0; i < 3; i++)
+            {
+                monitors.Add(new IOSignaelMoniterData(info, IOSignaelMoniterData.MonitorType.SIGANL, "S-ON"));
+            }
+            var status = monitors.Select(m => new EvlavanServoMONITOR_STATUS { execute_status = (uint)YeServomonitorExecuteStatus.YE_SERVOMONITOR_COMPLETE, data = 1 }).ToArray();
+            var signals = new Dictionary<string, string>();
+
+            data.GetMonitorDispInputList(monitors, status, new List<IOSignaelMoniterData>(), signals);
+
+            Assert.Equal(new[] { "S-ON", "S-ON-OVERLAP" }, signals.Keys);
+            Assert.Equal(new[] { "Hi:ON", "-" }, signals.Values);
+        }
+
+        [Fact]
+        public void TheSecondAxisSignalMonitorsAreDescribedByThatAxis()
+        {
+            // a second axis of the unit whose input signal monitor is named otherwise
+            uint axis2 = _drive.Components.AddComponent(_drive.Unit);
+            SimAxis drive2 = SimDrive.MakeAxis(SimDrive.Models[0], "W0002", "Axis W2", 400u, 2, 0, false);
+            drive2.Monitor(0x005u).Name = "Input Signal Monitor 2";
+            _drive.Components.SetComponentAxisIndex(axis2, SimDrive.Attach(ushort.MaxValue - 1, drive2));
+            var data = new IOInputSignalData(_drive.Container, new List<uint> { _drive.Unit }, new List<uint> { _drive.Axis, axis2 }, _drive.Model, null, null, null, 0u);
+
+            data.StartFunctionServoMonitor(1);
+            List<List<IOSignaelMoniterData>> info = null;
+            data.GetMonitorInfo(ref info);
+
+            IOSignaelMoniterData signal = info[1].Single(m => m.Type == IOSignaelMoniterData.MonitorType.SIGANL && m.id == 0x005u);
+            Assert.Equal("Input Signal Monitor 2", signal.SignalName);
+            Assert.Equal(signal.SignalName, signal.mon_name);
+        }
+
+        [Fact]
         public void AnOutputIsForcedOnlyWhileTheForcedModeRuns()
         {
             IOOutputSignalData data = Outputs();
