@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SafetyRelated.DataItem;
+using NorroBex.Modules.SafetyRelated.Interfaces;
 using NorroBex.Modules.SafetyRelated.Models;
 using NorroBex.Modules.SafetyRelated.Models.EditParameterModels;
 using NorroBex.Modules.SafetyRelated.ViewModels.EditParameterViewModels;
@@ -258,6 +259,56 @@ namespace NorroBex.Tests
             string tampered = Table("tampered.xml", "2");
             File.WriteAllText(tampered, File.ReadAllText(tampered).Replace("<SV>2</SV>", "<SV>3</SV>"));
             Assert.False(new CheckNonConformanceReadXMLModel(_drive.Container).CheckXmlFileHash(tampered));
+        }
+
+        /// <summary>An edited parameter of an axis (component id) in a category.</summary>
+        private static ItemParameterEditValue Edited(uint axis, long id, uint category, uint value)
+        {
+            return new ItemParameterEditValue { ComponentId = axis, ParameterId = id, CategoryNameId = category, CategoryName = "C", AxisVal = value };
+        }
+
+        /// <summary>The editor's parameters for axes 1 and 2, as the grid hands them to the checks.</summary>
+        private static IObservableParameterModel TwoAxes(List<ItemParameterEditValue> edits, ItemParameterCategory category)
+        {
+            var axes = new Dictionary<uint, ItemParameterHeader> { { 1, new ItemParameterHeader { ComponentId = 1 } }, { 2, new ItemParameterHeader { ComponentId = 2 } } };
+            return new RecordingService<IObservableParameterModel>((name, args) =>
+                name == "get_DictAxisInfo" ? axes
+                : name == "GetAxisParameterEditedlist" ? edits.Where(x => x.ComponentId == ((ItemParameterHeader)args[0]).ComponentId).ToList()
+                : name == "GetCategoryList" ? new System.Collections.ObjectModel.ObservableCollection<ItemParameterCategory> { category }
+                : (object)null).Object;
+        }
+
+        [Fact]
+        public void EveryAxisIsCheckedForNonConformanceNotOnlyTheLast()
+        {
+            // Safety function selection table: in category 1609 with selection 1, parameter 8310
+            // must keep its initial value (0).
+            string path = Path.Combine(_dir, "safety_func.xml");
+            File.WriteAllText(path, "<Parameter><ParamList ParamNo=\"0\"><C>1609</C><F>1</F><S>8310</S><SF>0</SF><SP>0</SP><SV>0</SV>"
+                + "<T>8310</T><TF>0</TF><TP>0</TP><TV>0</TV><M>0</M></ParamList></Parameter>");
+            var select = new CheckNonConformanceSafetyFuncSelectModelReadXML(_drive.Container);
+            Assert.True(select.ReadXmlFileCheckTable(path));
+            var edits = new List<ItemParameterEditValue> { Edited(1, 8300, 1609, 1), Edited(1, 8310, 1609, 5), Edited(2, 8300, 1609, 1), Edited(2, 8310, 1609, 0) };
+            var found = new List<ItemParameterEditValue>();
+            Assert.True(select.CheckNonConformanceProc(1609, TwoAxes(edits, null), ref found));
+            Assert.Equal(new[] { edits[1] }, found);
+
+            // Parameter group table: 7200 = 2 together with 7201 = 1 is refused.
+            path = Path.Combine(_dir, "group.xml");
+            File.WriteAllText(path, "<Parameter><ParamList ParamNo=\"0\"><C>1501</C><S>7200</S><SF>0</SF><SP>0</SP><SV>2</SV>"
+                + "<T>7201</T><TF>0</TF><TP>0</TP><TV>1</TV><M>2</M></ParamList></Parameter>");
+            var group = new CheckNonConformanceReadXMLModel(_drive.Container);
+            Assert.True(group.ReadXmlFileCheckTable(path));
+            edits.Clear();
+            foreach (uint axis in new uint[] { 1, 2 })
+            {
+                // PC068 with encoder data format 2 needs no pulse count; PC188 and PC18A are the user units.
+                edits.AddRange(new[] { Edited(axis, 0x1BC0, 0, 0x0200), Edited(axis, 0x1CE0, 0, 1), Edited(axis, 0x1CE2, 0, 1),
+                    Edited(axis, 7200, 1501, axis == 1 ? 2u : 0u), Edited(axis, 7201, 1501, 1) });
+            }
+            found.Clear();
+            Assert.True(group.CheckNonConformanceProc(1501, TwoAxes(edits, new ItemParameterCategory(1501, "Safety") { Commit_State = true }), ref found));
+            Assert.Equal(new[] { edits[3] }, found);
         }
     }
 }

@@ -115,91 +115,90 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             //軸情報から編集済みパラメータリストを取得
             foreach (var axisInfo in observableParameterModel.DictAxisInfo)
             {
-                // Each pass overwrites paramList, so with several axes only the edited list of the
-                // last entry in DictAxisInfo is checked.
+                // Each axis is checked with its own edited list.
                 paramList = observableParameterModel.GetAxisParameterEditedlist(axisInfo.Value);
-            }
 
-            // Nothing edited means nothing to check, so the result is false and the output list is
-            // left untouched.
-            if (paramList == null || paramList.Count() == 0)
-            {
-                return retVal;
-            }
-
-            //モータ最大回転速度 安全関連パラメータ
-            _motorMaxSpeedPrm = paramList.Where(x => (x.ParameterId == MOTOR_MAX_SPEED_PC062)).FirstOrDefault();
-
-            //速度系ユーザ単位の取得（分子） 安全関連パラメータ
-            _userUnitNumeratorPrm = paramList.Where(x => (x.ParameterId == SPEED_USER_UNIT_NUMERATOR_PC188)).FirstOrDefault();
-            //速度系ユーザ単位の取得（分子）
-            _userUnitNumerator = _userUnitNumeratorPrm.AxisVal;
-
-            //速度系ユーザ単位の取得（分母） 安全関連パラメータ
-            _userUnitDenominatorPrm = paramList.Where(x => (x.ParameterId == SPEED_USER_UNIT_DENOMINATOR_PC18A)).FirstOrDefault();
-            // 速度系ユーザ単位の取得（分母）
-            _userUnitDenominator = _userUnitDenominatorPrm.AxisVal;
-
-            //エンコーダパルス数の取得
-            encoderSetting1 = paramList.Where(x => (x.ParameterId == ENCODER_SETTING1_PC068)).FirstOrDefault().AxisVal;
-            // Bits 8 to 15 of the encoder setting hold the data format; for example 0x0112 gives
-            // (0x0100) >> 8 = 1, the non-safety rotary encoder over SigmaLINK II.
-            _encoderDataFormat = (encoderSetting1 & 0x0FF00) >> 8;
-
-            //エンコーダパルス指定 Safety Encorderの場合
-            if (_encoderDataFormat == (uint)EncoderDataFormat.SafetyEncoder)
-            {
-                //安全機能選択
-                uint safetyFunctionSelect = paramList.Where(x => (x.ParameterId == SAFETY_FUNC_APP_SELECTION_PC170)).FirstOrDefault().AxisVal;
-
-                // Only the low nibble of the safety function selection decides the pulse count:
-                // zero selects 32768, any other value selects 1048576.
-                if ((safetyFunctionSelect & 0x000F) == 0x0000)
+                // An axis with nothing edited has nothing to check, so it adds nothing to the
+                // result or the output list.
+                if (paramList == null || paramList.Count() == 0)
                 {
-                    _encoderPulseCount = PULSE_COUNT_NORMAL_MODE;
+                    continue;
                 }
-                else
-                {
-                    _encoderPulseCount = PULSE_COUNT_HIGH_RESO_MODE;
-                }
-            }
-            //非安全RSEの場合
-            else if (_encoderDataFormat == (uint)EncoderDataFormat.NonsafetyRotaryEncoderSigmaLINKII)
-            {
-                //エンコーダパルス数（標準）
-                _encoderPulseCountPc066 = paramList.Where(x => (x.ParameterId == ENCODER_PULSE_NUMBER_PC066)).FirstOrDefault().AxisVal;
 
-                // The standard pulse count is capped at 1048576; for example 8388608 becomes
-                // 1048576, while 65536 is kept as it is.
-                if (_encoderPulseCountPc066 < PULSE_COUNT_HIGH_RESO_MODE)
-                {
-                    _encoderPulseCount = _encoderPulseCountPc066;
-                }
-                else
-                {
-                    _encoderPulseCount = PULSE_COUNT_HIGH_RESO_MODE;
-                }
-            }
+                //モータ最大回転速度 安全関連パラメータ
+                _motorMaxSpeedPrm = paramList.Where(x => (x.ParameterId == MOTOR_MAX_SPEED_PC062)).FirstOrDefault();
 
-            //カテゴリIDで対象行を絞る
-            var filterCategoryList = _nonConformanceCheckTableList.Where(x => (x.CategoryId == selectCategoryID));
-            // Rules are kept only for the requested category; with none left, the result is false
-            // and no parameter is flagged.
-            if (filterCategoryList.Count() == 0)
-            {
-                return retVal;
-            }
+                //速度系ユーザ単位の取得（分子） 安全関連パラメータ
+                _userUnitNumeratorPrm = paramList.Where(x => (x.ParameterId == SPEED_USER_UNIT_NUMERATOR_PC188)).FirstOrDefault();
+                //速度系ユーザ単位の取得（分子）
+                _userUnitNumerator = _userUnitNumeratorPrm.AxisVal;
 
-            //カテゴリリスト取得
-            ObservableCollection<ItemParameterCategory> categoryList = observableParameterModel.GetCategoryList();
-            foreach (var checkTable in filterCategoryList)
-            {
-                // Every rule is evaluated even after one fails, so the list gathers all offending
-                // parameters, not just the first.
-                if (CheckNonConformanceParameter(paramList, checkTable, categoryList, ref NonConformanceParamList))
+                //速度系ユーザ単位の取得（分母） 安全関連パラメータ
+                _userUnitDenominatorPrm = paramList.Where(x => (x.ParameterId == SPEED_USER_UNIT_DENOMINATOR_PC18A)).FirstOrDefault();
+                // 速度系ユーザ単位の取得（分母）
+                _userUnitDenominator = _userUnitDenominatorPrm.AxisVal;
+
+                //エンコーダパルス数の取得
+                encoderSetting1 = paramList.Where(x => (x.ParameterId == ENCODER_SETTING1_PC068)).FirstOrDefault().AxisVal;
+                // Bits 8 to 15 of the encoder setting hold the data format; for example 0x0112 gives
+                // (0x0100) >> 8 = 1, the non-safety rotary encoder over SigmaLINK II.
+                _encoderDataFormat = (encoderSetting1 & 0x0FF00) >> 8;
+
+                //エンコーダパルス指定 Safety Encorderの場合
+                if (_encoderDataFormat == (uint)EncoderDataFormat.SafetyEncoder)
                 {
-                    // パラメータ不適合
-                    retVal = true;
+                    //安全機能選択
+                    uint safetyFunctionSelect = paramList.Where(x => (x.ParameterId == SAFETY_FUNC_APP_SELECTION_PC170)).FirstOrDefault().AxisVal;
+
+                    // Only the low nibble of the safety function selection decides the pulse count:
+                    // zero selects 32768, any other value selects 1048576.
+                    if ((safetyFunctionSelect & 0x000F) == 0x0000)
+                    {
+                        _encoderPulseCount = PULSE_COUNT_NORMAL_MODE;
+                    }
+                    else
+                    {
+                        _encoderPulseCount = PULSE_COUNT_HIGH_RESO_MODE;
+                    }
+                }
+                //非安全RSEの場合
+                else if (_encoderDataFormat == (uint)EncoderDataFormat.NonsafetyRotaryEncoderSigmaLINKII)
+                {
+                    //エンコーダパルス数（標準）
+                    _encoderPulseCountPc066 = paramList.Where(x => (x.ParameterId == ENCODER_PULSE_NUMBER_PC066)).FirstOrDefault().AxisVal;
+
+                    // The standard pulse count is capped at 1048576; for example 8388608 becomes
+                    // 1048576, while 65536 is kept as it is.
+                    if (_encoderPulseCountPc066 < PULSE_COUNT_HIGH_RESO_MODE)
+                    {
+                        _encoderPulseCount = _encoderPulseCountPc066;
+                    }
+                    else
+                    {
+                        _encoderPulseCount = PULSE_COUNT_HIGH_RESO_MODE;
+                    }
+                }
+
+                //カテゴリIDで対象行を絞る
+                var filterCategoryList = _nonConformanceCheckTableList.Where(x => (x.CategoryId == selectCategoryID));
+                // Rules are kept only for the requested category; with none left, the result is false
+                // and no parameter is flagged.
+                if (filterCategoryList.Count() == 0)
+                {
+                    return retVal;
+                }
+
+                //カテゴリリスト取得
+                ObservableCollection<ItemParameterCategory> categoryList = observableParameterModel.GetCategoryList();
+                foreach (var checkTable in filterCategoryList)
+                {
+                    // Every rule is evaluated even after one fails, so the list gathers all offending
+                    // parameters, not just the first.
+                    if (CheckNonConformanceParameter(paramList, checkTable, categoryList, ref NonConformanceParamList))
+                    {
+                        // パラメータ不適合
+                        retVal = true;
+                    }
                 }
             }
 

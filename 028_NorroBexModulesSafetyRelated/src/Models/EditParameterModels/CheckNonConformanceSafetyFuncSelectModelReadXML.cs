@@ -78,8 +78,7 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             bool bResult = false;
             uint selectSafetyFunctionVal = 0;
 
-            // Only the edited list of the last axis in DictAxisInfo survives the loop; earlier
-            // axes are overwritten.
+            // Each axis in DictAxisInfo is checked against the tables with its own edited list.
             IList<ItemParameterEditValue> parameList = null;
 
             // 軸情報をループ
@@ -87,73 +86,73 @@ namespace NorroBex.Modules.SafetyRelated.Models.EditParameterModels
             {
                 // 編集中のパラメータ一覧を取得
                 parameList = observableParameterModel.GetAxisParameterEditedlist(axisInfo.Value);
-            }
-            // An empty or absent edited list ends the check before any table lookup.
-            if (parameList == null || parameList.Count() == 0)
-            {
-                return bResult;
-            }
-
-            // チェックカテゴリID: 1600 ～ 1609 以外はスキップ
-            if (selectCategoryID < 1600 || 1609 < selectCategoryID)
-            {
-                return bResult;
-            }
-
-            // 選択されている安全機能の取得
-            foreach (var prm in parameList.Where(x => x.CategoryNameId == selectCategoryID).Select((value, index) => new { value, index }))
-            {
-                // 最初に見つかった安全機能を取得する
-                if (prm.index == 0)
+                // An axis with an empty or absent edited list is skipped before any table lookup.
+                if (parameList == null || parameList.Count() == 0)
                 {
-                    // 安全機能選択
-                    if (8344 == prm.value.ParameterId)
-                    {
-                        // Parameter 8344 carries the selection in its low 4 bits, so for example
-                        // 0x35 selects 5; every other selection parameter uses the low 8 bits.
-                        selectSafetyFunctionVal = prm.value.AxisVal & 0x000f;
-                    }
-                    else
-                    {
-                        selectSafetyFunctionVal = prm.value.AxisVal & 0x00ff;
-                    }
-
+                    continue;
                 }
-            }
 
-            // Rows match on both category and the masked selection value; a selection with no rows
-            // means there is nothing to check for that category.
-            var checkTableList = _nonConformanceCheckTableList.Where(x => x.CategoryId == selectCategoryID &&
-                                                                    x.SafetyFunctionSelectVal == selectSafetyFunctionVal);
-            if (checkTableList.Count() == 0)
-            {
-                return bResult;
-            }
-
-
-            //P3対象の時のみ
-            if (selectCategoryID >= 1600 && selectCategoryID <= 1608)
-            {
-                // Categories 1600 to 1608 index P3_PRMIDLIST by offset, so 1603 reads parameter
-                // 8052. If that parameter is not in the edited list, FirstOrDefault returns null
-                // and the next line throws.
-                _p3Prm = parameList.Where(x => x.ParameterId == P3_PRMIDLIST[selectCategoryID - 1600]).FirstOrDefault();
-                // _p3Value is kept in a field because mode 9 reads it inside
-                // JudgeNonConformanceParameter. For category 1609 it keeps whatever value an
-                // earlier call left.
-                _p3Value = _p3Prm.AxisVal;
-            }
-
-
-            // チェックテーブルの内容によりチェック処理を実施する
-            foreach (var checkTable in checkTableList)
-            {
-                // 不適合パラメータチェック
-                if (CheckNonConformanceParameter(parameList, checkTable, ref NonConformanceParamList))
+                // チェックカテゴリID: 1600 ～ 1609 以外はスキップ
+                if (selectCategoryID < 1600 || 1609 < selectCategoryID)
                 {
-                    // Every table is evaluated even after a hit, so all conflicting parameters are
-                    // collected, not just the first.
-                    bResult = true;
+                    return bResult;
+                }
+
+                // 選択されている安全機能の取得
+                foreach (var prm in parameList.Where(x => x.CategoryNameId == selectCategoryID).Select((value, index) => new { value, index }))
+                {
+                    // 最初に見つかった安全機能を取得する
+                    if (prm.index == 0)
+                    {
+                        // 安全機能選択
+                        if (8344 == prm.value.ParameterId)
+                        {
+                            // Parameter 8344 carries the selection in its low 4 bits, so for example
+                            // 0x35 selects 5; every other selection parameter uses the low 8 bits.
+                            selectSafetyFunctionVal = prm.value.AxisVal & 0x000f;
+                        }
+                        else
+                        {
+                            selectSafetyFunctionVal = prm.value.AxisVal & 0x00ff;
+                        }
+
+                    }
+                }
+
+                // Rows match on both category and the masked selection value; a selection with no rows
+                // means there is nothing to check for that category on this axis.
+                var checkTableList = _nonConformanceCheckTableList.Where(x => x.CategoryId == selectCategoryID &&
+                                                                        x.SafetyFunctionSelectVal == selectSafetyFunctionVal);
+                if (checkTableList.Count() == 0)
+                {
+                    continue;
+                }
+
+
+                //P3対象の時のみ
+                if (selectCategoryID >= 1600 && selectCategoryID <= 1608)
+                {
+                    // Categories 1600 to 1608 index P3_PRMIDLIST by offset, so 1603 reads parameter
+                    // 8052. If that parameter is not in the edited list, FirstOrDefault returns null
+                    // and the next line throws.
+                    _p3Prm = parameList.Where(x => x.ParameterId == P3_PRMIDLIST[selectCategoryID - 1600]).FirstOrDefault();
+                    // _p3Value is kept in a field because mode 9 reads it inside
+                    // JudgeNonConformanceParameter. For category 1609 it keeps whatever value an
+                    // earlier call left.
+                    _p3Value = _p3Prm.AxisVal;
+                }
+
+
+                // チェックテーブルの内容によりチェック処理を実施する
+                foreach (var checkTable in checkTableList)
+                {
+                    // 不適合パラメータチェック
+                    if (CheckNonConformanceParameter(parameList, checkTable, ref NonConformanceParamList))
+                    {
+                        // Every table is evaluated even after a hit, so all conflicting parameters are
+                        // collected, not just the first.
+                        bResult = true;
+                    }
                 }
             }
 
