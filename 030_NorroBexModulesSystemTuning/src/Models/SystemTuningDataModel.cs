@@ -517,6 +517,7 @@ namespace NorroBex.Modules.SystemTuning.Models
 
                         if (_functionServo.YeGetPrmValueBatchCompleteIF(axisInfo.CompornentId, IDM_SIGMA_ONE_PARA, ref mon_status, ref num) != YE_OK)
                         {
+                            bCheckError = true;
                             execute_status = (ushort)YeExecStat.NOTSTART;
                             break;
                         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Microsoft.Practices.Unity;
 using NorroBex.Infrastructure.Interfaces;
 using NorroBex.Modules.SystemTuning;
 using NorroBex.Modules.SystemTuning.Controls;
@@ -81,6 +82,36 @@ namespace NorroBex.Tests
             Assert.Equal(1u, _model.OneParaGetFFComplete(axis.CompornentId, ref status));
             Assert.Equal(Modules.SystemTuning.nsGeneralInterface.ModeMotStatus.COMPLETE_ST_DONE, status);
             Assert.True(_model.OneParaSaveAndComplete(axis.CompornentId));
+        }
+
+        /// <summary>The drive functions, with the batch read's status call failing after naming the parameter it stopped at.</summary>
+        private class BatchStatusLost : NorroBex.Functions.Servo.FunctionServo
+        {
+            public uint StopAt;
+            public BatchStatusLost(IComponentService components) : base(components) { }
+            public override uint YeGetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3)
+            {
+                A_2.data = StopAt;
+                return 0;
+            }
+        }
+
+        [Fact]
+        public void ABatchReadWhoseStatusCallFailsIsNotTakenAsRead()
+        {
+            ItemSystemTuningAxis axis = BeginAxis(1);
+            var lost = new BatchStatusLost(_drive.Components);
+            _drive.Container.RegisterInstance<IFunctionServo>(lost);
+            var model = new SystemTuningDataModel(_drive.Container);
+
+            // the values kept to be written back when tuning stops
+            Assert.False(model.GetOneParaValue(axis));
+            Assert.Empty(axis.OneParaValueList);
+
+            // the feedforward and feedback gains, the read stopped at the second (Pn103)
+            lost.StopAt = 0x103u;
+            ItemLevelRangeValue ff = new ItemLevelRangeValue(), fb = new ItemLevelRangeValue();
+            Assert.False(model.GetLevelRangeValue2(axis.CompornentId, ref ff, ref fb));
         }
 
         [Fact]
