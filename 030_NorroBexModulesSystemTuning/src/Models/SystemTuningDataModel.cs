@@ -1407,8 +1407,8 @@ namespace NorroBex.Modules.SystemTuning.Models
             }
             readParamIDList.Add(servoValueFB);
 
-            // ReadServoValue can return fewer values than requested. Indexes 0 and 1 below are the
-            // FF and FB gains, in the order they were added to the list.
+            // Indexes 0 and 1 below are the FF and FB gains, in the order they were added to the
+            // list.
             if (!ReadServoValue(compId, readParamIDList, ref readServoValue, true))
             {
                 goto COMPLETED;
@@ -1823,8 +1823,8 @@ namespace NorroBex.Modules.SystemTuning.Models
         /// <summary>
         /// Reads a list of parameter values in one batch and appends them to valueInfo in the same
         /// order as paramIDList. The caller indexes the result by position, so the order must be
-        /// kept. When the batch stops early, only the values before the parameter named in
-        /// mon_status.data are appended, so valueInfo can come back shorter than paramIDList.
+        /// kept. When the batch stops early or its status call fails, nothing is appended and
+        /// false is returned.
         /// </summary>
         private bool ReadServoValue(uint compId, List<uint> paramIDList,
                                             ref List<uint> valueInfo, bool setError = true)
@@ -1866,8 +1866,7 @@ namespace NorroBex.Modules.SystemTuning.Models
                 // call.
                 if (_functionServo.YeGetPrmValueBatchCompleteIF(compId, IDM_SIGMA_ONE_PARA, ref mon_status, ref num_of_ReadList) != YE_OK)
                 {
-                    // When the status call fails, bCheckError stays false, so the code after the
-                    // loop still copies and returns true with whatever mon_status holds.
+                    bCheckError = true;
                     iTime = (ushort)YeExecStat.NOTSTART; // End If check on status request failed
                     break;
                 }
