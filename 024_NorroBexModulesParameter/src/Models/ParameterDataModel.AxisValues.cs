@@ -287,7 +287,7 @@ namespace NorroBex.Modules.Parameter.Models
             // value before the value is stored.
             if (paramId == 0x00000001 || paramId == 0x0000000B)
             {
-                ItemParameterServoValue[] pservoValueArray = null;
+                ItemParameterServoValue[] pservoValueArray = new ItemParameterServoValue[0];
                 // If no sibling with the expected exaddr is found, the read falls back to
                 // component ID 1.
                 uint tmpcompId = 1;
@@ -315,9 +315,9 @@ namespace NorroBex.Modules.Parameter.Models
                                 break;
                             }
                         }
-                        // GetParameterList returns null when the axis has no class-0 parameters,
-                        // so plist.Count would throw in that case.
-                        var plist = GetParameterList(tmpcompId);
+                        // GetParameterList returns null when the axis has no class-0 parameters;
+                        // then nothing is read and no digit is taken over.
+                        var plist = GetParameterList(tmpcompId) ?? new List<ItemParameterEditValue>();
 
                         uint[] paraId = new uint[plist.Count<ItemParameterEditValue>()];
 

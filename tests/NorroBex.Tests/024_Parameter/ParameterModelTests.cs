@@ -76,6 +76,23 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void ReadingOnAServoWithSharedDigitsKeepsTheValueWhenTheirSourceHoldsNoParameters()
+        {
+            // servo 182: Pn001's shared digits come from the axis at exaddr 1, or from component 1
+            // (here the servo itself, which holds no parameters)
+            var components = _container.Resolve<IComponentService>();
+            ComponentInfo info = components.GetComponentComponentInfo(_unit);
+            info.MDLConInfo.AxisInfo.servo = 182;
+            components.SetComponentComponentInfo(_unit, info);
+            Open();
+            _drive.Prm(0x001u).Value = 0x1023;
+
+            Assert.Equal(1L, _model.ReadAllParameter(_axis));
+
+            Assert.Equal(0x1023u, Value(0x001u).AxisVal);
+        }
+
+        [Fact]
         public void WritingSendsTheEditedValueToTheDrive()
         {
             Open();
