@@ -330,7 +330,7 @@ namespace SWDBJoin64 {
                             cmd.Transaction.Rollback();
                             comm.LogWrite("YeDBFileCompactDB(NG)", "TargetTable=" + element + " File=" + backupfile + "ErrCode=" + ex.Message);
                             // This return skips restoring the password with ToSet. The finally
-                            // block still closes the connection and deletes the backup.
+                            // block still closes the connection and keeps the backup.
                             return returnCode;
                         }
                     }
@@ -364,9 +364,9 @@ namespace SWDBJoin64 {
                 }
 
                 // バックアップファイルの削除
-                if (File.Exists(backupfile)) {
-                    // The backup is always removed here, even on failure. After an error, addPath
-                    // may hold only part of the data.
+                if (returnCode == 0 && File.Exists(backupfile)) {
+                    // The backup is removed only after every table was copied. After an error,
+                    // addPath may hold only part of the data, so the backup is kept.
                     File.Delete(backupfile);
                 }
 
