@@ -1004,6 +1004,10 @@ namespace NorroBex.Modules.SigmaLinkII.ViewModels
 						{
 							resFlag = DataModel.ExecuteMPlinkReset(comList);
 						}
+						if (!resFlag)
+						{
+							error = true;
+						}
 						// 本体のUSBの設定変更の場合コネクトUSBデバイスを更新
 						if (resFlag && _componentService.GetComponentDeviceType(parentID) == ComponentInfo.DeviceTypeNum.DEVICE_USB)
 						{
