@@ -2389,9 +2389,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
         public bool GetSoftVER(ref uint softver)
         {
             bool retflg = false;
-            // A result other than 1 returns true; a result of 1 returns false. Callers get the
-            // inverse of the interface's success code.
-            if (_functionServo.YeGetProductValueIF(m_AxisCompID, (uint)ProductTypeId.GPV_SVVERSION, ref softver) != 1)
+            // A result of 1 returns true; any other result returns false.
+            if (_functionServo.YeGetProductValueIF(m_AxisCompID, (uint)ProductTypeId.GPV_SVVERSION, ref softver) == 1)
             {
                 retflg = true;
                 return retflg;

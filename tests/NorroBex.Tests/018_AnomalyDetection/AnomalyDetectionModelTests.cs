@@ -139,6 +139,20 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void SoftwareVersionReadTellsWhetherTheDriveAnswered()
+        {
+            Open();
+            uint version = 0;
+            Assert.True(_model.GetSoftVER(ref version));
+            Assert.Equal(_drive.Drive.Version, version);
+
+            uint lost = _drive.Components.AddComponent(_drive.Unit);
+            _drive.Components.SetComponentAxisIndex(lost, 300);
+            _model.ChangeAxis(lost);
+            Assert.False(_model.GetSoftVER(ref version));
+        }
+
+        [Fact]
         public void ChosenSpecimenIsTheOneTheDriveJudgesWith()
         {
             Open();
