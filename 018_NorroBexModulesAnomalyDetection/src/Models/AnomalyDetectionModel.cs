@@ -1790,6 +1790,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                     _functionServo.YeGetLastErrorIF(ref uiStatus);  //最終状態を取得する
                     _errorService.SetError(compId, uiStatus);    //最終エラーをセット
                     IsProcessingBatch = 0;
+                    bFailed = true;
                     break;
                 }
 
@@ -1817,8 +1818,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             if (!bFailed)
             {
                 // Copies the batch results into AP_RetValue. It runs only when polling did not hit
-                // an error status. If the complete-poll call itself failed, bFailed stays false
-                // and this still runs.
+                // an error status and the complete-poll call itself did not fail.
                 _functionServo.YeGetPrmValueBatchCopyIF(AP_OldValue, AP_NewValue, ref AP_RetValue);
 
                 // 戻り値取得回数算出

@@ -152,6 +152,23 @@ namespace NorroBex.Tests
             Assert.False(_model.GetSoftVER(ref version));
         }
 
+        /// <summary>The drive functions, with the parameter batch polls failing.</summary>
+        private class BatchPollFails : NorroBex.Functions.Servo.FunctionServo
+        {
+            public BatchPollFails(IComponentService components) : base(components) { }
+            public override uint YeGetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3) { return 0; }
+        }
+
+        [Fact]
+        public void ParameterReadFailsWhenTheBatchPollFails()
+        {
+            _drive.Container.RegisterInstance<IFunctionServo>(new BatchPollFails(_drive.Components));
+            var model = new AnomalyDetectionModel(_drive.Container);
+            Assert.True(model.InitModel(_drive.Axis));
+            uint points = 0;
+            Assert.False(model.GetParmValFromFixedID(_drive.Axis, AnomalyDetectionCommon.FixedID_Data3_Warn2, ref points));
+        }
+
         [Fact]
         public void ChosenSpecimenIsTheOneTheDriveJudgesWith()
         {
