@@ -1917,8 +1917,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                     monStatus = new EvlavanServoMONITOR_STATUS();
 
                     // Polls with no delay or timeout until the status leaves UNUSED or RUN, or the
-                    // poll call fails. A failed poll call does not set bFailed, so it still
-                    // returns true.
+                    // poll call fails. A failed poll call sets bFailed, so it returns false.
                     if (_functionServo.YeSetPrmValueBatchCompleteIF(compId,
                         IDM_SIGMA_ANOMALYDETECTION, // ファンクション識別番号（処理ID）
                                                   ref monStatus,
@@ -1929,6 +1928,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                         _functionServo.YeGetLastErrorIF(ref uiStatus);  //最終状態を取得する
                         _errorService.SetError(compId, uiStatus);    //最終エラーをセット
                         IsProcessingBatch = 0;
+                        bFailed = true;
                         break;
                     }
 

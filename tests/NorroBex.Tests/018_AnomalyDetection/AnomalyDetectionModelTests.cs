@@ -157,16 +157,18 @@ namespace NorroBex.Tests
         {
             public BatchPollFails(IComponentService components) : base(components) { }
             public override uint YeGetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3) { return 0; }
+            public override uint YeSetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3, ref ushort A_4) { return 0; }
         }
 
         [Fact]
-        public void ParameterReadFailsWhenTheBatchPollFails()
+        public void ParameterReadAndWriteFailWhenTheBatchPollFails()
         {
             _drive.Container.RegisterInstance<IFunctionServo>(new BatchPollFails(_drive.Components));
             var model = new AnomalyDetectionModel(_drive.Container);
             Assert.True(model.InitModel(_drive.Axis));
             uint points = 0;
             Assert.False(model.GetParmValFromFixedID(_drive.Axis, AnomalyDetectionCommon.FixedID_Data3_Warn2, ref points));
+            Assert.False(model.WriteParmValFromFixedID(_drive.Axis, AnomalyDetectionCommon.FixedID_Data3_Warn2, 5));
         }
 
         [Fact]
