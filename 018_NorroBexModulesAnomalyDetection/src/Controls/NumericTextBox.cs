@@ -113,8 +113,9 @@ namespace NorroBex.Modules.AnomalyDetection.Controls
             }
 
             // int.Parse throws on anything outside the int range, or that is not an integer, even
-            // when Max and Min would allow it.
-            if (int.Parse(this.Text) < MinValue)
+            // when Max and Min would allow it. While the user types, a value below Min is left as
+            // it is, since it may be the first digits of a valid value; OnLostFocus applies Min.
+            if (!IsKeyboardFocused && int.Parse(this.Text) < MinValue)
             {
                 this.Text = MinValue.ToString();
                 this.Select(this.Text.Trim().Length, 0);
@@ -142,6 +143,10 @@ namespace NorroBex.Modules.AnomalyDetection.Controls
         protected override void OnLostFocus(RoutedEventArgs e)
         {
             base.OnLostFocus(e);
+            if (IsNumeric(this.Text) && int.Parse(this.Text) < MinValue)
+            {
+                this.Text = MinValue.ToString();
+            }
         }
 
         /// <summary>
