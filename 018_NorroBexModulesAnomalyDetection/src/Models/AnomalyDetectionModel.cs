@@ -1132,11 +1132,12 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             }
 
             // Polls with no delay or timeout while the status is RUN or UNUSED. Any other status,
-            // including ERROR, ends the loop as a failure.
+            // including ERROR, or a failed monitor call ends the loop as a failure.
             do
             {
                 // モニタ関数
-                _functionServo.YeAnomalyDetectionTransferSpecimenDataMonitorIF(compId, ref monstatus);
+                if (_functionServo.YeAnomalyDetectionTransferSpecimenDataMonitorIF(compId, ref monstatus) != 1)
+                    break;
 
                 if (monstatus.execute_status == (uint)ExcutiveStatus.COMPLETION)
                 {
@@ -1395,7 +1396,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             do
             {
                 // モニタ関数
-                _functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus);
+                if (_functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus) != 1)
+                    break;
                 // Reports every polled status through ref, so the caller sees the last one,
                 // including an error.
                 status = monstatus.execute_status;
@@ -1429,12 +1431,13 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             bool bRet = false;
             var monstatus = new EvlavanServoMONITOR_STATUS();
 
-            // Waits only while the status is RUN and always returns true. It does not report
-            // whether the transfer completed or failed.
+            // Waits only while the status is RUN, or until the monitor call fails, and always
+            // returns true. It does not report whether the transfer completed or failed.
             do
             {
                 // モニタ関数
-                _functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus);
+                if (_functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus) != 1)
+                    break;
             } while (monstatus.execute_status == (uint)ExcutiveStatus.EXECUTION);
 
             bRet = true;

@@ -171,6 +171,30 @@ namespace NorroBex.Tests
             Assert.False(model.WriteParmValFromFixedID(_drive.Axis, AnomalyDetectionCommon.FixedID_Data3_Warn2, 5));
         }
 
+        /// <summary>The drive functions, with the transfer monitor calls failing.</summary>
+        private class TransferMonitorFails : NorroBex.Functions.Servo.FunctionServo
+        {
+            public TransferMonitorFails(IComponentService components) : base(components) { }
+            public override uint YeAnomalyDetectionTransferSpecimenDataMonitorIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1) { return 0; }
+            public override uint YeAnomalyDetectionTransferTraceDataMonitorIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1) { return 0; }
+        }
+
+        [Fact]
+        public void TransfersEndAsFailedWhenTheMonitorCallFails()
+        {
+            _drive.Container.RegisterInstance<IFunctionServo>(new TransferMonitorFails(_drive.Components));
+            var model = new AnomalyDetectionModel(_drive.Container);
+            Assert.True(model.InitModel(_drive.Axis));
+            Assert.True(model.AnomalyDetectionBegin(_axes));
+            Assert.True(model.SetAnomalyDetectionFuncSetting(_drive.Axis, 1));
+
+            SpecimenInfoEventArgs specimen = Reply<SpecimenInfoEvent, SpecimenInfoEventArgs>(
+                () => model.GetSpecimenInfoAsync(AnomalyDetectionCommon.PAGE_ID_MAIN, _drive.Axis, 1));
+            TranceEndLatestAnomalyDetectionEventArgs latest = Reply<TranceEndLatestAnomalyDetectionEvent, TranceEndLatestAnomalyDetectionEventArgs>(
+                () => model.GetLatestAnomalyDetectionExecuteAsync(2, _drive.Axis));
+            Assert.Equal(new[] { -1, -1 }, new[] { specimen.Ret_GetSpecimenInfo, latest.Ret_GetLatestAnomalyDetection });
+        }
+
         [Fact]
         public void ChosenSpecimenIsTheOneTheDriveJudgesWith()
         {
