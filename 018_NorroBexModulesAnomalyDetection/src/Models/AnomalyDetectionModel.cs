@@ -1132,11 +1132,12 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             }
 
             // Polls with no delay or timeout while the status is RUN or UNUSED. Any other status,
-            // including ERROR, ends the loop as a failure.
+            // including ERROR, or a failed monitor call ends the loop as a failure.
             do
             {
                 // モニタ関数
-                _functionServo.YeAnomalyDetectionTransferSpecimenDataMonitorIF(compId, ref monstatus);
+                if (_functionServo.YeAnomalyDetectionTransferSpecimenDataMonitorIF(compId, ref monstatus) != 1)
+                    break;
 
                 if (monstatus.execute_status == (uint)ExcutiveStatus.COMPLETION)
                 {
@@ -1395,7 +1396,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             do
             {
                 // モニタ関数
-                _functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus);
+                if (_functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus) != 1)
+                    break;
                 // Reports every polled status through ref, so the caller sees the last one,
                 // including an error.
                 status = monstatus.execute_status;
@@ -1429,12 +1431,13 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             bool bRet = false;
             var monstatus = new EvlavanServoMONITOR_STATUS();
 
-            // Waits only while the status is RUN and always returns true. It does not report
-            // whether the transfer completed or failed.
+            // Waits only while the status is RUN, or until the monitor call fails, and always
+            // returns true. It does not report whether the transfer completed or failed.
             do
             {
                 // モニタ関数
-                _functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus);
+                if (_functionServo.YeAnomalyDetectionTransferTraceDataMonitorIF(compId, ref monstatus) != 1)
+                    break;
             } while (monstatus.execute_status == (uint)ExcutiveStatus.EXECUTION);
 
             bRet = true;
@@ -1790,6 +1793,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                     _functionServo.YeGetLastErrorIF(ref uiStatus);  //最終状態を取得する
                     _errorService.SetError(compId, uiStatus);    //最終エラーをセット
                     IsProcessingBatch = 0;
+                    bFailed = true;
                     break;
                 }
 
@@ -1817,8 +1821,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
             if (!bFailed)
             {
                 // Copies the batch results into AP_RetValue. It runs only when polling did not hit
-                // an error status. If the complete-poll call itself failed, bFailed stays false
-                // and this still runs.
+                // an error status and the complete-poll call itself did not fail.
                 _functionServo.YeGetPrmValueBatchCopyIF(AP_OldValue, AP_NewValue, ref AP_RetValue);
 
                 // 戻り値取得回数算出
@@ -1917,8 +1920,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                     monStatus = new EvlavanServoMONITOR_STATUS();
 
                     // Polls with no delay or timeout until the status leaves UNUSED or RUN, or the
-                    // poll call fails. A failed poll call does not set bFailed, so it still
-                    // returns true.
+                    // poll call fails. A failed poll call sets bFailed, so it returns false.
                     if (_functionServo.YeSetPrmValueBatchCompleteIF(compId,
                         IDM_SIGMA_ANOMALYDETECTION, // ファンクション識別番号（処理ID）
                                                   ref monStatus,
@@ -1929,6 +1931,7 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                         _functionServo.YeGetLastErrorIF(ref uiStatus);  //最終状態を取得する
                         _errorService.SetError(compId, uiStatus);    //最終エラーをセット
                         IsProcessingBatch = 0;
+                        bFailed = true;
                         break;
                     }
 
@@ -2389,9 +2392,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
         public bool GetSoftVER(ref uint softver)
         {
             bool retflg = false;
-            // A result other than 1 returns true; a result of 1 returns false. Callers get the
-            // inverse of the interface's success code.
-            if (_functionServo.YeGetProductValueIF(m_AxisCompID, (uint)ProductTypeId.GPV_SVVERSION, ref softver) != 1)
+            // A result of 1 returns true; any other result returns false.
+            if (_functionServo.YeGetProductValueIF(m_AxisCompID, (uint)ProductTypeId.GPV_SVVERSION, ref softver) == 1)
             {
                 retflg = true;
                 return retflg;

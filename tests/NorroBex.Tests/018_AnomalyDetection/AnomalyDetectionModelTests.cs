@@ -139,6 +139,63 @@ namespace NorroBex.Tests
         }
 
         [Fact]
+        public void SoftwareVersionReadTellsWhetherTheDriveAnswered()
+        {
+            Open();
+            uint version = 0;
+            Assert.True(_model.GetSoftVER(ref version));
+            Assert.Equal(_drive.Drive.Version, version);
+
+            uint lost = _drive.Components.AddComponent(_drive.Unit);
+            _drive.Components.SetComponentAxisIndex(lost, 300);
+            _model.ChangeAxis(lost);
+            Assert.False(_model.GetSoftVER(ref version));
+        }
+
+        /// <summary>The drive functions, with the parameter batch polls failing.</summary>
+        private class BatchPollFails : NorroBex.Functions.Servo.FunctionServo
+        {
+            public BatchPollFails(IComponentService components) : base(components) { }
+            public override uint YeGetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3) { return 0; }
+            public override uint YeSetPrmValueBatchCompleteIF(uint A_0, ushort A_1, ref EvlavanServoMONITOR_STATUS A_2, ref ushort A_3, ref ushort A_4) { return 0; }
+        }
+
+        [Fact]
+        public void ParameterReadAndWriteFailWhenTheBatchPollFails()
+        {
+            _drive.Container.RegisterInstance<IFunctionServo>(new BatchPollFails(_drive.Components));
+            var model = new AnomalyDetectionModel(_drive.Container);
+            Assert.True(model.InitModel(_drive.Axis));
+            uint points = 0;
+            Assert.False(model.GetParmValFromFixedID(_drive.Axis, AnomalyDetectionCommon.FixedID_Data3_Warn2, ref points));
+            Assert.False(model.WriteParmValFromFixedID(_drive.Axis, AnomalyDetectionCommon.FixedID_Data3_Warn2, 5));
+        }
+
+        /// <summary>The drive functions, with the transfer monitor calls failing.</summary>
+        private class TransferMonitorFails : NorroBex.Functions.Servo.FunctionServo
+        {
+            public TransferMonitorFails(IComponentService components) : base(components) { }
+            public override uint YeAnomalyDetectionTransferSpecimenDataMonitorIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1) { return 0; }
+            public override uint YeAnomalyDetectionTransferTraceDataMonitorIF(uint A_0, ref EvlavanServoMONITOR_STATUS A_1) { return 0; }
+        }
+
+        [Fact]
+        public void TransfersEndAsFailedWhenTheMonitorCallFails()
+        {
+            _drive.Container.RegisterInstance<IFunctionServo>(new TransferMonitorFails(_drive.Components));
+            var model = new AnomalyDetectionModel(_drive.Container);
+            Assert.True(model.InitModel(_drive.Axis));
+            Assert.True(model.AnomalyDetectionBegin(_axes));
+            Assert.True(model.SetAnomalyDetectionFuncSetting(_drive.Axis, 1));
+
+            SpecimenInfoEventArgs specimen = Reply<SpecimenInfoEvent, SpecimenInfoEventArgs>(
+                () => model.GetSpecimenInfoAsync(AnomalyDetectionCommon.PAGE_ID_MAIN, _drive.Axis, 1));
+            TranceEndLatestAnomalyDetectionEventArgs latest = Reply<TranceEndLatestAnomalyDetectionEvent, TranceEndLatestAnomalyDetectionEventArgs>(
+                () => model.GetLatestAnomalyDetectionExecuteAsync(2, _drive.Axis));
+            Assert.Equal(new[] { -1, -1 }, new[] { specimen.Ret_GetSpecimenInfo, latest.Ret_GetLatestAnomalyDetection });
+        }
+
+        [Fact]
         public void ChosenSpecimenIsTheOneTheDriveJudgesWith()
         {
             Open();
