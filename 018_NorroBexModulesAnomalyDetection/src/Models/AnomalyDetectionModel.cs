@@ -1118,6 +1118,8 @@ namespace NorroBex.Modules.AnomalyDetection.Models
         {
             bool bRet = false;
             var monstatus = new EvlavanServoMONITOR_STATUS();
+            // Reset at the start of each run, so the published result reflects only this run.
+            m_Ret_GetSpecimenInfo = 0;
 
             // 関数実行
             if (_functionServo.YeAnomalyDetectionTransferSpecimenDataIF(compId, spcmNo) != 1)
@@ -1125,8 +1127,6 @@ namespace NorroBex.Modules.AnomalyDetection.Models
                 uint uiStatus = 0;
                 _functionServo.YeGetLastErrorIF(ref uiStatus);  //最終状態を取得する
                 _errorService.SetError(compId, uiStatus);    //最終エラーをセット
-                // m_Ret_GetSpecimenInfo is never reset to 0 here. After one failure, every later
-                // SpecimenInfoEvent reports -1 even when the transfer succeeds.
                 m_Ret_GetSpecimenInfo = -1;
                 return bRet;
             }

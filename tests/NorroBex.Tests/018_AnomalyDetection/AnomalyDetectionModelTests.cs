@@ -112,12 +112,17 @@ namespace NorroBex.Tests
         }
 
         [Fact]
-        public void SpecimenTransferFailsWhenTheFunctionIsNotOpen()
+        public void SpecimenTransferFailsWhenTheFunctionIsNotOpenAndSucceedsOnceItIs()
         {
             Assert.True(_model.InitModel(_drive.Axis));
             SpecimenInfoEventArgs reply = Reply<SpecimenInfoEvent, SpecimenInfoEventArgs>(
                 () => _model.GetSpecimenInfoAsync(AnomalyDetectionCommon.PAGE_ID_MAIN, _drive.Axis, 1));
             Assert.Equal(-1, reply.Ret_GetSpecimenInfo);
+
+            Assert.True(_model.AnomalyDetectionBegin(_axes));
+            reply = Reply<SpecimenInfoEvent, SpecimenInfoEventArgs>(
+                () => _model.GetSpecimenInfoAsync(AnomalyDetectionCommon.PAGE_ID_MAIN, _drive.Axis, 1));
+            Assert.Equal(0, reply.Ret_GetSpecimenInfo);
         }
 
         [Fact]
