@@ -8,7 +8,7 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
     /// One copy check result per failing axis and parameter. uErrParamId and uBitErrvId are 0 when
     /// there is no error. The string fields hold the value and its limits as text for display.
     /// </summary>
-    public class ItemAxisCopyCheckInfo
+    public partial class ItemAxisCopyCheckInfo
     {
         /// <summary>
         /// コンポーネントId

@@ -5,7 +5,7 @@ namespace NorroBex.Modules.SafetyRelated.DataItem
     /// <summary>
     /// Information of manual copy check error
     /// </summary>
-    public class ItemAxisCopyCheckInfo : IEquatable<ItemAxisCopyCheckInfo>
+    public partial class ItemAxisCopyCheckInfo : IEquatable<ItemAxisCopyCheckInfo>
     {
         /// <summary>
         /// Component ID
