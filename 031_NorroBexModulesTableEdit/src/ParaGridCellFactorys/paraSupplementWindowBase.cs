@@ -96,8 +96,12 @@ namespace NorroBex.Modules.TableEdit.ParaGridCellFactorys
                 }
                 // The panel's bottom edge sits 5 px above the control's top.
                 ucWindow.Top = currentPoint.Y - ucWindow.ActualHeight - 5;
-                // Focus is given back to the control after the panel moves.
-                _Ctrl.Focus();
+                // Focus is given back to the control only when the panel has taken activation, so
+                // a layout pass does not pull focus away from another control the user chose.
+                if (ucWindow.IsActive)
+                {
+                    _Ctrl.Focus();
+                }
             }
         }
 
