@@ -86,8 +86,10 @@ namespace NorroBex.Modules.CDOMonitor.ParaGridCellFactorys
                 // The popup's bottom edge sits 5px above the cell's top.
                 ucWindow.Top = targetBasePos.Y - ucWindow.ActualHeight - 5;
 
-                // Focus goes back to the cell so the popup does not keep keyboard input.
-                _Ctrl.Focus();
+                // Focus goes back to the cell only when the popup has taken activation, so a
+                // layout pass does not pull focus away from another control the user chose.
+                if (ucWindow.IsActive)
+                    _Ctrl.Focus();
             }
         }
         private void SetHwndSource()
