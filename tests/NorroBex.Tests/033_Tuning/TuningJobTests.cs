@@ -59,6 +59,10 @@ namespace NorroBex.Tests
             vm.m_nibbleSwInfo.value = 2;
             Assert.True(Model(_drive.Axis).ChangeParamValue(vm.m_prmInfo, vm.m_nibbleSwInfo));
             Assert.Equal(0x0020, _drive.Drive.Prm(0x000u).Value);
+
+            // A switch that cannot be read is not changed, and the failure is recorded.
+            Assert.False(Model(_offline).ChangeParamValue(vm.m_prmInfo, vm.m_nibbleSwInfo));
+            Assert.Equal(SimDrive.ERR_NOT_CONNECTED, _drive.HandedOn.GetLastError(_offline));
         }
 
         [Fact]

@@ -141,8 +141,13 @@ namespace NorroBex.Modules.Tuning.Models.AutoAdjust
                     return blRtn;
                 }
             }
-            // True is also returned when the initial read fails, and in that case nothing is
-            // written.
+            else
+            {
+                // A failed read writes nothing; the error is recorded and false is returned.
+                _functionServo.YeGetLastErrorIF(ref status);
+                this._errorService.SetError(this.m_AxisCompID, status);
+                return blRtn;
+            }
             blRtn = true;
             return blRtn;
         }
