@@ -1295,15 +1295,18 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                                 }
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            // A save that threw is shown, and the wizard stays as it was.
+                            m_errorService.SetErrorException(ex);
+                            m_errorService.ShowError(m_errorService.GetLastError());
+                            return;
                         }
                         finally
                         {
                             Cursor.Current = oldCursor;
                         }
-                        // Cleared even when the save threw, because the empty catch lets execution
-                        // continue here.
+                        // Reached only when nothing above threw.
                         IC.m_AutoAjustInitSetting = false;
                         break;
                     case (int)PageState.Page13:
