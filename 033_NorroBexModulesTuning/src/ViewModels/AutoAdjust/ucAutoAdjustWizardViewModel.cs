@@ -1276,13 +1276,25 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                             {
                                 // Saves the parameters through the interface matching the mode,
                                 // then marks the tuning finished.
-                                m_DataModel.AdvTune2SaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE);
+                                if (!m_DataModel.AdvTune2SaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE))
+                                {
+                                    // The model has recorded the refused save; it is shown, and
+                                    // the wizard stays as it was.
+                                    m_errorService.ShowError(m_errorService.GetLastError());
+                                    return;
+                                }
                                 IC.m_execStatus = EXEC_STATUS_NOT_RUN;
                                 IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                             }
                             else
                             {
-                                m_DataModel.AATExSaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE);
+                                if (!m_DataModel.AATExSaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE))
+                                {
+                                    // The model has recorded the refused save; it is shown, and
+                                    // the wizard stays as it was.
+                                    m_errorService.ShowError(m_errorService.GetLastError());
+                                    return;
+                                }
                                 IC.m_execStatus = EXEC_STATUS_NOT_RUN;
                                 IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                                 // MP接続先の場合の確認
