@@ -1276,13 +1276,25 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                             {
                                 // Saves the parameters through the interface matching the mode,
                                 // then marks the tuning finished.
-                                m_DataModel.AdvTune2SaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE);
+                                if (!m_DataModel.AdvTune2SaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE))
+                                {
+                                    // The model has recorded the refused save; it is shown, and
+                                    // the wizard stays as it was.
+                                    m_errorService.ShowError(m_errorService.GetLastError());
+                                    return;
+                                }
                                 IC.m_execStatus = EXEC_STATUS_NOT_RUN;
                                 IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                             }
                             else
                             {
-                                m_DataModel.AATExSaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE);
+                                if (!m_DataModel.AATExSaveAndCompleteIF(m_AxisCompID, (ushort)SaveAndCompleteServoParameter.SAVE))
+                                {
+                                    // The model has recorded the refused save; it is shown, and
+                                    // the wizard stays as it was.
+                                    m_errorService.ShowError(m_errorService.GetLastError());
+                                    return;
+                                }
                                 IC.m_execStatus = EXEC_STATUS_NOT_RUN;
                                 IC.m_progressStatus = (int)TuningCommon.PROGRESS_STATUS.EXECUTE_ENDDED;
                                 // MP接続先の場合の確認
@@ -1295,15 +1307,18 @@ namespace NorroBex.Modules.Tuning.ViewModels.AutoAdjust
                                 }
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            // A save that threw is shown, and the wizard stays as it was.
+                            m_errorService.SetErrorException(ex);
+                            m_errorService.ShowError(m_errorService.GetLastError());
+                            return;
                         }
                         finally
                         {
                             Cursor.Current = oldCursor;
                         }
-                        // Cleared even when the save threw, because the empty catch lets execution
-                        // continue here.
+                        // Reached only when nothing above threw.
                         IC.m_AutoAjustInitSetting = false;
                         break;
                     case (int)PageState.Page13:
